@@ -1,0 +1,44 @@
+using Entities.Upload.Belge.Common;
+using Entities.Upload.Belge.Gonderilen;
+using FirebirdSql.Data.FirebirdClient;
+using Ionic.Zip;
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+
+namespace selveLin.Classes {
+    public partial class BelgeIslemleri {
+        /// <summary>
+        /// Splits on "\r\n" before "\n" so Windows line endings leave no stray "\r";
+        /// whitespace-only lines are dropped and each note is trimmed before being added.
+        /// </summary>
+        private void BelgeNotEkle(dynamic model, string not) {
+            if (!string.IsNullOrEmpty(not)) {
+                string[] notlar = not.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+                notlar.Where(x => !string.IsNullOrEmpty(x.Trim())).ToList().ForEach(notx => model.Notes.Add(notx.Trim()));
+            }
+        }
+        private void IhracKayitliKodEkle(dynamic model, string ihracKayitliKod) {
+            var dd = new {
+                ihracKayitliKod,
+                codeAndreason = ihracKayitliKod.Split(new string[] { "#IhracKayitliSebebi#" }, StringSplitOptions.RemoveEmptyEntries)
+            };
+
+            // Null when the code is unlisted, which fails below on the first matching subtotal.
+            var vt = IhracKayitliKodlari.Liste().FirstOrDefault(x => x.kodu == dd.codeAndreason[0]);
+            foreach (dynamic item in model.TaxTotals) {
+                foreach (dynamic itemm in item.TaxSubtotals) {
+                    // Only VAT subtotals carrying an amount get the exemption.
+                    if (itemm.TaxAmount != null && itemm.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu) {
+                        // A "code#IhracKayitliSebebi#reason" value supplies its own reason; a bare
+                        // code takes the listed name, so vt must be found.
+                        itemm.TaxCategory.TaxExemptionReason = dd.codeAndreason.Length == 2 ? dd.codeAndreason.Skip(1).Take(1).FirstOrDefault() : vt.adi;
+                        itemm.TaxCategory.TaxExemptionReasonCode = vt.kodu;
+                    }
+                }
+            }
+        }
+    }
+}
