@@ -326,9 +326,9 @@ namespace selveLin.Classes
         }
 
         /// <summary>
-        /// Get and set go straight through ikd.
+        /// Get and set go straight through _OrtamTipi.
         /// </summary>
-        public static OrtamTipleri OrtamTipi { get { return ikd; } set { ikd = value; } }
+        public static OrtamTipleri OrtamTipi { get { return _OrtamTipi; } set { _OrtamTipi = value; } }
 
         #endregion
         #region eFatura Default Değerler

@@ -36,9 +36,9 @@ namespace selveLin.Classes
         public static String efeSistemKlasorYolu = "";
         public static String uygulamaVersiyonu = "";
 
-        public static FormEntegratorWithRibbonBar sirket = null;
-        public static IKernel kernel = null;
-        public static logo_base unityApp = null;
+        public static NetOpenX50.Sirket sirket = null;
+        public static NetOpenX50.Kernel kernel = null;
+        public static UnityObjects.UnityApplication unityApp = null;
 
         /// <summary>
         /// Keeps the first two letters of the current culture name, for example "tr" from "tr-TR"
@@ -635,6 +635,8 @@ namespace selveLin.Classes
         /// </summary>
         public static String _EntityConnectionString = "";
         #endregion
+
+        private static OrtamTipleri _OrtamTipi = OrtamTipleri.GerçekOrtam;
         #endregion
 
         #region Static Constructor

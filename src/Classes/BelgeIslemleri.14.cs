@@ -9,7 +9,7 @@ using Telerik.WinControls.UI;
 
 namespace selveLin.Classes
 {
-    public class BelgeIslemleri
+    public partial class BelgeIslemleri
     {
 
         public Tuple<DataTable, DataTable> ErpdenFaturalariAl(bool eFaturalarSorgudanMiFiltrelenecek = false, string erpFaturaNumaralari = null)

@@ -18,16 +18,6 @@ namespace selveLin.Classes
 {
     public partial class BelgeIslemleri
     {
-        public selveLin.Tools.eF_Firmalar firma;
-        public Exception exception;
-        eF_Firma_Musterileri musteri;
-        public selveLin.eArsivService.EarsivWebService eArsivService;
-        public string xmlIcerik;
-        public Telerik.WinControls.UI.RadForm frmMessage;
-        public Entities lanraVoEnt;
-        public bool belgeyiGoster;
-        public DataTable belgeDetaylari;
-        public List<DataRow> belgeler;
 
         public List<int> eArsivFaturalariGonder(selveLin.Tools.eF_Erp_Baglantilari aktifBaglanti, string faturaNumarasi = "")
         {

@@ -13,10 +13,6 @@ namespace selveLin.Classes
 {
     public partial class BelgeIslemleri
     {
-        public eF_Firmalar firma;
-        public Exception exception; 
-        private eF_Firma_Musterileri musteri;
-        public MustahsilWebService eMMService;
         public string xmlIcerik;
         public RadForm frmMessage;
         public Tools.Entities lanraVoEnt;

@@ -31,20 +31,8 @@ using iTextSharp.text.pdf;
 
 namespace selveLin.Classes
 {
-    public class BelgeIslemleri
+    public partial class BelgeIslemleri
     {
-        public eF_Firmalar firma;
-        public Exception exception;
-        eF_Firma_Musterileri musteri;
-        public eFaturaService.connectorService eFaturaService;
-        public string xmlIcerik;
-        public RadForm frmMessage;
-        public Entities lanraVoEnt;
-
-        public bool belgeyiGoster;
-        public DataTable belgeDetaylari;
-        public List<DataRow> belgeler;
-
         public List<int> eIrsaliyeleriGonder(eF_Erp_Baglantilari aktifBaglanti)
         {
             xmlIcerik = string.Empty;

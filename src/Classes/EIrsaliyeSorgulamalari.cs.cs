@@ -12,7 +12,7 @@ using Telerik.WinControls.UI;
 
 namespace selveLin.Classes
 {
-    public class SistemiGuncelle
+    public partial class SistemiGuncelle
     {
         /// <summary>
         /// Syncs incoming waybills for the signed-in company in four phases: list new ones from the

@@ -5,7 +5,7 @@
 	using System.Linq;
 	
 	namespace selveLin.Classes {
-		public class SistemiGuncelle {
+		public partial class SistemiGuncelle {
 			private void ErpBaglantisiUzerindenEfaturaMukellefleriTablosunuGuncelle(Entities lanraVoEnt, DataTable mukellefler, bool tabloGuncellenecekMi, string erpTarihFormati, string erpVersiyon, string dsnDriver, string baglantiTipi, string connectionString) {
 				string      sql         = "";
 				dynamic     baglanti    = null;

@@ -25,11 +25,9 @@ namespace selveLin.Classes
 {
     public partial class SistemiGuncelle
     {
-        public UserControl ucMessage = null;
 
         public List<int> secilenBelgeIdListesi = null;
 
-        eFaturaService.connectorService cs = null;
         eArsivService.EarsivWebService csEarsiv = null;
         eSMMService.SerbestMeslekWebService csEsmm = null;
         eMMService.MustahsilWebService csEmm = null;

@@ -10,7 +10,6 @@ namespace selveLin.Tools
 {
     public partial class ucCommonGrid : UserControl
     {
-        private Classes.GenisletilebilirRadGridView gvListe;
         private Entities eFinansEnt;
         private void SeciliEsmmFaturalariYenidenGonder()
         {

@@ -22,9 +22,6 @@ namespace selveLin.Tools
 {
     public partial class ucCommonGrid : UserControl
     {
-        private GenisletilebilirRadGridView gvListe;
-        private Entities lanraVoEnt;
-        public ListeTipleri BelgeListesiTipi { get; set; }
 
 
         private void SeciliBelgeleriYazdir()
