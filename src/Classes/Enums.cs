@@ -294,4 +294,111 @@ namespace selveLin.Classes
         Hatali = 2,
         BasariylaIslendi = 3
     }
+
+    /// <summary>
+    /// Product ids as stored in Urun_Id: 1 e-Fatura, 2 e-Arsiv, 3 e-Defter, 4 e-Irsaliye, 5 e-MM,
+    /// 6 e-SMM. The other names are spellings the code uses for the same products.
+    /// </summary>
+    public enum UrunTipleri
+    {
+        eFatura = 1,
+        eArsiv = 2,
+        eDefter = 3,
+        eIrsaliye = 4,
+        eMM = 5,
+        eSMM = 6,
+        efatura = eFatura,
+        eFaturaKagitsiz = eFatura,
+        earsiv = eArsiv,
+        Earsiv = eArsiv,
+        eArsivFatura = eArsiv,
+        edefter = eDefter,
+        eirsaliye = eIrsaliye,
+        EIrsaliye = eIrsaliye,
+        emm = eMM,
+        eMustahsilMakbuzu = eMM,
+        eMuhtasilMakbuzu = eMM,
+        esmm = eSMM,
+        eSerbestMeslekMakbuzu = eSMM
+    }
+
+    /// <summary>
+    /// The document list a grid shows; TanimsizListe is 0, the default.
+    /// </summary>
+    public enum ListeTipleri
+    {
+        TanimsizListe,
+        EfaturaErpListe, EfaturaGonderilenListe, EfaturaGonderilenListeArsiv, EfaturaHataliListe, EfaturaGelenListe, EfaturaGelenListeArsiv,
+        EfaturaMukellefListe, EfaturaErpCariKartListe, EfaturaUygulamaYanitlariGelenListe, EfaturaUygulamaYanitlariGidenListe,
+        EarsivErpListe, EarsivGonderilenListe, EarsivGonderilenListeArsiv, EarsivHataliListe, EarsivErpCariKartListe,
+        EirsaliyeErpListe, EirsaliyeGonderilenListe, EirsaliyeGonderilenListeArsiv, EirsaliyeHataliListe, EirsaliyeGelenListe, EirsaliyeGelenListeArsiv,
+        EirsaliyeMukellefListe, EirsaliyeErpCariKartListe, EirsaliyeUygulamaYanitlariGelenListe, EirsaliyeUygulamaYanitlariGidenListe,
+        EmmErpListe, EmmGonderilenListe, EmmGonderilenListeArsiv, EmmHataliListe, EmmErpCariKartListe,
+        EsmmErpListe, EsmmGonderilenListe, EsmmGonderilenListeArsiv, EsmmHataliListe, EsmmErpCariKartListe,
+        EdefterErpListe,
+        FaturaGonderilenListe, FaturaGonderilenListeArsiv, FaturaHataliListe,
+        eFatura, eArsiv, eMM, eSMM
+    }
+
+    /// <summary>
+    /// Ortam_Tipi of the stored documents: 1 is the live system, 2 the integrator's test system.
+    /// </summary>
+    public enum OrtamTipleri
+    {
+        LiveSystem = 1,
+        TestSystem = 2,
+        GerçekOrtam = LiveSystem
+    }
+
+    /// <summary>
+    /// Kullanici_Tipi of a user: 1 is the administrator.
+    /// </summary>
+    public enum YoneticiTipleri
+    {
+        Yonetici = 1,
+        lanraVoMusterisi = 2
+    }
+
+    public enum eFaturaCevapKodlari
+    {
+        KabulEdildi = 1,
+        Reddedildi = 2
+    }
+
+    public enum eFaturaKullaniciTipleri
+    {
+        Ozel = 1,
+        Kamu = 2
+    }
+
+    /// <summary>
+    /// Where a document was sent from, as stored in the Kaynak column.
+    /// </summary>
+    public enum Kaynak
+    {
+        WebService = 1,
+        Portal = 2,
+        Efe = 3
+    }
+
+    /// <summary>
+    /// Attachment types an e-document may carry: the name is the file extension, the attribute
+    /// gives its MIME code. 0 means no match.
+    /// </summary>
+    public enum MimeKodlari
+    {
+        Tanimsiz = 0,
+        [DosyaUzantilari(FileExtension = DosyaUzantilari.xml, MimeCode = "application/xml")] xml,
+        [DosyaUzantilari(FileExtension = DosyaUzantilari.doc, MimeCode = "application/msword")] doc,
+        [DosyaUzantilari(FileExtension = DosyaUzantilari.docx, MimeCode = "application/vnd.openxmlformats-officedocument.wordprocessingml.document")] docx,
+        [DosyaUzantilari(FileExtension = DosyaUzantilari.xls, MimeCode = "application/vnd.ms-excel")] xls,
+        [DosyaUzantilari(FileExtension = DosyaUzantilari.xlsx, MimeCode = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet")] xlsx,
+        [DosyaUzantilari(FileExtension = DosyaUzantilari.txt, MimeCode = "text/plain")] txt,
+        [DosyaUzantilari(FileExtension = DosyaUzantilari.pdf, MimeCode = "application/pdf")] pdf,
+        [DosyaUzantilari(FileExtension = DosyaUzantilari.html, MimeCode = "text/html")] html,
+        [DosyaUzantilari(FileExtension = DosyaUzantilari.csv, MimeCode = "text/csv")] csv,
+        [DosyaUzantilari(FileExtension = DosyaUzantilari.png, MimeCode = "image/png")] png,
+        [DosyaUzantilari(FileExtension = DosyaUzantilari.jpg, MimeCode = "image/jpeg")] jpg,
+        [DosyaUzantilari(FileExtension = DosyaUzantilari.jpeg, MimeCode = "image/jpeg")] jpeg
+    }
 }
