@@ -1,0 +1,117 @@
+namespace selveLin.eMM
+{
+    partial class frmEmm
+    {
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.rcmFaturaIslemleri = new Telerik.WinControls.UI.RadContextMenu();
+            this.rcmFaturaDetayIslemleri = new Telerik.WinControls.UI.RadContextMenu();
+            this.btnFaturalariGonder = new Telerik.WinControls.UI.RadButton();
+            this.gbErpDocument = new Telerik.WinControls.UI.RadGroupBox();
+            this.btnAra = new Telerik.WinControls.UI.RadButton();
+            this.dtpIssueDateEndTime = new Telerik.WinControls.UI.RadDateTimePicker();
+            this.lblOrderShipmentEndDate = new Telerik.WinControls.UI.RadLabel();
+            this.lblOrderShipmentStartDate = new Telerik.WinControls.UI.RadLabel();
+            this.dtpIssueDateStartTime = new Telerik.WinControls.UI.RadDateTimePicker();
+            this.btnGorunumuKaydet = new Telerik.WinControls.UI.RadButton();
+            this.gvListe = new selveLin.Classes.GenisletilebilirRadGridView();
+            this.pnlKayitBilgisi = new Telerik.WinControls.UI.RadPanel();
+            this.lblBilgilendirme = new Telerik.WinControls.UI.RadLabel();
+            this.pbBilgilendirme = new System.Windows.Forms.ProgressBar();
+            this.cbTumunuSec = new Telerik.WinControls.UI.RadCheckBox();
+            this.btnEmmKalanKontor = new Telerik.WinControls.UI.RadButton();
+            this.rmiFaturayiAc = new Telerik.WinControls.UI.RadMenuItem();
+            this.rmiVergiIstisnaMuafiyetKoduGir = new Telerik.WinControls.UI.RadMenuItem();
+            this.rmiOtvVergiTipiniDegistir = new Telerik.WinControls.UI.RadMenuItem();
+            this.rmiKalemVergiIstisnaMuafiyetKoduGir = new Telerik.WinControls.UI.RadMenuItem();
+            this.rmiIhracKayitliKodGir = new Telerik.WinControls.UI.RadMenuItem();
+            this.rmiDizaynSec = new Telerik.WinControls.UI.RadMenuItem();
+            this.rmiFaturaDurumunuGoster = new Telerik.WinControls.UI.RadMenuItem();
+            this.rmiFaturayiAc.Text = "Faturayi Ac";
+            this.rmiFaturayiAc.Name = "rmiFaturayiAc";
+            this.rcmFaturaIslemleri.Items.Add(this.rmiFaturayiAc);
+            this.rmiVergiIstisnaMuafiyetKoduGir.Text = "Vergi Istisna Muafiyet Kodu Gir";
+            this.rmiVergiIstisnaMuafiyetKoduGir.Name = "rmiVergiIstisnaMuafiyetKoduGir";
+            this.rcmFaturaIslemleri.Items.Add(this.rmiVergiIstisnaMuafiyetKoduGir);
+            this.rmiOtvVergiTipiniDegistir.Text = "Otv Vergi Tipini Degistir";
+            this.rmiOtvVergiTipiniDegistir.Name = "rmiOtvVergiTipiniDegistir";
+            this.rcmFaturaIslemleri.Items.Add(this.rmiOtvVergiTipiniDegistir);
+            this.rmiKalemVergiIstisnaMuafiyetKoduGir.Text = "Kalem Vergi Istisna Muafiyet Kodu Gir";
+            this.rmiKalemVergiIstisnaMuafiyetKoduGir.Name = "rmiKalemVergiIstisnaMuafiyetKoduGir";
+            this.rcmFaturaIslemleri.Items.Add(this.rmiKalemVergiIstisnaMuafiyetKoduGir);
+            this.rmiIhracKayitliKodGir.Text = "Ihrac Kayitli Kod Gir";
+            this.rmiIhracKayitliKodGir.Name = "rmiIhracKayitliKodGir";
+            this.rcmFaturaIslemleri.Items.Add(this.rmiIhracKayitliKodGir);
+            this.rmiDizaynSec.Text = "Dizayn Sec";
+            this.rmiDizaynSec.Name = "rmiDizaynSec";
+            this.rcmFaturaIslemleri.Items.Add(this.rmiDizaynSec);
+            this.rmiFaturaDurumunuGoster.Text = "Fatura Durumunu Goster";
+            this.rmiFaturaDurumunuGoster.Name = "rmiFaturaDurumunuGoster";
+            this.rcmFaturaIslemleri.Items.Add(this.rmiFaturaDurumunuGoster);
+            this.SuspendLayout();
+            this.btnFaturalariGonder.Name = "btnFaturalariGonder";
+            this.btnFaturalariGonder.SetBounds(10, 20, 180, 24);
+            this.btnFaturalariGonder.Text = "Faturalari Gonder";
+            this.Controls.Add(this.btnFaturalariGonder);
+            this.gbErpDocument.Name = "gbErpDocument";
+            this.gbErpDocument.SetBounds(10, 48, 180, 24);
+            this.gbErpDocument.Text = "Erp Document";
+            this.Controls.Add(this.gbErpDocument);
+            this.btnAra.Name = "btnAra";
+            this.btnAra.SetBounds(10, 76, 180, 24);
+            this.btnAra.Text = "Ara";
+            this.Controls.Add(this.btnAra);
+            this.dtpIssueDateEndTime.Name = "dtpIssueDateEndTime";
+            this.dtpIssueDateEndTime.SetBounds(10, 104, 180, 24);
+            this.Controls.Add(this.dtpIssueDateEndTime);
+            this.lblOrderShipmentEndDate.Name = "lblOrderShipmentEndDate";
+            this.lblOrderShipmentEndDate.SetBounds(10, 132, 180, 24);
+            this.lblOrderShipmentEndDate.Text = "Order Shipment End Date";
+            this.Controls.Add(this.lblOrderShipmentEndDate);
+            this.lblOrderShipmentStartDate.Name = "lblOrderShipmentStartDate";
+            this.lblOrderShipmentStartDate.SetBounds(10, 160, 180, 24);
+            this.lblOrderShipmentStartDate.Text = "Order Shipment Start Date";
+            this.Controls.Add(this.lblOrderShipmentStartDate);
+            this.dtpIssueDateStartTime.Name = "dtpIssueDateStartTime";
+            this.dtpIssueDateStartTime.SetBounds(10, 188, 180, 24);
+            this.Controls.Add(this.dtpIssueDateStartTime);
+            this.btnGorunumuKaydet.Name = "btnGorunumuKaydet";
+            this.btnGorunumuKaydet.SetBounds(10, 216, 180, 24);
+            this.btnGorunumuKaydet.Text = "Gorunumu Kaydet";
+            this.Controls.Add(this.btnGorunumuKaydet);
+            this.gvListe.Name = "gvListe";
+            this.gvListe.SetBounds(10, 315, 760, 320);
+            this.Controls.Add(this.gvListe);
+            this.pnlKayitBilgisi.Name = "pnlKayitBilgisi";
+            this.pnlKayitBilgisi.SetBounds(10, 244, 180, 24);
+            this.Controls.Add(this.pnlKayitBilgisi);
+            this.lblBilgilendirme.Name = "lblBilgilendirme";
+            this.lblBilgilendirme.SetBounds(10, 272, 180, 24);
+            this.lblBilgilendirme.Text = "Bilgilendirme";
+            this.Controls.Add(this.lblBilgilendirme);
+            this.pbBilgilendirme.Name = "pbBilgilendirme";
+            this.pbBilgilendirme.SetBounds(10, 300, 180, 24);
+            this.Controls.Add(this.pbBilgilendirme);
+            this.cbTumunuSec.Name = "cbTumunuSec";
+            this.cbTumunuSec.SetBounds(10, 328, 180, 24);
+            this.cbTumunuSec.Text = "Tumunu Sec";
+            this.Controls.Add(this.cbTumunuSec);
+            this.btnEmmKalanKontor.Name = "btnEmmKalanKontor";
+            this.btnEmmKalanKontor.SetBounds(10, 356, 180, 24);
+            this.btnEmmKalanKontor.Text = "Emm Kalan Kontor";
+            this.Controls.Add(this.btnEmmKalanKontor);
+            // 
+            // frmEmm
+            // 
+            this.AutoScroll = true;
+            this.ClientSize = new System.Drawing.Size(800, 650);
+            this.Name = "frmEmm";
+            this.Text = "e-Müstahsil Makbuzu";
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+    }
+}
