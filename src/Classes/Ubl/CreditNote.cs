@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 namespace selveLin.Classes
 {
     /// <summary>UBL-TR 2.1 CreditNote belgesi; kök eleman CreditNote, alt elemanlar cbc/cac/ext isim uzaylarında.</summary>
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     [XmlRoot("CreditNote", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CreditNote-2")]
     public class CreditNote
     {
@@ -90,6 +91,7 @@ namespace selveLin.Classes
         public List<CreditNoteLine> CreditNoteLines { get; set; }
     }
 
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     public class CreditNoteLine
     {
         [XmlElement("ID", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]

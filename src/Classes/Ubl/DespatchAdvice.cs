@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 namespace selveLin.Classes
 {
     /// <summary>UBL-TR 2.1 DespatchAdvice belgesi; kök eleman DespatchAdvice, alt elemanlar cbc/cac/ext isim uzaylarında.</summary>
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     [XmlRoot("DespatchAdvice", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:DespatchAdvice-2")]
     public class DespatchAdvice
     {
@@ -75,6 +76,7 @@ namespace selveLin.Classes
         public List<DespatchLine> DespatchLines { get; set; }
     }
 
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     public class DespatchLine
     {
         [XmlElement("ID", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]

@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 namespace selveLin.Classes
 {
     /// <summary>UBL-TR 2.1 Invoice belgesi; kök eleman Invoice, alt elemanlar cbc/cac/ext isim uzaylarında.</summary>
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     [XmlRoot("Invoice", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:Invoice-2")]
     public class Invoice
     {

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 
 namespace selveLin.Classes
 {
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     public class InvoiceLine
     {
         [XmlElement("ID", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]

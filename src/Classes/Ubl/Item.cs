@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 
 namespace selveLin.Classes
 {
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     public class Item
     {
         [XmlElement("Description", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
@@ -36,18 +37,21 @@ namespace selveLin.Classes
         public List<CommodityClassification> CommodityClassifications { get; set; }
     }
 
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     public class ItemIdentification
     {
         [XmlElement("ID", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
         public CombineId ID { get; set; }
     }
 
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     public class CommodityClassification
     {
         [XmlElement("ItemClassificationCode", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
         public ItemClassificationCode ItemClassificationCode { get; set; }
     }
 
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     public class ItemClassificationCode
     {
         [XmlAttribute("listVersionID")]
@@ -60,6 +64,7 @@ namespace selveLin.Classes
         public string Code { get; set; }
     }
 
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     public class Price
     {
         [XmlElement("PriceAmount", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]

@@ -2,6 +2,7 @@ using System.Xml.Serialization;
 
 namespace selveLin.Classes
 {
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     public class AllowanceCharge
     {
         [XmlElement("ChargeIndicator", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
@@ -20,6 +21,7 @@ namespace selveLin.Classes
         public BaseCurrency BaseAmount { get; set; }
     }
 
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     public class PaymentMeans
     {
         [XmlElement("PaymentMeansCode", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
@@ -32,6 +34,7 @@ namespace selveLin.Classes
         public FinancialAccount PayeeFinancialAccount { get; set; }
     }
 
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     public class FinancialAccount
     {
         [XmlElement("ID", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
@@ -44,6 +47,7 @@ namespace selveLin.Classes
         public string PaymentNote { get; set; }
     }
 
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     public class ExchangeRate
     {
         [XmlElement("SourceCurrencyCode", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
@@ -56,6 +60,7 @@ namespace selveLin.Classes
         public double CalculationRate { get; set; }
     }
 
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     public class MonetaryTotal
     {
         [XmlElement("LineExtensionAmount", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
@@ -72,6 +77,9 @@ namespace selveLin.Classes
 
         [XmlElement("ChargeTotalAmount", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
         public BaseCurrency ChargeTotalAmount { get; set; }
+
+        [XmlElement("PayableRoundingAmount", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
+        public BaseCurrency PayableRoundingAmount { get; set; }
 
         [XmlElement("PayableAmount", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
         public BaseCurrency PayableAmount { get; set; }

@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 namespace selveLin.Classes
 {
     /// <summary>UBL-TR 2.1 ReceiptAdvice belgesi; kök eleman ReceiptAdvice, alt elemanlar cbc/cac/ext isim uzaylarında.</summary>
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     [XmlRoot("ReceiptAdvice", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:ReceiptAdvice-2")]
     public class ReceiptAdvice
     {
@@ -69,6 +70,7 @@ namespace selveLin.Classes
         public List<ReceiptLine> ReceiptLines { get; set; }
     }
 
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     public class ReceiptLine
     {
         [XmlElement("ID", Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]

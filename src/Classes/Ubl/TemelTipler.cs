@@ -2,6 +2,7 @@ using System.Xml.Serialization;
 
 namespace selveLin.Classes
 {
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     public class BaseCurrency
     {
         [XmlAttribute("currencyID")]
@@ -11,6 +12,7 @@ namespace selveLin.Classes
         public decimal Value { get; set; }
     }
 
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     public class CombineId
     {
         [XmlAttribute("schemeID")]
@@ -20,6 +22,7 @@ namespace selveLin.Classes
         public string Id { get; set; }
     }
 
+    [XmlType(Namespace = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2")]
     public class BaseUnit
     {
         [XmlAttribute("unitCode")]
