@@ -1,6 +1,5 @@
 using selveLin;
 using selveLin.Classes;
-using selveLin.Classes.Invoice;
 using selveLin.Forms;
 using selveLin.Forms.InvoiceForms;
 using System;
