@@ -52,7 +52,7 @@ namespace selveLin.eArsivService {
         
 
         [return: System.Xml.Serialization.XmlElementAttribute("output", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", RequestNamespace="http://service.csap.cs.com/", ResponseNamespace="http://service.csap.cs.com/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", RequestNamespace="http://service.earsiv.uut.cs.com.tr/", ResponseNamespace="http://service.earsiv.uut.cs.com.tr/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public belge faturaOlusturExt([System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] string input, [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] belge belge, [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] out earsivServiceResult @return) {
             object[] results = this.Invoke("faturaOlusturExt", new object[] {
                         input,
@@ -62,7 +62,7 @@ namespace selveLin.eArsivService {
         }
         
         [return: System.Xml.Serialization.XmlElementAttribute("output", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", RequestNamespace="http://service.csap.cs.com/", ResponseNamespace="http://service.csap.cs.com/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", RequestNamespace="http://service.earsiv.uut.cs.com.tr/", ResponseNamespace="http://service.earsiv.uut.cs.com.tr/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public belge faturaSorgulaExt([System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] string input, [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] out earsivServiceResult @return) {
             object[] results = this.Invoke("faturaSorgulaExt", new object[] {
                         input});
@@ -71,7 +71,7 @@ namespace selveLin.eArsivService {
         }
         
         [return: System.Xml.Serialization.XmlElementAttribute("return", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", RequestNamespace="http://service.csap.cs.com/", ResponseNamespace="http://service.csap.cs.com/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", RequestNamespace="http://service.earsiv.uut.cs.com.tr/", ResponseNamespace="http://service.earsiv.uut.cs.com.tr/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public earsivServiceResult faturaIptalEt([System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] string input) {
             object[] results = this.Invoke("faturaIptalEt", new object[] {
                         input});
@@ -79,7 +79,7 @@ namespace selveLin.eArsivService {
         }
         
         [return: System.Xml.Serialization.XmlElementAttribute("return", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", RequestNamespace="http://service.csap.cs.com/", ResponseNamespace="http://service.csap.cs.com/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", RequestNamespace="http://service.earsiv.uut.cs.com.tr/", ResponseNamespace="http://service.earsiv.uut.cs.com.tr/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public earsivServiceResult faturaListeSorgula([System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] string input, [System.Xml.Serialization.XmlElementAttribute("output", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] out faturaDTO[] output) {
             object[] results = this.Invoke("faturaListeSorgula", new object[] {
                         input});
@@ -88,7 +88,7 @@ namespace selveLin.eArsivService {
         }
         
         [return: System.Xml.Serialization.XmlElementAttribute("return", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", RequestNamespace="http://service.csap.cs.com/", ResponseNamespace="http://service.csap.cs.com/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", RequestNamespace="http://service.earsiv.uut.cs.com.tr/", ResponseNamespace="http://service.earsiv.uut.cs.com.tr/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public earsivServiceResult faturaZipiAl([System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] string input, [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, DataType="base64Binary", IsNullable=true)] out byte[] output) {
             object[] results = this.Invoke("faturaZipiAl", new object[] {
                         input});
