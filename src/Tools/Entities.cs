@@ -20,6 +20,11 @@ namespace selveLin.Tools
             ((System.Data.Entity.Infrastructure.IObjectContextAdapter)this).ObjectContext.CommandTimeout = 180; // 180 saniye yapildi
         }
     
+        public Entities()
+            : this(selveLin.Classes.Ayarlar.EntityConnectionString())
+        {
+        }
+    
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
             // Throwing here means this context never builds its model from the classes; the
@@ -33,6 +38,7 @@ namespace selveLin.Tools
         /// entity in that model fails at runtime.
         /// </summary>
         public virtual DbSet<eF_Adresler> eF_Adresler { get; set; }
+        public virtual DbSet<eF_BelgeKurali> eF_BelgeKurali { get; set; }
         public virtual DbSet<eF_Belge_Hatali_Gonderim_Gecmisi> eF_Belge_Hatali_Gonderim_Gecmisi { get; set; }
         public virtual DbSet<eF_Beni_Hatirla> eF_Beni_Hatirla { get; set; }
         public virtual DbSet<eF_Dosyalar> eF_Dosyalar { get; set; }
