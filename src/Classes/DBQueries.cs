@@ -1,0 +1,10 @@
+namespace selveLin.Classes
+{
+    /// <summary>
+    /// Holder of shared query members, imported with "using static selveLin.Classes.DBQueries" by
+    /// ucCommonGrid.8.cs; that file calls none of its members, so it has none.
+    /// </summary>
+    public static class DBQueries
+    {
+    }
+}
