@@ -21,8 +21,8 @@ namespace selveLin.Classes
     {
         #region Uygulama yanıtları
         /// <summary>
-        /// Writes an application response (KABUL or RED with the note) for each incoming invoice,
-        /// stores its XML and marks the invoice as answered and waiting to be sent. The responses
+        /// Records the answer (KABUL or RED with the note) and a response ETTN for each incoming
+        /// invoice; the invoice then waits in the application response list to be sent. The responses
         /// are sent from the application response list, so otomatikGonder is false.
         /// </summary>
         public static void FaturaCevabiOlustur(Entities lanraVoEnt, List<eF_Gelen_Faturalar> faturalar, eFaturaCevapKodlari cevapKodu, string uygulamaYanitiNotu, frmIslemBilgisi frmIslemBilgisi, out bool otomatikGonder)
@@ -61,22 +61,21 @@ namespace selveLin.Classes
                 fatura.Cevap_Kodu = 1;
                 fatura.Cevap_Notu = null;
                 fatura.Cevap_Ettn_Numarasi = null;
-                fatura.Cevap_Xml_Dosya_Id = null;
             }
             lanraVoEnt.SaveChanges();
         }
 
         /// <summary>
-        /// Sends the stored response of an incoming invoice to the integrator and marks it sent.
+        /// Writes the response of an incoming invoice (KABUL or RED with its note, under the
+        /// response ETTN given when it was answered), sends it to the integrator and marks it sent.
         /// </summary>
         public static void CevabiGonder(int faturaId, Entities lanraVoEnt, connectorService cs)
         {
             eF_Gelen_Faturalar fatura = lanraVoEnt.eF_Gelen_Faturalar.FirstOrDefault(x => x.Id == faturaId);
-            if (fatura == null || fatura.Cevap_Xml_Dosya_Id == null)
+            if (fatura == null || (fatura.Cevap_Kodu != 2 && fatura.Cevap_Kodu != 4) || string.IsNullOrEmpty(fatura.Cevap_Ettn_Numarasi))
                 throw new Exception("Gönderilecek uygulama yanıtı bulunamadı!");
 
-            string dosyaYolu = XmlDosyalariniGetir(lanraVoEnt, new List<Tuple<int, string>> { new Tuple<int, string>(fatura.Cevap_Xml_Dosya_Id.Value, fatura.Cevap_Ettn_Numarasi) })[0].Item2;
-            byte[] belgeBytes = File.ReadAllBytes(dosyaYolu);
+            byte[] belgeBytes = UygulamaYanitiOlustur(fatura, VeritabaniTarihiniGetir());
             gidenBelgeParametreleri p = new gidenBelgeParametreleri()
             {
                 mimeType = "application/xml",
@@ -98,9 +97,20 @@ namespace selveLin.Classes
         /// </summary>
         static void CevabiYaz(Entities lanraVoEnt, eF_Gelen_Faturalar fatura, eFaturaCevapKodlari cevapKodu, string not)
         {
-            bool kabul = cevapKodu.ToString() == "KabulEdildi";
-            string ettn = Guid.NewGuid().ToString().ToUpper();
-            DateTime simdi = VeritabaniTarihiniGetir();
+            fatura.Cevap_Kodu = cevapKodu == eFaturaCevapKodlari.KabulEdildi ? 2 : 4;
+            fatura.Cevap_Notu = not;
+            fatura.Cevap_Ettn_Numarasi = Guid.NewGuid().ToString().ToUpper();
+        }
+
+        /// <summary>
+        /// The UBL application response of an answered incoming invoice.
+        /// </summary>
+        static byte[] UygulamaYanitiOlustur(eF_Gelen_Faturalar fatura, DateTime simdi)
+        {
+            bool kabul = fatura.Cevap_Kodu == 2;
+            string not = fatura.Cevap_Notu;
+            string ettn = fatura.Cevap_Ettn_Numarasi;
+            string vkn = fatura.eF_Firmalar.Vkn_Tckn;
 
             XNamespace ns = "urn:oasis:names:specification:ubl:schema:xsd:ApplicationResponse-2";
             XNamespace cac = "urn:oasis:names:specification:ubl:schema:xsd:CommonAggregateComponents-2";
@@ -118,7 +128,7 @@ namespace selveLin.Classes
                     new XElement(cbc + "IssueTime", simdi.ToString("HH:mm:ss")),
                     string.IsNullOrEmpty(not) ? null : new XElement(cbc + "Note", not),
                     new XElement(cac + "SenderParty",
-                        new XElement(cac + "PartyIdentification", new XElement(cbc + "ID", new XAttribute("schemeID", fatura.eF_Firmalar.Vkn_Tckn.Length == 10 ? "VKN" : "TCKN"), fatura.eF_Firmalar.Vkn_Tckn))),
+                        new XElement(cac + "PartyIdentification", new XElement(cbc + "ID", new XAttribute("schemeID", vkn.Length == 10 ? "VKN" : "TCKN"), vkn))),
                     new XElement(cac + "DocumentResponse",
                         new XElement(cac + "Response",
                             new XElement(cbc + "ReferenceID", fatura.Ettn_Numarasi),
@@ -129,23 +139,11 @@ namespace selveLin.Classes
                             new XElement(cbc + "IssueDate", fatura.Fatura_Tarihi.ToString("yyyy-MM-dd")),
                             new XElement(cbc + "DocumentTypeCode", "FATURA")))));
 
-            byte[] icerik;
             using (MemoryStream ms = new MemoryStream())
             {
                 xml.Save(ms);
-                icerik = ms.ToArray();
+                return ms.ToArray();
             }
-            eF_Dosyalar dosya = new eF_Dosyalar();
-            dosya.Dosya = XmlDosyasiniZiple(ettn + ".xml", icerik);
-            dosya.Uzanti = ".zip";
-            dosya.Guncellenme_Tarihi = simdi;
-            lanraVoEnt.eF_Dosyalar.Add(dosya);
-            lanraVoEnt.SaveChanges();
-
-            fatura.Cevap_Kodu = kabul ? 2 : 4;
-            fatura.Cevap_Notu = not;
-            fatura.Cevap_Ettn_Numarasi = ettn;
-            fatura.Cevap_Xml_Dosya_Id = dosya.Id;
         }
         #endregion
 

@@ -376,9 +376,9 @@ namespace selveLin.Classes
         /// <summary>
         /// Company look-up client (by VKN/TCKN) with the given portal user.
         /// </summary>
-        public static eFaturaVknTcknService.VknTcknService eFaturaVknTcknServisGetir(string kullaniciAdi, string sifre)
+        public static eFaturaVknTcknService.firmaService eFaturaVknTcknServisGetir(string kullaniciAdi, string sifre)
         {
-            eFaturaVknTcknService.VknTcknService servis = new eFaturaVknTcknService.VknTcknService();
+            eFaturaVknTcknService.firmaService servis = new eFaturaVknTcknService.firmaService();
             servis.Credentials = new NetworkCredential(kullaniciAdi, sifre);
             servis.PreAuthenticate = true;
             return servis;
