@@ -37,8 +37,6 @@ namespace selveLin.Classes
                 CevabiYaz(lanraVoEnt, fatura, cevapKodu, uygulamaYanitiNotu);
             }
             lanraVoEnt.SaveChanges();
-            if (frmIslemBilgisi != null)
-                frmIslemBilgisi.Dispose();
         }
 
         /// <summary>
