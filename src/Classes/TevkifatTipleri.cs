@@ -108,11 +108,13 @@ namespace selveLin.Classes
     }
 
     /// <summary>
-    /// ÖTV types, the tax codes that go into ÖTV subtotals. Read through Liste().
+    /// ÖTV types, the tax codes that go into ÖTV subtotals (the ÖTV lists of VergiTipleri, with
+    /// the same codes and names). Read through Liste().
     /// </summary>
     public class OtvVergiTipleri
     {
         public string kodu { get; set; }
+        public string kisaAdi { get; set; }
         public string adi { get; set; }
         public bool isDeleted { get; set; }
 
@@ -121,16 +123,12 @@ namespace selveLin.Classes
         /// </summary>
         public string Kodu { get { return kodu; } }
 
-        private static readonly List<OtvVergiTipleri> _otvVergiTipleri = new List<OtvVergiTipleri>
-        {
-            new OtvVergiTipleri { kodu = "0071", adi = "ÖTV 1.LİSTE" },
-            new OtvVergiTipleri { kodu = "9077", adi = "ÖTV 2.LİSTE" },
-            new OtvVergiTipleri { kodu = "0073", adi = "ÖTV 3.LİSTE" },
-            new OtvVergiTipleri { kodu = "0074", adi = "ÖTV 4.LİSTE" },
-            new OtvVergiTipleri { kodu = "0075", adi = "ÖTV 3A LİSTE" },
-            new OtvVergiTipleri { kodu = "0076", adi = "ÖTV 3B LİSTE" },
-            new OtvVergiTipleri { kodu = "0077", adi = "ÖTV 3C LİSTE" }
-        };
+        static readonly string[] otvKodlari = { "0071", "9077", "0073", "0074", "0075", "0076", "0077" };
+
+        private static readonly List<OtvVergiTipleri> _otvVergiTipleri = VergiTipleri.Liste()
+            .Where(x => otvKodlari.Contains(x.kodu))
+            .Select(x => new OtvVergiTipleri { kodu = x.kodu, kisaAdi = x.kisaAdi, adi = x.adi })
+            .ToList();
 
         public static List<OtvVergiTipleri> Liste()
         {
