@@ -343,7 +343,7 @@ namespace selveLin.Classes
         public static eArsivService.EarsivWebService eArsivServisGetir()
         {
             eArsivService.EarsivWebService servis = new eArsivService.EarsivWebService();
-            servis.Credentials = new NetworkCredential(Ayarlar.WebserviceKullaniciAdi, WebServisSifresi());
+            servis.Credentials = new NetworkCredential(Ayarlar.WebserviceKullaniciAdi, Ayarlar.WebserviceKullaniciSifresi);
             servis.PreAuthenticate = true;
             servis.Timeout = int.MaxValue;
             return servis;
@@ -355,7 +355,7 @@ namespace selveLin.Classes
         public static eMMService.MustahsilWebService eMMServisGetir()
         {
             eMMService.MustahsilWebService servis = new eMMService.MustahsilWebService();
-            servis.Credentials = new NetworkCredential(Ayarlar.WebserviceKullaniciAdi, WebServisSifresi());
+            servis.Credentials = new NetworkCredential(Ayarlar.WebserviceKullaniciAdi, Ayarlar.WebserviceKullaniciSifresi);
             servis.PreAuthenticate = true;
             servis.Timeout = int.MaxValue;
             return servis;
@@ -367,7 +367,7 @@ namespace selveLin.Classes
         public static eSMMService.SerbestMeslekWebService eSMMServisGetir()
         {
             eSMMService.SerbestMeslekWebService servis = new eSMMService.SerbestMeslekWebService();
-            servis.Credentials = new NetworkCredential(Ayarlar.WebserviceKullaniciAdi, WebServisSifresi());
+            servis.Credentials = new NetworkCredential(Ayarlar.WebserviceKullaniciAdi, Ayarlar.WebserviceKullaniciSifresi);
             servis.PreAuthenticate = true;
             servis.Timeout = int.MaxValue;
             return servis;
@@ -389,24 +389,7 @@ namespace selveLin.Classes
             if (string.IsNullOrEmpty(kullaniciAdi))
             {
                 kullaniciAdi = Ayarlar.WebserviceKullaniciAdi;
-                sifre = WebServisSifresi();
-            }
-        }
-
-        /// <summary>
-        /// The company's web service password is stored encrypted.
-        /// </summary>
-        static string WebServisSifresi()
-        {
-            if (string.IsNullOrEmpty(Ayarlar.WebserviceKullaniciSifresi))
-                return Ayarlar.WebserviceKullaniciSifresi;
-            try
-            {
-                return new AESSifreleyici().Decrypt(Ayarlar.WebserviceKullaniciSifresi);
-            }
-            catch
-            {
-                return Ayarlar.WebserviceKullaniciSifresi;
+                sifre = Ayarlar.WebserviceKullaniciSifresi;
             }
         }
 
