@@ -24,11 +24,20 @@ namespace selveLin.Classes
         public static List<string> listeKodlari;
         private static List<TevkifatTipleri> _tevkifatTipleri;
 
-        public static readonly TevkifatTipleri tevkifat9015 = new TevkifatTipleri { kodu = "9015", adi = "KDV TEVKİFAT", oranlar = TumOranlar() };
-        public static readonly TevkifatTipleri tevkifat9017 = new TevkifatTipleri { kodu = "9017", adi = "KDV TEVKİFAT (9017)", oranlar = TumOranlar() };
-        public static readonly TevkifatTipleri tevkifat9022 = new TevkifatTipleri { kodu = "9022", adi = "KDV TEVKİFAT (9022)", oranlar = TumOranlar() };
+        /// <summary>
+        /// Codes the tax catalogue also lists take its short name from VergiTipleri.
+        /// </summary>
+        public static readonly TevkifatTipleri tevkifat9015 = new TevkifatTipleri { kodu = "9015", adi = KatalogAdi("9015"), oranlar = TumOranlar() };
+        public static readonly TevkifatTipleri tevkifat9017 = new TevkifatTipleri { kodu = "9017", adi = KatalogAdi("9017"), oranlar = TumOranlar() };
+        public static readonly TevkifatTipleri tevkifat9022 = new TevkifatTipleri { kodu = "9022", adi = KatalogAdi("9022"), oranlar = TumOranlar() };
         public static readonly TevkifatTipleri tevkifat650 = new TevkifatTipleri { kodu = "650", adi = "DİĞERLERİ", oranlar = TumOranlar() };
-        public static readonly TevkifatTipleri stopaj9903 = new TevkifatTipleri { kodu = "9903", adi = "STOPAJ (9903)", oranlar = TumOranlar() };
+        public static readonly TevkifatTipleri stopaj9903 = new TevkifatTipleri { kodu = "9903", adi = "STOPAJ", oranlar = TumOranlar() };
+
+        static string KatalogAdi(string kodu)
+        {
+            VergiTipleri vergi = VergiTipleri.Liste().FirstOrDefault(x => x.kodu == kodu);
+            return vergi != null ? vergi.kisaAdi : kodu;
+        }
 
         public static List<TevkifatTipleri> Liste()
         {
