@@ -6,11 +6,6 @@ namespace selveLin.Classes
     public static partial class Ayarlar
     {
         /// <summary>
-        /// Backing field of OrtamTipi (test or live integrator environment), set at login.
-        /// </summary>
-        private static OrtamTipleri ikd = OrtamTipleri.LiveSystem;
-
-        /// <summary>
         /// Passed to GenelMethodlar.eFaturaServisGetir by the e-Fatura screen. Both empty means the
         /// client logs in with the company's web service user; the service address itself comes
         /// from the client's settings.
