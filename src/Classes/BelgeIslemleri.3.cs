@@ -36,7 +36,7 @@ namespace selveLin.Classes
                 lblBilgilendirme.Text = "";
                 pbBilgilendirme.Value = 0;
             }
-            var xsltContent = Tools.GenelMethodlar.XsltDosyasiniGetir(lanraVoEnt, aktifBaglanti.Xslt_Dosya_Id.Value);
+            var xsltContent = GenelMethodlar.XsltDosyasiniGetir(lanraVoEnt, aktifBaglanti.Xslt_Dosya_Id.Value);
             foreach (var belge in belgeler)
             {
                 string xsltNew = xsltContent;
@@ -59,9 +59,9 @@ namespace selveLin.Classes
                     // invoice date is later than the registration date, an e-archive invoice is
                     // refused. A whole-day difference of zero, same day or earlier, is let
                     // through.
-                    if (Ayarlar.OrtamTipi == OrtamTipleri.LiveSystem && Tools.GenelMethodlar.eFaturaMukellefiMi(belge["VknTckn"].ToString()) == 1)
+                    if (Ayarlar.OrtamTipi == OrtamTipleri.LiveSystem && GenelMethodlar.eFaturaMukellefiMi(belge["VknTckn"].ToString()) == 1)
                     {
-                        if (((DateTime)belge["FaturaTarihi"] - Tools.GenelMethodlar.eFaturaMukellefKayitTarihiGetir(belge["VknTckn"].ToString())).Days > 0)
+                        if (((DateTime)belge["FaturaTarihi"] - GenelMethodlar.eFaturaMukellefKayitTarihiGetir(belge["VknTckn"].ToString())).Days > 0)
                         {
                             throw new Exception("e-fatura mükellefine, e-arşiv fatura düzenlenemez!<br/><br/>Erp cari kart güncellemesi yapmanız gerekmektedir.");
                         }

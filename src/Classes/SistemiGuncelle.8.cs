@@ -713,7 +713,7 @@ namespace selveLin.Classes
                                                 {
                                                     List<Tuple<int, string>> _veritabaniXmldosyaIdBilgileri = new List<Tuple<int, string>>();
                                                     _veritabaniXmldosyaIdBilgileri.Add(new Tuple<int, string>((int)_gonderilen.Cevap_Xml_Dosya_Id, _gonderilen.Cevap_Ettn_Numarasi));
-                                                    Tuple<int, string>[] _xmlFileNameList = GenelMethodlar.XmlDosyalariniGetir(_dbMaster, _veritabaniXmldosyaIdBilgileri);
+                                                    Tuple<int, string>[] _xmlFileNameList = GenelMethodlar.XmlDosyalariniGetir(_dbMaster, _veritabaniXmldosyaIdBilgileri).ToArray();
                                                     _responseUri = _xmlFileNameList[0].Item2;
                                                 }
                                                 if (!string.IsNullOrEmpty(_responseUri))
