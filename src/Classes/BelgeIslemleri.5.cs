@@ -13,12 +13,6 @@ namespace selveLin.Classes
 {
     public partial class BelgeIslemleri
     {
-        public string xmlIcerik;
-        public RadForm frmMessage;
-        public Tools.Entities lanraVoEnt;
-        public bool belgeyiGoster = false;
-        public DataTable belgeDetaylari;
-        public List<DataRow> belgeler;
         public List<int> eMMFaturalariGonder(eF_Erp_Baglantilari aktifBaglanti, String faturaNumarasi = "")
         {
             xmlIcerik = string.Empty;
