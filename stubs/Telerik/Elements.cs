@@ -64,6 +64,10 @@ namespace Telerik.WinControls
 
         public object Tag { get; set; }
 
+        public bool StretchHorizontally { get; set; }
+
+        public bool StretchVertically { get; set; }
+
         public ElementVisibility Visibility
         {
             get => (ElementVisibility)GetValue(VisibilityProperty);
@@ -172,6 +176,10 @@ namespace Telerik.WinControls
             set => SetValue(TextProperty, value ?? string.Empty);
         }
 
+        public string AccessibleDescription { get; set; }
+
+        public RadShortcutCollection Shortcuts { get; } = new RadShortcutCollection();
+
         public event EventHandler Click;
 
         /// <summary>Raises Click, as the hosting control does when the user clicks it.</summary>
@@ -274,8 +282,6 @@ namespace Telerik.WinControls.Primitives
             get => (ContentAlignment)GetValue(TextAlignmentProperty);
             set => SetValue(TextAlignmentProperty, value);
         }
-
-        public bool StretchHorizontally { get; set; }
     }
 
     public class ImagePrimitive : BasePrimitive
