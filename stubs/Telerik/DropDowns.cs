@@ -47,6 +47,8 @@ namespace Telerik.WinControls.UI
     {
         private string text;
         private object value;
+        private Font font;
+        private Color foreColor;
 
         public RadListDataItem()
         {
@@ -78,6 +80,28 @@ namespace Telerik.WinControls.UI
         }
 
         public object DisplayValue => Text;
+
+        /// <summary>Font of this entry in the list; the list's font unless set.</summary>
+        public Font Font
+        {
+            get => font ?? Owner?.Font ?? Control.DefaultFont;
+            set
+            {
+                font = value;
+                Owner?.OnItemStyleChanged();
+            }
+        }
+
+        /// <summary>Text colour of this entry in the list; the list's colour unless set.</summary>
+        public Color ForeColor
+        {
+            get => foreColor.IsEmpty ? Owner?.ForeColor ?? SystemColors.WindowText : foreColor;
+            set
+            {
+                foreColor = value;
+                Owner?.OnItemStyleChanged();
+            }
+        }
 
         public object DataBoundItem { get; internal set; }
 
@@ -312,6 +336,27 @@ namespace Telerik.WinControls.UI
                 if (ReferenceEquals(base.Items[i], item) || (item.DataBoundItem != null && ReferenceEquals(base.Items[i], item.DataBoundItem)))
                     return i;
             return -1;
+        }
+
+        /// <summary>An entry got its own font or colour: draw the entries from then on.</summary>
+        internal void OnItemStyleChanged()
+        {
+            if (DrawMode == DrawMode.Normal)
+                DrawMode = DrawMode.OwnerDrawFixed;
+            Invalidate();
+        }
+
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            if (e.Index >= 0 && e.Index < base.Items.Count)
+            {
+                var item = ItemAt(e.Index);
+                bool selected = (e.State & DrawItemState.Selected) != 0;
+                TextRenderer.DrawText(e.Graphics, item.Text, item.Font, e.Bounds, selected ? e.ForeColor : item.ForeColor,
+                    TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+            }
+            e.DrawFocusRectangle();
         }
 
         protected override void OnDataSourceChanged(EventArgs e)

@@ -178,6 +178,8 @@ namespace Telerik.WinControls
 
         public string AccessibleDescription { get; set; }
 
+        public string ToolTipText { get; set; }
+
         public RadShortcutCollection Shortcuts { get; } = new RadShortcutCollection();
 
         public event EventHandler Click;
