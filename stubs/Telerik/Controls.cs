@@ -74,7 +74,7 @@ namespace Telerik.WinControls.UI
             set => ButtonElement.TextAlignment = value;
         }
 
-        public new ContentAlignment ImageAlignment
+        public ContentAlignment ImageAlignment
         {
             get => ButtonElement.ImageAlignment;
             set => ButtonElement.ImageAlignment = value;
@@ -395,7 +395,7 @@ namespace Telerik.WinControls.UI
 
         public event CancelEventHandler Opening;
 
-        public new event RadPopupClosedEventHandler Closed;
+        public event RadPopupClosedEventHandler Closed;
 
         public RadElement GetChildAt(int index) => RootElement.GetChildAt(index);
 

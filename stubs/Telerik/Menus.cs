@@ -76,7 +76,10 @@ namespace Telerik.WinControls
             foreach (var pair in owners.ToList())
             {
                 var form = pair.Key.FindForm();
-                if (form == null || !pair.Key.Visible || (form != active && form.MdiParent != active && form.TopLevelControl != active))
+                if (form == null || !pair.Key.Visible || (active != null && form != active && form.MdiParent != active && form.TopLevelControl != active))
+                    continue;
+                // among document windows only the one in front takes the keys
+                if (form.MdiParent != null && form.MdiParent.ActiveMdiChild != form)
                     continue;
                 var item = Find(pair.Value, keyData);
                 if (item != null)
