@@ -224,8 +224,6 @@ namespace Telerik.WinControls.UI.Docking
 
         public DockWindow[] DocumentWindows => this.OfType<DocumentWindow>().Cast<DockWindow>().ToArray();
 
-        public DockWindow[] ToolWindows => this.OfType<ToolWindow>().Cast<DockWindow>().ToArray();
-
         public IEnumerator<DockWindow> GetEnumerator()
         {
             return owner.Strips().SelectMany(s => s.TabPages.OfType<DockWindow>()).ToList().GetEnumerator();

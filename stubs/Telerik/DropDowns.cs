@@ -105,9 +105,7 @@ namespace Telerik.WinControls.UI
 
         public object DataBoundItem { get; internal set; }
 
-        public object Tag { get; set; }
-
-        public int RowIndex => Owner == null ? -1 : Owner.IndexOfItem(this);
+        internal int RowIndex => Owner == null ? -1 : Owner.IndexOfItem(this);
 
         public bool Selected
         {

@@ -58,11 +58,9 @@ namespace Telerik.WinControls
 
         public RadElementCollection Children { get; }
 
-        public RadElement Parent { get; private set; }
+        internal RadElement Parent { get; private set; }
 
         public string Name { get; set; }
-
-        public object Tag { get; set; }
 
         public bool StretchHorizontally { get; set; }
 
@@ -108,20 +106,18 @@ namespace Telerik.WinControls
             ResetValue(property, ValueResetFlags.Local);
         }
 
-        public object GetValue(RadProperty property)
+        internal object GetValue(RadProperty property)
         {
             return values.TryGetValue(property, out var v) ? v : property.DefaultValue;
         }
 
-        public void SetValue(RadProperty property, object value)
+        internal void SetValue(RadProperty property, object value)
         {
             if (values.TryGetValue(property, out var old) && Equals(old, value))
                 return;
             values[property] = value;
             OnValueChanged(property);
         }
-
-        internal bool HasLocalValue(RadProperty property) => values.ContainsKey(property);
 
         internal T AddChild<T>(T child) where T : RadElement
         {
@@ -184,16 +180,8 @@ namespace Telerik.WinControls
 
         public event EventHandler Click;
 
-        /// <summary>Raises Click, as the hosting control does when the user clicks it.</summary>
-        public virtual void PerformClick()
-        {
-            OnClick(EventArgs.Empty);
-        }
-
-        protected virtual void OnClick(EventArgs e)
-        {
-            Click?.Invoke(this, e);
-        }
+        /// <summary>Raises Click, as the hosting menu does when the user picks the item.</summary>
+        internal void PerformClick() => Click?.Invoke(this, EventArgs.Empty);
     }
 
     /// <summary>The root of a control's element tree.</summary>
@@ -204,7 +192,6 @@ namespace Telerik.WinControls
 
     public abstract class ElementShape
     {
-        public abstract System.Drawing.Drawing2D.GraphicsPath CreatePath(Rectangle bounds);
     }
 
     public class RoundRectShape : ElementShape
@@ -215,23 +202,6 @@ namespace Telerik.WinControls
         }
 
         public int Radius { get; set; }
-
-        public override System.Drawing.Drawing2D.GraphicsPath CreatePath(Rectangle bounds)
-        {
-            var path = new System.Drawing.Drawing2D.GraphicsPath();
-            if (Radius <= 0)
-            {
-                path.AddRectangle(bounds);
-                return path;
-            }
-            int d = Radius * 2;
-            path.AddArc(bounds.X, bounds.Y, d, d, 180, 90);
-            path.AddArc(bounds.Right - d, bounds.Y, d, d, 270, 90);
-            path.AddArc(bounds.Right - d, bounds.Bottom - d, d, d, 0, 90);
-            path.AddArc(bounds.X, bounds.Bottom - d, d, d, 90, 90);
-            path.CloseFigure();
-            return path;
-        }
     }
 }
 
@@ -286,9 +256,6 @@ namespace Telerik.WinControls.Primitives
         }
     }
 
-    public class ImagePrimitive : BasePrimitive
-    {
-    }
 }
 
 namespace Telerik.WinControls.UI
@@ -300,24 +267,16 @@ namespace Telerik.WinControls.UI
     public class LightVisualElement : RadItem
     {
         public static readonly RadProperty DrawFillProperty = new RadProperty("DrawFill", false);
-        public static readonly RadProperty DrawBorderProperty = new RadProperty("DrawBorder", false);
         public static readonly RadProperty NumberOfColorsProperty = new RadProperty("NumberOfColors", 2);
         public static readonly RadProperty GradientStyleProperty = new RadProperty("GradientStyle", GradientStyles.Linear);
         public static readonly RadProperty ImageProperty = new RadProperty("Image", null);
         public static readonly RadProperty ImageLayoutProperty = new RadProperty("ImageLayout", ImageLayout.None);
         public static readonly RadProperty TextAlignmentProperty = new RadProperty("TextAlignment", ContentAlignment.MiddleLeft);
-        public static readonly RadProperty BorderColorProperty = new RadProperty("BorderColor", Color.Empty);
 
         public bool DrawFill
         {
             get => (bool)GetValue(DrawFillProperty);
             set => SetValue(DrawFillProperty, value);
-        }
-
-        public bool DrawBorder
-        {
-            get => (bool)GetValue(DrawBorderProperty);
-            set => SetValue(DrawBorderProperty, value);
         }
 
         public int NumberOfColors
@@ -348,12 +307,6 @@ namespace Telerik.WinControls.UI
         {
             get => (ContentAlignment)GetValue(TextAlignmentProperty);
             set => SetValue(TextAlignmentProperty, value);
-        }
-
-        public Color BorderColor
-        {
-            get => (Color)GetValue(BorderColorProperty);
-            set => SetValue(BorderColorProperty, value);
         }
     }
 

@@ -72,16 +72,7 @@ namespace Telerik.WinControls.UI
 
         public RadPageViewPage this[int index] => List[index];
 
-        public RadPageViewPage this[string name] => List.FirstOrDefault(p => p.Name == name);
-
         public void Add(RadPageViewPage page) => owner.Controls.Add(page);
-
-        public void Remove(RadPageViewPage page)
-        {
-            List.Remove(page);
-            page.Owner = null;
-            owner.TabPages.Remove(page);
-        }
 
         public IEnumerator<RadPageViewPage> GetEnumerator() => List.GetEnumerator();
 
