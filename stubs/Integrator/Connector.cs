@@ -189,7 +189,6 @@ class Connector
         {
             Ettn = Istek.Deger(p, "belgeNo"),
             Tur = tur,
-            Vkn = vkn,
             AlanEtiket = Istek.Deger(p, "alanEtiket"),
             Hash = hesap,
             Versiyon = Istek.Deger(p, "belgeVersiyon"),
