@@ -96,7 +96,12 @@ class Connector
             case "gelenBelgeDurumSorgula":
                 {
                     var b = Gelen(vkn, istek.Deger("ettn"));
-                    cevap.Add(new XElement("return", E("alimTarihi", Zaman(b.Zaman)), E("belgeNo", b.BelgeNo), E("ettn", b.Ettn), E("yanitDurumu", 0)));
+                    // A despatch its receiver answered with a receipt advice sent here.
+                    var y = b.YanitEttn == null ? null : store.Bul(b.YanitEttn);
+                    cevap.Add(new XElement("return", E("alimTarihi", Zaman(b.Zaman)), E("belgeNo", b.BelgeNo), E("ettn", b.Ettn),
+                        E("yanitDetayi", y == null ? null : "Yanıt gönderildi"), E("yanitDurumu", y == null ? 0 : 1),
+                        E("yanitGonderimCevabiDetayi", y == null ? null : "Başarıyla tamamlandı"), E("yanitGonderimCevabiKodu", y == null ? 0 : 1300),
+                        E("yanitGonderimDurumu", y == null ? 0 : 4), E("yanitGonderimTarihi", y == null ? null : Zaman(y.Zaman))));
                 }
                 break;
             case "gelenBelgeleriAl":
@@ -256,6 +261,10 @@ class Connector
         {
             cevap.Add(Kayit(100, "Zarf alındı", "1300 Başarıyla tamamlandı"));
             cevap.Add(Kayit(300, "Zarf işlendi", "1300 Başarıyla tamamlandı"));
+            if (b.YanitEttn != null && store.Bul(b.YanitEttn) is Belge y)
+                cevap.Add(Tipli("return", tip, E("bagliKayitId", y.ZarfEttn), E(ettnAlani, b.Ettn), E("islem", 1900), E("islemAciklama", "Yanıt zarfı eklendi"),
+                    E("islemKanali", 1), E("islemKanaliAciklama", "Web servis"), E("islemSonucu", "1300 Başarıyla tamamlandı"), E("islemZamani", Zaman(y.Zaman)),
+                    E("kullanici", y.Kullanici), E("kullaniciIp", "127.0.0.1"), E("zarfEttn", y.ZarfEttn)));
         }
         else
         {

@@ -10,6 +10,7 @@
 //                     "etiketler":[{"etiket":"..","urun":"EFATURA|EIRSALIYE","olusturulmaZamani":"yyyyMMddHHmmss"}]}]
 //   documents.json  index of the documents it received (written by the stand-in)
 //   belgeler/<ETTN>.xml  the document bytes as received
+using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Xml.Linq;
@@ -105,7 +106,7 @@ class Store
     readonly object kilit = new();
     readonly Dictionary<string, string> oturumlar = new();
     List<Belge> belgeler;
-    static readonly JsonSerializerOptions ayar = new() { WriteIndented = true, DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingNull };
+    static readonly JsonSerializerOptions ayar = new() { WriteIndented = true, DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingNull, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
     public Store(string klasor)
     {
