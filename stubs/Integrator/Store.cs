@@ -10,6 +10,8 @@
 //                     "etiketler":[{"etiket":"..","urun":"EFATURA|EIRSALIYE","olusturulmaZamani":"yyyyMMddHHmmss"}]}]
 //   documents.json  index of the documents it received (written by the stand-in)
 //   belgeler/<ETTN>.xml  the document bytes as received
+// sample-data/ beside this file holds example accounts, companies and users; copy it to a work folder
+// first, since the stand-in writes into its data folder.
 using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Serialization;
