@@ -11,6 +11,7 @@ using selveLin.Classes;
 using selveLin.Tools;
 using FirebirdSql.Data.FirebirdClient;
 using Telerik.WinControls.Data;
+using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using TelerikData;
 

@@ -4,6 +4,7 @@ using System.Data.Entity;
 using System.Windows.Forms;
 using selveLin.Classes;
 using selveLin.Tools;
+using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using System.ServiceModel;
 using System.Net.Mail;

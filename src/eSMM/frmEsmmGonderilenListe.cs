@@ -4,6 +4,7 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using System.Threading.Tasks;
+using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using selveLin.Classes;
 using System.IO;
