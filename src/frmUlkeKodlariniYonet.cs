@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Telerik.WinControls.UI;
 using selveLin.Classes;
-using TemelSatis.Clinet.Tools;
 
 namespace selveLin
 {

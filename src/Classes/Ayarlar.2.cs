@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using selveLin.Pages;
 using selveLin.Tools;
 using static selveLin.Classes.GenelMethodlar;
 

@@ -1,8 +1,5 @@
 #region Using
 using selveLin.Tools;
-using selveLin.Tools.EArchiveInvoice01;
-using selveLin.Tools.eIrsaliye;
-using selveLin.Tools.ServiceReference1;
 using Ionic.Zip;
 using System;
 using System.Data;

@@ -3,22 +3,13 @@ using System.Windows.Forms;
 using System.IO;
 using System.Reflection;
 using selveLin;
-using selveLin.FormsTr;
 using Telerik.WinControls.RadTabStrip;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using System.Configuration;
 using System.Threading;
 using selveLin.Classes;
-using selveLin.Classes.Sql;
-using selveLin.Classes.Model;
-using selveLin.Classes.Enum;
-using selveLin.Classes.ExtensionMethods;
-using selveLin.Classes.Entity;
 using FirebirdSql.Data.FirebirdClient;
-using selveLin.Resources;
-using selveLin.Classes.ModelEntity;
-using selveLin.Classes.Web;
 
 namespace selveLin.Classes
 {

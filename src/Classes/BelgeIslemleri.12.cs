@@ -15,7 +15,6 @@ using selveLin.Properties;
 using System.ServiceModel;
 using selveLin.eArsivService;
 using System.Data.Entity;
-using selveLin.eFaturaWebServis.LoginService;
 
 namespace selveLin.Classes
 {

@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using System.Xml;
 using selveLin.eMMService;
 using selveLin.Tools;
-using selveLin.Web_Services.Models.MustahsilMakbuzu;
 using Telerik.WinControls.UI;
 using Document = iTextSharp.text.Document;
 using Path = System.IO.Path;

@@ -9,7 +9,6 @@ using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using System.Runtime.Serialization.Json;
 using System.Security.Cryptography;
-using lanraVo.Pdf;
 using System.Dynamic;
 using NReco.CsvData;
 using System.Data.SqlClient;

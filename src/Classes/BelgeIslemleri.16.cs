@@ -1,5 +1,3 @@
-using Entities.Upload.Belge.Common;
-using Entities.Upload.Belge.Gonderilen;
 using FirebirdSql.Data.FirebirdClient;
 using Ionic.Zip;
 using System;

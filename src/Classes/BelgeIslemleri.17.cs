@@ -1,5 +1,3 @@
-using eFinans.Classes;
-using selveLin.eInvoice.BelgeServis;
 using selveLin.Forms;
 using NReco.PdfGenerator;
 using System;
@@ -14,9 +12,6 @@ using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Docking;
 using TelerikData;
-using tur = selveLin.Classes.Turkce;
-using UICommand = selveLin.Classes.UICommand;
-using UyeFaturaSenaryo = selveLin.eInvoice.BelgeServis.UyeFaturaSenaryo;
 using System.Data.Common;
 using System.Xml.Schema;
 using System.Windows.Forms;

@@ -1,4 +1,3 @@
-using selveLin.CLasses;
 using selveLin.Tools;
 using Ionic.Zip;
 using System;

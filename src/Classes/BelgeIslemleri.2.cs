@@ -8,8 +8,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.XPath;
 using Telerik.WinControls.UI;
-using WcfServiceDataModel;
-using ExceptionReporting;
 using System.ServiceModel;
 using System.Data.Entity;
 using System.Globalization;

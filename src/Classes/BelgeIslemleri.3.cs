@@ -1,5 +1,4 @@
 using selveLin.eArsivService;
-using selveLin.earsivWebServis;
 using selveLin.eFaturaService;
 using selveLin.Tools;
 using System;

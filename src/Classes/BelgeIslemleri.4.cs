@@ -1,6 +1,4 @@
-using selveLin.Classes.eIrsaliye;
 using selveLin.Tools;
-using lanraVoOnline.XM.Core.EIrsaliye;
 using Telerik.WinControls;
 using Telerik.WinControls.Enumerations;
 using Telerik.WinControls.UI;
@@ -15,7 +13,6 @@ using System.Windows.Forms;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using System.Web.Services;
-using selveLin.Classes.eFatura;
 
 namespace selveLin.Classes
 {

@@ -1,7 +1,6 @@
 using selveLin.eFaturaService;
 using selveLin.Properties;
 using selveLin.Tools;
-using ControlPrint;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,3 @@
-using selveLin.DAL;
 using selveLin.Tools;
 using FirebirdSql.Data.FirebirdClient;
 using System;

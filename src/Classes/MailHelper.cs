@@ -4,7 +4,6 @@ using System.Net;
 using System.Net.Mail;
 using System.Globalization;
 using System.ServiceModel;
-using lanravo_connector;
 using selveLin.Tools;
 using System.Drawing.Imaging;
 

@@ -1,5 +1,4 @@
 #region
-using selveLin.Controls.Giden_eBelgeler;
 using selveLin.Tools;
 using Ionic.Zip;
 using NReco.PdfGenerator;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using selveLin.Classes;
-using selveLin.Plugins.ClassPlugins_260;
-using selveLin.Threading;
 using selveLin.Tools;
 using System.Data;
 

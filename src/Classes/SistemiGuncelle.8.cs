@@ -1,13 +1,5 @@
 using selveLin.eFaturaService;
 using selveLin.Tools;
-using selveLin.Tools.AracKurumService;
-using selveLin.Tools.WebServis.EArchiveService;
-using selveLin.Tools.WebServis.EDespatchService;
-using selveLin.Tools.WebServis.Models.eFatura;
-using selveLin.Tools.WebServis.Models.eIrsaliye;
-using selveLin.Tools.WebServis.Models.EOrder;
-using selveLin.Tools.WebServis.Models.Izahname;
-using selveLin.Tools.WebServis.Models.Manuel;
 using Ionic.Zip;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
-using selveLin.EntegrasyonTasarimlari;
 using selveLin.Forms;
 using selveLin.Properties;
 using selveLin.Tools;

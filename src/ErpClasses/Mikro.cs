@@ -1,6 +1,5 @@
 using selveLin.Classes;
 using selveLin.Forms;
-using selveLin.kodlar;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -9,7 +9,6 @@ using System.Xml;
 using selveLin.Classes;
 using System.Windows.Forms;
 using selveLin.Forms;
-using selveLin.Reports;
 
 namespace selveLin.ErpClasses
 {

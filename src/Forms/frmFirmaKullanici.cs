@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using selveLin.Classes;
-using selveLin.Classes.Paylasimci_Suruf;
 using selveLin.Tools;
 using System.Drawing;
 using System.Collections.Generic;

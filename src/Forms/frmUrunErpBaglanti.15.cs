@@ -6,14 +6,12 @@ using System.Linq;
 using System.ServiceModel;
 using System.Windows.Forms;
 using selveLin.Classes;
-using selveLin.eFaturaClient;
 using selveLin.Tools;
 using Telerik.WinControls;
 using Telerik.WinControls.Data;
 using Telerik.WinControls.Layouts;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Data;
-using Efatura.Model;
 using System.Xml.Linq;
 using NReco.PdfGenerator;
 using System.Data.Entity;
@@ -26,7 +24,6 @@ using Ionic.Zip;
 using FirebirdSql.Data.FirebirdClient;
 using System.Management;
 using System.Configuration.Install;
-using selveLin.Classes.FolderDependence;
 
 namespace selveLin.Forms
 {

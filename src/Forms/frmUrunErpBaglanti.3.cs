@@ -6,7 +6,6 @@ using selveLin.Tools;
 using selveLin.Classes;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Localization;
-using selveLin.Language;
 
 namespace selveLin.Forms
 {

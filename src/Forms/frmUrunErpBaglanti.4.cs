@@ -1,6 +1,4 @@
 using selveLin.Classes;
-using selveLin.ERPs;
-using selveLin.RestResponseClasses;
 using selveLin.Tools;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -16,18 +14,8 @@ using System.Windows.Forms;
 using System.Xml;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
-using TinyHelpers;
-using RestConnect;
-using RestConnect.Classes;
-using selveLin.WebServisProcedures.BelgeWebServisleri.BelgeProcedures.WSEFaturaMethods;
-using selveLin.WebServisProcedures;
-using selveLin.WebServisProcedures.WSBelgeWebServisi;
-using selveLin.WebServisProcedures.BelgeWebServisleri.BelgeProcedures.WSEArchiveInvoiceMethods;
-using selveLin.WebServisProcedures.BelgeWebServisleri.BelgeProcedures.WSEDespatchMethods;
 using Ionic.Zip;
-using selveLin.SaticiApis;
 using System.IO.Compression;
-using selveLin.Classes.OtomatikGondermeClasses;
 
 namespace selveLin.Forms
 {

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using selveLin.Classes;
 using System.Data.OleDb;
-using eFinanceServicesProjectNew.ServiceReference;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Data.SqlClient;

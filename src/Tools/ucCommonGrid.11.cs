@@ -11,7 +11,6 @@ using selveLin.Classes;
 using selveLin.eArsivService;
 using selveLin.eFaturaService;
 using selveLin.eSMMService;
-using LanraVo;
 using Telerik.WinControls;
 using Telerik.WinControls.Data;
 using Telerik.WinControls.Enumerations;

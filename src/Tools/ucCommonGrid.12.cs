@@ -11,9 +11,7 @@ using Telerik.WinControls.UI;
 using System.IO;
 using System.Reflection;
 using selveLin.Forms;
-using selveLin.eFaturaDefterService;
 using Telerik.WinControls.UI.Docking;
-using selveLin.Entity;
 
 namespace selveLin.Tools
 {

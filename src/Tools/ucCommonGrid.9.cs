@@ -1,7 +1,6 @@
 using selveLin;
 using selveLin.Classes;
 using selveLin.Forms;
-using selveLin.Forms.InvoiceForms;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,8 +1,5 @@
 using selveLin.Classes;
-using selveLin.FormGrids;
 using selveLin.Forms;
-using selveLin.HelperClasses;
-using selveLin.Services;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml;
 using selveLin.Classes;
-using selveLin.eFatura.UreticiPDF;
 using selveLin.eFaturaService;
 using selveLin.Forms;
 using selveLin.Tools;

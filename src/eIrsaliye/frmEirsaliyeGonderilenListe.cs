@@ -9,8 +9,6 @@ using System.Windows.Forms;
 using Telerik.WinControls.UI;
 using Telerik.WinControls;
 using Ionic.Zip;
-using selveLin.EarsivNES;
-using selveLin.IrsaliyeNES;
 
 namespace selveLin.eIrsaliye
 {
