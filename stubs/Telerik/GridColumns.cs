@@ -104,8 +104,6 @@ namespace Telerik.WinControls.UI
 
         public bool AllowGroup { get; set; } = true;
 
-        public object Tag { get; set; }
-
         /// <summary>Sizes the column to its header and cell texts.</summary>
         public void BestFit()
         {
@@ -211,8 +209,6 @@ namespace Telerik.WinControls.UI
         public GridViewTextBoxColumn(string fieldName) : base(fieldName)
         {
         }
-
-        public int MaxLength { get; set; }
 
         public bool AcceptsReturn { get; set; }
 
@@ -337,9 +333,6 @@ namespace Telerik.WinControls.UI
 
     public class GridViewCommandColumn : GridViewDataColumn
     {
-        private string defaultText = string.Empty;
-        private bool useDefaultText;
-
         public GridViewCommandColumn()
         {
         }
@@ -349,28 +342,6 @@ namespace Telerik.WinControls.UI
         }
 
         internal override DataGridViewColumn CreateDgvColumn() => new DataGridViewButtonColumn();
-
-        internal override void ApplyToDgvColumn()
-        {
-            base.ApplyToDgvColumn();
-            if (MadeColumn is DataGridViewButtonColumn c)
-            {
-                c.Text = defaultText;
-                c.UseColumnTextForButtonValue = useDefaultText;
-            }
-        }
-
-        public string DefaultText
-        {
-            get => defaultText;
-            set { defaultText = value ?? string.Empty; ApplyToDgvColumn(); }
-        }
-
-        public bool UseDefaultText
-        {
-            get => useDefaultText;
-            set { useDefaultText = value; ApplyToDgvColumn(); }
-        }
 
         public ContentAlignment ImageAlignment { get; set; } = ContentAlignment.MiddleCenter;
     }

@@ -21,8 +21,6 @@ namespace Telerik.WinControls.UI
         /// <summary>Index of the row in its template; -1 for the header and filtering rows.</summary>
         public int RowIndex => Row == null || !(Row is GridViewDataRowInfo) ? -1 : Row.Index;
 
-        public int ColumnIndex => Column == null ? -1 : Column.Index;
-
         public object Value => Row != null && Column != null ? Row.Cells[Column.Index].Value : null;
     }
 
@@ -69,29 +67,14 @@ namespace Telerik.WinControls.UI
 
     public delegate void CellFormattingEventHandler(object sender, CellFormattingEventArgs e);
 
-    public class RowFormattingEventArgs : EventArgs
-    {
-        public RowFormattingEventArgs(GridRowElement rowElement)
-        {
-            RowElement = rowElement;
-        }
-
-        public GridRowElement RowElement { get; }
-    }
-
-    public delegate void RowFormattingEventHandler(object sender, RowFormattingEventArgs e);
-
     public class ValueChangingEventArgs : CancelEventArgs
     {
-        public ValueChangingEventArgs(object newValue, object oldValue)
+        public ValueChangingEventArgs(object newValue)
         {
             NewValue = newValue;
-            OldValue = oldValue;
         }
 
         public object NewValue { get; set; }
-
-        public object OldValue { get; }
     }
 
     public delegate void ValueChangingEventHandler(object sender, ValueChangingEventArgs e);
@@ -116,22 +99,14 @@ namespace Telerik.WinControls.UI
     {
     }
 
-    public enum NotifyCollectionChangedAction { Add, Remove, Replace, Move, Reset, ItemChanged }
-
     public class GridViewCollectionChangedEventArgs : EventArgs
     {
-        public GridViewCollectionChangedEventArgs(GridViewTemplate template, NotifyCollectionChangedAction action, object item)
+        public GridViewCollectionChangedEventArgs(GridViewTemplate template)
         {
             GridViewTemplate = template;
-            Action = action;
-            NewItems = item == null ? new object[0] : new[] { item };
         }
 
         public GridViewTemplate GridViewTemplate { get; }
-
-        public NotifyCollectionChangedAction Action { get; }
-
-        public System.Collections.IList NewItems { get; }
     }
 
     public delegate void GridViewCollectionChangedEventHandler(object sender, GridViewCollectionChangedEventArgs e);

@@ -76,8 +76,8 @@ namespace Telerik.WinControls.UI
             get => DgvRow != null && DgvRow.DataGridView != null && DgvRow.DataGridView.CurrentRow == DgvRow;
             set
             {
-                if (value && ViewTemplate.Grid != null)
-                    ViewTemplate.Grid.CurrentRow = this;
+                if (ViewTemplate.Grid != null && value != IsCurrent)
+                    ViewTemplate.Grid.CurrentRow = value ? this : null;
             }
         }
 
@@ -90,8 +90,6 @@ namespace Telerik.WinControls.UI
                     ViewTemplate.Grid?.SetRowVisible(DgvRow, value);
             }
         }
-
-        public object Tag { get; set; }
 
         public int Height
         {

@@ -436,8 +436,6 @@ namespace Telerik.WinControls.UI
             ChildTemplate = childTemplate;
         }
 
-        public string RelationName { get; set; }
-
         public GridViewTemplate ParentTemplate { get; set; }
 
         public GridViewTemplate ChildTemplate { get; set; }
