@@ -400,6 +400,15 @@ namespace Telerik.WinControls.UI
             owner.OnColumnsChanged();
         }
 
+        /// <summary>Orders the list as the grid shows the columns, without touching the grid.</summary>
+        internal void SortByDisplayIndex()
+        {
+            var ordered = this.OrderBy(c => c.MadeColumn == null || c.MadeColumn.DataGridView == null ? int.MaxValue : c.MadeColumn.DisplayIndex).ToList();
+            Items.Clear();
+            foreach (var c in ordered)
+                Items.Add(c);
+        }
+
         protected override void InsertItem(int index, GridViewDataColumn item)
         {
             item.OwnerTemplate = owner;

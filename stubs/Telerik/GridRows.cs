@@ -325,17 +325,20 @@ namespace Telerik.WinControls.UI
             this.template = template;
         }
 
-        private IList<GridViewRowInfo> Items => template.AllRows();
+        public int Count => template.Grid != null ? template.Grid.DataRowCount : template.AllRows().Count;
 
-        public int Count => Items.Count;
+        public GridViewRowInfo this[int index] => template.Grid != null ? template.Grid.DataRowAt(index) : template.AllRows()[index];
 
-        public GridViewRowInfo this[int index] => Items[index];
-
-        public IEnumerator<GridViewRowInfo> GetEnumerator() => Items.GetEnumerator();
+        public IEnumerator<GridViewRowInfo> GetEnumerator()
+        {
+            int count = Count;
+            for (int i = 0; i < count; i++)
+                yield return this[i];
+        }
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 
-        public int IndexOf(GridViewRowInfo row) => Items.IndexOf(row);
+        public int IndexOf(GridViewRowInfo row) => template.Grid != null ? (row?.DgvRow?.DataGridView == template.Grid ? row.DgvRow.Index : -1) : template.AllRows().IndexOf(row);
 
         /// <summary>A new row of this template, not yet added.</summary>
         public GridViewDataRowInfo NewRow() => new GridViewDataRowInfo(template.MasterViewInfo);

@@ -234,7 +234,11 @@ namespace Telerik.WinControls.UI
 
         private void Bind()
         {
+            if (boundList is IBindingList oldList)
+                oldList.ListChanged -= OnBoundListChanged;
             boundList = ResolveList(dataSource);
+            if (boundList is IBindingList newList)
+                newList.ListChanged += OnBoundListChanged;
             itemProperties = boundList == null ? null : ListBindingHelper.GetListItemProperties(boundList);
             if (AutoGenerateColumns)
                 GenerateColumns();
@@ -247,6 +251,17 @@ namespace Telerik.WinControls.UI
                     foreach (var item in boundList)
                         ownRows.Add(new GridViewDataRowInfo(MasterViewInfo) { DataItem = item });
             }
+        }
+
+        /// <summary>Fields added to or taken from the bound data (e.g. by DataTable.Merge) add or drop their columns.</summary>
+        private void OnBoundListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType != ListChangedType.PropertyDescriptorAdded && e.ListChangedType != ListChangedType.PropertyDescriptorDeleted && e.ListChangedType != ListChangedType.PropertyDescriptorChanged)
+                return;
+            itemProperties = ListBindingHelper.GetListItemProperties(boundList);
+            if (AutoGenerateColumns)
+                GenerateColumns();
+            Grid?.SyncColumns();
         }
 
         /// <summary>Keeps columns of fields still present (with their settings) and adds one per new field.</summary>
