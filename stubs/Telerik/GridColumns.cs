@@ -356,7 +356,17 @@ namespace Telerik.WinControls.UI
         {
         }
 
-        internal override DataGridViewColumn CreateDgvColumn() => new DataGridViewImageColumn { ImageLayout = DataGridViewImageCellLayout.Zoom };
+        internal override DataGridViewColumn CreateDgvColumn()
+        {
+            var c = new DataGridViewImageColumn { ImageLayout = LayoutOf(imageLayout) };
+            c.DefaultCellStyle.NullValue = null;
+            return c;
+        }
+
+        private static DataGridViewImageCellLayout LayoutOf(ImageLayout layout) =>
+            layout == ImageLayout.Zoom ? DataGridViewImageCellLayout.Zoom : layout == ImageLayout.Stretch ? DataGridViewImageCellLayout.Stretch : DataGridViewImageCellLayout.Normal;
+
+        private ImageLayout imageLayout = ImageLayout.Zoom;
 
         public override Type DataType
         {
@@ -364,7 +374,16 @@ namespace Telerik.WinControls.UI
             set => base.DataType = value;
         }
 
-        public ImageLayout ImageLayout { get; set; }
+        public ImageLayout ImageLayout
+        {
+            get => imageLayout;
+            set
+            {
+                imageLayout = value;
+                if (MadeColumn is DataGridViewImageColumn c)
+                    c.ImageLayout = LayoutOf(value);
+            }
+        }
     }
 
     public class GridViewColumnCollection : Collection<GridViewDataColumn>
