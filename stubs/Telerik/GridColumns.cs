@@ -110,6 +110,8 @@ namespace Telerik.WinControls.UI
             if (column != null && column.DataGridView != null && column.Visible)
             {
                 column.DataGridView.AutoResizeColumn(column.Index, DataGridViewAutoSizeColumnMode.AllCells);
+                if (this is GridViewCheckBoxColumn check && check.EnableHeaderCheckBox)
+                    column.Width += 16;
                 width = column.Width;
             }
         }
