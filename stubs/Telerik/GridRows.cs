@@ -331,6 +331,7 @@ namespace Telerik.WinControls.UI
 
         public IEnumerator<GridViewRowInfo> GetEnumerator()
         {
+            template.Grid?.EnsureRowsInSync();
             int count = Count;
             for (int i = 0; i < count; i++)
                 yield return this[i];

@@ -95,7 +95,16 @@ namespace Telerik.WinControls.UI
         }
 
         /// <summary>Rows left after filtering, in shown order.</summary>
-        public IReadOnlyList<GridViewRowInfo> ChildRows => Grid != null ? (IReadOnlyList<GridViewRowInfo>)Grid.VisibleRows() : AllRows().Where(RowPassesFilter).ToList();
+        public IReadOnlyList<GridViewRowInfo> ChildRows
+        {
+            get
+            {
+                if (Grid == null)
+                    return AllRows().Where(RowPassesFilter).ToList();
+                Grid.EnsureRowsInSync();
+                return Grid.VisibleRows();
+            }
+        }
 
         public GridViewRowInfo CurrentRow
         {
