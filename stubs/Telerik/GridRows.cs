@@ -45,7 +45,10 @@ namespace Telerik.WinControls.UI
         public GridViewTemplate ViewTemplate => ViewInfo.ViewTemplate;
 
         /// <summary>The template for rows of the master level; the parent row for child rows.</summary>
-        public object Parent => ViewTemplate;
+        public object Parent => (object)ParentRow ?? ViewTemplate;
+
+        /// <summary>The master row of a row shown in a detail (child template) grid.</summary>
+        internal GridViewRowInfo ParentRow;
 
         public GridViewCellInfoCollection Cells => cells ?? (cells = new GridViewCellInfoCollection(this));
 
@@ -63,7 +66,7 @@ namespace Telerik.WinControls.UI
 
         public bool IsSelected
         {
-            get => DgvRow != null && DgvRow.Selected;
+            get => DgvRow != null ? DgvRow.Selected : ViewTemplate.Parent?.Grid?.IsChildRowSelected(this) ?? false;
             set
             {
                 if (DgvRow != null)

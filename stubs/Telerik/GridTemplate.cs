@@ -471,5 +471,29 @@ namespace Telerik.WinControls.UI
 
     public class GridViewRelationCollection : Collection<GridViewRelation>
     {
+        private readonly RadGridView grid;
+
+        internal GridViewRelationCollection(RadGridView grid)
+        {
+            this.grid = grid;
+        }
+
+        protected override void InsertItem(int index, GridViewRelation item)
+        {
+            base.InsertItem(index, item);
+            grid.OnRelationsChanged();
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            base.RemoveItem(index);
+            grid.OnRelationsChanged();
+        }
+
+        protected override void ClearItems()
+        {
+            base.ClearItems();
+            grid.OnRelationsChanged();
+        }
     }
 }
