@@ -323,6 +323,7 @@ sealed partial class Engine : IDisposable
             if (depth > 0) continue;
             if (x.Is("CASE")) { caseDepth++; continue; }
             if (x.Is("END") && caseDepth > 0) { caseDepth--; continue; }
+            if (caseDepth > 0) continue;
             if (x.IsOp(";")) return i;
             if (x.Kind != Tk.Word || !Starters.Contains(x.Text)) { if (x.Is("VALUES")) sawValues = true; continue; }
             var prev = t[i - 1];
@@ -812,6 +813,13 @@ sealed partial class Engine : IDisposable
             string dt = null;
             try { dt = r.GetDataTypeName(i); } catch { }
             if (dt != null && dt != "INTEGER" && dt != "REAL" && dt != "TEXT" && dt != "BLOB") decl[i] = ColType.FromDecl(dt);
+            if (decl[i] != null && decl[i].Type == SqlType.Decimal && !dt.Contains('('))
+            {
+                // SQLite hands back "decimal" without (p, s): take them from the table's declaration
+                if (i < positional.Count && positional[i] != null && positional[i].Type == SqlType.Decimal) decl[i] = positional[i];
+                else if (hints.TryGetValue(name, out var hd) && hd.Type == SqlType.Decimal) decl[i] = hd;
+                else decl[i] = new ColType(SqlType.Decimal, 38, 255);
+            }
             if (decl[i] == null && i < positional.Count && positional[i] != null) decl[i] = positional[i];
             if (decl[i] == null && hints.TryGetValue(rs.Names[i], out var h)) decl[i] = h;
         }
@@ -825,6 +833,12 @@ sealed partial class Engine : IDisposable
         for (int i = 0; i < n; i++)
         {
             if (decl[i] == null) decl[i] = Infer(raw, i);
+            if (decl[i].Type == SqlType.Decimal && decl[i].Scale == 255)
+            {
+                byte scale = 0;
+                foreach (var row in raw) if (row[i] is double dv) scale = Math.Max(scale, (byte)((decimal.GetBits((decimal)dv)[3] >> 16) & 0xFF));
+                decl[i] = new ColType(SqlType.Decimal, 38, Math.Min(scale, (byte)10));
+            }
             rs.Types.Add(decl[i]);
         }
         foreach (var row in raw)
@@ -863,6 +877,12 @@ sealed partial class Engine : IDisposable
             if (best == null || (best.Type == SqlType.Int && t.Type == SqlType.BigInt) || ((best.Type == SqlType.Int || best.Type == SqlType.BigInt) && t.Type == SqlType.Float)) best = t;
         }
         if (anyText) return best == null && allDates ? new ColType(SqlType.DateTime) : new ColType(SqlType.NVarChar);
+        if (best != null && best.Type == SqlType.Decimal)
+        {
+            byte scale = 0;
+            foreach (var row in rows) if (row[i] is double dv) scale = Math.Max(scale, (byte)((decimal.GetBits((decimal)dv)[3] >> 16) & 0xFF));
+            return new ColType(SqlType.Decimal, 38, Math.Min(scale, (byte)10));
+        }
         return best ?? new ColType(SqlType.Int);
     }
 

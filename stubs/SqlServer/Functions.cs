@@ -24,7 +24,7 @@ static class Functions
 
     public static void Register(SqliteConnection c, Engine e)
     {
-        c.CreateCollation("NOCASE", (a, b) => string.Compare(a, b, CultureInfo.InvariantCulture, CompareOptions.IgnoreCase));
+        c.CreateCollation("NOCASE", (a, b) => string.CompareOrdinal(Fold(a), Fold(b)));
         void F(string name, Func<object[], object> f) => c.CreateFunction<object>(name, a => { var r = f(a); return r ?? DBNull.Value; }, false);
 
         F("__add", a =>
@@ -47,7 +47,7 @@ static class Functions
             int start = a.Length > 2 && !Null(a[2]) ? (int)Math.Max(1, L(a[2])) : 1;
             var s = S(a[1]);
             if (start > s.Length) return 0L;
-            return (long)(CultureInfo.InvariantCulture.CompareInfo.IndexOf(s, S(a[0]), start - 1, CompareOptions.IgnoreCase) + 1);
+            return (long)(Fold(s).IndexOf(Fold(S(a[0])), start - 1, StringComparison.Ordinal) + 1);
         });
         F("__substring", a =>
         {
@@ -69,6 +69,12 @@ static class Functions
             var find = S(a[1]);
             if (find.Length == 0) return S(a[0]);
             return Regex.Replace(S(a[0]), Regex.Escape(find), S(a[2]).Replace("$", "$$"), RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
+        });
+        F("like", a =>
+        {
+            if (Null(a[0]) || Null(a[1])) return null;
+            string esc = a.Length > 2 && !Null(a[2]) ? S(a[2]) : null;
+            return LikeRegex(S(a[0]), esc).IsMatch(Fold(S(a[1]))) ? 1L : 0L;
         });
         F("upper", a => Null(a[0]) ? null : S(a[0]).ToUpperInvariant());
         F("lower", a => Null(a[0]) ? null : S(a[0]).ToLowerInvariant());
@@ -205,6 +211,46 @@ static class Functions
         });
         F("__user_name", a => "dbo");
         F("__host_name", a => Environment.MachineName);
+    }
+
+    /// <summary>Case folding for Turkish_CI_AS: the dotted and dotless i's all compare equal, other letters without case.</summary>
+    public static string Fold(string s)
+    {
+        if (s == null) return null;
+        var sb = new StringBuilder(s.Length);
+        foreach (var ch in s)
+            sb.Append(ch switch { 'I' or 'İ' or 'ı' => 'i', _ => char.ToLowerInvariant(ch) });
+        return sb.ToString();
+    }
+
+    static readonly Dictionary<string, Regex> likeCache = new();
+
+    static Regex LikeRegex(string pattern, string esc)
+    {
+        string key = pattern + "\u0001" + esc;
+        lock (likeCache) if (likeCache.TryGetValue(key, out var cached)) return cached;
+        var sb = new StringBuilder("^");
+        var p = Fold(pattern);
+        for (int i = 0; i < p.Length; i++)
+        {
+            char ch = p[i];
+            if (esc != null && esc.Length > 0 && ch == Fold(esc)[0] && i + 1 < p.Length) { sb.Append(Regex.Escape(p[++i].ToString())); continue; }
+            if (ch == '%') sb.Append(".*");
+            else if (ch == '_') sb.Append('.');
+            else if (ch == '[')
+            {
+                int close = p.IndexOf(']', i + 1);
+                if (close < 0) { sb.Append("\\["); continue; }
+                string inner = p.Substring(i + 1, close - i - 1);
+                sb.Append('[').Append(inner.StartsWith("^") ? "^" + Regex.Escape(inner.Substring(1)).Replace("\\-", "-") : Regex.Escape(inner).Replace("\\-", "-")).Append(']');
+                i = close;
+            }
+            else sb.Append(Regex.Escape(ch.ToString()));
+        }
+        sb.Append('$');
+        var r = new Regex(sb.ToString(), RegexOptions.Singleline | RegexOptions.CultureInvariant);
+        lock (likeCache) { if (likeCache.Count > 1000) likeCache.Clear(); likeCache[key] = r; }
+        return r;
     }
 
     static int DbId(Engine e, string name)

@@ -167,6 +167,7 @@ static class Rewriter
                 t.RemoveRange(i, 3); i--; continue;
             }
             if (x.Is("INSERT") && i + 1 < t.Count && !t[i + 1].Is("INTO")) { t.Insert(i + 1, new Token(Tk.Word, "INTO")); continue; }
+            if (x.Is("DELETE") && i + 1 < t.Count && !t[i + 1].Is("FROM") && !(i > 0 && t[i - 1].Is("ON"))) { t.Insert(i + 1, new Token(Tk.Word, "FROM")); continue; }
             if (x.Is("OFFSET") && i + 2 < t.Count && (t[i + 2].Is("ROWS") || t[i + 2].Is("ROW")))
             {
                 // OFFSET a ROWS FETCH NEXT b ROWS ONLY  ->  LIMIT b OFFSET a
