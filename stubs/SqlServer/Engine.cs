@@ -153,6 +153,12 @@ sealed partial class Engine : IDisposable
             w.Message(true, e.Number, 1, e.Class, e.Message);
             outcome.Error = true;
         }
+        catch (Exception e) when (e is SqliteException || e is FormatException || e is InvalidCastException || e is System.Xml.XmlException || e is ArgumentException || e is InvalidOperationException)
+        {
+            var (num, text) = e is SqliteException se ? Translate(se) : (50000, e.Message);
+            w.Message(true, num, 1, 16, text);
+            outcome.Error = true;
+        }
         w.ReturnStatus(status);
         w.Done(0xFE, outcome.Error ? TdsWriter.DoneError : (ushort)0, 0, 0);
     }
@@ -252,9 +258,9 @@ sealed partial class Engine : IDisposable
                 outcome.Error = true;
                 break;
             }
-            catch (SqliteException e)
+            catch (Exception e) when (e is SqliteException || e is FormatException || e is InvalidCastException || e is OverflowException || e is System.Xml.XmlException || e is ArgumentException || e is InvalidOperationException || e is System.Xml.XPath.XPathException)
             {
-                var (num, text) = Translate(e);
+                var (num, text) = e is SqliteException se ? Translate(se) : (50000, e.Message);
                 if (Program.Verbose) Console.WriteLine("  sqlite error: " + e.Message);
                 w.Message(true, num, 1, 16, text);
                 Done(ctx, TdsWriter.DoneError, 0, 0, false);
@@ -306,7 +312,7 @@ sealed partial class Engine : IDisposable
     static readonly HashSet<string> Starters = new(StringComparer.OrdinalIgnoreCase)
     {
         "INSERT","DECLARE","EXEC","EXECUTE","IF","WHILE","BEGIN","END","RETURN","PRINT","CREATE","DROP","ALTER","USE",
-        "COMMIT","ROLLBACK","TRUNCATE","ELSE","RAISERROR","BREAK","CONTINUE","MERGE","UPDATE","DELETE","SET","SELECT","WITH","OPEN","CLOSE","DEALLOCATE","FETCH"
+        "COMMIT","ROLLBACK","TRUNCATE","ELSE","DBCC","CHECKPOINT","RAISERROR","BREAK","CONTINUE","MERGE","UPDATE","DELETE","SET","SELECT","WITH","OPEN","CLOSE","DEALLOCATE","FETCH"
     };
 
     /// <summary>Index just past the statement that starts at 'start'.</summary>
@@ -441,7 +447,7 @@ sealed partial class Engine : IDisposable
                 break;
             case "BREAK": case "CONTINUE":
                 c.Pos++; throw new LoopJump(x.Is("BREAK"));
-            case "OPEN": case "CLOSE": case "DEALLOCATE":
+            case "OPEN": case "CLOSE": case "DEALLOCATE": case "DBCC": case "CHECKPOINT":
                 c.Pos = StatementEnd(c.T, c.Pos); return;
         }
         int stop = StatementEnd(c.T, c.Pos);
@@ -667,6 +673,7 @@ sealed partial class Engine : IDisposable
     void Simple(List<Token> stmt, Ctx c)
     {
         if (stmt.Count == 0) return;
+        stmt = XmlMethods(stmt, c.Scope);
         var head = stmt[0].Upper;
         if (Program.Verbose && c.InProc) Console.WriteLine("  stmt: " + Token.Join(stmt));
         switch (head)

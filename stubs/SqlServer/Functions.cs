@@ -31,6 +31,7 @@ static class Functions
         {
             object x = a[0], y = a[1];
             if (Null(x) || Null(y)) return null;
+            if (x is byte[] bx && y is byte[] by) { var cat = new byte[bx.Length + by.Length]; bx.CopyTo(cat, 0); by.CopyTo(cat, bx.Length); return cat; }
             if (IsNum(x) && IsNum(y)) return x is long lx && y is long ly ? lx + ly : D(x) + D(y);
             if (x is string sx && y is string sy) return sx + sy;
             if (x is string s1 && IsNum(y)) { if (TryNum(s1, out var d1)) return y is long && d1 == Math.Floor(d1) ? (object)((long)d1 + (long)y) : d1 + D(y); return s1 + S(y); }
@@ -168,6 +169,9 @@ static class Functions
             if (a[0] is string s) { s = s.Trim(); if (s.Equals("true", StringComparison.OrdinalIgnoreCase)) return 1L; if (s.Equals("false", StringComparison.OrdinalIgnoreCase)) return 0L; return D(s) != 0 ? 1L : 0L; }
             return D(a[0]) != 0 ? 1L : 0L;
         });
+        F("__xvalue", a => Null(a[0]) ? null : Engine.XValue(S(a[0]) is string xs && a[0] is byte[] xb ? DecodeBytes(xb) : S(a[0]), S(a[1]), S(a[2])));
+        F("__toxml", a => Null(a[0]) ? null : a[0] is byte[] b ? DecodeBytes(b) : S(a[0]));
+        F("__tobinary", a => Null(a[0]) ? null : a[0] is byte[] ? a[0] : a[0] is string bs ? Encoding.Unicode.GetBytes(bs) : (object)BitConverter.GetBytes(L(a[0])).Reverse().ToArray());
         F("__totext", a => Null(a[0]) ? null : S(a[0]));
         F("__convert", a =>
         {

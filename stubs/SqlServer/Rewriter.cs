@@ -222,7 +222,7 @@ static class Rewriter
                     if (asAt > 0 && asAt + 1 < close)
                     {
                         string ty = t[asAt + 1].Text.ToLowerInvariant();
-                        string fn = ty switch { "date" => "__todate", "datetime" or "datetime2" or "smalldatetime" => "__todatetime", "uniqueidentifier" => "__toguid", "bit" => "__tobit", "xml" => "__totext", "nvarchar" or "varchar" or "char" or "nchar" or "text" or "ntext" => "__totext", _ => null };
+                        string fn = ty switch { "date" => "__todate", "datetime" or "datetime2" or "smalldatetime" => "__todatetime", "uniqueidentifier" => "__toguid", "bit" => "__tobit", "xml" => "__toxml", "varbinary" or "binary" or "image" => "__tobinary", "nvarchar" or "varchar" or "char" or "nchar" or "text" or "ntext" => "__totext", _ => null };
                         if (fn != null)
                         {
                             t.RemoveRange(asAt, close - asAt);

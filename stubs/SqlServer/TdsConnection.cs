@@ -96,6 +96,8 @@ sealed class TdsConnection
     void Handle(Session ses, byte type, byte[] msg)
     {
         var w = new TdsWriter();
+        try
+        {
         switch (type)
         {
             case 0x12: PreLogin(msg, w); break;
@@ -114,6 +116,14 @@ sealed class TdsConnection
                 w.Message(true, 40000, 1, 16, "Unsupported TDS message type " + type);
                 w.Done(0xFD, TdsWriter.DoneError, 0, 0);
                 break;
+        }
+        }
+        catch (Exception e) when (type != 0x12 && type != 0x10)
+        {
+            Console.Error.WriteLine("request failed: " + e);
+            w = new TdsWriter();
+            w.Message(true, 50000, 1, 16, e.Message);
+            w.Done(type == 0x03 ? (byte)0xFE : (byte)0xFD, TdsWriter.DoneError, 0, 0);
         }
         Send(ses, w.ToArray());
         if (type == 0x12 && marsOffered) mars = true;
