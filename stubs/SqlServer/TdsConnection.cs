@@ -183,6 +183,7 @@ sealed class TdsConnection
         }
         catch (SqlError e)
         {
+            Console.WriteLine($"login failed: user={user} app={app} database=[{db}] {string.Join(",", db.Select(ch => (int)ch))} exists={engine.DatabaseExists(db)}: {e.Message}");
             w.Message(true, e.Number, 1, e.Class, e.Message);
             w.Message(true, 18456, 1, 14, "Login failed for user '" + user + "'.");
             w.Done(0xFD, TdsWriter.DoneError, 0, 0);
