@@ -113,6 +113,12 @@ static class Hints
 
     static bool IsKeyword(Token x) => x.Kind == Tk.Word && (x.Is("WHERE") || x.Is("INNER") || x.Is("LEFT") || x.Is("RIGHT") || x.Is("JOIN") || x.Is("ON") || x.Is("ORDER") || x.Is("GROUP") || x.Is("WITH") || x.Is("OUTER") || x.Is("CROSS") || x.Is("UNION") || x.Is("SET") || x.Is("VALUES") || x.Is("SELECT") || x.Is("FULL") || x.Is("HAVING") || x.Is("EXCEPT"));
 
+    static int Rank(ColType t) => t.Type switch
+    {
+        SqlType.Bit => 0, SqlType.TinyInt => 1, SqlType.SmallInt => 2, SqlType.Int => 3, SqlType.BigInt => 4,
+        SqlType.Money => 5, SqlType.Decimal => 6, SqlType.Float => 7, SqlType.DateTime => 8, _ => 3
+    };
+
     static ColType TypeOf(List<Token> x, Scope scope, Engine e, Dictionary<string, string> tables, Dictionary<string, ColType> map)
     {
         if (x.Count == 0) return null;
@@ -170,6 +176,29 @@ static class Hints
                         return null;
                     }
             }
+        }
+        // a + b, a * b ...: strings join, otherwise the widest number
+        var ops = new List<int>();
+        for (int i = 1, d = 0, cd = 0; i < x.Count; i++)
+        {
+            if (x[i].IsOp("(")) d++; else if (x[i].IsOp(")")) d--;
+            else if (d == 0 && x[i].Is("CASE")) cd++; else if (d == 0 && x[i].Is("END")) cd--;
+            else if (d == 0 && cd == 0 && x[i].Kind == Tk.Op && (x[i].Text is "+" or "-" or "*" or "/" or "%") && !(x[i - 1].Kind == Tk.Op && x[i - 1].Text != ")")) ops.Add(i);
+        }
+        if (ops.Count > 0)
+        {
+            ColType acc = null;
+            int st = 0;
+            foreach (var o in ops.Append(x.Count))
+            {
+                var ty = TypeOf(x.GetRange(st, o - st), scope, e, tables, map);
+                st = o + 1;
+                if (ty == null) continue;
+                if (ty.Type == SqlType.NVarChar) return ty;
+                if (acc == null || Rank(ty) > Rank(acc)) acc = ty.Type == SqlType.Decimal ? new ColType(SqlType.Decimal, 38, Math.Max(ty.Scale, acc?.Scale ?? 0)) : ty;
+                else if (acc.Type == SqlType.Decimal && ty.Type == SqlType.Decimal) acc = new ColType(SqlType.Decimal, 38, Math.Max(acc.Scale, ty.Scale));
+            }
+            return acc;
         }
         if (x.Count == 1 && h.Kind == Tk.Var)
         {

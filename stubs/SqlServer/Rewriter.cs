@@ -117,8 +117,11 @@ static class Rewriter
             if (IsSchemaOrDb(t[i]) && i + 2 < t.Count && t[i + 1].IsOp(".") && t[i + 2].IsName && !(i > 0 && t[i - 1].IsOp(".")))
             {
                 bool sys = !t[i].Text.Equals("dbo", StringComparison.OrdinalIgnoreCase);
+                bool info = t[i].Text.Equals("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase);
                 t.RemoveRange(i, 2);
-                if (sys && Catalog.TryGetValue(t[i].Text, out var cat)) t[i] = new Token(Tk.Word, cat);
+                if (info && (t[i].Text.Equals("tables", StringComparison.OrdinalIgnoreCase) || t[i].Text.Equals("columns", StringComparison.OrdinalIgnoreCase)))
+                    t[i] = new Token(Tk.Word, "__is_" + t[i].Text.ToLowerInvariant());
+                else if (sys && Catalog.TryGetValue(t[i].Text, out var cat)) t[i] = new Token(Tk.Word, cat);
                 continue;
             }
             if (t[i].IsName && (t[i].Text.Equals("sysdatabases", StringComparison.OrdinalIgnoreCase) || t[i].Text.Equals("syslanguages", StringComparison.OrdinalIgnoreCase) || t[i].Text.Equals("sysobjects", StringComparison.OrdinalIgnoreCase)) && !(i > 0 && t[i - 1].IsOp(".")))
