@@ -471,6 +471,45 @@ sealed partial class Engine
         }
     }
 
+    /// <summary>
+    /// UPDATE a SET ... FROM T a INNER JOIN U b ON cond WHERE w  becomes SQLite's own
+    /// UPDATE T AS a SET ... FROM U AS b WHERE (cond) AND (w), when the target is the first table and one inner join follows.
+    /// </summary>
+    static string NativeUpdateFrom(List<Token> t, int setAt, int fromAt, List<Token> from, List<Token> where, string target)
+    {
+        int i = 0;
+        if (from.Count < 6 || !from[0].IsName) return null;
+        string table = from[0].Text; i = 1;
+        if (from[i].Is("AS")) i++;
+        string alias = table;
+        if (from[i].IsName && !from[i].Is("INNER") && !from[i].Is("JOIN")) { alias = from[i].Text; i++; }
+        if (!alias.Equals(target, StringComparison.OrdinalIgnoreCase) && !table.Equals(target, StringComparison.OrdinalIgnoreCase)) return null;
+        if (from[i].Is("INNER")) i++;
+        if (!from[i].Is("JOIN")) return null;
+        i++;
+        int d = 0, on = -1;
+        for (int k = i; k < from.Count; k++)
+        {
+            if (from[k].IsOp("(")) d++; else if (from[k].IsOp(")")) d--;
+            else if (d == 0 && (from[k].Is("JOIN") || from[k].Is("LEFT") || from[k].Is("RIGHT") || from[k].Is("CROSS") || from[k].IsOp(","))) return null;
+            else if (d == 0 && from[k].Is("ON") && on < 0) on = k;
+        }
+        if (on < 0) return null;
+        var joined = from.GetRange(i, on - i);
+        var cond = from.GetRange(on + 1, from.Count - on - 1);
+        var sets = Rewriter.SplitArgs(Wrap(t.GetRange(setAt + 1, fromAt - setAt - 1)), 0, fromAt - setAt);
+        var wrapped = Wrap(t.GetRange(setAt + 1, fromAt - setAt - 1));
+        var parts = new List<string>();
+        foreach (var (s, e) in sets)
+        {
+            var a = wrapped.GetRange(s, e - s);
+            int eq = a.FindIndex(x => x.IsOp("="));
+            parts.Add(a[eq - 1].Sql() + " = " + Token.Join(a.Skip(eq + 1)));
+        }
+        string w = "WHERE (" + Token.Join(cond) + ")" + (where.Count > 0 ? " AND (" + Token.Join(where) + ")" : "");
+        return $"UPDATE {new Token(Tk.Quoted, table).Sql()} AS {new Token(Tk.Quoted, alias).Sql()} SET {string.Join(", ", parts)} FROM {Token.Join(joined)} {w}";
+    }
+
     static List<Token> Wrap(List<Token> t)
     {
         var r = new List<Token> { new Token(Tk.Op, "(") };
@@ -519,6 +558,8 @@ sealed partial class Engine
         string sql;
         if (delete)
             sql = $"DELETE FROM {tableSql} WHERE rowid IN (SELECT {aliasSql}.rowid FROM {fromText} {whereTail})";
+        else if (NativeUpdateFrom(t, setAt, fromAt, from, where, target) is string native)
+            sql = native;
         else
         {
             var sets = Rewriter.SplitArgs(Wrap(t.GetRange(setAt + 1, fromAt - setAt - 1)), 0, fromAt - setAt);
