@@ -90,7 +90,7 @@ sealed partial class Engine
         var objects = new List<(string name, string type)>();
         using (var cmd = conn.CreateCommand())
         {
-            cmd.CommandText = "SELECT name, type, tbl_name FROM sqlite_master WHERE name NOT LIKE 'sqlite%' AND name <> '__procedures' UNION ALL SELECT name, 'proc', '' FROM __procedures";
+            cmd.CommandText = "SELECT name, type, tbl_name FROM sqlite_master WHERE name NOT LIKE 'sqlite%' AND substr(name, 1, 2) <> '__' UNION ALL SELECT name, 'proc', '' FROM __procedures";
             using var r = cmd.ExecuteReader();
             while (r.Read()) objects.Add((r.GetString(0), r.GetString(1) + "|" + r.GetString(2)));
         }
@@ -229,7 +229,11 @@ sealed partial class Engine
             }
             outDefs.Add(Token.Join(Rewriter.Rewrite(k)));
         }
-        return "CREATE " + (temp ? "TEMP " : "") + "TABLE " + Token.Join(nameToks) + " (" + string.Join(", ", outDefs) + ")";
+        string create = "CREATE " + (temp ? "TEMP " : "") + "TABLE " + Token.Join(nameToks) + " (" + string.Join(", ", outDefs) + ")";
+        var idType = identityCol == null ? null : cols.First(d => d[0].Text == identityCol)[1].Text.ToLowerInvariant();
+        if (idType != null && idType != "int" && !temp)
+            create += "; INSERT INTO __identity VALUES ('" + nameToks[^1].Text.Replace("'", "''") + "', '" + identityCol.Replace("'", "''") + "', '" + idType.Replace("'", "''") + "')";
+        return create;
     }
 
     string ColumnDef(List<Token> d, bool identity)

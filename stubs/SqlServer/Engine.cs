@@ -81,7 +81,7 @@ sealed partial class Engine : IDisposable
         Functions.Register(c, this);
         using (var cmd = c.CreateCommand())
         {
-            cmd.CommandText = "PRAGMA busy_timeout=30000; PRAGMA journal_mode=WAL; CREATE TABLE IF NOT EXISTS __procedures(name TEXT PRIMARY KEY COLLATE NOCASE, text TEXT);";
+            cmd.CommandText = "PRAGMA busy_timeout=30000; PRAGMA journal_mode=WAL; CREATE TABLE IF NOT EXISTS __procedures(name TEXT PRIMARY KEY COLLATE NOCASE, text TEXT); CREATE TABLE IF NOT EXISTS __identity(tbl TEXT COLLATE NOCASE, col TEXT COLLATE NOCASE, type TEXT);";
             lock (fileLock) cmd.ExecuteNonQuery();
         }
         return c;
@@ -893,10 +893,22 @@ sealed partial class Engine : IDisposable
         return best ?? new ColType(SqlType.Int);
     }
 
+    public List<string> TableColumns(string table)
+    {
+        using var cmd = conn.CreateCommand();
+        cmd.CommandText = "SELECT CASE WHEN type = 'INTEGER' THEN IFNULL((SELECT i.type FROM __identity i WHERE i.tbl = @t AND i.col = p.name), 'int') ELSE type END FROM pragma_table_info(@t) p ORDER BY cid";
+        cmd.Parameters.AddWithValue("@t", table);
+        var res = new List<string>();
+        using var r = cmd.ExecuteReader();
+        while (r.Read()) res.Add(r.GetString(0));
+        return res;
+    }
+
     public string DeclaredType(string table, string column)
     {
         using var cmd = conn.CreateCommand();
-        cmd.CommandText = "SELECT type FROM pragma_table_info(@t) WHERE name = @c COLLATE NOCASE";
+        // identity columns are kept as INTEGER PRIMARY KEY; __identity remembers a bigint/smallint declaration
+        cmd.CommandText = "SELECT CASE WHEN type = 'INTEGER' THEN IFNULL((SELECT i.type FROM __identity i WHERE i.tbl = @t AND i.col = @c), 'int') ELSE type END FROM pragma_table_info(@t) WHERE name = @c COLLATE NOCASE";
         cmd.Parameters.AddWithValue("@t", table);
         cmd.Parameters.AddWithValue("@c", column);
         return cmd.ExecuteScalar() as string;

@@ -26,8 +26,40 @@ static class Hints
             }
         var pos = new List<ColType>();
         foreach (var it in items.Where(x => x.TopLevel))
+        {
+            // * and alias.* stand for the columns of the tables in FROM, in order
+            if (it.Expr.Count > 0 && it.Expr[^1].IsOp("*") && (it.Expr.Count == 1 || (it.Expr.Count == 3 && it.Expr[1].IsOp("."))))
+            {
+                var names = it.Expr.Count == 1 ? FromOrder(t) : new List<string> { tables.TryGetValue(it.Expr[0].Text, out var tb) ? tb : null };
+                foreach (var n in names)
+                {
+                    var cols = n == null ? null : e.TableColumns(n);
+                    if (cols == null || cols.Count == 0) return (map, pos);
+                    pos.AddRange(cols.Select(ColType.FromDecl));
+                }
+                continue;
+            }
             pos.Add(TypeOf(it.Expr, scope, e, tables, map));
+        }
         return (map, pos);
+    }
+
+    /// <summary>The tables of the outermost FROM, in order; null for a derived table.</summary>
+    static List<string> FromOrder(List<Token> t)
+    {
+        var res = new List<string>();
+        int d = 0;
+        for (int i = 0; i < t.Count - 1; i++)
+        {
+            if (t[i].IsOp("(")) { d++; continue; }
+            if (t[i].IsOp(")")) { d--; continue; }
+            if (d != 0 || !(t[i].Is("FROM") || t[i].Is("JOIN"))) continue;
+            int j = i + 1;
+            if (t[j].IsOp("(")) { res.Add(null); continue; }
+            while (j + 2 < t.Count && t[j + 1].IsOp(".")) j += 2;
+            res.Add(t[j].Text);
+        }
+        return res;
     }
 
     static bool IsTopLevel(List<Token> t, int at)
