@@ -169,7 +169,7 @@ sealed partial class Engine
         if (Program.Verbose) Console.WriteLine("    sqlite: " + sql);
         using var cmd = conn.CreateCommand();
         cmd.CommandText = sql;
-        lock (fileLock) cmd.ExecuteNonQuery();
+        cmd.ExecuteNonQuery();
     }
 
     /// <summary>Skips T-SQL storage options: ON [PRIMARY], TEXTIMAGE_ON, WITH (...), CLUSTERED.</summary>
@@ -335,7 +335,7 @@ sealed partial class Engine
         cmd.CommandText = alter ? "INSERT OR REPLACE INTO __procedures(name, text) VALUES (@n, @t)" : "INSERT INTO __procedures(name, text) VALUES (@n, @t)";
         cmd.Parameters.AddWithValue("@n", name);
         cmd.Parameters.AddWithValue("@t", text);
-        try { lock (fileLock) cmd.ExecuteNonQuery(); }
+        try { cmd.ExecuteNonQuery(); }
         catch (SqliteException) { throw new SqlError(2714, "There is already an object named '" + name + "' in the database."); }
         Done(c, 0, 0, 0, false);
     }
@@ -351,7 +351,7 @@ sealed partial class Engine
         cmd.CommandText = "DELETE FROM __procedures WHERE name = @n";
         cmd.Parameters.AddWithValue("@n", name);
         int n;
-        lock (fileLock) n = cmd.ExecuteNonQuery();
+        n = cmd.ExecuteNonQuery();
         if (n == 0 && !ifExists) throw new SqlError(3701, "Cannot drop the procedure '" + name + "', because it does not exist or you do not have permission.");
         Done(c, 0, 0, 0, false);
     }

@@ -30,7 +30,6 @@ sealed partial class Engine : IDisposable
     int tranCount;
     long rowCount;
     bool noCount;
-    static readonly object fileLock = new();
 
     public Engine(string dataFolder) { folder = dataFolder; }
 
@@ -57,10 +56,21 @@ sealed partial class Engine : IDisposable
         return db;
     }
 
+    string loginDatabase = "master";
+
+    /// <summary>A pooled connection handed out again: back to the login's database and options, open transaction rolled back.</summary>
+    public void Reset(bool keepTransaction)
+    {
+        if (!keepTransaction && tranCount > 0) { tranCount = 0; try { Exec("ROLLBACK"); } catch (SqliteException) { } }
+        noCount = false;
+        if (!Database.Equals(loginDatabase, StringComparison.OrdinalIgnoreCase) && tranCount == 0 && DatabaseExists(loginDatabase)) Use(loginDatabase, 4060, "");
+    }
+
     public void Login(string user, string db)
     {
         User = user;
         if (string.IsNullOrEmpty(db)) db = "master";
+        loginDatabase = db;
         Use(db, 4060, "Cannot open database \"" + db + "\" requested by the login. The login failed.");
     }
 
@@ -82,7 +92,7 @@ sealed partial class Engine : IDisposable
         using (var cmd = c.CreateCommand())
         {
             cmd.CommandText = "PRAGMA busy_timeout=30000; PRAGMA journal_mode=WAL; CREATE TABLE IF NOT EXISTS __procedures(name TEXT PRIMARY KEY COLLATE NOCASE, text TEXT); CREATE TABLE IF NOT EXISTS __identity(tbl TEXT COLLATE NOCASE, col TEXT COLLATE NOCASE, type TEXT);";
-            lock (fileLock) cmd.ExecuteNonQuery();
+            cmd.ExecuteNonQuery();
         }
         return c;
     }
@@ -202,7 +212,7 @@ sealed partial class Engine : IDisposable
 
     void BeginTran(TdsWriter w)
     {
-        if (tranCount == 0) { Exec("BEGIN"); w?.EnvChangeBytes(8, TxId, Array.Empty<byte>()); }
+        if (tranCount == 0) { Exec("BEGIN IMMEDIATE"); w?.EnvChangeBytes(8, TxId, Array.Empty<byte>()); }
         tranCount++;
     }
 
@@ -801,7 +811,7 @@ sealed partial class Engine : IDisposable
         var rw = Rewriter.Rewrite(stmt);
         rw = JoinDml(rw);
         using var cmd = Command(rw, scope);
-        lock (fileLock) return cmd.ExecuteNonQuery();
+        return cmd.ExecuteNonQuery();
     }
 
     ResultSet Query(List<Token> stmt, Scope scope, out Dictionary<string, ColType> hints, out List<ColType> positional)

@@ -85,6 +85,7 @@ sealed class TdsConnection
         byte type = packet[off];
         byte status = packet[off + 1];
         ses.MessageType = type;
+        if (ses.Message.Length == 0 && (status & 0x18) != 0 && type != 0x10 && type != 0x12) engine.Reset((status & 0x10) != 0);
         ses.Message.Write(packet, off + 8, len - 8);
         if ((status & 0x01) == 0) return false;
         var msg = ses.Message.ToArray();
