@@ -77,8 +77,8 @@ static class Functions
             string esc = a.Length > 2 && !Null(a[2]) ? S(a[2]) : null;
             return LikeRegex(S(a[0]), esc).IsMatch(Fold(S(a[1]))) ? 1L : 0L;
         });
-        F("upper", a => Null(a[0]) ? null : S(a[0]).ToUpperInvariant());
-        F("lower", a => Null(a[0]) ? null : S(a[0]).ToLowerInvariant());
+        F("upper", a => Null(a[0]) ? null : new string(S(a[0]).Select(ch => ch switch { 'i' => 'İ', 'ı' => 'I', _ => char.ToUpperInvariant(ch) }).ToArray()));
+        F("lower", a => Null(a[0]) ? null : new string(S(a[0]).Select(ch => ch switch { 'I' => 'ı', 'İ' => 'i', _ => char.ToLowerInvariant(ch) }).ToArray()));
         F("__replicate", a => Null(a[0]) || Null(a[1]) ? null : string.Concat(Enumerable.Repeat(S(a[0]), (int)Math.Max(0, L(a[1])))));
         F("__space", a => Null(a[0]) ? null : new string(' ', (int)Math.Max(0, L(a[0]))));
         F("__reverse", a => Null(a[0]) ? null : new string(S(a[0]).Reverse().ToArray()));

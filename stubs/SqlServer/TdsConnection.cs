@@ -198,7 +198,7 @@ sealed class TdsConnection
         w.LoginAck();
         w.EnvChange(4, packetSize.ToString(), "4096");
         w.Done(0xFD, 0, 0, 0);
-        Console.WriteLine($"login: user={user} app={app} database={engine.Database} mars={marsOffered}");
+        if (Program.Verbose) Console.WriteLine($"login: user={user} app={app} database={engine.Database} mars={marsOffered}");
     }
 
     void Rpc(byte[] m, TdsWriter w)
