@@ -97,7 +97,7 @@ sealed partial class Engine
         {
             case SqlType.NVarChar: case SqlType.Xml: case SqlType.Guid: return s;
             case SqlType.DateTime: return Values.TryDate(s, out var d) ? Values.DateText(d) : s;
-            case SqlType.Date: return Values.TryDate(s, out var dd) ? dd.ToString("yyyy-MM-dd", Values.Inv) : s;
+            case SqlType.Date: return Values.TryDate(s, out var dd) ? Values.DateText(dd.Date) : s;
             case SqlType.Bit: return s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase) ? 1L : 0L;
             case SqlType.Int: case SqlType.BigInt: case SqlType.SmallInt: case SqlType.TinyInt: return long.TryParse(s.Trim(), out var l) ? l : s;
             default: return double.TryParse(s.Trim(), System.Globalization.NumberStyles.Float, Values.Inv, out var x) ? x : s;

@@ -24,7 +24,7 @@ static class Functions
 
     public static void Register(SqliteConnection c, Engine e)
     {
-        c.CreateCollation("NOCASE", (a, b) => string.CompareOrdinal(Fold(a), Fold(b)));
+        c.CreateCollation("NOCASE", (a, b) => string.CompareOrdinal(Fold(a).TrimEnd(' '), Fold(b).TrimEnd(' ')));
         void F(string name, Func<object[], object> f) => c.CreateFunction<object>(name, a => { var r = f(a); return r ?? DBNull.Value; }, false);
 
         F("__add", a =>
@@ -159,8 +159,8 @@ static class Functions
         F("__year", a => Null(a[0]) ? null : (long)Dt(a[0]).Year);
         F("__month", a => Null(a[0]) ? null : (long)Dt(a[0]).Month);
         F("__day", a => Null(a[0]) ? null : (long)Dt(a[0]).Day);
-        F("__eomonth", a => { if (Null(a[0])) return null; var d = Dt(a[0]).Date; d = new DateTime(d.Year, d.Month, 1).AddMonths(1 + (a.Length > 1 ? (int)L(a[1]) : 0)).AddDays(-1); return d.ToString("yyyy-MM-dd", Inv); });
-        F("__todate", a => Null(a[0]) ? null : Dt(a[0]).ToString("yyyy-MM-dd", Inv));
+        F("__eomonth", a => { if (Null(a[0])) return null; var d = Dt(a[0]).Date; d = new DateTime(d.Year, d.Month, 1).AddMonths(1 + (a.Length > 1 ? (int)L(a[1]) : 0)).AddDays(-1); return Values.DateText(d); });
+        F("__todate", a => Null(a[0]) ? null : Values.DateText(Dt(a[0]).Date));
         F("__todatetime", a => Null(a[0]) ? null : Values.DateText(Dt(a[0])));
         F("__toguid", a => Null(a[0]) ? null : (a[0] is byte[] g && g.Length == 16 ? new Guid(g) : Guid.Parse(S(a[0]))).ToString("D").ToUpperInvariant());
         F("__tobit", a =>
@@ -192,7 +192,7 @@ static class Functions
                     if (v is string ds) { var d = ParseStyled(ds, style); return Values.DateText(d); }
                     return Values.DateText(Dt(v));
                 case SqlType.Date:
-                    return (v is string ds2 ? ParseStyled(ds2, style) : Dt(v)).ToString("yyyy-MM-dd", Inv);
+                    return Values.DateText((v is string ds2 ? ParseStyled(ds2, style) : Dt(v)).Date);
                 case SqlType.VarBinary:
                     return v is byte[] ? v : Encoding.Unicode.GetBytes(S(v));
                 case SqlType.Int: case SqlType.BigInt: case SqlType.SmallInt: case SqlType.TinyInt: return L(v);

@@ -154,6 +154,12 @@ static class Rewriter
                 continue;
             }
             if (x.Kind == Tk.Word && x.Text.StartsWith("#")) { t[i] = new Token(Tk.Quoted, x.Text); continue; }
+            if (x.Kind == Tk.Str && InComparison(t, i) && DateLiteral.IsMatch(x.Text) && DateTime.TryParse(x.Text, Values.Inv, System.Globalization.DateTimeStyles.None, out var lit))
+            {
+                // dates are kept as 'yyyy-MM-dd HH:mm:ss.fff' text: a compared literal takes the same form
+                t[i] = new Token(Tk.Str, Values.DateText(lit));
+                continue;
+            }
             if (x.Kind == Tk.Word && x.Is("CURRENT_TIMESTAMP")) { t[i] = new Token(Tk.Word, "__getdate"); t.Insert(i + 1, new Token(Tk.Op, "(")); t.Insert(i + 2, new Token(Tk.Op, ")")); continue; }
             // WITH (NOLOCK) and other table hints
             if ((x.Is("WITH") && call && i + 2 < t.Count && IsHint(t[i + 2])) || (x.IsOp("(") && i + 1 < t.Count && IsHint(t[i + 1]) && i > 0 && t[i - 1].IsName))
@@ -239,6 +245,18 @@ static class Rewriter
                 if (Renames.TryGetValue(x.Text, out var r)) t[i] = new Token(Tk.Word, r);
             }
         }
+    }
+
+    static readonly System.Text.RegularExpressions.Regex DateLiteral = new(@"^\d{4}-\d{2}-\d{2}([ T]\d{2}:\d{2}(:\d{2}(\.\d{1,7})?)?)?$");
+
+    static bool IsCompare(Token x) => x.Kind == Tk.Op && x.Text is "=" or "<" or ">" or "<=" or ">=" or "<>" or "!=";
+
+    static bool InComparison(List<Token> t, int i)
+    {
+        if (i > 0 && (IsCompare(t[i - 1]) || t[i - 1].Is("BETWEEN"))) return true;
+        if (i + 1 < t.Count && IsCompare(t[i + 1])) return true;
+        if (i > 2 && t[i - 1].Is("AND") && t[i - 3].Is("BETWEEN")) return true;
+        return false;
     }
 
     static bool IsHint(Token x) => x.Is("NOLOCK") || x.Is("READUNCOMMITTED") || x.Is("ROWLOCK") || x.Is("UPDLOCK") || x.Is("HOLDLOCK") || x.Is("READPAST") || x.Is("TABLOCK") || x.Is("TABLOCKX") || x.Is("NOWAIT") || x.Is("XLOCK") || x.Is("PAGLOCK");
