@@ -172,7 +172,7 @@ static class Functions
         F("__xvalue", a => Null(a[0]) ? null : Engine.XValue(S(a[0]) is string xs && a[0] is byte[] xb ? DecodeBytes(xb) : S(a[0]), S(a[1]), S(a[2])));
         F("__toxml", a => Null(a[0]) ? null : a[0] is byte[] b ? DecodeBytes(b) : S(a[0]));
         F("__tobinary", a => Null(a[0]) ? null : a[0] is byte[] ? a[0] : a[0] is string bs ? Encoding.Unicode.GetBytes(bs) : (object)BitConverter.GetBytes(L(a[0])).Reverse().ToArray());
-        F("__totext", a => Null(a[0]) ? null : S(a[0]));
+        F("__totext", a => { if (Null(a[0])) return null; var s = S(a[0]); return a.Length > 1 && s.Length > L(a[1]) ? s.Substring(0, (int)L(a[1])) : s; });
         F("__convert", a =>
         {
             string type = S(a[0]).ToLowerInvariant();
@@ -185,9 +185,9 @@ static class Functions
             {
                 case SqlType.NVarChar: case SqlType.Xml:
                     if (v is byte[] bytes) return DecodeBytes(bytes);
-                    if (v is string sv && Values.TryDate(sv, out var dv) && ColType.LooksLikeDateTime(sv) || v is string sv2 && sv2.Length == 10 && Values.TryDate(sv2, out dv))
-                        return FormatDate(dv, style);
-                    return S(v);
+                    string text = v is string sv && Values.TryDate(sv, out var dv) && ColType.LooksLikeDateTime(sv) || v is string sv2 && sv2.Length == 10 && Values.TryDate(sv2, out dv) ? FormatDate(dv, style) : S(v);
+                    var m = Regex.Match(type, @"\((\d+)\)");
+                    return m.Success && text.Length > int.Parse(m.Groups[1].Value) ? text.Substring(0, int.Parse(m.Groups[1].Value)) : text;
                 case SqlType.DateTime:
                     if (v is string ds) { var d = ParseStyled(ds, style); return Values.DateText(d); }
                     return Values.DateText(Dt(v));

@@ -234,7 +234,10 @@ static class Rewriter
                         string fn = ty switch { "date" => "__todate", "datetime" or "datetime2" or "smalldatetime" => "__todatetime", "uniqueidentifier" => "__toguid", "bit" => "__tobit", "xml" => "__toxml", "varbinary" or "binary" or "image" => "__tobinary", "nvarchar" or "varchar" or "char" or "nchar" or "text" or "ntext" => "__totext", _ => null };
                         if (fn != null)
                         {
+                            // varchar(n) keeps n characters
+                            Token size = fn == "__totext" && asAt + 4 < close && t[asAt + 2].IsOp("(") && t[asAt + 3].Kind == Tk.Num ? t[asAt + 3] : null;
                             t.RemoveRange(asAt, close - asAt);
+                            if (size != null) { t.Insert(asAt, new Token(Tk.Op, ",")); t.Insert(asAt + 1, size); }
                             t[i] = new Token(Tk.Word, fn);
                             continue;
                         }
