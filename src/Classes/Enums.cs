@@ -116,7 +116,8 @@ namespace selveLin.Classes
         Codes = 19,
         Link = 20,
         Uyumsoft = 21,
-        Theos = 22
+        Theos = 22,
+        CratosPerakende = 23
     }
 
     public enum FirmaTipleri

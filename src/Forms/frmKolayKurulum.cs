@@ -572,7 +572,7 @@ namespace selveLin.Forms
                                 var query = "";
                                 // SelectedValue holds ErpId, so this branch matches every version
                                 // of the ERP.
-                                if ((int)drpErpTipleri.SelectedValue == (int)ErpTipleri.LOGO)
+                                if ((int)drpErpTipleri.SelectedValue == (int)ErpTipleri.Logo)
                                 {
                                     // Codes are zero padded: firm NR 5 gives "005" and period NR 1
                                     // gives "01". The name columns are only shown in the pick
@@ -712,7 +712,7 @@ namespace selveLin.Forms
                                 // The length of the number picks the firm type: 10 digits gives
                                 // TuzelSirket, 11 gives GercekSirket, and any other length gives
                                 // Yok.
-                                savedFirma.Firma_Tipi = (txtVknTckn.Text.Trim().Length == 10) ? (int)FirmaTipleri.TuzelSirket : (txtVknTckn.Text.Trim().Length == 11) ? (int)FirmaTipleri.GercekSirket : (int)FirmaTipleri.Yok;
+                                savedFirma.Firma_Tipi = (txtVknTckn.Text.Trim().Length == 10) ? (int)FirmaTipleri.Sirket : (txtVknTckn.Text.Trim().Length == 11) ? (int)FirmaTipleri.Sahis : (int)FirmaTipleri.Tanimsiz;
                                 savedFirma.Vkn_Tckn = txtVknTckn.Text.Trim();
                                 savedFirma.Unvan = output.unvani;
                                 savedFirma.Mersis_Numarasi = output.mersisNo;
