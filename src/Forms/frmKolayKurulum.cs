@@ -773,10 +773,10 @@ namespace selveLin.Forms
                                     {
                                         selveLin.Tools.eF_Firma_Etiketleri frmEtiket = new Tools.eF_Firma_Etiketleri();
                                         frmEtiket.eF_Firmalar = savedFirma;
-                                        frmEtiket.Etiket_Tipi = (int)EtiketTipleri.Gelen;
+                                        frmEtiket.Etiket_Tipi = (int)EtiketTipleri.PkEtiket;
                                         frmEtiket.Etiket = etiket.etiket;
                                         frmEtiket.Durum_Kodu = (int)DurumTipleri.Normal;
-                                        frmEtiket.Belge_Tipi_Id = (int)DocumentTypes.EFATURA;
+                                        frmEtiket.Belge_Tipi_Id = (int)BelgeTipleri.Fatura;
                                         entities.eF_Firma_Etiketleri.Add(frmEtiket);
                                     }
 
@@ -784,10 +784,10 @@ namespace selveLin.Forms
                                     {
                                         selveLin.Tools.eF_Firma_Etiketleri frmEtiket = new Tools.eF_Firma_Etiketleri();
                                         frmEtiket.eF_Firmalar = savedFirma;
-                                        frmEtiket.Etiket_Tipi = (int)EtiketTipleri.Giden;
+                                        frmEtiket.Etiket_Tipi = (int)EtiketTipleri.GbEtiket;
                                         frmEtiket.Etiket = etiket.etiket;
                                         frmEtiket.Durum_Kodu = (int)DurumTipleri.Normal;
-                                        frmEtiket.Belge_Tipi_Id = (int)DocumentTypes.EFATURA;
+                                        frmEtiket.Belge_Tipi_Id = (int)BelgeTipleri.Fatura;
                                         entities.eF_Firma_Etiketleri.Add(frmEtiket);
                                     }
 
@@ -795,10 +795,10 @@ namespace selveLin.Forms
                                     {
                                         selveLin.Tools.eF_Firma_Etiketleri frmEtiket = new Tools.eF_Firma_Etiketleri();
                                         frmEtiket.eF_Firmalar = savedFirma;
-                                        frmEtiket.Etiket_Tipi = (int)EtiketTipleri.Gelen;
+                                        frmEtiket.Etiket_Tipi = (int)EtiketTipleri.PkEtiket;
                                         frmEtiket.Etiket = etiket.etiket;
                                         frmEtiket.Durum_Kodu = (int)DurumTipleri.Normal;
-                                        frmEtiket.Belge_Tipi_Id = (int)DocumentTypes.EIRSALIYE;
+                                        frmEtiket.Belge_Tipi_Id = (int)BelgeTipleri.Irsaliye;
                                         entities.eF_Firma_Etiketleri.Add(frmEtiket);
                                     }
 
@@ -806,10 +806,10 @@ namespace selveLin.Forms
                                     {
                                         selveLin.Tools.eF_Firma_Etiketleri frmEtiket = new Tools.eF_Firma_Etiketleri();
                                         frmEtiket.eF_Firmalar = savedFirma;
-                                        frmEtiket.Etiket_Tipi = (int)EtiketTipleri.Giden;
+                                        frmEtiket.Etiket_Tipi = (int)EtiketTipleri.GbEtiket;
                                         frmEtiket.Etiket = etiket.etiket;
                                         frmEtiket.Durum_Kodu = (int)DurumTipleri.Normal;
-                                        frmEtiket.Belge_Tipi_Id = (int)DocumentTypes.EIRSALIYE;
+                                        frmEtiket.Belge_Tipi_Id = (int)BelgeTipleri.Irsaliye;
                                         entities.eF_Firma_Etiketleri.Add(frmEtiket);
                                     }
                                 }
@@ -1353,7 +1353,7 @@ namespace selveLin.Forms
                                 selveLin.Tools.eF_Firma_Kullanicilari kullanici = new Tools.eF_Firma_Kullanicilari();
                                 entities.eF_Firma_Kullanicilari.Add(kullanici);
                                 kullanici.Durum_Kodu = (int)DurumTipleri.Normal;
-                                kullanici.Kullanici_Tipi = (int)KullaniciTipleri.Admin;
+                                kullanici.Kullanici_Tipi = (int)YoneticiTipleri.Yonetici;
 
                                 kullanici.eF_Firmalar = savedFirma;
                                 kullanici.Eklenme_Tarihi = kurulumTarihi;

@@ -32,9 +32,11 @@ namespace selveLin.Forms
             btnCancel.ThemeName = Ayarlar.SilverTheme;
 
             gvListe.ReadOnly = true;
-            gvListe.AllowAddNewRow = false;
-            gvListe.AutoSizeColumnsMode = GridViewAutoSizeColumnsMode.Fill;
+            gvListe.MasterTemplate.AllowAddNewRow = false;
+            gvListe.MasterTemplate.AllowDeleteRow = false;
+            gvListe.MasterTemplate.ShowRowHeaderColumn = false;
             gvListe.DataSource = liste;
+            gvListe.MasterTemplate.BestFitColumns();
 
             EventleriOlustur();
         }
