@@ -58,13 +58,8 @@ namespace selveLin.Classes
                     return;
             }
 
+            // The main window shows the session's user and firm and the menu pages of its products.
             frmAnaSayfa anaSayfa = new frmAnaSayfa();
-            anaSayfa.lblUserName.Text = Ayarlar.SessionUser.Adi + " " + Ayarlar.SessionUser.Soyadi;
-            if (Ayarlar.SessionUser.eF_Firmalar != null)
-            {
-                anaSayfa.lblAccount.Text = Ayarlar.SessionUser.eF_Firmalar.Unvan;
-                anaSayfa.lblRegisterNumber.Text = Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn;
-            }
 
             try
             {
