@@ -1,6 +1,5 @@
 using selveLin;
 using selveLin.Classes;
-using selveLin.Classes.Invoice;
 using selveLin.Forms;
 using selveLin.Forms.InvoiceForms;
 using System;
@@ -22,9 +21,6 @@ namespace selveLin.Tools
 {
     public partial class ucCommonGrid : UserControl
     {
-        private GenisletilebilirRadGridView gvListe;
-        private Entities lanraVoEnt;
-        public ListeTipleri BelgeListesiTipi { get; set; }
 
 
         private void SeciliBelgeleriYazdir()
