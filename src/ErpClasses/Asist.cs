@@ -87,15 +87,15 @@ namespace selveLin.ErpClasses
                             frmIslemBilgisi.SetValues("Erp'ye aktarılıyor " + item.Fatura_Numarasi + "  " + sayac + "/" + gelenFaturalarList.Count(), sayac * 100 / gelenFaturalarList.Count(), true);
                             bool isExistInvalidCustomer = false;
                             Tuple<DataTable, string, string, int, string, string> fatEslestirme = OrtakMethodlar.EslestirmeleriAyarla(
-                                customerErpType: ErpTipleri.Asist
-                                , efinansEnt: eFinansEnt
-                                , invoiceSellerVknTckn: xVKN
-                                , ublFatura: UBLFatura
-                                , erpCon: sqlEntegrasyonConn
-                                , erpTran: sqlTran
-                                , iframeIslemBilgisi: frmIslemBilgisi
-                                , isOpenSupplierCardToUpdateIfCustomerNotExist: false
-                                , isExistInvalidCustomer: out isExistInvalidCustomer
+                                ErpTipleri.Asist
+                                , eFinansEnt
+                                , xVKN
+                                , UBLFatura
+                                , sqlEntegrasyonConn
+                                , sqlTran
+                                , frmIslemBilgisi
+                                , false
+                                , out isExistInvalidCustomer
                             );
                             // The supplier could not be matched, so no ERP rows for this invoice
                             // are kept. The transaction is rolled back, the invoice stays

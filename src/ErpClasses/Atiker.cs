@@ -41,7 +41,7 @@ namespace selveLin.ErpClasses
 
             form.Enabled = false;
             fib = new frmIslemBilgisi();
-            fib.SetValues("İşlem başlıyor", 0);
+            fib.SetValues("İşlem başlıyor", 0, true);
             fibIsNull = false;
 
             List<int> fatIdleri = new List<int>();
@@ -88,7 +88,7 @@ namespace selveLin.ErpClasses
                             // The counter counts only invoices that parsed. Progress is counter *
                             // 100 / total with integer division. For example, 2 of 3 shows 66.
                             faturaAktarilmaSayaci++;
-                            fib.SetValues("Erp'ye aktarılıyor " + fatura.Fatura_Numarasi + "  " + faturaAktarilmaSayaci + "/" + eFaturalar.Count(), faturaAktarilmaSayaci * 100 / eFaturalar.Count());
+                            fib.SetValues("Erp'ye aktarılıyor " + fatura.Fatura_Numarasi + "  " + faturaAktarilmaSayaci + "/" + eFaturalar.Count(), faturaAktarilmaSayaci * 100 / eFaturalar.Count(), true);
 
                             bool OdemeAracBulunamadi;
                             // Matching runs inside this invoice's transaction, so anything it

@@ -40,7 +40,7 @@ namespace selveLin.ErpClasses
             form.Enabled = false;
 
             var frmIslemBilgisi = new frmIslemBilgisi();
-            frmIslemBilgisi.SetValues("İşlem başlıyor", 0);
+            frmIslemBilgisi.SetValues("İşlem başlıyor", 0, true);
 
             // True means the progress form still needs disposing in the finally block. The outer
             // catch disposes it itself and sets this to false so it is not disposed twice.

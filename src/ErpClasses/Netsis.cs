@@ -347,7 +347,7 @@ namespace selveLin.ErpClasses
                                         #region Fatura Fişi Olarak Aktarılacak
                                         else
                                         {
-                                            Fatura frm = null;
+                                            NetOpenX50.Fatura frm = null;
                                             FatUst fatUst = null;
                                             FatKalem fatKalem = null;
                                             frm = kernel.yeniFatura(sirket, TFaturaTip.ftAFat);

@@ -485,7 +485,7 @@ namespace selveLin.ErpClasses
                         else
                         {
                             string stokDegeri = model.Notes.FirstOrDefault(x => x.Contains("İÇİN STOK DEĞERİ"));
-                            miktar = Convert.ToDecimal(stokDegeri.Split(' ').Reverse().Skip(1).FirstOrDefault());
+                            miktar = Convert.ToDecimal(stokDegeri.Split(' ').AsEnumerable().Reverse().Skip(1).FirstOrDefault());
                         }
                     }
                     else
