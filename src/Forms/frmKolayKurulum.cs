@@ -572,7 +572,7 @@ namespace selveLin.Forms
                                 var query = "";
                                 // SelectedValue holds ErpId, so this branch matches every version
                                 // of the ERP.
-                                if ((int)drpErpTipleri.SelectedValue == (int)ErpTipleri.LOGO)
+                                if ((int)drpErpTipleri.SelectedValue == (int)ErpTipleri.Logo)
                                 {
                                     // Codes are zero padded: firm NR 5 gives "005" and period NR 1
                                     // gives "01". The name columns are only shown in the pick
@@ -712,7 +712,7 @@ namespace selveLin.Forms
                                 // The length of the number picks the firm type: 10 digits gives
                                 // TuzelSirket, 11 gives GercekSirket, and any other length gives
                                 // Yok.
-                                savedFirma.Firma_Tipi = (txtVknTckn.Text.Trim().Length == 10) ? (int)FirmaTipleri.TuzelSirket : (txtVknTckn.Text.Trim().Length == 11) ? (int)FirmaTipleri.GercekSirket : (int)FirmaTipleri.Yok;
+                                savedFirma.Firma_Tipi = (txtVknTckn.Text.Trim().Length == 10) ? (int)FirmaTipleri.Sirket : (txtVknTckn.Text.Trim().Length == 11) ? (int)FirmaTipleri.Sahis : (int)FirmaTipleri.Tanimsiz;
                                 savedFirma.Vkn_Tckn = txtVknTckn.Text.Trim();
                                 savedFirma.Unvan = output.unvani;
                                 savedFirma.Mersis_Numarasi = output.mersisNo;
@@ -773,10 +773,10 @@ namespace selveLin.Forms
                                     {
                                         selveLin.Tools.eF_Firma_Etiketleri frmEtiket = new Tools.eF_Firma_Etiketleri();
                                         frmEtiket.eF_Firmalar = savedFirma;
-                                        frmEtiket.Etiket_Tipi = (int)EtiketTipleri.Gelen;
+                                        frmEtiket.Etiket_Tipi = (int)EtiketTipleri.PkEtiket;
                                         frmEtiket.Etiket = etiket.etiket;
                                         frmEtiket.Durum_Kodu = (int)DurumTipleri.Normal;
-                                        frmEtiket.Belge_Tipi_Id = (int)DocumentTypes.EFATURA;
+                                        frmEtiket.Belge_Tipi_Id = (int)BelgeTipleri.Fatura;
                                         entities.eF_Firma_Etiketleri.Add(frmEtiket);
                                     }
 
@@ -784,10 +784,10 @@ namespace selveLin.Forms
                                     {
                                         selveLin.Tools.eF_Firma_Etiketleri frmEtiket = new Tools.eF_Firma_Etiketleri();
                                         frmEtiket.eF_Firmalar = savedFirma;
-                                        frmEtiket.Etiket_Tipi = (int)EtiketTipleri.Giden;
+                                        frmEtiket.Etiket_Tipi = (int)EtiketTipleri.GbEtiket;
                                         frmEtiket.Etiket = etiket.etiket;
                                         frmEtiket.Durum_Kodu = (int)DurumTipleri.Normal;
-                                        frmEtiket.Belge_Tipi_Id = (int)DocumentTypes.EFATURA;
+                                        frmEtiket.Belge_Tipi_Id = (int)BelgeTipleri.Fatura;
                                         entities.eF_Firma_Etiketleri.Add(frmEtiket);
                                     }
 
@@ -795,10 +795,10 @@ namespace selveLin.Forms
                                     {
                                         selveLin.Tools.eF_Firma_Etiketleri frmEtiket = new Tools.eF_Firma_Etiketleri();
                                         frmEtiket.eF_Firmalar = savedFirma;
-                                        frmEtiket.Etiket_Tipi = (int)EtiketTipleri.Gelen;
+                                        frmEtiket.Etiket_Tipi = (int)EtiketTipleri.PkEtiket;
                                         frmEtiket.Etiket = etiket.etiket;
                                         frmEtiket.Durum_Kodu = (int)DurumTipleri.Normal;
-                                        frmEtiket.Belge_Tipi_Id = (int)DocumentTypes.EIRSALIYE;
+                                        frmEtiket.Belge_Tipi_Id = (int)BelgeTipleri.Irsaliye;
                                         entities.eF_Firma_Etiketleri.Add(frmEtiket);
                                     }
 
@@ -806,10 +806,10 @@ namespace selveLin.Forms
                                     {
                                         selveLin.Tools.eF_Firma_Etiketleri frmEtiket = new Tools.eF_Firma_Etiketleri();
                                         frmEtiket.eF_Firmalar = savedFirma;
-                                        frmEtiket.Etiket_Tipi = (int)EtiketTipleri.Giden;
+                                        frmEtiket.Etiket_Tipi = (int)EtiketTipleri.GbEtiket;
                                         frmEtiket.Etiket = etiket.etiket;
                                         frmEtiket.Durum_Kodu = (int)DurumTipleri.Normal;
-                                        frmEtiket.Belge_Tipi_Id = (int)DocumentTypes.EIRSALIYE;
+                                        frmEtiket.Belge_Tipi_Id = (int)BelgeTipleri.Irsaliye;
                                         entities.eF_Firma_Etiketleri.Add(frmEtiket);
                                     }
                                 }
@@ -1353,7 +1353,7 @@ namespace selveLin.Forms
                                 selveLin.Tools.eF_Firma_Kullanicilari kullanici = new Tools.eF_Firma_Kullanicilari();
                                 entities.eF_Firma_Kullanicilari.Add(kullanici);
                                 kullanici.Durum_Kodu = (int)DurumTipleri.Normal;
-                                kullanici.Kullanici_Tipi = (int)KullaniciTipleri.Admin;
+                                kullanici.Kullanici_Tipi = (int)YoneticiTipleri.Yonetici;
 
                                 kullanici.eF_Firmalar = savedFirma;
                                 kullanici.Eklenme_Tarihi = kurulumTarihi;
