@@ -54,7 +54,7 @@ namespace selveLin.Classes
                         // name. If no member matches, FirstOrDefault returns the enum's zero
                         // value, so that member's name is used. The name is used in the embedded
                         // resource path below and in the Mikro/Netsis checks later on.
-                        EfaturaErpAdi = Enum.GetValues(typeof(ErpTipleri)).Cast<ErpTipleri>().Where(x => Convert.ToInt32(x) == baglanti.Erp_Tipi_Id).FirstOrDefault().ToString();
+                        EfaturaErpAdi = Enum.GetValues(typeof(ErpTipleri)).Cast<ErpTipleri>().Where(x => Convert.ToInt32(x) == baglanti.Erp_Id).FirstOrDefault().ToString();
                         EfaturaErpVersiyon = baglanti.Erp_Versiyon;
                         string EfaturaSelectQueriesText = "";
                         string[] EfaturaSelectQuery = null;
@@ -452,7 +452,7 @@ namespace selveLin.Classes
                     var baglanti = GenelMethodlar.AktifBaglantiyiGetir(entities, (int)UrunTipleri.eArsiv, 0);
                     if (baglanti != null)
                     {
-                        EarsivErpAdi = Enum.GetValues(typeof(ErpTipleri)).Cast<ErpTipleri>().Where(x => Convert.ToInt32(x) == baglanti.Erp_Tipi_Id).FirstOrDefault().ToString();
+                        EarsivErpAdi = Enum.GetValues(typeof(ErpTipleri)).Cast<ErpTipleri>().Where(x => Convert.ToInt32(x) == baglanti.Erp_Id).FirstOrDefault().ToString();
                         EarsivErpVersiyon = baglanti.Erp_Versiyon;
                         // The local names repeat the eFatura ones, but they hold the script
                         // selected by the eArsiv ERP name and version.
@@ -753,7 +753,7 @@ namespace selveLin.Classes
                     var baglanti = GenelMethodlar.AktifBaglantiyiGetir(entities, (int)UrunTipleri.eMM, 0);
                     if (baglanti != null)
                     {
-                        EmmErpAdi = Enum.GetValues(typeof(ErpTipleri)).Cast<ErpTipleri>().Where(x => Convert.ToInt32(x) == baglanti.Erp_Tipi_Id).FirstOrDefault().ToString();
+                        EmmErpAdi = Enum.GetValues(typeof(ErpTipleri)).Cast<ErpTipleri>().Where(x => Convert.ToInt32(x) == baglanti.Erp_Id).FirstOrDefault().ToString();
                         EmmErpVersiyon = baglanti.Erp_Versiyon;
                         string EfaturaSelectQueriesText = "";
                         string[] EfaturaSelectQuery = null;
@@ -1009,7 +1009,7 @@ namespace selveLin.Classes
                     var baglanti = GenelMethodlar.AktifBaglantiyiGetir(entities, (int)UrunTipleri.eSMM, 0);
                     if (baglanti != null)
                     {
-                        EsmmErpAdi = Enum.GetValues(typeof(ErpTipleri)).Cast<ErpTipleri>().Where(x => Convert.ToInt32(x) == baglanti.Erp_Tipi_Id).FirstOrDefault().ToString();
+                        EsmmErpAdi = Enum.GetValues(typeof(ErpTipleri)).Cast<ErpTipleri>().Where(x => Convert.ToInt32(x) == baglanti.Erp_Id).FirstOrDefault().ToString();
                         EsmmErpVersiyon = baglanti.Erp_Versiyon;
                         string EfaturaSelectQueriesText = "";
                         string[] EfaturaSelectQuery = null;
@@ -1241,7 +1241,7 @@ namespace selveLin.Classes
                     var baglanti = GenelMethodlar.AktifBaglantiyiGetir(entities, (int)UrunTipleri.eDefter, 0);
                     if (baglanti != null)
                     {
-                        EdefterErpAdi = Enum.GetValues(typeof(ErpTipleri)).Cast<ErpTipleri>().Where(x => Convert.ToInt32(x) == baglanti.Erp_Tipi_Id).FirstOrDefault().ToString();
+                        EdefterErpAdi = Enum.GetValues(typeof(ErpTipleri)).Cast<ErpTipleri>().Where(x => Convert.ToInt32(x) == baglanti.Erp_Id).FirstOrDefault().ToString();
                         EdefterErpVersiyon = baglanti.Erp_Versiyon;
 
                         ayar = baglanti.eF_Erp_Baglanti_Ayarlari.Where(x => x.Ayar_Adi == "Dsn_Driver").FirstOrDefault();
@@ -1306,7 +1306,7 @@ namespace selveLin.Classes
                     var baglanti = GenelMethodlar.AktifBaglantiyiGetir(entities, (int)UrunTipleri.eIrsaliye, 0);
                     if (baglanti != null)
                     {
-                        EirsaliyeErpAdi = Enum.GetValues(typeof(ErpTipleri)).Cast<ErpTipleri>().Where(x => Convert.ToInt32(x) == baglanti.Erp_Tipi_Id).FirstOrDefault().ToString();
+                        EirsaliyeErpAdi = Enum.GetValues(typeof(ErpTipleri)).Cast<ErpTipleri>().Where(x => Convert.ToInt32(x) == baglanti.Erp_Id).FirstOrDefault().ToString();
                         EirsaliyeErpVersiyon = baglanti.Erp_Versiyon;
                         string EirsaliyeSelectQueriesText = "";
                         string[] EirsaliyeSelectQuery = null;

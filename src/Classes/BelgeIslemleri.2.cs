@@ -271,7 +271,7 @@ namespace selveLin.Classes
                             // match.
                             if (type == 0) throw new Exception("Tanımsız dosya uzantısı : " + Path.GetExtension(belgeYolu));
 
-                            var mimeCode = ((Enum)type).GetAttributeValue<DosyaUzantilariAttribute, string>(c => c.MimeType);
+                            var mimeCode = ((Enum)type).GetAttributeValue<DosyaUzantilariAttribute, string>(c => c.MimeCode);
                             var kisayollar = item.Split('#');
                             model.AdditionalDocumentReferences.Add(new DocumentReference()
                             {

@@ -147,13 +147,15 @@ namespace selveLin.Classes
     {
         Tanimsiz = 0,
         PkEtiket = 1,
-        GbEtiket = 2
+        GbEtiket = 2,
+        Alici = PkEtiket
     }
 
     public enum BelgeTipleri
     {
         Fatura = 1,
-        Irsaliye = 2
+        Irsaliye = 2,
+        EIrsaliye = Irsaliye
     }
 
     public enum BelgeYonu

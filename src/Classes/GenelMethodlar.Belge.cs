@@ -118,7 +118,7 @@ namespace selveLin.Classes
         /// <summary>
         /// Reads a value from the attribute on an enum member, or default when it has none.
         /// </summary>
-        public static TSonuc GetAttributeValue<TAttribute, TSonuc>(Enum deger, Func<TAttribute, TSonuc> secici) where TAttribute : Attribute
+        public static TSonuc GetAttributeValue<TAttribute, TSonuc>(this Enum deger, Func<TAttribute, TSonuc> secici) where TAttribute : Attribute
         {
             System.Reflection.FieldInfo alan = deger.GetType().GetField(deger.ToString());
             TAttribute attribute = alan == null ? null : alan.GetCustomAttributes(typeof(TAttribute), false).OfType<TAttribute>().FirstOrDefault();

@@ -284,7 +284,7 @@ namespace selveLin.Classes
                                     // The sender is resolved from the sender label and the
                                     // supplier party in the XML and linked to the company's
                                     // customer records.
-                                    var senderAccount = SupplierPartyMusteriGetir(gonderen.gonderenEtiket, inv.AccountingSupplierParty, gelenFatura.Firma_Id, _db);
+                                    var senderAccount = SupplierPartyMusteriGetir(gonderen.gonderenEtiket, inv.AccountingSupplierParty, gelenFatura.Firma_Id, _db, (int)BelgeTipleri.Fatura);
                                     DateTime invoiceDate = Convert.ToDateTime(inv.IssueDate);
                                     #region Firma_musterileri tablosuna musteri ekle
                                     gelenFatura.eF_Firma_Musterileri = senderAccount;

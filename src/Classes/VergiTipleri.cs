@@ -18,6 +18,8 @@ namespace selveLin.Classes
         public string kodu { get; set; }
         public string kisaAdi { get; set; }
         public string adi { get; set; }
+        public bool isDeleted { get; set; }
+        public string Kodu { get { return kodu; } }
         /// <summary>
         /// Holds the code of every list entry, in list order. It is assigned at the end of
         /// ListeyiOlustur and is empty of meaning until then. Being a public mutable field, any
@@ -90,6 +92,16 @@ namespace selveLin.Classes
             kodu = "SGK_PRIM",
             kisaAdi = "SGK PRİM KESİNTİSİ",
             adi = "SGK PRİM KESİNTİSİ"
+        };
+
+        /// <summary>
+        /// The VAT entry used as the exemption reason of export-registered (IHRACKAYITLI) documents.
+        /// </summary>
+        public static readonly VergiTipleri kdvMuaf = new VergiTipleri()
+        {
+            kodu = "0015",
+            kisaAdi = "KDV",
+            adi = "KDV MUAF"
         };
 
         /// <summary>

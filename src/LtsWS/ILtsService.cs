@@ -228,14 +228,282 @@ namespace selveLin.LtsWS
     }
     
     /// <summary>
-    /// Installation data sent to the licence service. The program's own code sets none of its
-    /// members yet.
+    /// Installation data sent to the licence service.
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Runtime.Serialization.DataContractAttribute(Name="ClientInstallationInfo", Namespace="http://schemas.datacontract.org/2004/07/Lts")]
     public partial class ClientInstallationInfo : object
     {
+        private string ProgramGuidField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ProgramGuid
+        {
+            get
+            {
+                return this.ProgramGuidField;
+            }
+            set
+            {
+                this.ProgramGuidField = value;
+            }
+        }
+        
+        private string MacAdresiField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string MacAdresi
+        {
+            get
+            {
+                return this.MacAdresiField;
+            }
+            set
+            {
+                this.MacAdresiField = value;
+            }
+        }
+        
+        private string UnvanField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Unvan
+        {
+            get
+            {
+                return this.UnvanField;
+            }
+            set
+            {
+                this.UnvanField = value;
+            }
+        }
+        
+        private string VergiDairesiField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string VergiDairesi
+        {
+            get
+            {
+                return this.VergiDairesiField;
+            }
+            set
+            {
+                this.VergiDairesiField = value;
+            }
+        }
+        
+        private string VknTcknField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string VknTckn
+        {
+            get
+            {
+                return this.VknTcknField;
+            }
+            set
+            {
+                this.VknTcknField = value;
+            }
+        }
+        
+        private string EPostaField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string EPosta
+        {
+            get
+            {
+                return this.EPostaField;
+            }
+            set
+            {
+                this.EPostaField = value;
+            }
+        }
+        
+        private string WebSitesiField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string WebSitesi
+        {
+            get
+            {
+                return this.WebSitesiField;
+            }
+            set
+            {
+                this.WebSitesiField = value;
+            }
+        }
+        
+        private string MersisNumarasiField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string MersisNumarasi
+        {
+            get
+            {
+                return this.MersisNumarasiField;
+            }
+            set
+            {
+                this.MersisNumarasiField = value;
+            }
+        }
+        
+        private string TicaretSicilNumarasiField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string TicaretSicilNumarasi
+        {
+            get
+            {
+                return this.TicaretSicilNumarasiField;
+            }
+            set
+            {
+                this.TicaretSicilNumarasiField = value;
+            }
+        }
+        
+        private string BayiNumarasiField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string BayiNumarasi
+        {
+            get
+            {
+                return this.BayiNumarasiField;
+            }
+            set
+            {
+                this.BayiNumarasiField = value;
+            }
+        }
+        
+        private string SubeNumarasiField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string SubeNumarasi
+        {
+            get
+            {
+                return this.SubeNumarasiField;
+            }
+            set
+            {
+                this.SubeNumarasiField = value;
+            }
+        }
+        
+        private string KasaKoduField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string KasaKodu
+        {
+            get
+            {
+                return this.KasaKoduField;
+            }
+            set
+            {
+                this.KasaKoduField = value;
+            }
+        }
+        
+        private string LisansAnahtariField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string LisansAnahtari
+        {
+            get
+            {
+                return this.LisansAnahtariField;
+            }
+            set
+            {
+                this.LisansAnahtariField = value;
+            }
+        }
+        
+        private string FirmaGuidField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string FirmaGuid
+        {
+            get
+            {
+                return this.FirmaGuidField;
+            }
+            set
+            {
+                this.FirmaGuidField = value;
+            }
+        }
+        
+        private int IsletimSistemiField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int IsletimSistemi
+        {
+            get
+            {
+                return this.IsletimSistemiField;
+            }
+            set
+            {
+                this.IsletimSistemiField = value;
+            }
+        }
+        
+        private int LtsOrtamiField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int LtsOrtami
+        {
+            get
+            {
+                return this.LtsOrtamiField;
+            }
+            set
+            {
+                this.LtsOrtamiField = value;
+            }
+        }
+        
+        private bool YeniKurulumField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool YeniKurulum
+        {
+            get
+            {
+                return this.YeniKurulumField;
+            }
+            set
+            {
+                this.YeniKurulumField = value;
+            }
+        }
+        
+        private string AciklamaField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Aciklama
+        {
+            get
+            {
+                return this.AciklamaField;
+            }
+            set
+            {
+                this.AciklamaField = value;
+            }
+        }
     }
     
     /// <summary>

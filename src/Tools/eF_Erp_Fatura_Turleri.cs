@@ -14,5 +14,7 @@ namespace selveLin.Tools
         public int Id { get; set; }
         public int Firma_Id { get; set; }
         public int Sira_Numarasi { get; set; }
+        public string Aciklama { get; set; }
+        public virtual eF_Firmalar eF_Firmalar { get; set; }
     }
 }

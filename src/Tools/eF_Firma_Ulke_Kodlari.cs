@@ -16,5 +16,6 @@ namespace selveLin.Tools
         public System.DateTime Guncellenme_Tarihi { get; set; }
         public string Ulke_Adi { get; set; }
         public string Ulke_Kodu { get; set; }
+        public virtual eF_Firmalar eF_Firmalar { get; set; }
     }
 }

@@ -15,5 +15,6 @@ namespace selveLin.Tools
         public string Ayar_Adi { get; set; }
         public string Ayar_Degeri { get; set; }
         public int Firma_Id { get; set; }
+        public virtual eF_Firmalar eF_Firmalar { get; set; }
     }
 }

@@ -16,5 +16,6 @@ namespace selveLin.Tools
         public Nullable<System.DateTime> Etiket_Olusturulma_Tarihi { get; set; }
         public System.DateTime Kayit_Tarihi { get; set; }
         public string Vkn_Tckn { get; set; }
+        public string Kullanici_Tipi { get; set; }
     }
 }

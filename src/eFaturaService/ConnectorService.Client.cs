@@ -189,6 +189,14 @@ namespace selveLin.eFaturaService {
                         belgeTuru});
             return ((gelenBelgeDurum)(results[0]));
         }
+
+        [return: System.Xml.Serialization.XmlElementAttribute("return", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", RequestNamespace="http://service.connector.uut.cs.com.tr/", ResponseNamespace="http://service.connector.uut.cs.com.tr/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public string kontorBilgisiGetir([System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)] string vergiTcKimlikNo) {
+            object[] results = this.Invoke("kontorBilgisiGetir", new object[] {
+                        vergiTcKimlikNo});
+            return ((string)(results[0]));
+        }
         
         [return: System.Xml.Serialization.XmlElementAttribute("return", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", RequestNamespace="http://service.connector.uut.cs.com.tr/", ResponseNamespace="http://service.connector.uut.cs.com.tr/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]

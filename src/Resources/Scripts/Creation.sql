@@ -191,7 +191,9 @@ GO
 CREATE TABLE [dbo].[eF_Erp_Fatura_Turleri] (
     [Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Firma_Id] int NOT NULL,
-    [Sira_Numarasi] int NOT NULL DEFAULT 0
+    [Sira_Numarasi] int NOT NULL DEFAULT 0,
+    [Aciklama] nvarchar(max) NULL,
+    CONSTRAINT [FK_eF_Erp_Fatura_Turleri_Firma_Id] FOREIGN KEY ([Firma_Id]) REFERENCES [dbo].[eF_Firmalar] ([Id])
 )
 GO
 
@@ -251,7 +253,8 @@ CREATE TABLE [dbo].[eF_Firma_Birim_Kodlari] (
     [Birim_Adi] nvarchar(max) NULL,
     [Birim_Kodu] nvarchar(max) NULL,
     [Firma_Id] int NOT NULL,
-    [Guncellenme_Tarihi] datetime NOT NULL
+    [Guncellenme_Tarihi] datetime NOT NULL,
+    CONSTRAINT [FK_eF_Firma_Birim_Kodlari_Firma_Id] FOREIGN KEY ([Firma_Id]) REFERENCES [dbo].[eF_Firmalar] ([Id])
 )
 GO
 
@@ -260,7 +263,8 @@ CREATE TABLE [dbo].[ef_Firma_Doviz_Kodlari] (
     [Doviz_Adi] nvarchar(max) NULL,
     [Doviz_Kodu] nvarchar(max) NULL,
     [Firma_Id] int NOT NULL,
-    [Guncellenme_Tarihi] datetime NOT NULL
+    [Guncellenme_Tarihi] datetime NOT NULL,
+    CONSTRAINT [FK_ef_Firma_Doviz_Kodlari_Firma_Id] FOREIGN KEY ([Firma_Id]) REFERENCES [dbo].[eF_Firmalar] ([Id])
 )
 GO
 
@@ -312,7 +316,8 @@ CREATE TABLE [dbo].[eF_Firma_Ulke_Kodlari] (
     [Firma_Id] int NOT NULL,
     [Guncellenme_Tarihi] datetime NOT NULL,
     [Ulke_Adi] nvarchar(max) NULL,
-    [Ulke_Kodu] nvarchar(max) NULL
+    [Ulke_Kodu] nvarchar(max) NULL,
+    CONSTRAINT [FK_eF_Firma_Ulke_Kodlari_Firma_Id] FOREIGN KEY ([Firma_Id]) REFERENCES [dbo].[eF_Firmalar] ([Id])
 )
 GO
 
@@ -609,7 +614,8 @@ CREATE TABLE [dbo].[eF_Logo_Erp_Ayarlari] (
     [Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Ayar_Adi] nvarchar(max) NULL,
     [Ayar_Degeri] nvarchar(max) NULL,
-    [Firma_Id] int NOT NULL
+    [Firma_Id] int NOT NULL,
+    CONSTRAINT [FK_eF_Logo_Erp_Ayarlari_Firma_Id] FOREIGN KEY ([Firma_Id]) REFERENCES [dbo].[eF_Firmalar] ([Id])
 )
 GO
 

@@ -1,0 +1,10 @@
+namespace selveLin.Classes
+{
+    /// <summary>
+    /// Durum_Kodu of an active record.
+    /// </summary>
+    public enum Durum_Kodlari
+    {
+        Aktif = 1
+    }
+}

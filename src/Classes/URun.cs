@@ -1,0 +1,10 @@
+namespace selveLin.Classes
+{
+    /// <summary>
+    /// Urun_Id of the producer receipts the e-MM sync stores.
+    /// </summary>
+    public enum URun
+    {
+        EBelge = 5
+    }
+}
