@@ -134,7 +134,10 @@ namespace selveLin.Classes
                     List<DataRow> kalemler = belgeDetaylari.AsEnumerable().Where(x => x["ErpFaturaId"].ToString() == item["ErpFaturaId"].ToString()).ToList();
 
                     eFaturaKullaniciTipleri? kullaniciTipi = null;
-                    if (Ayarlar.OrtamTipi == OrtamTipleri.LiveSystem && item["FaturaProfili"].ToString() != eFaturaSenaryolari.IHRACAT.ToString() && item["FaturaProfili"].ToString() != eFaturaSenaryolari.YOLCUBERABERFATURA.ToString())
+                    // As on the XML path: checked on the live system, except for export and
+                    // passenger invoices and while automatic sending is on and allowed.
+                    if (Ayarlar.OrtamTipi == OrtamTipleri.LiveSystem && item["FaturaProfili"].ToString() != eFaturaSenaryolari.IHRACAT.ToString() && item["FaturaProfili"].ToString() != eFaturaSenaryolari.YOLCUBERABERFATURA.ToString()
+                        && !(Ayarlar.eFaturalariOtomatikGondermeAktifMi && Ayarlar.eFaturalariOtomatikGonderebilirMi))
                     {
                         if (string.IsNullOrEmpty(item["Etiket"].ToString()))
                             throw new Exception($"{item["FaturaNumarasi"]} nolu faturanın alıcı etiketi boş olamaz (PK)!<br/><br/>Erp cari kart güncellemesi yapmanız gerekmektedir.");

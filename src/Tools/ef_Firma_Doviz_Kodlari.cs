@@ -16,5 +16,6 @@ namespace selveLin.Tools
         public string Doviz_Kodu { get; set; }
         public int Firma_Id { get; set; }
         public System.DateTime Guncellenme_Tarihi { get; set; }
+        public virtual eF_Firmalar eF_Firmalar { get; set; }
     }
 }
