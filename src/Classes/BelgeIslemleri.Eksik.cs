@@ -347,6 +347,7 @@ namespace selveLin.Classes
             dr["Etiket"] = "";
             dr["EtiketOlusturulmaTarihi"] = DBNull.Value;
             dr["XsltDizaynDosyaYolu"] = "";
+            dr["InternetSatisFaturasiMi"] = false;
             dr["XmlDosyaYolu"] = dosyaYolu;
             dr["BelgeDurumAciklamasi"] = "";
             dr["IptalEdilmisMi"] = false;
