@@ -799,11 +799,33 @@ sealed partial class Engine : IDisposable
             else throw new SqlError(137, "Must declare the scalar variable \"" + t.Text + "\".");
             cmd.Parameters.AddWithValue(name, val ?? DBNull.Value);
         }
+        CompareWithoutCase(rewritten, cmd);
         string sql = Token.Join(rewritten);
         if (sql.Contains("__sys_") || sql.Contains("__is_")) RefreshCatalog();
         cmd.CommandText = sql;
         if (Program.Verbose) Console.WriteLine("    sqlite: " + sql);
         return cmd;
+    }
+
+    static bool IsCompare(Token x) => x.Kind == Tk.Op && x.Text is "=" or "<" or ">" or "<=" or ">=" or "<>" or "!=";
+
+    /// <summary>
+    /// Text literals and text parameters that are compared get COLLATE NOCASE, so that comparisons with
+    /// expressions (not only with text columns, which are declared NOCASE) ignore case as Turkish_CI_AS does.
+    /// </summary>
+    static void CompareWithoutCase(List<Token> t, SqliteCommand cmd)
+    {
+        for (int i = 0; i < t.Count; i++)
+        {
+            var x = t[i];
+            bool text = x.Kind == Tk.Str || (x.Kind == Tk.Var && cmd.Parameters.Contains(x.Text) && cmd.Parameters[x.Text].Value is string);
+            if (!text) continue;
+            if (!((i > 0 && IsCompare(t[i - 1])) || (i + 1 < t.Count && IsCompare(t[i + 1])))) continue;
+            if (i + 1 < t.Count && t[i + 1].Is("COLLATE")) continue;
+            t.Insert(i + 1, new Token(Tk.Word, "COLLATE"));
+            t.Insert(i + 2, new Token(Tk.Word, "NOCASE"));
+            i += 2;
+        }
     }
 
     long NonQuery(List<Token> stmt, Scope scope)
