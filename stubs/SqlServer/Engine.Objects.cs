@@ -274,7 +274,13 @@ sealed partial class Engine
             }
         }
         string collate = TextTypes.Contains(baseType) ? " COLLATE NOCASE" : "";
-        return new Token(Tk.Quoted, name.Text).Sql() + " " + type + collate + (rw.Count > 0 ? " " + Token.Join(rw) : "");
+        // nvarchar(n) and the like hold at most n characters: longer values fail as SQL Server's 8152
+        string check = "";
+        var size = System.Text.RegularExpressions.Regex.Match(type.ToString(), @"^(n?var)?n?char\((\d+)\)$");
+        if (size.Success) check = " CONSTRAINT " + new Token(Tk.Quoted, "__len_" + name.Text).Sql() + " CHECK (length(" + new Token(Tk.Quoted, name.Text).Sql() + ") <= " + size.Groups[2].Value + ")";
+        var binSize = System.Text.RegularExpressions.Regex.Match(type.ToString(), @"^(var)?binary\((\d+)\)$");
+        if (binSize.Success) check = " CONSTRAINT " + new Token(Tk.Quoted, "__len_" + name.Text).Sql() + " CHECK (length(" + new Token(Tk.Quoted, name.Text).Sql() + ") <= " + binSize.Groups[2].Value + ")";
+        return new Token(Tk.Quoted, name.Text).Sql() + " " + type + collate + (rw.Count > 0 ? " " + Token.Join(rw) : "") + check;
     }
 
     string CreateIndex(List<Token> stmt)

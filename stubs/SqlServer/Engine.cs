@@ -287,6 +287,7 @@ sealed partial class Engine : IDisposable
         if (m.Contains("no such table")) return (208, "Invalid object name '" + After(m, "no such table:") + "'.");
         if (m.Contains("no such column")) return (207, "Invalid column name '" + After(m, "no such column:") + "'.");
         if (m.Contains("UNIQUE constraint failed") || m.Contains("PRIMARY KEY")) return (2627, "Violation of PRIMARY KEY or UNIQUE KEY constraint. Cannot insert duplicate key. " + m);
+        if (m.Contains("CHECK constraint failed: __len_")) return (8152, "String or binary data would be truncated.");
         if (m.Contains("NOT NULL constraint failed")) return (515, "Cannot insert the value NULL into column '" + After(m, "NOT NULL constraint failed:") + "'; column does not allow nulls. INSERT fails.");
         if (m.Contains("FOREIGN KEY constraint failed")) return (547, "The statement conflicted with a FOREIGN KEY constraint. " + m);
         if (m.Contains("already exists")) return (2714, "There is already an object named in the database. " + m);

@@ -24,7 +24,7 @@ static class Functions
 
     public static void Register(SqliteConnection c, Engine e)
     {
-        c.CreateCollation("NOCASE", (a, b) => string.CompareOrdinal(Fold(a).TrimEnd(' '), Fold(b).TrimEnd(' ')));
+        c.CreateCollation("NOCASE", CompareFolded);
         void F(string name, Func<object[], object> f) => c.CreateFunction<object>(name, a => { var r = f(a); return r ?? DBNull.Value; }, false);
 
         F("__add", a =>
@@ -217,13 +217,30 @@ static class Functions
         F("__host_name", a => Environment.MachineName);
     }
 
+    static char FoldChar(char ch) => ch switch { 'I' or 'İ' or 'ı' => 'i', _ => ch < 128 ? (ch >= 'A' && ch <= 'Z' ? (char)(ch + 32) : ch) : char.ToLowerInvariant(ch) };
+
+    /// <summary>The NOCASE collation: case-folded, trailing spaces ignored, without allocating.</summary>
+    static int CompareFolded(string a, string b)
+    {
+        int la = a.Length, lb = b.Length;
+        while (la > 0 && a[la - 1] == ' ') la--;
+        while (lb > 0 && b[lb - 1] == ' ') lb--;
+        int n = Math.Min(la, lb);
+        for (int i = 0; i < n; i++)
+        {
+            char x = FoldChar(a[i]), y = FoldChar(b[i]);
+            if (x != y) return x < y ? -1 : 1;
+        }
+        return la.CompareTo(lb);
+    }
+
     /// <summary>Case folding for Turkish_CI_AS: the dotted and dotless i's all compare equal, other letters without case.</summary>
     public static string Fold(string s)
     {
         if (s == null) return null;
         var sb = new StringBuilder(s.Length);
         foreach (var ch in s)
-            sb.Append(ch switch { 'I' or 'İ' or 'ı' => 'i', _ => char.ToLowerInvariant(ch) });
+            sb.Append(FoldChar(ch));
         return sb.ToString();
     }
 
