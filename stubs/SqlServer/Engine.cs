@@ -387,7 +387,8 @@ sealed partial class Engine : IDisposable
                     c.Pos += 2; if (c.Cur != null && c.Cur.IsName && !Starters.Contains(c.Cur.Text)) c.Pos++;
                     BeginTran(c.W); return;
                 }
-                if (c.Peek(1) != null && (c.Peek(1).Is("TRY") || c.Peek(1).Is("CATCH"))) { c.Pos += 2; return; }
+                if (c.Peek(1) != null && c.Peek(1).Is("TRY")) { TryCatch(c); return; }
+                if (c.Peek(1) != null && c.Peek(1).Is("CATCH")) { c.Pos += 2; return; }
                 c.Pos++;
                 while (c.Cur != null && !c.Cur.Is("END") && !c.Scope.Returned) Statement(c);
                 if (c.Scope.Returned) return;
@@ -466,6 +467,41 @@ sealed partial class Engine : IDisposable
         c.Pos = stop;
         Simple(stmt, c);
     }
+
+    /// <summary>BEGIN TRY ... END TRY BEGIN CATCH ... END CATCH: the catch block runs only after an error.</summary>
+    void TryCatch(Ctx c)
+    {
+        c.Pos += 2;
+        Exception error = null;
+        try
+        {
+            while (c.Cur != null && !(c.Cur.Is("END") && c.Peek(1) != null && c.Peek(1).Is("TRY")) && !c.Scope.Returned) Statement(c);
+        }
+        catch (Exception e) when (e is SqlError || e is SqliteException || e is FormatException || e is InvalidCastException || e is System.Xml.XmlException)
+        {
+            error = e;
+            while (c.Cur != null && !(c.Cur.Is("END") && c.Peek(1) != null && c.Peek(1).Is("TRY"))) SkipStatement(c);
+        }
+        if (c.Scope.Returned) return;
+        c.Pos += 2; // END TRY
+        if (!(c.Cur != null && c.Cur.Is("BEGIN") && c.Peek(1) != null && c.Peek(1).Is("CATCH"))) return;
+        c.Pos += 2;
+        if (error == null)
+        {
+            while (c.Cur != null && !(c.Cur.Is("END") && c.Peek(1) != null && c.Peek(1).Is("CATCH"))) SkipStatement(c);
+        }
+        else
+        {
+            lastError = error is SqlError se ? (se.Number, se.Message) : error is SqliteException sq ? Translate(sq) : (50000, error.Message);
+            while (c.Cur != null && !(c.Cur.Is("END") && c.Peek(1) != null && c.Peek(1).Is("CATCH")) && !c.Scope.Returned) Statement(c);
+            if (c.Scope.Returned) return;
+        }
+        c.Pos += 2; // END CATCH
+    }
+
+    (int Number, string Message) lastError;
+    public string LastErrorMessage => lastError.Message;
+    public object LastErrorNumber => lastError.Message == null ? null : (long)lastError.Number;
 
     sealed class LoopJump : Exception { public bool Break; public LoopJump(bool b) { Break = b; } }
 

@@ -214,6 +214,8 @@ static class Functions
             "collation" => "Turkish_CI_AS", "servername" or "machinename" => "localhost", "isintegratedsecurityonly" => 0L, _ => null
         });
         F("__user_name", a => "dbo");
+        F("__error_message", a => e.LastErrorMessage);
+        F("__error_number", a => e.LastErrorNumber);
         F("__host_name", a => Environment.MachineName);
     }
 

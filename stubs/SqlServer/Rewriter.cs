@@ -73,6 +73,8 @@ static class Rewriter
         ["SQUARE"] = "__square",
         ["POWER"] = "__power",
         ["ROUND"] = "__round",
+        ["ERROR_MESSAGE"] = "__error_message",
+        ["ERROR_NUMBER"] = "__error_number",
     };
 
     static readonly HashSet<string> DatePartFuncs = new(StringComparer.OrdinalIgnoreCase) { "DATEADD", "DATEDIFF", "DATEPART", "DATENAME" };
