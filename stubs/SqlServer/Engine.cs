@@ -37,7 +37,7 @@ sealed partial class Engine : IDisposable
 
     string PathOf(string db) => Path.Combine(folder, db + ".sqlite");
 
-    public bool DatabaseExists(string db) => db.Equals("master", StringComparison.OrdinalIgnoreCase) || File.Exists(PathOf(db));
+    public bool DatabaseExists(string db) => DatabaseNames().Any(n => n.Equals(db, StringComparison.OrdinalIgnoreCase));
 
     public IEnumerable<string> DatabaseNames()
     {

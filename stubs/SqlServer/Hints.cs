@@ -241,7 +241,7 @@ static class Hints
         }
         if (x.Count == 1 && h.Is("CURRENT_TIMESTAMP")) return new ColType(SqlType.DateTime);
         if (x.Count == 1 && h.Kind == Tk.Str) return new ColType(SqlType.NVarChar);
-        if (x.Count == 1 && h.Kind == Tk.Num) return h.Text.Contains('.') ? new ColType(SqlType.Decimal, (byte)Math.Max(h.Text.Length - 1, 1), (byte)(h.Text.Length - h.Text.IndexOf('.') - 1)) : new ColType(SqlType.Int);
+        if (x.Count == 1 && h.Kind == Tk.Num) return h.Text.Contains('.') ? new ColType(SqlType.Decimal, (byte)Math.Max(h.Text.Length - 1, 1), (byte)(h.Text.Length - h.Text.IndexOf('.') - 1)) : long.TryParse(h.Text, out var lv) && lv > int.MaxValue ? new ColType(SqlType.BigInt) : new ColType(SqlType.Int);
         if (h.Is("CASE"))
         {
             for (int i = 1; i < x.Count; i++)
