@@ -875,6 +875,7 @@ sealed partial class Engine : IDisposable
 
     ResultSet Query(List<Token> stmt, Scope scope, out Dictionary<string, ColType> hints, out List<ColType> positional)
     {
+        stmt = Apply.Rewrite(stmt);
         (hints, positional) = Hints.Analyse(stmt, scope, this);
         var rw = Rewriter.Rewrite(stmt);
         using var cmd = Command(rw, scope);
