@@ -729,6 +729,19 @@ sealed partial class Engine : IDisposable
             case "WITH" when stmt.Any(t => t.Is("SELECT")) && !stmt.Any(t => t.Is("INSERT") || t.Is("UPDATE") || t.Is("DELETE")):
                 {
                     // SELECT @a = x, @b = y ... assigns variables
+                    if (stmt.Count > 4 && stmt[1].Is("TOP"))
+                    {
+                        // SELECT TOP (n) @a = x ...: the variables take the n-th row (or the last when fewer)
+                        int at = stmt[2].IsOp("(") ? Close(stmt, 2) + 1 : 3;
+                        if (at + 1 < stmt.Count && stmt[at].Kind == Tk.Var && stmt[at + 1].IsOp("="))
+                        {
+                            var rest = new List<Token> { stmt[0] };
+                            rest.AddRange(stmt.Skip(at));
+                            var count = stmt[2].IsOp("(") ? stmt.GetRange(3, at - 4) : new List<Token> { stmt[2] };
+                            SelectAssign(rest, c, Convert.ToInt32(Eval(count, c.Scope)));
+                            return;
+                        }
+                    }
                     if (stmt.Count > 2 && stmt[1].Kind == Tk.Var && stmt[2].IsOp("=")) { SelectAssign(stmt, c); return; }
                     if (stmt.Any(t => t.Is("INTO")) && IntoTable(stmt, c)) return;
                     var rs = Query(stmt, c.Scope, out var hints, out _);
@@ -753,7 +766,7 @@ sealed partial class Engine : IDisposable
         }
     }
 
-    void SelectAssign(List<Token> stmt, Ctx c)
+    void SelectAssign(List<Token> stmt, Ctx c, int top = int.MaxValue)
     {
         // split items: @v = expr, ...
         int fromAt = -1, depth = 0;
@@ -783,7 +796,7 @@ sealed partial class Engine : IDisposable
         var rs = Query(sel, c.Scope, out _, out _);
         if (rs.Rows.Count > 0)
         {
-            var row = rs.Rows[^1];
+            var row = rs.Rows[Math.Min(top, rs.Rows.Count) - 1];
             for (int k = 0; k < items.Count; k++)
             {
                 if (!c.Scope.Vars.TryGetValue(items[k].Item1, out var v)) throw new SqlError(137, "Must declare the scalar variable \"" + items[k].Item1 + "\".");
