@@ -22,7 +22,7 @@ sealed class Scope
 
 sealed partial class Engine : IDisposable
 {
-    public const string Version = "Microsoft SQL Server 2019 (RTM) - 15.0.4096 (X64) stand-in on SQLite";
+    public const string Version = "SQL Server stand-in 15.0.4096 (X64) on SQLite";
     readonly string folder;
     public string Database = "master";
     public string User = "";

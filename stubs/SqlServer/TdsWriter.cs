@@ -40,7 +40,7 @@ sealed class TdsWriter
 
     public void LoginAck()
     {
-        string prog = "Microsoft SQL Server";
+        string prog = "SQL Server stand-in";
         B(0xAD); U16(1 + 4 + 1 + prog.Length * 2 + 4);
         B(1); B(0x74); B(0x00); B(0x00); B(0x04);
         BVarChar(prog);
