@@ -22,7 +22,7 @@ sealed class Scope
 
 sealed partial class Engine : IDisposable
 {
-    public const string Version = "Microsoft SQL Server 2019 (RTM) - 15.0.4096 (X64) stand-in on SQLite";
+    public const string Version = "SQL Server stand-in 15.0.4096 (X64) on SQLite";
     readonly string folder;
     public string Database = "master";
     public string User = "";
@@ -37,7 +37,7 @@ sealed partial class Engine : IDisposable
 
     string PathOf(string db) => Path.Combine(folder, db + ".sqlite");
 
-    public bool DatabaseExists(string db) => db.Equals("master", StringComparison.OrdinalIgnoreCase) || File.Exists(PathOf(db));
+    public bool DatabaseExists(string db) => DatabaseNames().Any(n => n.Equals(db, StringComparison.OrdinalIgnoreCase));
 
     public IEnumerable<string> DatabaseNames()
     {
@@ -287,6 +287,7 @@ sealed partial class Engine : IDisposable
         if (m.Contains("no such table")) return (208, "Invalid object name '" + After(m, "no such table:") + "'.");
         if (m.Contains("no such column")) return (207, "Invalid column name '" + After(m, "no such column:") + "'.");
         if (m.Contains("UNIQUE constraint failed") || m.Contains("PRIMARY KEY")) return (2627, "Violation of PRIMARY KEY or UNIQUE KEY constraint. Cannot insert duplicate key. " + m);
+        if (m.Contains("CHECK constraint failed: __len_")) return (8152, "String or binary data would be truncated.");
         if (m.Contains("NOT NULL constraint failed")) return (515, "Cannot insert the value NULL into column '" + After(m, "NOT NULL constraint failed:") + "'; column does not allow nulls. INSERT fails.");
         if (m.Contains("FOREIGN KEY constraint failed")) return (547, "The statement conflicted with a FOREIGN KEY constraint. " + m);
         if (m.Contains("already exists")) return (2714, "There is already an object named in the database. " + m);
@@ -386,7 +387,8 @@ sealed partial class Engine : IDisposable
                     c.Pos += 2; if (c.Cur != null && c.Cur.IsName && !Starters.Contains(c.Cur.Text)) c.Pos++;
                     BeginTran(c.W); return;
                 }
-                if (c.Peek(1) != null && (c.Peek(1).Is("TRY") || c.Peek(1).Is("CATCH"))) { c.Pos += 2; return; }
+                if (c.Peek(1) != null && c.Peek(1).Is("TRY")) { TryCatch(c); return; }
+                if (c.Peek(1) != null && c.Peek(1).Is("CATCH")) { c.Pos += 2; return; }
                 c.Pos++;
                 while (c.Cur != null && !c.Cur.Is("END") && !c.Scope.Returned) Statement(c);
                 if (c.Scope.Returned) return;
@@ -465,6 +467,41 @@ sealed partial class Engine : IDisposable
         c.Pos = stop;
         Simple(stmt, c);
     }
+
+    /// <summary>BEGIN TRY ... END TRY BEGIN CATCH ... END CATCH: the catch block runs only after an error.</summary>
+    void TryCatch(Ctx c)
+    {
+        c.Pos += 2;
+        Exception error = null;
+        try
+        {
+            while (c.Cur != null && !(c.Cur.Is("END") && c.Peek(1) != null && c.Peek(1).Is("TRY")) && !c.Scope.Returned) Statement(c);
+        }
+        catch (Exception e) when (e is SqlError || e is SqliteException || e is FormatException || e is InvalidCastException || e is System.Xml.XmlException)
+        {
+            error = e;
+            while (c.Cur != null && !(c.Cur.Is("END") && c.Peek(1) != null && c.Peek(1).Is("TRY"))) SkipStatement(c);
+        }
+        if (c.Scope.Returned) return;
+        c.Pos += 2; // END TRY
+        if (!(c.Cur != null && c.Cur.Is("BEGIN") && c.Peek(1) != null && c.Peek(1).Is("CATCH"))) return;
+        c.Pos += 2;
+        if (error == null)
+        {
+            while (c.Cur != null && !(c.Cur.Is("END") && c.Peek(1) != null && c.Peek(1).Is("CATCH"))) SkipStatement(c);
+        }
+        else
+        {
+            lastError = error is SqlError se ? (se.Number, se.Message) : error is SqliteException sq ? Translate(sq) : (50000, error.Message);
+            while (c.Cur != null && !(c.Cur.Is("END") && c.Peek(1) != null && c.Peek(1).Is("CATCH")) && !c.Scope.Returned) Statement(c);
+            if (c.Scope.Returned) return;
+        }
+        c.Pos += 2; // END CATCH
+    }
+
+    (int Number, string Message) lastError;
+    public string LastErrorMessage => lastError.Message;
+    public object LastErrorNumber => lastError.Message == null ? null : (long)lastError.Number;
 
     sealed class LoopJump : Exception { public bool Break; public LoopJump(bool b) { Break = b; } }
 
@@ -692,6 +729,19 @@ sealed partial class Engine : IDisposable
             case "WITH" when stmt.Any(t => t.Is("SELECT")) && !stmt.Any(t => t.Is("INSERT") || t.Is("UPDATE") || t.Is("DELETE")):
                 {
                     // SELECT @a = x, @b = y ... assigns variables
+                    if (stmt.Count > 4 && stmt[1].Is("TOP"))
+                    {
+                        // SELECT TOP (n) @a = x ...: the variables take the n-th row (or the last when fewer)
+                        int at = stmt[2].IsOp("(") ? Close(stmt, 2) + 1 : 3;
+                        if (at + 1 < stmt.Count && stmt[at].Kind == Tk.Var && stmt[at + 1].IsOp("="))
+                        {
+                            var rest = new List<Token> { stmt[0] };
+                            rest.AddRange(stmt.Skip(at));
+                            var count = stmt[2].IsOp("(") ? stmt.GetRange(3, at - 4) : new List<Token> { stmt[2] };
+                            SelectAssign(rest, c, Convert.ToInt32(Eval(count, c.Scope)));
+                            return;
+                        }
+                    }
                     if (stmt.Count > 2 && stmt[1].Kind == Tk.Var && stmt[2].IsOp("=")) { SelectAssign(stmt, c); return; }
                     if (stmt.Any(t => t.Is("INTO")) && IntoTable(stmt, c)) return;
                     var rs = Query(stmt, c.Scope, out var hints, out _);
@@ -716,7 +766,7 @@ sealed partial class Engine : IDisposable
         }
     }
 
-    void SelectAssign(List<Token> stmt, Ctx c)
+    void SelectAssign(List<Token> stmt, Ctx c, int top = int.MaxValue)
     {
         // split items: @v = expr, ...
         int fromAt = -1, depth = 0;
@@ -746,7 +796,7 @@ sealed partial class Engine : IDisposable
         var rs = Query(sel, c.Scope, out _, out _);
         if (rs.Rows.Count > 0)
         {
-            var row = rs.Rows[^1];
+            var row = rs.Rows[Math.Min(top, rs.Rows.Count) - 1];
             for (int k = 0; k < items.Count; k++)
             {
                 if (!c.Scope.Vars.TryGetValue(items[k].Item1, out var v)) throw new SqlError(137, "Must declare the scalar variable \"" + items[k].Item1 + "\".");
@@ -799,11 +849,33 @@ sealed partial class Engine : IDisposable
             else throw new SqlError(137, "Must declare the scalar variable \"" + t.Text + "\".");
             cmd.Parameters.AddWithValue(name, val ?? DBNull.Value);
         }
+        CompareWithoutCase(rewritten, cmd);
         string sql = Token.Join(rewritten);
         if (sql.Contains("__sys_") || sql.Contains("__is_")) RefreshCatalog();
         cmd.CommandText = sql;
         if (Program.Verbose) Console.WriteLine("    sqlite: " + sql);
         return cmd;
+    }
+
+    static bool IsCompare(Token x) => x.Kind == Tk.Op && x.Text is "=" or "<" or ">" or "<=" or ">=" or "<>" or "!=";
+
+    /// <summary>
+    /// Text literals and text parameters that are compared get COLLATE NOCASE, so that comparisons with
+    /// expressions (not only with text columns, which are declared NOCASE) ignore case as Turkish_CI_AS does.
+    /// </summary>
+    static void CompareWithoutCase(List<Token> t, SqliteCommand cmd)
+    {
+        for (int i = 0; i < t.Count; i++)
+        {
+            var x = t[i];
+            bool text = x.Kind == Tk.Str || (x.Kind == Tk.Var && cmd.Parameters.Contains(x.Text) && cmd.Parameters[x.Text].Value is string);
+            if (!text) continue;
+            if (!((i > 0 && IsCompare(t[i - 1])) || (i + 1 < t.Count && IsCompare(t[i + 1])))) continue;
+            if (i + 1 < t.Count && t[i + 1].Is("COLLATE")) continue;
+            t.Insert(i + 1, new Token(Tk.Word, "COLLATE"));
+            t.Insert(i + 2, new Token(Tk.Word, "NOCASE"));
+            i += 2;
+        }
     }
 
     long NonQuery(List<Token> stmt, Scope scope)
@@ -816,6 +888,7 @@ sealed partial class Engine : IDisposable
 
     ResultSet Query(List<Token> stmt, Scope scope, out Dictionary<string, ColType> hints, out List<ColType> positional)
     {
+        stmt = Apply.Rewrite(stmt);
         (hints, positional) = Hints.Analyse(stmt, scope, this);
         var rw = Rewriter.Rewrite(stmt);
         using var cmd = Command(rw, scope);
