@@ -117,7 +117,8 @@ namespace selveLin.Classes
         Link = 20,
         Uyumsoft = 21,
         Theos = 22,
-        CratosPerakende = 23
+        CratosPerakende = 23,
+        Ezdata = 24
     }
 
     public enum FirmaTipleri

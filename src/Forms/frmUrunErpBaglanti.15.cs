@@ -159,6 +159,27 @@ namespace selveLin.Forms
             newForm.Dispose();
             PopulateSeriGridView(gvEsmmSerileri, UrunTipleri.eSMM);
         }
+        
+        /// <summary>
+        /// Command buttons show only an image. Edit and delete columns get their icons, and any
+        /// other command column keeps its current image.
+        /// </summary>
+        private static void gvEsmmSerileri_CellFormatting(object sender, CellFormattingEventArgs e)
+        {
+            if (e.CellElement is GridCommandCellElement)
+            {
+                RadButtonItem item1 = ((GridCommandCellElement)e.CellElement).CommandButton;
+                item1.DisplayStyle = DisplayStyle.Image;
+                if (e.CellElement.ColumnInfo.Name == "EditColumn")
+                {
+                    item1.Image = selveLin.Properties.Resources.Edit;
+                }
+                if (e.CellElement.ColumnInfo.Name == "DeleteColumn")
+                {
+                    item1.Image = selveLin.Properties.Resources.Delete;
+                }
+            }
+        }
 
         #endregion
 

@@ -28,7 +28,7 @@ namespace selveLin.Forms
             // The Comboboxlar_Ve_Ust_Tarafta_Gorunecek_Isim setting chooses which name appears in
             // the company list. A missing or empty setting falls back to the company title, the
             // same as "Firma".
-            eF_Program_Ayarlari ealerjiliCbSubeSeciliGelsin = eFinansEnt.eF_Program_Ayarlari.FirstOrDefault(x => x.Ayar_Adi == "Comboboxlar_Ve_Ust_Tarafta_Gorunecek_Isim");
+            eF_Program_Ayarlari ealerjiliCbSubeSeciliGelsin = lanraVoEnt.eF_Program_Ayarlari.FirstOrDefault(x => x.Ayar_Adi == "Comboboxlar_Ve_Ust_Tarafta_Gorunecek_Isim");
             string ealerjiliCbSubeSeciliGelsinDegeri = ealerjiliCbSubeSeciliGelsin != null && !string.IsNullOrEmpty(ealerjiliCbSubeSeciliGelsin.Ayar_Degeri) ? ealerjiliCbSubeSeciliGelsin.Ayar_Degeri : "";
 
 
@@ -36,11 +36,11 @@ namespace selveLin.Forms
             // Only "", "Firma" and "Sube" produce a table. Any other value leaves firmaDataSource
             // null, so NewRow below fails.
             if (ealerjiliCbSubeSeciliGelsinDegeri == "" || ealerjiliCbSubeSeciliGelsinDegeri == "Firma")
-                firmaDataSource = (from x in eFinansEnt.eF_Firmalar
+                firmaDataSource = (from x in lanraVoEnt.eF_Firmalar
                                    where x.Durum_Kodu == 1
                                    select new { x.Id, x.Unvan }).CopyToDataTable();
             else if (ealerjiliCbSubeSeciliGelsinDegeri == "Sube")
-                firmaDataSource = (from x in eFinansEnt.eF_Firmalar
+                firmaDataSource = (from x in lanraVoEnt.eF_Firmalar
                                    where x.Durum_Kodu == 1
                                    select new { x.Id, Unvan = x.Sube_Unvani }).CopyToDataTable();
 

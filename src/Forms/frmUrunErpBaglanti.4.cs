@@ -741,7 +741,7 @@ namespace selveLin.Forms
                 }
             };
 
-            gvEfaturaVergilerAlis.CommandCellClick += delegate (object sender, EventArgs args)
+            gvEfaturaVergilerAlis.CommandCellClick += delegate (object sender, GridViewCellEventArgs args)
             {
                 // The row counts as a delete command when its first cell's text contains "sil" in
                 // any letter case. The record removed is SelectedRows[0]; it is not taken from the
@@ -788,7 +788,7 @@ namespace selveLin.Forms
                 }
             };
 
-            gvEfaturaVergilerSatis.CommandCellClick += delegate (object sender, EventArgs args)
+            gvEfaturaVergilerSatis.CommandCellClick += delegate (object sender, GridViewCellEventArgs args)
             {
                 if (((GridViewRowInfo)sender).Cells[0].FormattedValue.ToString().ToLower().Contains("sil"))
                 {
@@ -825,7 +825,7 @@ namespace selveLin.Forms
                 }
             };
 
-            gvEarsivVergilerSatis.CommandCellClick += delegate (object sender, EventArgs args)
+            gvEarsivVergilerSatis.CommandCellClick += delegate (object sender, GridViewCellEventArgs args)
             {
                 if (((GridViewRowInfo)sender).Cells[0].FormattedValue.ToString().ToLower().Contains("sil"))
                 {
@@ -1268,32 +1268,32 @@ namespace selveLin.Forms
             // Emm, Esmm) to its own handlers. Esmm has no design buttons.
             this.txtParcalananDefterlerdekiKayitSayisi.KeyPress += txtParcalananDefterlerdekiKayitSayisi_KeyPress;
             //Efatura Serileri
-            this.btnYeniEfaturaSerisi.Click += btnYeniEfaturaSerisi_Click;
-            this.btnEfaturaDizaynDosyasiDegistir.Click += btnEfaturaDizaynDosyasiDegistir_Click;
-            this.btnEfaturaDizaynDosyasiIndir.Click += btnEfaturaDizaynDosyasiIndir_Click;
-            this.gvEfaturaSerileri.ViewCellFormatting += gvEfaturaSerileri_ViewCellFormatting;
+            this.btnYeniEfaturaSerisi.Click += btnEfaturaAdd_Click;
+            this.btnEfaturaDizaynDosyasiDegistir.Click += btnEfaturaDizayn_Click;
+            this.btnEfaturaDizaynDosyasiIndir.Click += btnEfaturaKlasorAc_Click;
+            this.gvEfaturaSerileri.ViewCellFormatting += gvEfaturaSerileri_CellFormatting;
             this.gvEfaturaSerileri.CommandCellClick += gvEfaturaSerileri_CommandCellClick;
             //Earşiv Serileri
-            this.btnYeniEarsivSerisi.Click += btnYeniEarsivSerisi_Click;
-            this.btnEarsivDizaynDosyasiDegistir.Click += btnEarsivDizaynDosyasiDegistir_Click;
-            this.btnEarsivDizaynDosyasiIndir.Click += btnEarsivDizaynDosyasiIndir_Click;
-            this.gvEarsivSerileri.ViewCellFormatting += gvEarsivSerileri_ViewCellFormatting;
+            this.btnYeniEarsivSerisi.Click += btnEarsivAdd_Click;
+            this.btnEarsivDizaynDosyasiDegistir.Click += btnEarsivDizayn_Click;
+            this.btnEarsivDizaynDosyasiIndir.Click += btnEarsivKlasorAc_Click;
+            this.gvEarsivSerileri.ViewCellFormatting += gvEarsivSerileri_CellFormatting;
             this.gvEarsivSerileri.CommandCellClick += gvEarsivSerileri_CommandCellClick;
             //Eirsaliye Serileri
-            this.btnYeniEirsaliyeSerisi.Click += btnYeniEirsaliyeSerisi_Click;
-            this.btnEirsaliyeDizaynDosyasiDegistir.Click += btnEirsaliyeDizaynDosyasiDegistir_Click;
-            this.btnEirsaliyeDizaynDosyasiIndir.Click += btnEirsaliyeDizaynDosyasiIndir_Click;
-            this.gvEirsaliyeSerileri.ViewCellFormatting += gvEirsaliyeSerileri_ViewCellFormatting;
+            this.btnYeniEirsaliyeSerisi.Click += btnEirsaliyeAdd_Click;
+            this.btnEirsaliyeDizaynDosyasiDegistir.Click += btnEirsaliyeDizayn_Click;
+            this.btnEirsaliyeDizaynDosyasiIndir.Click += btnEirsaliyeKlasorAc_Click;
+            this.gvEirsaliyeSerileri.ViewCellFormatting += gvEirsaliyeSerileri_CellFormatting;
             this.gvEirsaliyeSerileri.CommandCellClick += gvEirsaliyeSerileri_CommandCellClick;
             //Emm Serileri
-            this.btnYeniEmmSerisi.Click += btnYeniEmmSerisi_Click;
-            this.btnEmmDizaynDosyasiDegistir.Click += btnEmmDizaynDosyasiDegistir_Click;
-            this.btnEmmDizaynDosyasiIndir.Click += btnEmmDizaynDosyasiIndir_Click;
-            this.gvEmmSerileri.ViewCellFormatting += gvEmmSerileri_ViewCellFormatting;
+            this.btnYeniEmmSerisi.Click += btnEmmAdd_Click;
+            this.btnEmmDizaynDosyasiDegistir.Click += btnEmmDizayn_Click;
+            this.btnEmmDizaynDosyasiIndir.Click += btnEmmKlasorAc_Click;
+            this.gvEmmSerileri.ViewCellFormatting += gvEmmSerileri_CellFormatting;
             this.gvEmmSerileri.CommandCellClick += gvEmmSerileri_CommandCellClick;
             //Esmm Serileri
             this.btnYeniEsmmSerisi.Click += btnYeniEsmmSerisi_Click;
-            this.gvEsmmSerileri.ViewCellFormatting += gvEsmmSerileri_ViewCellFormatting;
+            this.gvEsmmSerileri.ViewCellFormatting += gvEsmmSerileri_CellFormatting;
             this.gvEsmmSerileri.CommandCellClick += gvEsmmSerileri_CommandCellClick;
         }
         /// <summary>

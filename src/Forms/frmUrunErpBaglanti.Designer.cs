@@ -1831,9 +1831,6 @@ namespace selveLin.Forms
             this.txtEarsivErpCariKartListesiSorgusu.Name = "txtEarsivErpCariKartListesiSorgusu";
             this.txtEarsivErpCariKartListesiSorgusu.SetBounds(2100, 448, 180, 24);
             this.Controls.Add(this.txtEarsivErpCariKartListesiSorgusu);
-            this.radThemeManager1.Name = "radThemeManager1";
-            this.radThemeManager1.SetBounds(2100, 476, 180, 24);
-            this.Controls.Add(this.radThemeManager1);
             this.pvpEirsaliyeDigerSorgular.Name = "pvpEirsaliyeDigerSorgular";
             this.rpvErp.Pages.Add(this.pvpEirsaliyeDigerSorgular);
             this.pvpEirsaliyeDigerSorgular.Text = "Eirsaliye Diger Sorgular";
@@ -3826,6 +3823,7 @@ namespace selveLin.Forms
             this.txtEarsivTutarKontrolEdilmeyecekVknTcknler.Name = "txtEarsivTutarKontrolEdilmeyecekVknTcknler";
             this.txtEarsivTutarKontrolEdilmeyecekVknTcknler.SetBounds(7040, 500, 180, 24);
             this.Controls.Add(this.txtEarsivTutarKontrolEdilmeyecekVknTcknler);
+            this.EksikKontrolleriEkle();
             // 
             // frmUrunErpBaglanti
             // 
