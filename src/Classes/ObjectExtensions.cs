@@ -22,11 +22,6 @@ namespace selveLin.Classes
             return (T)Convert.ChangeType(value, typeof(T));
         }
 
-        public static int ToInt32(this object value)
-        {
-            return Convert.ToInt32(value);
-        }
-
         /// <summary>
         /// The table's row that the grid's current row shows, or null when the grid shows no row
         /// of this table.

@@ -110,7 +110,7 @@ namespace selveLin.Forms
                     // Picks the item whose value equals the saved Baglanti_Tipi setting. If the
                     // setting is not a number or matches no enum value, this line throws, because
                     // FirstOrDefault then returns null.
-                    drpBaglantiTipleri.Items.Where(x => x.Value.ToInt32() == Convert.ToInt32(baglantiAyari.Ayar_Degeri)).FirstOrDefault().Selected = true;
+                    drpBaglantiTipleri.Items.Where(x => x.Text == baglantiAyari.Ayar_Degeri).FirstOrDefault().Selected = true;
                     // Called only after a connection type is selected from the saved setting, so
                     // the dependent controls follow that value.
                     BaglantiTipiDropDownAyarla();

@@ -3824,6 +3824,10 @@ namespace selveLin.Forms
             this.txtEarsivTutarKontrolEdilmeyecekVknTcknler.SetBounds(7040, 500, 180, 24);
             this.Controls.Add(this.txtEarsivTutarKontrolEdilmeyecekVknTcknler);
             this.EksikKontrolleriEkle();
+            this.nudEfaturaTimerInSeconds.Maximum = 86400;
+            this.nudEarsivTimerInSeconds.Maximum = 86400;
+            this.nudEmmTimerInSeconds.Maximum = 86400;
+            this.nudEsmmTimerInSeconds.Maximum = 86400;
             // 
             // frmUrunErpBaglanti
             // 
