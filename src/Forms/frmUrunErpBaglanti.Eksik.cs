@@ -18,10 +18,6 @@ namespace selveLin.Forms
         private RadCollapsiblePanel rcpKodlamalar;
         private RadLabel lblErpTipi;
         private RadButton btnRefreshErpTipi;
-        private RadTextBox txtUserName;
-        private RadTextBox txtPassword;
-        private RadLabel lblPassword;
-        private RadTextBox txtDatabaseAddress;
         private RadLabel lblDatabaseAddress;
         private RadLabel lblDbBaskaPortlarda;
         private RadLabel lblWindowsAuth;
@@ -71,6 +67,13 @@ namespace selveLin.Forms
         private RadPanel rpnlEfaturaMuhasebeFisVarsayilanKayitDegerleri;
         private RadPanel rpnlEarsivMuhasebeFisVarsayilanKayitDegerleri;
 
+        // The database credentials and server address of the connection box, under the names the
+        // connection-kind layout and the TL switches use for them.
+        private RadTextBox txtUserName => txtErpVeritabaniKullaniciAdi;
+        private RadTextBox txtPassword => txtErpVeritabaniKullaniciSifre;
+        private RadLabel lblPassword => lblUserPassword;
+        private RadTextBox txtDatabaseAddress => txtErpDatabaseServerAddress;
+
         /// <summary>
         /// State of the foreign-currency-to-TL switches, written back by ToggleSwitchClass.
         /// </summary>
@@ -107,10 +110,6 @@ namespace selveLin.Forms
             rcpKodlamalar = Ekle<RadCollapsiblePanel>(nameof(rcpKodlamalar));
             lblErpTipi = Ekle<RadLabel>(nameof(lblErpTipi));
             btnRefreshErpTipi = Ekle<RadButton>(nameof(btnRefreshErpTipi));
-            txtUserName = Ekle<RadTextBox>(nameof(txtUserName));
-            txtPassword = Ekle<RadTextBox>(nameof(txtPassword));
-            lblPassword = Ekle<RadLabel>(nameof(lblPassword));
-            txtDatabaseAddress = Ekle<RadTextBox>(nameof(txtDatabaseAddress));
             lblDatabaseAddress = Ekle<RadLabel>(nameof(lblDatabaseAddress));
             lblDbBaskaPortlarda = Ekle<RadLabel>(nameof(lblDbBaskaPortlarda));
             lblWindowsAuth = Ekle<RadLabel>(nameof(lblWindowsAuth));
