@@ -43,14 +43,16 @@ namespace selveLin.Forms
             txtErpDatabasePort.Text = AyarDegeri("Port_Numarasi") ?? "";
             txtVeritabani.Text = AyarDegeri("Veritabani_Adi") ?? "";
             txtErpDatabaseNetworkLibrary.Text = AyarDegeri("Ag_Kitapligi") ?? "";
+            txtErpVeritabaniKullaniciAdi.Text = AyarDegeri("Veritabani_Kullanici_Adi") ?? "";
+            txtErpVeritabaniKullaniciSifre.Text = !string.IsNullOrEmpty(AyarDegeri("Veritabani_Kullanici_Sifre")) ? sifreleyici.Decrypt(AyarDegeri("Veritabani_Kullanici_Sifre")) : "";
+            // The sign-in choice comes after the server and the credentials, because checking it
+            // loads the database list with them.
             if (AyarDegeri("Guvenlik_Turu") == true.ToString())
                 rbWindowsAuth.IsChecked = true;
             else
                 rbSqlServerAuth.IsChecked = true;
-            txtErpVeritabaniKullaniciAdi.Text = AyarDegeri("Veritabani_Kullanici_Adi") ?? "";
-            txtErpVeritabaniKullaniciSifre.Text = AyarDegeri("Veritabani_Kullanici_Sifre") != null ? sifreleyici.Decrypt(AyarDegeri("Veritabani_Kullanici_Sifre")) : "";
             txtErpKullaniciAdi.Text = AyarDegeri("Erp_Kullanici_Adi") ?? "";
-            txtErpKullaniciSifre.Text = AyarDegeri("Erp_Kullanici_Sifre") != null ? sifreleyici.Decrypt(AyarDegeri("Erp_Kullanici_Sifre")) : "";
+            txtErpKullaniciSifre.Text = !string.IsNullOrEmpty(AyarDegeri("Erp_Kullanici_Sifre")) ? sifreleyici.Decrypt(AyarDegeri("Erp_Kullanici_Sifre")) : "";
             txtFirmaKodu.Text = AyarDegeri("Firma_Kodu") ?? "";
             txtDonemKodu.Text = AyarDegeri("Donem_Kodu") ?? "";
             txtErpKodu.Text = AyarDegeri("Erp_Kodu") ?? "";
@@ -70,13 +72,13 @@ namespace selveLin.Forms
                     tsEfaturaGecmiseDonukFaturaNumarasiVermeAktifMi.Checked = AyarDegeri("Gecmise_Donuk_Fatura_Numarasi_Verme_Aktif_Mi") == true.ToString();
                     tsEfaturaFaturalariOtomatikGondermeAktifMi.Checked = AyarDegeri("Faturalari_Otomatik_Gonderme_Aktif_Mi") == true.ToString();
                     SecimiAyarla(drpEfaturaOtomatikGondermeSekilleri, AyarDegeri("Otomatik_Gonderme_Sekli"));
-                    if (AyarDegeri("Otomatik_Gonderme_Timer_In_Seconds") != null) nudEfaturaTimerInSeconds.Value = decimal.Parse(AyarDegeri("Otomatik_Gonderme_Timer_In_Seconds"));
+                    if (!string.IsNullOrEmpty(AyarDegeri("Otomatik_Gonderme_Timer_In_Seconds"))) nudEfaturaTimerInSeconds.Value = decimal.Parse(AyarDegeri("Otomatik_Gonderme_Timer_In_Seconds"));
                     tsEfaturaEmailBilgilendirmeAktifMi.Checked = AyarDegeri("Email_Bilgilendirme_Aktif_Mi") == true.ToString();
                     txtEfaturaAliciMailAdresleri.Text = AyarDegeri("Alici_Mail_Adresleri") ?? "";
                     txtEfaturaSmtpSunucuAdresi.Text = AyarDegeri("Smtp_Sunucu_Adresi") ?? "";
                     txtEfaturaSmtpPortNumarasi.Text = AyarDegeri("Smtp_Port_Numarasi") ?? "";
                     txtEfaturaSmtpKullaniciAdi.Text = AyarDegeri("Smtp_Kullanici_Adi") ?? "";
-                    txtEfaturaSmtpKullaniciSifre.Text = AyarDegeri("Smtp_Kullanici_Sifre") != null ? sifreleyici.Decrypt(AyarDegeri("Smtp_Kullanici_Sifre")) : "";
+                    txtEfaturaSmtpKullaniciSifre.Text = !string.IsNullOrEmpty(AyarDegeri("Smtp_Kullanici_Sifre")) ? sifreleyici.Decrypt(AyarDegeri("Smtp_Kullanici_Sifre")) : "";
                     cbEfaturaSmtpSslGerekliMi.Checked = AyarDegeri("Smtp_Ssl_Gerekli_Mi") == true.ToString();
                     tsEfaturaCokluDizaynKullanimiAktifMi.Checked = AyarDegeri("Coklu_Dizayn_Kullanimi_Aktif_Mi") == true.ToString();
                     tsEfaturaGecmiseDonukCokluDizaynKullanimiAktifMi.Checked = AyarDegeri("Gecmise_Donuk_Coklu_Dizayn_Kullanimi_Aktif_Mi") == true.ToString();
@@ -161,13 +163,13 @@ namespace selveLin.Forms
                     tsEarsivGecmiseDonukFaturaNumarasiVermeAktifMi.Checked = AyarDegeri("Gecmise_Donuk_Fatura_Numarasi_Verme_Aktif_Mi") == true.ToString();
                     tsEarsivFaturalariOtomatikGondermeAktifMi.Checked = AyarDegeri("Faturalari_Otomatik_Gonderme_Aktif_Mi") == true.ToString();
                     SecimiAyarla(drpEarsivOtomatikGondermeSekilleri, AyarDegeri("Otomatik_Gonderme_Sekli"));
-                    if (AyarDegeri("Otomatik_Gonderme_Timer_In_Seconds") != null) nudEarsivTimerInSeconds.Value = decimal.Parse(AyarDegeri("Otomatik_Gonderme_Timer_In_Seconds"));
+                    if (!string.IsNullOrEmpty(AyarDegeri("Otomatik_Gonderme_Timer_In_Seconds"))) nudEarsivTimerInSeconds.Value = decimal.Parse(AyarDegeri("Otomatik_Gonderme_Timer_In_Seconds"));
                     tsEarsivEmailBilgilendirmeAktifMi.Checked = AyarDegeri("Email_Bilgilendirme_Aktif_Mi") == true.ToString();
                     txtEarsivAliciMailAdresleri.Text = AyarDegeri("Alici_Mail_Adresleri") ?? "";
                     txtEarsivSmtpSunucuAdresi.Text = AyarDegeri("Smtp_Sunucu_Adresi") ?? "";
                     txtEarsivSmtpPortNumarasi.Text = AyarDegeri("Smtp_Port_Numarasi") ?? "";
                     txtEarsivSmtpKullaniciAdi.Text = AyarDegeri("Smtp_Kullanici_Adi") ?? "";
-                    txtEarsivSmtpKullaniciSifre.Text = AyarDegeri("Smtp_Kullanici_Sifre") != null ? sifreleyici.Decrypt(AyarDegeri("Smtp_Kullanici_Sifre")) : "";
+                    txtEarsivSmtpKullaniciSifre.Text = !string.IsNullOrEmpty(AyarDegeri("Smtp_Kullanici_Sifre")) ? sifreleyici.Decrypt(AyarDegeri("Smtp_Kullanici_Sifre")) : "";
                     cbEarsivSmtpSslGerekliMi.Checked = AyarDegeri("Smtp_Ssl_Gerekli_Mi") == true.ToString();
                     tsEarsivCokluDizaynKullanimiAktifMi.Checked = AyarDegeri("Coklu_Dizayn_Kullanimi_Aktif_Mi") == true.ToString();
                     tsEarsivGecmiseDonukCokluDizaynKullanimiAktifMi.Checked = AyarDegeri("Gecmise_Donuk_Coklu_Dizayn_Kullanimi_Aktif_Mi") == true.ToString();
@@ -224,13 +226,13 @@ namespace selveLin.Forms
                     tsEmmGecmiseDonukFaturaNumarasiVermeAktifMi.Checked = AyarDegeri("Gecmise_Donuk_Fatura_Numarasi_Verme_Aktif_Mi") == true.ToString();
                     tsEmmFaturalariOtomatikGondermeAktifMi.Checked = AyarDegeri("Faturalari_Otomatik_Gonderme_Aktif_Mi") == true.ToString();
                     SecimiAyarla(drpEmmOtomatikGondermeSekilleri, AyarDegeri("Otomatik_Gonderme_Sekli"));
-                    if (AyarDegeri("Otomatik_Gonderme_Timer_In_Seconds") != null) nudEmmTimerInSeconds.Value = decimal.Parse(AyarDegeri("Otomatik_Gonderme_Timer_In_Seconds"));
+                    if (!string.IsNullOrEmpty(AyarDegeri("Otomatik_Gonderme_Timer_In_Seconds"))) nudEmmTimerInSeconds.Value = decimal.Parse(AyarDegeri("Otomatik_Gonderme_Timer_In_Seconds"));
                     tsEmmEmailBilgilendirmeAktifMi.Checked = AyarDegeri("Email_Bilgilendirme_Aktif_Mi") == true.ToString();
                     txtEmmAliciMailAdresleri.Text = AyarDegeri("Alici_Mail_Adresleri") ?? "";
                     txtEmmSmtpSunucuAdresi.Text = AyarDegeri("Smtp_Sunucu_Adresi") ?? "";
                     txtEmmSmtpPortNumarasi.Text = AyarDegeri("Smtp_Port_Numarasi") ?? "";
                     txtEmmSmtpKullaniciAdi.Text = AyarDegeri("Smtp_Kullanici_Adi") ?? "";
-                    txtEmmSmtpKullaniciSifre.Text = AyarDegeri("Smtp_Kullanici_Sifre") != null ? sifreleyici.Decrypt(AyarDegeri("Smtp_Kullanici_Sifre")) : "";
+                    txtEmmSmtpKullaniciSifre.Text = !string.IsNullOrEmpty(AyarDegeri("Smtp_Kullanici_Sifre")) ? sifreleyici.Decrypt(AyarDegeri("Smtp_Kullanici_Sifre")) : "";
                     cbEmmSmtpSslGerekliMi.Checked = AyarDegeri("Smtp_Ssl_Gerekli_Mi") == true.ToString();
                     tsEmmCokluDizaynKullanimiAktifMi.Checked = AyarDegeri("Coklu_Dizayn_Kullanimi_Aktif_Mi") == true.ToString();
                     tsEmmGecmiseDonukCokluDizaynKullanimiAktifMi.Checked = AyarDegeri("Gecmise_Donuk_Coklu_Dizayn_Kullanimi_Aktif_Mi") == true.ToString();
@@ -286,13 +288,13 @@ namespace selveLin.Forms
                     tsEsmmGecmiseDonukFaturaNumarasiVermeAktifMi.Checked = AyarDegeri("Gecmise_Donuk_Fatura_Numarasi_Verme_Aktif_Mi") == true.ToString();
                     tsEsmmFaturalariOtomatikGondermeAktifMi.Checked = AyarDegeri("Faturalari_Otomatik_Gonderme_Aktif_Mi") == true.ToString();
                     SecimiAyarla(drpEsmmOtomatikGondermeSekilleri, AyarDegeri("Otomatik_Gonderme_Sekli"));
-                    if (AyarDegeri("Otomatik_Gonderme_Timer_In_Seconds") != null) nudEsmmTimerInSeconds.Value = decimal.Parse(AyarDegeri("Otomatik_Gonderme_Timer_In_Seconds"));
+                    if (!string.IsNullOrEmpty(AyarDegeri("Otomatik_Gonderme_Timer_In_Seconds"))) nudEsmmTimerInSeconds.Value = decimal.Parse(AyarDegeri("Otomatik_Gonderme_Timer_In_Seconds"));
                     tsEsmmEmailBilgilendirmeAktifMi.Checked = AyarDegeri("Email_Bilgilendirme_Aktif_Mi") == true.ToString();
                     txtEsmmAliciMailAdresleri.Text = AyarDegeri("Alici_Mail_Adresleri") ?? "";
                     txtEsmmSmtpSunucuAdresi.Text = AyarDegeri("Smtp_Sunucu_Adresi") ?? "";
                     txtEsmmSmtpPortNumarasi.Text = AyarDegeri("Smtp_Port_Numarasi") ?? "";
                     txtEsmmSmtpKullaniciAdi.Text = AyarDegeri("Smtp_Kullanici_Adi") ?? "";
-                    txtEsmmSmtpKullaniciSifre.Text = AyarDegeri("Smtp_Kullanici_Sifre") != null ? sifreleyici.Decrypt(AyarDegeri("Smtp_Kullanici_Sifre")) : "";
+                    txtEsmmSmtpKullaniciSifre.Text = !string.IsNullOrEmpty(AyarDegeri("Smtp_Kullanici_Sifre")) ? sifreleyici.Decrypt(AyarDegeri("Smtp_Kullanici_Sifre")) : "";
                     cbEsmmSmtpSslGerekliMi.Checked = AyarDegeri("Smtp_Ssl_Gerekli_Mi") == true.ToString();
                     tsEsmmCokluDizaynKullanimiAktifMi.Checked = AyarDegeri("Coklu_Dizayn_Kullanimi_Aktif_Mi") == true.ToString();
                     tsEsmmGecmiseDonukCokluDizaynKullanimiAktifMi.Checked = AyarDegeri("Gecmise_Donuk_Coklu_Dizayn_Kullanimi_Aktif_Mi") == true.ToString();
@@ -344,8 +346,8 @@ namespace selveLin.Forms
                     txtDefteriHazirlayan.Text = AyarDegeri("Defteri_Hazirlayan_Adi") ?? "";
                     txtYevmiyeDefterDili.Text = AyarDegeri("Yevmiye_Defterinin_Dili") ?? "";
                     txtYevmiyeDefterParaBirimi.Text = AyarDegeri("Yevmiye_Defterinin_Para_Birimi") ?? "";
-                    if (AyarDegeri("Dokuman_Mali_Yil_Baslangic_Tarihi") != null) dtpDokumanMaliYilBaslangic.Value = DateTime.ParseExact(AyarDegeri("Dokuman_Mali_Yil_Baslangic_Tarihi"), "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
-                    if (AyarDegeri("Dokuman_Mali_Yil_Bitis_Tarihi") != null) dtpDokumanMaliYilBitis.Value = DateTime.ParseExact(AyarDegeri("Dokuman_Mali_Yil_Bitis_Tarihi"), "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                    if (!string.IsNullOrEmpty(AyarDegeri("Dokuman_Mali_Yil_Baslangic_Tarihi"))) dtpDokumanMaliYilBaslangic.Value = DateTime.ParseExact(AyarDegeri("Dokuman_Mali_Yil_Baslangic_Tarihi"), "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                    if (!string.IsNullOrEmpty(AyarDegeri("Dokuman_Mali_Yil_Bitis_Tarihi"))) dtpDokumanMaliYilBitis.Value = DateTime.ParseExact(AyarDegeri("Dokuman_Mali_Yil_Bitis_Tarihi"), "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
                     txtParcalananDefterlerdekiKayitSayisi.Text = AyarDegeri("Parcalanan_Defterler_Icerisindeki_Kayit_Sayisi") ?? "";
                     break;
                 case (int)UrunTipleri.eIrsaliye:
