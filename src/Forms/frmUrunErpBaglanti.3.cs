@@ -28,7 +28,7 @@ namespace selveLin.Forms
             // The Comboboxlar_Ve_Ust_Tarafta_Gorunecek_Isim setting chooses which name appears in
             // the company list. A missing or empty setting falls back to the company title, the
             // same as "Firma".
-            eF_Program_Ayarlari ealerjiliCbSubeSeciliGelsin = eFinansEnt.eF_Program_Ayarlari.FirstOrDefault(x => x.Ayar_Adi == "Comboboxlar_Ve_Ust_Tarafta_Gorunecek_Isim");
+            eF_Program_Ayarlari ealerjiliCbSubeSeciliGelsin = lanraVoEnt.eF_Program_Ayarlari.FirstOrDefault(x => x.Ayar_Adi == "Comboboxlar_Ve_Ust_Tarafta_Gorunecek_Isim");
             string ealerjiliCbSubeSeciliGelsinDegeri = ealerjiliCbSubeSeciliGelsin != null && !string.IsNullOrEmpty(ealerjiliCbSubeSeciliGelsin.Ayar_Degeri) ? ealerjiliCbSubeSeciliGelsin.Ayar_Degeri : "";
 
 
@@ -36,11 +36,11 @@ namespace selveLin.Forms
             // Only "", "Firma" and "Sube" produce a table. Any other value leaves firmaDataSource
             // null, so NewRow below fails.
             if (ealerjiliCbSubeSeciliGelsinDegeri == "" || ealerjiliCbSubeSeciliGelsinDegeri == "Firma")
-                firmaDataSource = (from x in eFinansEnt.eF_Firmalar
+                firmaDataSource = (from x in lanraVoEnt.eF_Firmalar
                                    where x.Durum_Kodu == 1
                                    select new { x.Id, x.Unvan }).CopyToDataTable();
             else if (ealerjiliCbSubeSeciliGelsinDegeri == "Sube")
-                firmaDataSource = (from x in eFinansEnt.eF_Firmalar
+                firmaDataSource = (from x in lanraVoEnt.eF_Firmalar
                                    where x.Durum_Kodu == 1
                                    select new { x.Id, Unvan = x.Sube_Unvani }).CopyToDataTable();
 
@@ -110,7 +110,7 @@ namespace selveLin.Forms
                     // Picks the item whose value equals the saved Baglanti_Tipi setting. If the
                     // setting is not a number or matches no enum value, this line throws, because
                     // FirstOrDefault then returns null.
-                    drpBaglantiTipleri.Items.Where(x => x.Value.ToInt32() == Convert.ToInt32(baglantiAyari.Ayar_Degeri)).FirstOrDefault().Selected = true;
+                    drpBaglantiTipleri.Items.Where(x => x.Text == baglantiAyari.Ayar_Degeri).FirstOrDefault().Selected = true;
                     // Called only after a connection type is selected from the saved setting, so
                     // the dependent controls follow that value.
                     BaglantiTipiDropDownAyarla();
