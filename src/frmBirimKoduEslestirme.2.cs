@@ -20,7 +20,7 @@ namespace selveLin
         private void ShowBirimForm()
         {
             var dt = new DataTable();
-            var cmd = connection.CreateCommand();
+            var cmd = ((dynamic)connection).CreateCommand();
             cmd.CommandType = CommandType.Text;
             if (Ayarlar.EfaturaErpAdi == ErpTipleri.Logo.ToString())
             {
@@ -220,6 +220,18 @@ namespace selveLin
         private static string SqlDegeri(object deger)
         {
             return Convert.ToString(deger).Replace("'", "''");
+        }
+
+        /// <summary>
+        /// Keeps the form from taking mouse and keyboard input for the given time, so a click
+        /// that opened the unit picker is not also taken by the grid underneath.
+        /// </summary>
+        private void BlockInput(TimeSpan sure)
+        {
+            Enabled = false;
+            System.Threading.Thread.Sleep(sure);
+            Application.DoEvents();
+            Enabled = true;
         }
     }
 }

@@ -26,7 +26,7 @@ namespace selveLin.Forms
         /// This can be called from any thread. Off the UI thread it re-enters through Invoke, which
         /// blocks the caller until the values are applied.
         /// </summary>
-        public void SetValues(string Text, int ProgressPercentage, bool IsShown)
+        public void SetValues(string Text, int ProgressPercentage, bool IsShown = true)
         {
             if (this.InvokeRequired)
             {

@@ -42,7 +42,7 @@ namespace selveLin.Tools
         public Nullable<int> Xml_Dosya_Id { get; set; }
         public string Xml_Dosya_Yolu { get; set; }
         public int Yazdirilma_Sayisi { get; set; }
-        public System.DateTime Zarf_Eklenme_Tarihi { get; set; }
+        public Nullable<System.DateTime> Zarf_Eklenme_Tarihi { get; set; }
         public string Zarf_Gib_Sonuc_Aciklamasi { get; set; }
         public string Zarf_Gib_Sonuc_Kodu { get; set; }
         public string Zarf_Numarasi { get; set; }

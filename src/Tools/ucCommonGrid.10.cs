@@ -210,7 +210,7 @@ namespace selveLin.Tools
                 {
                     veritabaniTarihi = GenelMethodlar.VeritabaniTarihiniGetir();
 
-                    helper.eFinansEnt = eFinansEnt;
+                    helper.lanraVoEnt = lanraVoEnt;
                     helper.veritabaniTarihi = veritabaniTarihi;
 
                     // The helper reads eFinansEnt and the database date set just above, so these
@@ -267,6 +267,8 @@ namespace selveLin.Tools
                         Task.Factory.StartNew(() =>
                         {
                             bool? islemSonuc = null;
+                            // The status queries report progress on this control's label and bar.
+                            SistemiGuncelle sistemiGuncelle = new SistemiGuncelle { ucMessage = this };
 
                             switch (this.BelgeListesiTipi)
                             {
@@ -278,25 +280,25 @@ namespace selveLin.Tools
                                 case ListeTipleri.EarsivGonderilenListeArsiv:
                                     // The null argument and the true flag are passed on to the
                                     // helper unchanged. Their meaning is decided inside DBHelper.
-                                    helper.GonderilenFaturalariXmleYaz(null);
+                                    sistemiGuncelle.eFaturaGidenFaturalariGuncelle(); sistemiGuncelle.eArsivGidenFaturalariGuncelle();
                                     break;
                                 case ListeTipleri.EfaturaGelenListe:
                                 case ListeTipleri.EfaturaGelenListeArsiv:
-                                    helper.GelenFaturalariXmleYaz(null, true);
+                                    sistemiGuncelle.eFaturaGelenFaturalariGuncelle();
                                     break;
                                 case ListeTipleri.EmmGonderilenListe:
                                 case ListeTipleri.EmmGonderilenListeArsiv:
                                 case ListeTipleri.EsmmGonderilenListe:
                                 case ListeTipleri.EsmmGonderilenListeArsiv:
-                                    helper.GonderilenMakbuzlariXmleYaz(null);
+                                    sistemiGuncelle.eMMGidenFaturalariGuncelle(); sistemiGuncelle.eSMMGidenFaturalariGuncelle();
                                     break;
                                 case ListeTipleri.EirsaliyeGonderilenListe:
                                 case ListeTipleri.EirsaliyeGonderilenListeArsiv:
-                                    helper.GonderilenIrsaliyeleriXmleYaz(null);
+                                    sistemiGuncelle.eIrsaliyeGidenIrsaliyeleriGuncelle();
                                     break;
                                 case ListeTipleri.EirsaliyeGelenListe:
                                 case ListeTipleri.EirsaliyeGelenListeArsiv:
-                                    helper.GelenIrsaliyeleriXmleYaz(null, true);
+                                    sistemiGuncelle.eIrsaliyeGelenIrsaliyeleriGuncelle();
                                     break;
                             }
 
@@ -311,8 +313,8 @@ namespace selveLin.Tools
                             // "Muhasebe_Baglanti" property.
                             if (Ayarlar.MuhasebeBaglanti == "0" && (Ayarlar.ikinciEntegratorObje == null || !Ayarlar.ikinciEntegratorObje.HasProperty("Muhasebe_Baglanti")))
                             {
-                                helper.FaturaEFaturaSecimGuncelle("EFATURAGITSIN", null, null, null);
-                                helper.FaturaEFaturaSecimGuncelle1("EFATURAGITTUN", null, null, null);
+                                sistemiGuncelle.EfaturaGonderildiktenSonraErpdeSorguCalistiMiKontrolu();
+                                sistemiGuncelle.EarsivGonderildiktenSonraErpdeSorguCalistiMiKontrolu();
                             }
 
                             // The message is shown when the result is true or was never set. It is

@@ -111,7 +111,7 @@ namespace selveLin.Tools
                         var cariKod = c["CariKod"] as string;
                         // Unvan goes through MSTurkce only in the ERP customer-card lists. The
                         // taxpayer lists further down show it unchanged.
-                        var unvan = (c["Unvan"] as string).MSTurkce("");
+                        var unvan = GenelMethodlar.MSTurkce(c["Unvan"] as string, "");
                         var etiket = c["Etiket"] as string;
                         // This flag is trimmed of surrounding spaces before it is shown. The
                         // e-irsaliye flag in the next case is not trimmed.
@@ -128,7 +128,7 @@ namespace selveLin.Tools
                     {
                         var vknTckn = c["VknTckn"] as string;
                         var cariKod = c["CariKod"] as string;
-                        var unvan = (c["Unvan"] as string).MSTurkce("");
+                        var unvan = GenelMethodlar.MSTurkce(c["Unvan"] as string, "");
                         var etiket = c["Etiket"] as string;
                         var eIrsaliyeMukellefiMi = c["eIrsaliyeMukellefiMi"] as string;
                         DateTime? kayitTarihi = c["KayitTarihi"] != DBNull.Value ? (DateTime?)c["KayitTarihi"] : null;

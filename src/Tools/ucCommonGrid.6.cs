@@ -23,7 +23,7 @@ namespace selveLin.Tools {
 					// For e-SMM lists the preview is built by the e-document service from the
 					// invoice number and ETTN. The returned value becomes the PDF path of the
 					// viewer.
-					var response = BelgeleriGonder.eSMMGonderilenFaturaOnizleme(eFinansEnt, efaturaServicei, list.Cells["FaturaNumarasi"].Value.ToString(), list.Cells["EttnNumarasi"].Value.ToString());
+					var response = BelgeleriGonder.eSMMGonderilenFaturaOnizleme(lanraVoEnt, efaturaServicei, list.Cells["FaturaNumarasi"].Value.ToString(), list.Cells["EttnNumarasi"].Value.ToString());
 
 					var frm = new eSMM.frmEsmmyiGoster();
 					string xmlDosyaYolu = list.Cells["XmlDosyaYolu"].Value.ToString();
@@ -31,7 +31,7 @@ namespace selveLin.Tools {
 					// file fetched by id and ETTN, and the first returned path is used. With one
 					// tuple in, dosyalar[0] is assumed to exist.
 					if (string.IsNullOrEmpty(xmlDosyaYolu) && !string.IsNullOrEmpty(list.Cells["XmlDosyaId"].Value.ToString())) {
-						List<Tuple<int, string>> dosyalar = GenelMethodlar.XmlDosyalariniGetir(eFinansEnt, new List<Tuple<int, string>> {
+						List<Tuple<int, string>> dosyalar = GenelMethodlar.XmlDosyalariniGetir(lanraVoEnt, new List<Tuple<int, string>> {
 							new Tuple<int, string>((int)list.Cells["XmlDosyaId"].Value,  list.Cells["EttnNumarasi"].Value.ToString() ) });
 						xmlDosyaYolu = dosyalar[0].Item2;
 					}
@@ -54,7 +54,7 @@ namespace selveLin.Tools {
 				belgeyiAc.belgeId = (int)list.Cells["Id"].Value;
 				string xmlDosyaYolu = list.Cells["XmlDosyaYolu"].Value.ToString();
 				if (string.IsNullOrEmpty(xmlDosyaYolu) && !string.IsNullOrEmpty(list.Cells["XmlDosyaId"].Value.ToString())) {
-					List<Tuple<int, string>> dosyalar = GenelMethodlar.XmlDosyalariniGetir(eFinansEnt, new List<Tuple<int, string>> {
+					List<Tuple<int, string>> dosyalar = GenelMethodlar.XmlDosyalariniGetir(lanraVoEnt, new List<Tuple<int, string>> {
 							new Tuple<int, string>((int)list.Cells["XmlDosyaId"].Value,  list.Cells["EttnNumarasi"].Value.ToString() ) });
 					xmlDosyaYolu = dosyalar[0].Item2;
 				}
@@ -73,7 +73,7 @@ namespace selveLin.Tools {
 			// The reply uses its own path, id and ETTN columns, separate from the document's
 			// columns.
 			if (string.IsNullOrEmpty(xmlDosyaYolu) && !string.IsNullOrEmpty(list.Cells["CevapXmlDosyaId"].Value.ToString())) {
-				List<Tuple<int, string>> dosyalar = GenelMethodlar.XmlDosyalariniGetir(eFinansEnt, new List<Tuple<int, string>> {
+				List<Tuple<int, string>> dosyalar = GenelMethodlar.XmlDosyalariniGetir(lanraVoEnt, new List<Tuple<int, string>> {
 							new Tuple<int, string>((int)list.Cells["CevapXmlDosyaId"].Value,  list.Cells["CevapEttnNumarasi"].Value.ToString() ) });
 				xmlDosyaYolu = dosyalar[0].Item2;
 			}
@@ -84,7 +84,7 @@ namespace selveLin.Tools {
 				// The fourth argument is true here and not in miBelgeyiAc_Click, which opens the
 				// document itself.
 				var belgeyiAc = new frmBelgeyiGoster(BelgeListesiTipi, null, null, true);
-				belgeyiAc.eFinansEnt = eFinansEnt;
+				belgeyiAc.lanraVoEnt = lanraVoEnt;
 				belgeyiAc.belgeId = (int)list.Cells["Id"].Value;
 				belgeyiAc.xmlDosyaYolu = xmlDosyaYolu;
 				belgeyiAc.ShowDialog();
@@ -343,7 +343,7 @@ namespace selveLin.Tools {
 					// list before the task starts, so later selection changes in the grid do not
 					// alter this batch.
 					foreach (var item in kayitlar) {
-						BelgeleriGonder.FaturayiGonder((int)item.Cells["Id"].Value, eFinansEnt,selveLin.Forms.frmMain.ustbilgi, BelgeListesiTipi, BelgeislemiTipi.gonder);
+						FaturayiYenidenGonder((int)item.Cells["Id"].Value);
 					}
 				});
 			}
@@ -365,7 +365,7 @@ namespace selveLin.Tools {
 			if (DialogResult.Yes == MessageBox.Show("Seçtiğiniz faturalar yeniden gönderilecek, emin misiniz ?", "Uyarı", MessageBoxButtons.YesNo, MessageBoxIcon.Question)) {
 				Task.Factory.StartNew(() => {
 					foreach (var item in kayitlar) {
-						BelgeleriGonder.FaturayiGonder((int)item.Cells["Id"].Value, eFinansEnt, selveLin.Forms.frmMain.ustbilgi, BelgeListesiTipi, BelgeislemiTipi.gonder);
+						FaturayiYenidenGonder((int)item.Cells["Id"].Value);
 					}
 				});
 			}
@@ -387,7 +387,7 @@ namespace selveLin.Tools {
 			if (DialogResult.Yes == MessageBox.Show("Seçtiğiniz faturalar yeniden gönderilecek, emin misiniz ?", "Uyarı", MessageBoxButtons.YesNo, MessageBoxIcon.Question)) {
 				Task.Factory.StartNew(() => {
 					foreach (var item in kayitlar) {
-						BelgeleriGonder.FaturayiGonder((int)item.Cells["Id"].Value, eFinansEnt, selveLin.Forms.frmMain.ustbilgi, BelgeListesiTipi, BelgeislemiTipi.gonder);
+						FaturayiYenidenGonder((int)item.Cells["Id"].Value);
 					}
 				});
 			}

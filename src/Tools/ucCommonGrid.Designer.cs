@@ -25,6 +25,7 @@ namespace selveLin.Tools
             this.rsOkunmamislariGoster = new Telerik.WinControls.UI.RadSeparator();
             this.rsGorunumuKaydet = new Telerik.WinControls.UI.RadSeparator();
             this.rsSayfayiYenile = new Telerik.WinControls.UI.RadSeparator();
+            this.islemTuruCmbBox = new Telerik.WinControls.UI.RadDropDownList();
             this.lblBilgilendirme = new Telerik.WinControls.UI.RadLabel();
             this.pbBilgilendirme = new System.Windows.Forms.ProgressBar();
             this.btnYenidenGonder = new Telerik.WinControls.UI.RadButton();

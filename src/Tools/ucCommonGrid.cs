@@ -342,5 +342,10 @@ namespace selveLin.Tools
         private RadMenuItem radMenuItem4;
         private RootRadElement object_dd1d9edd_b99e_43fb_bf52_904ee6f52dab;
         private RadMenuItem rmiIrsaliyedenErpyeAktar;
+        private RadDropDownList islemTuruCmbBox;
+        private GridViewCheckBoxColumn cbKolon;
+        // Toolbar hover colours; the same values the button handlers in ucCommonGrid.6 use.
+        private System.Drawing.Color leave = System.Drawing.Color.FromArgb(0, 27, 88);
+        private System.Drawing.Color move = System.Drawing.Color.FromArgb(136, 23, 96);
     }
 }

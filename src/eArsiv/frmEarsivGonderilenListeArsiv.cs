@@ -182,7 +182,7 @@ namespace selveLin.eArsiv
 
                     // One helper is reused for every invoice, and its invoice and query are
                     // replaced on each pass.
-                    DBHelper dbh = new DBHelper(ucGonderilenFaturaArsiv.BelgeListesiTipi);
+                    DBHelper dbh = new DBHelper { belgeListesiTipi = ucGonderilenFaturaArsiv.BelgeListesiTipi };
                     dbh.lanraVoEnt = lanraVoEnt;
                     dbh.baglantiTipi = Ayarlar.EarsivErpBaglantiTipi;
                     dbh.connectionString = Ayarlar.ErpEarsivSQLConnectionString();

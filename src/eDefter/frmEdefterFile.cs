@@ -338,7 +338,7 @@ namespace selveLin.eDefter
                     bekle = new LutfenBekleyiniz("Kayıtlar csv'ye alınıyor, lütfen bekleyiniz...");
                     Entities entities = new Entities(Ayarlar.EntityConnectionString("", false));
                     // The CSV uses whichever ERP connection is currently active.
-                    eF_Erp_Baglantilari erpBaglanti = GenelMethodlar.AktifBaglantiyiGetir(entities, (int)AppType.selveLin, 0);
+                    eF_Erp_Baglantilari erpBaglanti = GenelMethodlar.AktifBaglantiyiGetir(entities, (int)UrunTipleri.eDefter, 0);
                     //CSV HAZIRLAMA
                     GenelMethodlar.YevmiyeCsvZipOlustur(bekle, dtResult.AsEnumerable().ToList(), (DateTime)baslangicTarihi, (DateTime)bitisTarihi, txtDokumanAciklamasi.Text, selectedPath, 1, erpBaglanti, ref err, ref file);
                     bekle.Dispose();

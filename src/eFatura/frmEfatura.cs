@@ -1348,7 +1348,7 @@ namespace selveLin.eFatura
             }
             else
             {
-                var hataliRow = selectedRows.FirstOrDefault(x => GenelMethodlar.DovizKodunuGetir(dovizKodlari, x.Cells["ParaBirimi"].Value.GetString()) == "TRY");
+                var hataliRow = selectedRows.FirstOrDefault(x => GenelMethodlar.DovizKodunuGetir(dovizKodlari, SafeVar.GetString(x.Cells["ParaBirimi"].Value)) == "TRY");
                 if (hataliRow != null)
                 {
                     MessageBox.Show("Seçilenler arasında TL faturası bulunmaktadır" + Environment.NewLine + "Yalnızca dövizli faturalar, TL faturasına dönüştürülebilir!", "Uyarı!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1504,7 +1504,7 @@ namespace selveLin.eFatura
             }
             else
             {
-                var hataliRow = selectedRows.FirstOrDefault(x => GenelMethodlar.DovizKodunuGetir(dovizKodlari, x.Cells["ParaBirimi"].Value.GetString()) == "TRY");
+                var hataliRow = selectedRows.FirstOrDefault(x => GenelMethodlar.DovizKodunuGetir(dovizKodlari, SafeVar.GetString(x.Cells["ParaBirimi"].Value)) == "TRY");
                 if (hataliRow != null)
                 {
                     MessageBox.Show("Seçilenler arasında TL faturası bulunmaktadır\nYalnızca dövizli faturalar, TL faturasına dönüştürülebilir!", "Uyarı!", MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -147,7 +147,7 @@ namespace selveLin.eFatura
                                 sayac++;
                                 dbHelper.eFatura = eFatura;
                                 dbHelper.sorgu = dbHelper.eFaturaGonderildiktenSonraErpdeCalisacakSorguyuGetir();
-                                if (dbHelper.ErpExecuteNonQuery(showNotification: false) > 0)
+                                if (dbHelper.ErpExecuteNonQuery(false) > 0)
                                 {
                                     #region Erpde ayarlanmışsa numara çekmece sorgusu çalışsın
                                     //Erpde fatura Numara oluşturulsun ve Id main kaydına kaydedilsin şartıyla numarayı cekiyoruz

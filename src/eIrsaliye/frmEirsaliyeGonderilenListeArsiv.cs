@@ -150,7 +150,7 @@ namespace selveLin.eIrsaliye
                                     sayac += 1;
                                     dbHelper.eIrsaliye = item;
                                     dbHelper.sorgu = dbHelper.eIrsaliyeGonderildiktenSonraErpdeCalisacakSorguyuGetir();
-                                    var rowsCount = dbHelper.ErpExecuteNonQuery(tryAgainIfConnectionNotOpen: false);
+                                    var rowsCount = dbHelper.ErpExecuteNonQuery(false);
                                     // Only a query that affected at least one row counts as run.
                                     // Zero rows stores 0, the same as a failure.
                                     if (rowsCount > 0)
@@ -182,7 +182,7 @@ namespace selveLin.eIrsaliye
                                     if (item != null)
                                     {
                                         item.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi = 0;
-                                        Logger.WriteLineError(log: false, header: Resource.Get("HaveAnError"), t: ex);
+                                        Logger.WriteLineError(false, Resource.Get("HaveAnError"), ex);
                                     }
                                 }
 
@@ -201,14 +201,14 @@ namespace selveLin.eIrsaliye
                     }
                     catch (Exception ex)
                     {
-                        Logger.WriteLineError(log: true, header: Resource.Get("HaveAnError"), t: ex);
+                        Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex);
                     }
 
                     ErpDurumGuncelleButonuAktiflestirme(true);
                 }
                 catch (Exception ex)
                 {
-                    Logger.WriteLineError(log: false, header: Resource.Get("HaveAnError"), t: ex);
+                    Logger.WriteLineError(false, Resource.Get("HaveAnError"), ex);
                 }
             }
         }

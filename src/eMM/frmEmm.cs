@@ -212,7 +212,7 @@ namespace selveLin.eMM
                     return;
                 }
                 var lanraVoEnt = new Entities(Ayarlar.EntityConnectionString());
-                var aktifBaglanti = GenelMethodlar.AktifBaglantiyiGetir(lanraVoEnt, (int)UrunTabPage.eMMErpAyarlar, 0);
+                var aktifBaglanti = GenelMethodlar.AktifBaglantiyiGetir(lanraVoEnt, (int)UrunTipleri.eMM, 0);
                 // The send is blocked only when an active connection exists without a design file.
                 // When no connection is found, the code goes on and passes null to BelgeIslemleri.
                 if (aktifBaglanti != null && aktifBaglanti.eF_Dosyalar == null)
@@ -375,7 +375,7 @@ namespace selveLin.eMM
                 if (kayit != null)
                 {
                     var lanraVoEnt = new Entities(Ayarlar.EntityConnectionString());
-                    var aktifBaglanti = GenelMethodlar.AktifBaglantiyiGetir(lanraVoEnt, (int)UrunTabPage.eMMErpAyarlar, 0);
+                    var aktifBaglanti = GenelMethodlar.AktifBaglantiyiGetir(lanraVoEnt, (int)UrunTipleri.eMM, 0);
                     if (aktifBaglanti != null && aktifBaglanti.eF_Dosyalar == null)
                     {
                         MessageBox.Show("e-MM fatura dizayn dosyası tanımlı değil!\n\nÜrün erp ayarları sekmesinden dizayn tanımlayınız", "Uyarı!", MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -284,7 +284,7 @@ namespace selveLin.eMM
                                 if (item != null)
                                 {
                                     item.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi = 0;
-                                    Logger.WriteLineError(Resource.Get("HaveAnError"), ex);
+                                    Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex);
                                 }
                             }
                             // Saving after each record keeps the flags already set if a later
@@ -301,7 +301,7 @@ namespace selveLin.eMM
                     catch (Exception ex)
                     {
 
-                        Logger.WriteLineError(Resource.Get("HaveAnError"), ex);
+                        Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex);
                     }
                     // The inner catch logs loop failures, so the button is still re-enabled after
                     // them.
@@ -309,7 +309,7 @@ namespace selveLin.eMM
                 }
                 catch (Exception ex)
                 {
-                    Logger.WriteLineError(Resource.Get("HaveAnError"), ex);
+                    Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex);
                 }
             }
         }

@@ -74,7 +74,7 @@ namespace selveLin.eSMM
                                 drpDonem.DropDownStyle = RadDropDownStyle.DropDownList;
                                 drpDonem.ValueMember = "Id";
                                 drpDonem.DisplayMember = "Donem";
-                                var dataSource = sirketBilgileri.s_sections.FirstOrDefault(x => x.id == selveLin.Classes.Ayarlar.EsmmFirmaKodu).donems.Select(x => new AnonymousWrapper<string, string>(x.id, x.Name)).CopyToDataTable();
+                                var dataSource = sirketBilgileri.s_sections.FirstOrDefault(x => x.id == selveLin.Classes.Ayarlar.EsmmFirmaKodu).donems.Select(x => new { Id = x.id, Donem = x.Name }).CopyToDataTable();
                                 DataRow row = dataSource.NewRow();
                                 // Placeholder row at index 0 with Id -1. The send handler treats
                                 // index 0 as no period chosen.

@@ -58,7 +58,7 @@ namespace Telerik.WinControls
 
         public RadElementCollection Children { get; }
 
-        internal RadElement Parent { get; private set; }
+        public RadElement Parent { get; private set; }
 
         public string Name { get; set; }
 

@@ -74,6 +74,12 @@ namespace Telerik.WinControls.UI
 
         public void Add(RadPageViewPage page) => owner.Controls.Add(page);
 
+        public void Remove(RadPageViewPage page)
+        {
+            List.Remove(page);
+            owner.TabPages.Remove(page);
+        }
+
         public IEnumerator<RadPageViewPage> GetEnumerator() => List.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

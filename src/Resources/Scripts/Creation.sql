@@ -348,7 +348,7 @@ CREATE TABLE [dbo].[eF_Gelen_Faturalar] (
     [Xml_Dosya_Id] int NULL,
     [Xml_Dosya_Yolu] nvarchar(max) NULL,
     [Yazdirilma_Sayisi] int NOT NULL DEFAULT 0,
-    [Zarf_Eklenme_Tarihi] datetime NOT NULL,
+    [Zarf_Eklenme_Tarihi] datetime NULL,
     [Zarf_Gib_Sonuc_Aciklamasi] nvarchar(max) NULL,
     [Zarf_Gib_Sonuc_Kodu] nvarchar(max) NULL,
     [Zarf_Numarasi] nvarchar(max) NULL,
