@@ -62,7 +62,6 @@ namespace selveLin
             if (hata.Length == 0 && txtBelgeNo.Text.Trim().Length == 0) hata = "Belge No girmelisiniz!";
             if (hata.Length == 0 && txtBelgeTipi.Text.Trim().Length == 0) hata = "Belge Tipi girmelisiniz!";
             if (hata.Length == 0 && txtBelgeYolu.Text.Trim().Length == 0) hata = "Belge Yolu girmelisiniz!";
-            if (hata.Length == 0 && !System.IO.File.Exists(txtBelgeYolu.Text.Trim())) hata = "Belge dosyası bulunamadı!";
             if (hata.Length > 0)
             {
                 MessageBox.Show(hata, "Uyarı", MessageBoxButtons.OK, MessageBoxIcon.Warning);

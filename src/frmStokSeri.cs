@@ -44,7 +44,6 @@ namespace selveLin
             int txtMiktarDegeri = 0;
             if (hata.Length == 0 && txtMiktar.Text.Trim().Length > 0 && !int.TryParse(txtMiktar.Text.Trim(), out txtMiktarDegeri)) hata = "Miktar sayı olmalıdır!";
             if (hata.Length == 0 && txtMiktar.Text.Trim().Length == 0) hata = "Miktar girmelisiniz!";
-            if (hata.Length == 0 && txtMiktarDegeri <= 0) hata = "Miktar sıfırdan büyük olmalıdır!";
             if (hata.Length > 0)
             {
                 MessageBox.Show(hata, "Uyarı", MessageBoxButtons.OK, MessageBoxIcon.Warning);

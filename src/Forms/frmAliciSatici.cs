@@ -58,8 +58,6 @@ namespace selveLin.Forms
         private void btnOk_Click(object sender, EventArgs e)
         {
             string hata = "";
-            // A VKN has 10 digits and a TCKN 11.
-            if (hata.Length == 0 && txtVknTckn.Text.Trim().Length > 0 && (!txtVknTckn.Text.Trim().All(char.IsDigit) || (txtVknTckn.Text.Trim().Length != 10 && txtVknTckn.Text.Trim().Length != 11))) hata = "VKN/TCKN 10 ya da 11 haneli olmalıdır!";
             if (hata.Length > 0)
             {
                 MessageBox.Show(hata, "Uyarı", MessageBoxButtons.OK, MessageBoxIcon.Warning);

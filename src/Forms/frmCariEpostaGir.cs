@@ -39,8 +39,6 @@ namespace selveLin.Forms
         {
             string hata = "";
             if (hata.Length == 0 && txtCariEposta.Text.Trim().Length == 0) hata = "E-Posta girmelisiniz!";
-            // Several addresses may be given separated by ";"; each needs an "@".
-            if (hata.Length == 0 && txtCariEposta.Text.Split(';').Any(x => !x.Contains("@"))) hata = "Geçerli bir e-posta adresi girmelisiniz!";
             if (hata.Length > 0)
             {
                 MessageBox.Show(hata, "Uyarı", MessageBoxButtons.OK, MessageBoxIcon.Warning);
