@@ -83,10 +83,10 @@ namespace selveLin
             eF_Beni_Hatirla hatirla = eFinansEnt.eF_Beni_Hatirla.FirstOrDefault(x => x.Config_Dosya_Yolu == configPath);
             if (hatirla == null)
             {
-                var exePath = string.Join("\\",configPath.Split('\\').Reverse().Skip(2).Reverse());
+                var exePath = string.Join("\\",configPath.Split('\\').AsEnumerable().Reverse().Skip(2).Reverse());
                 foreach (var item in eFinansEnt.eF_Beni_Hatirla)
                 {
-                    var configExePath = string.Join("\\", item.Config_Dosya_Yolu.Split('\\').Reverse().Skip(2).Reverse());
+                    var configExePath = string.Join("\\", item.Config_Dosya_Yolu.Split('\\').AsEnumerable().Reverse().Skip(2).Reverse());
                     if (exePath.ToLowerInvariant() == configExePath.ToLowerInvariant())
                     {
                         eFinansEnt = new Entities(Ayarlar.EntityConnectionString("",false));
