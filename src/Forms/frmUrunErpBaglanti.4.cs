@@ -295,6 +295,8 @@ namespace selveLin.Forms
                 ToggleSwitchClass.EsmmEmailBilgilendirmeAktifMi(tsEsmmEmailBilgilendirmeAktifMi, rbEsmmHerGondermeyeMailAt, rbEsmmSadeceHataliOlanlaraMailAt);
             };
 
+            // This block rests on another product's forms, tables and REST library, which this program does not have; it stays out of the build (see README).
+#if DIS_URUN_KUTUPHANELERI
             //Efaturalar - Kurallar
             this.btnEfaturaYeniKuralAlis.Click += delegate
             {
@@ -331,6 +333,7 @@ namespace selveLin.Forms
                 frmEArsivUrunErpVergi frmEArsivUrunErpVergi = new frmEArsivUrunErpVergi();
                 frmEArsivUrunErpVergi.Kayit(Convert.ToInt32(drpErpTipleri.SelectedValue));
             };
+#endif
 
             this.btnEfaturaKuralSilAlis.Click += delegate
             {
@@ -741,6 +744,8 @@ namespace selveLin.Forms
                 }
             };
 
+            // This block rests on another product's forms, tables and REST library, which this program does not have; it stays out of the build (see README).
+#if DIS_URUN_KUTUPHANELERI
             gvEfaturaVergilerAlis.CommandCellClick += delegate (object sender, GridViewCellEventArgs args)
             {
                 // The row counts as a delete command when its first cell's text contains "sil" in
@@ -861,6 +866,7 @@ namespace selveLin.Forms
                         CheckForm.ShowFormMessageBox(ref RadCollapsiblePanel1, "Silme hatası!", InfoType.Error, this.Text);
                 }
             };
+#endif
             this.drpErpTipleri.SelectedIndexChanged += delegate
             {
                 // The placeholder is detected by its display text. Any real choice enables adding,
@@ -879,6 +885,8 @@ namespace selveLin.Forms
                 }
             };
 
+            // This block rests on another product's forms, tables and REST library, which this program does not have; it stays out of the build (see README).
+#if DIS_URUN_KUTUPHANELERI
             gvVersion.ValueChanging += delegate (object sender, Telerik.WinControls.UI.ValueChangingEventArgs args)
             {
                 string s = gvVersion.ActiveEditor.ActiveDataItem["Name"].ToString();
@@ -1007,7 +1015,10 @@ namespace selveLin.Forms
                     }
                 }
             };
+#endif
 
+            // This block rests on another product's forms, tables and REST library, which this program does not have; it stays out of the build (see README).
+#if DIS_URUN_KUTUPHANELERI
             drpUrunTipleri.SelectedIndexChanged += new Telerik.WinControls.UI.Data.PositionChangedEventHandler((sender, args) =>
             {
                 bool hasError = false;
@@ -1263,6 +1274,7 @@ namespace selveLin.Forms
                     }
                 }
             });
+#endif
 
             // The event wiring below links each document family (e-Fatura, e-Arşiv, e-İrsaliye,
             // Emm, Esmm) to its own handlers. Esmm has no design buttons.
