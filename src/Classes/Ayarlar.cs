@@ -658,7 +658,8 @@ namespace selveLin.Classes
             // added before "EFE". For example, C:\Windows\System32 gives "C:\EFE". This folder
             // sits outside the application folder and is shared by every installation on the
             // machine.
-            efeSistemKlasorYolu = Path.GetPathRoot(Environment.SystemDirectory) + "EFE";
+            // Mono reports no system directory; the root of the program's own path stands in there.
+            efeSistemKlasorYolu = Path.GetPathRoot(Environment.SystemDirectory.Length > 0 ? Environment.SystemDirectory : Application.ExecutablePath) + "EFE";
             uygulamaVersiyonu = Assembly.GetExecutingAssembly().GetName().Version.Major + "." + Assembly.GetExecutingAssembly().GetName().Version.Minor + ((Assembly.GetExecutingAssembly().GetName().Version.Build + Assembly.GetExecutingAssembly().GetName().Version.Revision) == 0 ? "" : ("." + Assembly.GetExecutingAssembly().GetName().Version.Build.ToString() + ((Assembly.GetExecutingAssembly().GetName().Version.Revision == 0 ? "" : "." + Assembly.GetExecutingAssembly().GetName().Version.Revision))));
 
 
