@@ -1,0 +1,108 @@
+using System;
+using System.Configuration;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using selveLin.Classes;
+using selveLin.Tools;
+using Xunit;
+
+namespace selveLin.Tests
+{
+    /// <summary>
+    /// What the tests share: the program pointed at the SQL Server and integrator stand-ins that .ci/test
+    /// starts, the connector database made as the setup wizard makes it, and one company with its
+    /// administrator, web service login and e-Fatura connection in session.
+    /// </summary>
+    public class Ortam
+    {
+        public static readonly string SqlPort = Environment.GetEnvironmentVariable("SELVELIN_SQL_PORT") ?? "14350";
+        public static readonly string IntegratorPort = Environment.GetEnvironmentVariable("SELVELIN_INTEGRATOR_PORT") ?? "8092";
+        public const string Vkn = "1234567890", KullaniciAdi = "admin", Sifre = "Admin123!";
+
+        public Ortam()
+        {
+            var ayarlar = (ApplicationSettingsBase)typeof(Ayarlar).Assembly.GetType("selveLin.Properties.Settings").GetProperty("Default").GetValue(null);
+            foreach (SettingsProperty p in ayarlar.Properties)
+                if (p.DefaultValue is string adres && adres.StartsWith("http://127.0.0.1:"))
+                    ayarlar[p.Name] = Regex.Replace(adres, @":\d+/", ":" + IntegratorPort + "/");
+
+            Ayarlar.ConnectorSunucuAdresi = "127.0.0.1";
+            Ayarlar.ConnectorPortNumarasi = SqlPort;
+            Ayarlar.ConnectorVeritabaniAdi = "lanraVoDB";
+            Ayarlar.ConnectorGuvenlikTuru = "";
+            Ayarlar.ConnectorVeritabaniKullaniciAdi = "sa";
+            Ayarlar.ConnectorVeritabaniKullaniciSifre = "sa";
+            Ayarlar.OrtamTipi = OrtamTipleri.LiveSystem;
+            VeritabaniniKur();
+            FirmayiKur();
+        }
+
+        /// <summary>frmKolayKurulum's CreateDatabase and UpdateDatabase: the embedded script run batch by batch, split on GO.</summary>
+        static void VeritabaniniKur()
+        {
+            string sunucu = "Data Source=127.0.0.1," + SqlPort + ";User ID=sa;Password=sa";
+            using (var conn = new SqlConnection(sunucu + ";database=master"))
+            {
+                conn.Open();
+                if (new SqlCommand("select name as DatabaseName from sysdatabases where name = 'lanraVoDB'", conn).ExecuteScalar() != null)
+                    return;
+                new SqlCommand("CREATE DATABASE lanraVoDB COLLATE Turkish_CI_AS; ALTER DATABASE [lanraVoDB] SET READ_COMMITTED_SNAPSHOT ON;", conn).ExecuteNonQuery();
+            }
+            using (var conn = new SqlConnection(sunucu + ";database=lanraVoDB;"))
+            {
+                conn.Open();
+                var cmd = new SqlCommand("", conn);
+                string betik = new StreamReader(typeof(Ayarlar).Assembly.GetManifestResourceStream("selveLin.Resources.Scripts.Creation.sql")).ReadToEnd();
+                string parti = "";
+                foreach (var satir in betik.Split(new[] { "\n", "\r" }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    if (parti.Trim().Length > 0 && satir.ToUpperInvariant().Trim() == "GO")
+                    {
+                        cmd.CommandText = parti;
+                        cmd.ExecuteNonQuery();
+                        parti = "";
+                    }
+                    else if (satir.ToUpperInvariant().Trim() != "GO")
+                        parti += satir + "\n";
+                }
+            }
+        }
+
+        /// <summary>The company, administrator and settings the setup wizard writes, and its session.</summary>
+        static void FirmayiKur()
+        {
+            var aes = new AESSifreleyici();
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var firma = db.eF_Firmalar.FirstOrDefault(x => x.Vkn_Tckn == Vkn);
+                if (firma == null)
+                {
+                    firma = new eF_Firmalar
+                    {
+                        Durum_Kodu = 1, Firma_Tipi = (int)FirmaTipleri.Sirket, Vkn_Tckn = Vkn, Unvan = "Deneme Ticaret A.Ş.",
+                        Vergi_Dairesi = "Kadıköy", Sube_Numarasi = "DFLT", Kasa_Kodu = "DFLT", Firma_Guid = Guid.NewGuid().ToString().ToUpper(),
+                        eF_Adresler = new eF_Adresler { Sehir_Adi = "İstanbul", Sehir_Kodu = "34", Ulke_Adi = "Türkiye", Ulke_Kodu = "TR" }
+                    };
+                    db.eF_Firmalar.Add(firma);
+                    db.eF_Firma_Etiketleri.Add(new eF_Firma_Etiketleri { eF_Firmalar = firma, Etiket_Tipi = (int)EtiketTipleri.GbEtiket, Etiket = "urn:mail:defaultgb@deneme.com.tr", Durum_Kodu = 1, Belge_Tipi_Id = (int)BelgeTipleri.Fatura });
+                    db.eF_Firma_Ayarlari.Add(new eF_Firma_Ayarlari { eF_Firmalar = firma, Ayar_Adi = "WebserviceUserName", Ayar_Degeri = "portal", Guncellenme_Tarihi = DateTime.Now });
+                    db.eF_Firma_Ayarlari.Add(new eF_Firma_Ayarlari { eF_Firmalar = firma, Ayar_Adi = "WebserviceUserPassword", Ayar_Degeri = aes.Encrypt("portal123"), Guncellenme_Tarihi = DateTime.Now, Kripto_Tipi = (int)Cryptos.Aes, Kriptolandi_Mi = 1 });
+                    db.eF_Erp_Baglantilari.Add(new eF_Erp_Baglantilari { eF_Firmalar = firma, Durum_Kodu = 1, Erp_Id = 1, Urun_Id = (int)UrunTipleri.eFatura, Baglanti_Adi = "e-Fatura", Guncellenme_Tarihi = DateTime.Now, Firma_Urun_Guid = Guid.NewGuid().ToString().ToUpper() });
+                    db.eF_Firma_Kullanicilari.Add(new eF_Firma_Kullanicilari
+                    {
+                        eF_Firmalar = firma, Durum_Kodu = 1, Kullanici_Tipi = (int)YoneticiTipleri.Yonetici, Adi = "admin", Soyadi = "admin",
+                        Kullanici_Adi = KullaniciAdi, Sifre = aes.Encrypt(Sifre), Kullanici_Sifresi_Kriptolandi_Mi = 1, Kripto_Tipi = (int)Cryptos.Aes,
+                        Eklenme_Tarihi = DateTime.Now, Sifre_Degistirilme_Tarihi = DateTime.Now
+                    });
+                    db.SaveChanges();
+                }
+                Ayarlar.SessionUser = db.eF_Firma_Kullanicilari.First(x => x.Firma_Id == firma.Id && x.Kullanici_Adi == KullaniciAdi);
+            }
+        }
+    }
+
+    [CollectionDefinition("Ortam")]
+    public class OrtamKoleksiyonu : ICollectionFixture<Ortam> { }
+}
