@@ -98,8 +98,32 @@ namespace selveLin.Tests
                     });
                     db.SaveChanges();
                 }
-                Ayarlar.SessionUser = db.eF_Firma_Kullanicilari.First(x => x.Firma_Id == firma.Id && x.Kullanici_Adi == KullaniciAdi);
+                Ayarlar.SessionUser = db.eF_Firma_Kullanicilari.Include("eF_Firmalar").First(x => x.Firma_Id == firma.Id && x.Kullanici_Adi == KullaniciAdi);
             }
+            Ayarlar.FirmaAyarlariniYukle();
+        }
+
+        /// <summary>A stored e-Fatura of the session company to the integrator's second sample company.</summary>
+        public static eF_Gonderilen_Faturalar GidenFatura(Entities db, string no, string ettn, int gonderilmeDurumu)
+        {
+            var simdi = DateTime.Now;
+            var musteri = new eF_Firma_Musterileri
+            {
+                Firma_Id = Ayarlar.SessionUser.Firma_Id.Value, Adi = "Örnek Sanayi Ltd. Şti.", Vkn_Tckn = "9876543210", Etiket = "urn:mail:defaultpk@ornek.com.tr",
+                Etiket_Tipi = (int)EtiketTipleri.PkEtiket, Belge_Tipi_Id = (int)BelgeTipleri.Fatura, Durum_Kodu = 1, Musteri_Tipi = 1, Pasaport_Tarihi = simdi,
+                eF_Adresler = new eF_Adresler { Sehir_Adi = "Ankara", Sehir_Kodu = "06", Ulke_Adi = "Türkiye", Ulke_Kodu = "TR" }
+            };
+            var fatura = new eF_Gonderilen_Faturalar
+            {
+                Firma_Id = musteri.Firma_Id, eF_Firma_Musterileri = musteri, Urun_Id = (int)UrunTipleri.eFatura, Kaynak = (int)eFaturaBelgeKaynaklari.WebServis,
+                Fatura_Numarasi = no, Ettn_Numarasi = ettn, Fatura_Profili = "TEMELFATURA", Fatura_Tipi = "SATIS", Fatura_Tarihi = simdi, Fatura_Yili = simdi.Year,
+                Fatura_Ayi = simdi.Month, Fatura_Kalem_Sayisi = 1, Vergi_Haric_Tutar = 100, Vergi_Tutari = 20, Vergi_Dahil_Tutar = 120, Odenecek_Tutar = 120,
+                Durum_Kodu = 1, Gonderilme_Durum_Kodu = gonderilmeDurumu, Ortam_Tipi = (int)Ayarlar.OrtamTipi, Eklenme_Tarihi = simdi, Onaylanma_Tarihi = simdi,
+                Iptal_Edilme_Tarihi = simdi
+            };
+            db.eF_Gonderilen_Faturalar.Add(fatura);
+            db.SaveChanges();
+            return fatura;
         }
     }
 

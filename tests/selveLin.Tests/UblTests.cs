@@ -8,7 +8,7 @@ namespace selveLin.Tests
 {
     public class UblTests
     {
-        static XmlDocument Belge(string xml)
+        internal static XmlDocument Belge(string xml)
         {
             var belge = new XmlDocument();
             belge.LoadXml(xml);

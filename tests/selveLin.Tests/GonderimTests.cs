@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using selveLin.Classes;
+using selveLin.Tools;
+using Xunit;
+
+namespace selveLin.Tests
+{
+    [Collection("Ortam")]
+    public class GonderimTests
+    {
+        [Fact]
+        public void ASentInvoiceReachesTheIntegratorAndItsStatusComesBack()
+        {
+            string ettn = Guid.NewGuid().ToString().ToUpper();
+            int id;
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+                id = Ortam.GidenFatura(db, "GND2026000000001", ettn, 4).Id;
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var fatura = db.eF_Gonderilen_Faturalar.Single(x => x.Id == id);
+                byte[] xml = Encoding.UTF8.GetBytes(new FaturaDonusturucu().ModeliXmleCevir(UrunTipleri.eFatura,
+                    XmliModeleDonustur.FaturayaDonustur(UblTests.Belge(Belgeler.Fatura("GND2026000000001", ettn)))));
+                BelgeleriGonder.eFaturaGonder(db, GenelMethodlar.eFaturaServisGetir(), fatura, xml);
+            }
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+                Assert.Equal(16, db.eF_Gonderilen_Faturalar.Single(x => x.Id == id).Gonderilme_Durum_Kodu);
+
+            new SistemiGuncelle { secilenBelgeIdListesi = new List<int> { id } }.eFaturaGidenFaturalariGuncelle();
+
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var fatura = db.eF_Gonderilen_Faturalar.Single(x => x.Id == id);
+                Assert.Equal(64, fatura.Gonderilme_Durum_Kodu);
+                Assert.Equal("1300", fatura.Zarf_Gib_Sonuc_Kodu);
+                Assert.False(string.IsNullOrEmpty(fatura.Zarf_Numarasi));
+            }
+        }
+    }
+}
