@@ -19,9 +19,9 @@ namespace selveLin.Tests
             $"<cbc:TaxAmount currencyID=\"TRY\">{vergi}</cbc:TaxAmount><cbc:Percent>20</cbc:Percent><cac:TaxCategory><cac:TaxScheme><cbc:Name>KDV</cbc:Name>" +
             "<cbc:TaxTypeCode>0015</cbc:TaxTypeCode></cac:TaxScheme></cac:TaxCategory></cac:TaxSubtotal></cac:TaxTotal>";
 
-        public static string Fatura(string no, string ettn) =>
+        public static string Fatura(string no, string ettn, string profil = "TEMELFATURA") =>
             $"<Invoice xmlns=\"urn:oasis:names:specification:ubl:schema:xsd:Invoice-2\" {Ad}><cbc:UBLVersionID>2.1</cbc:UBLVersionID><cbc:CustomizationID>TR1.2</cbc:CustomizationID>" +
-            $"<cbc:ProfileID>TEMELFATURA</cbc:ProfileID><cbc:ID>{no}</cbc:ID><cbc:CopyIndicator>false</cbc:CopyIndicator><cbc:UUID>{ettn}</cbc:UUID>" +
+            $"<cbc:ProfileID>{profil}</cbc:ProfileID><cbc:ID>{no}</cbc:ID><cbc:CopyIndicator>false</cbc:CopyIndicator><cbc:UUID>{ettn}</cbc:UUID>" +
             "<cbc:IssueDate>2026-12-01</cbc:IssueDate><cbc:InvoiceTypeCode>SATIS</cbc:InvoiceTypeCode><cbc:DocumentCurrencyCode>TRY</cbc:DocumentCurrencyCode>" +
             "<cbc:LineCountNumeric>1</cbc:LineCountNumeric>" + Gonderen("AccountingSupplierParty") + Alan("AccountingCustomerParty") + Vergi("100.00", "20.00") +
             "<cac:LegalMonetaryTotal><cbc:LineExtensionAmount currencyID=\"TRY\">100.00</cbc:LineExtensionAmount><cbc:TaxExclusiveAmount currencyID=\"TRY\">100.00</cbc:TaxExclusiveAmount>" +

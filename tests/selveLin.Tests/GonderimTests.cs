@@ -38,5 +38,25 @@ namespace selveLin.Tests
                 Assert.False(string.IsNullOrEmpty(fatura.Zarf_Numarasi));
             }
         }
+
+        [Fact]
+        public void AnArchiveInvoiceIsCreatedAtTheIntegratorAndMarkedDone()
+        {
+            string ettn = Guid.NewGuid().ToString().ToUpper();
+            int id;
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+                id = Ortam.GidenFatura(db, "ARS2026000000001", ettn, 4, UrunTipleri.eArsiv).Id;
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                byte[] xml = Encoding.UTF8.GetBytes(new FaturaDonusturucu().ModeliXmleCevir(UrunTipleri.eArsiv,
+                    XmliModeleDonustur.FaturayaDonustur(UblTests.Belge(Belgeler.Fatura("ARS2026000000001", ettn, "EARSIVFATURA")))));
+                BelgeleriGonder.eArsivFaturaGonder(db, GenelMethodlar.eArsivServisGetir(), db.eF_Gonderilen_Faturalar.Single(x => x.Id == id), xml);
+            }
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var fatura = db.eF_Gonderilen_Faturalar.Single(x => x.Id == id);
+                Assert.Equal((64, "Belge başarıyla oluşturuldu"), (fatura.Gonderilme_Durum_Kodu, fatura.Fatura_Durum_Aciklamasi));
+            }
+        }
     }
 }

@@ -103,8 +103,8 @@ namespace selveLin.Tests
             Ayarlar.FirmaAyarlariniYukle();
         }
 
-        /// <summary>A stored e-Fatura of the session company to the integrator's second sample company.</summary>
-        public static eF_Gonderilen_Faturalar GidenFatura(Entities db, string no, string ettn, int gonderilmeDurumu)
+        /// <summary>A stored e-Fatura (or e-Arsiv invoice) of the session company to the integrator's second sample company.</summary>
+        public static eF_Gonderilen_Faturalar GidenFatura(Entities db, string no, string ettn, int gonderilmeDurumu, UrunTipleri urun = UrunTipleri.eFatura)
         {
             var simdi = DateTime.Now;
             var musteri = new eF_Firma_Musterileri
@@ -115,8 +115,8 @@ namespace selveLin.Tests
             };
             var fatura = new eF_Gonderilen_Faturalar
             {
-                Firma_Id = musteri.Firma_Id, eF_Firma_Musterileri = musteri, Urun_Id = (int)UrunTipleri.eFatura, Kaynak = (int)eFaturaBelgeKaynaklari.WebServis,
-                Fatura_Numarasi = no, Ettn_Numarasi = ettn, Fatura_Profili = "TEMELFATURA", Fatura_Tipi = "SATIS", Fatura_Tarihi = simdi, Fatura_Yili = simdi.Year,
+                Firma_Id = musteri.Firma_Id, eF_Firma_Musterileri = musteri, Urun_Id = (int)urun, Kaynak = (int)eFaturaBelgeKaynaklari.WebServis,
+                Fatura_Numarasi = no, Ettn_Numarasi = ettn, Fatura_Profili = urun == UrunTipleri.eArsiv ? "EARSIVFATURA" : "TEMELFATURA", Fatura_Tipi = "SATIS", Fatura_Tarihi = simdi, Fatura_Yili = simdi.Year,
                 Fatura_Ayi = simdi.Month, Fatura_Kalem_Sayisi = 1, Vergi_Haric_Tutar = 100, Vergi_Tutari = 20, Vergi_Dahil_Tutar = 120, Odenecek_Tutar = 120,
                 Durum_Kodu = 1, Gonderilme_Durum_Kodu = gonderilmeDurumu, Ortam_Tipi = (int)Ayarlar.OrtamTipi, Eklenme_Tarihi = simdi, Onaylanma_Tarihi = simdi,
                 Iptal_Edilme_Tarihi = simdi
