@@ -15,9 +15,13 @@ namespace selveLin.Tests
         public void ASentInvoiceReachesTheIntegratorAndItsStatusComesBack()
         {
             string ettn = Guid.NewGuid().ToString().ToUpper();
-            int id;
+            int id, bilinmeyenId;
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
                 id = Ortam.GidenFatura(db, "GND2026000000001", ettn, 4).Id;
+                // Waiting for its status, but the integrator never got it.
+                bilinmeyenId = Ortam.GidenFatura(db, "GND2026000000002", Guid.NewGuid().ToString().ToUpper(), 16).Id;
+            }
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
             {
                 var fatura = db.eF_Gonderilen_Faturalar.Single(x => x.Id == id);
@@ -28,7 +32,7 @@ namespace selveLin.Tests
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
                 Assert.Equal(16, db.eF_Gonderilen_Faturalar.Single(x => x.Id == id).Gonderilme_Durum_Kodu);
 
-            new SistemiGuncelle { secilenBelgeIdListesi = new List<int> { id } }.eFaturaGidenFaturalariGuncelle();
+            new SistemiGuncelle { secilenBelgeIdListesi = new List<int> { id, bilinmeyenId } }.eFaturaGidenFaturalariGuncelle();
 
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
             {
@@ -36,26 +40,36 @@ namespace selveLin.Tests
                 Assert.Equal(64, fatura.Gonderilme_Durum_Kodu);
                 Assert.Equal("1300", fatura.Zarf_Gib_Sonuc_Kodu);
                 Assert.False(string.IsNullOrEmpty(fatura.Zarf_Numarasi));
+                var bilinmeyen = db.eF_Gonderilen_Faturalar.Single(x => x.Id == bilinmeyenId);
+                Assert.Equal(32, bilinmeyen.Gonderilme_Durum_Kodu);
+                Assert.Contains("Giden belge bulunamadı", bilinmeyen.Fatura_Durum_Aciklamasi);
             }
         }
 
         [Fact]
-        public void AnArchiveInvoiceIsCreatedAtTheIntegratorAndMarkedDone()
+        public void AnArchiveInvoiceIsCreatedAtTheIntegratorAndARefusedOneKeepsTheReason()
         {
             string ettn = Guid.NewGuid().ToString().ToUpper();
-            int id;
+            int id, reddedilenId;
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
                 id = Ortam.GidenFatura(db, "ARS2026000000001", ettn, 4, UrunTipleri.eArsiv).Id;
+                reddedilenId = Ortam.GidenFatura(db, "ARS2026000000002", "", 4, UrunTipleri.eArsiv).Id;
+            }
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
             {
                 byte[] xml = Encoding.UTF8.GetBytes(new FaturaDonusturucu().ModeliXmleCevir(UrunTipleri.eArsiv,
                     XmliModeleDonustur.FaturayaDonustur(UblTests.Belge(Belgeler.Fatura("ARS2026000000001", ettn, "EARSIVFATURA")))));
-                BelgeleriGonder.eArsivFaturaGonder(db, GenelMethodlar.eArsivServisGetir(), db.eF_Gonderilen_Faturalar.Single(x => x.Id == id), xml);
+                var servis = GenelMethodlar.eArsivServisGetir();
+                BelgeleriGonder.eArsivFaturaGonder(db, servis, db.eF_Gonderilen_Faturalar.Single(x => x.Id == id), xml);
+                BelgeleriGonder.eArsivFaturaGonder(db, servis, db.eF_Gonderilen_Faturalar.Single(x => x.Id == reddedilenId), xml);
             }
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
             {
                 var fatura = db.eF_Gonderilen_Faturalar.Single(x => x.Id == id);
                 Assert.Equal((64, "Belge başarıyla oluşturuldu"), (fatura.Gonderilme_Durum_Kodu, fatura.Fatura_Durum_Aciklamasi));
+                var reddedilen = db.eF_Gonderilen_Faturalar.Single(x => x.Id == reddedilenId);
+                Assert.Equal((32, "faturaUuid boş"), (reddedilen.Gonderilme_Durum_Kodu, reddedilen.Fatura_Durum_Aciklamasi));
             }
         }
     }

@@ -16,6 +16,13 @@ namespace selveLin.Tests
             var aes = new AESSifreleyici();
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
             {
+                // The same login, closed: it does not count.
+                db.eF_Firma_Kullanicilari.Add(new eF_Firma_Kullanicilari
+                {
+                    Firma_Id = Ayarlar.SessionUser.Firma_Id, Durum_Kodu = 0, Kullanici_Tipi = 1, Kullanici_Adi = Ortam.KullaniciAdi, Sifre = aes.Encrypt(Ortam.Sifre),
+                    Kripto_Tipi = 2, Kullanici_Sifresi_Kriptolandi_Mi = 1, Eklenme_Tarihi = DateTime.Now, Sifre_Degistirilme_Tarihi = DateTime.Now
+                });
+                db.SaveChanges();
                 var kullanicilar = GenelMethodlar.AktifKullanicilariGetir(db, Ortam.KullaniciAdi, aes.Encrypt(Ortam.Sifre));
                 Assert.Equal(Ortam.Vkn, Assert.Single(kullanicilar).eF_Firmalar.Vkn_Tckn);
                 Assert.Empty(GenelMethodlar.AktifKullanicilariGetir(db, Ortam.KullaniciAdi, aes.Encrypt(Ortam.Sifre + "x")));
