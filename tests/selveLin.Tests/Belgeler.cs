@@ -1,6 +1,6 @@
 namespace selveLin.Tests
 {
-    /// <summary>Small UBL-TR documents from the company in Ortam to the second company of the integrator's sample data.</summary>
+    /// <summary>Small UBL-TR documents from the company in Ortam to the second company of the integrator's sample data (or back, for an incoming invoice).</summary>
     static class Belgeler
     {
         const string Ad = "xmlns:cac=\"urn:oasis:names:specification:ubl:schema:xsd:CommonAggregateComponents-2\" xmlns:cbc=\"urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2\"";
@@ -19,11 +19,12 @@ namespace selveLin.Tests
             $"<cbc:TaxAmount currencyID=\"TRY\">{vergi}</cbc:TaxAmount><cbc:Percent>20</cbc:Percent><cac:TaxCategory><cac:TaxScheme><cbc:Name>KDV</cbc:Name>" +
             "<cbc:TaxTypeCode>0015</cbc:TaxTypeCode></cac:TaxScheme></cac:TaxCategory></cac:TaxSubtotal></cac:TaxTotal>";
 
-        public static string Fatura(string no, string ettn, string profil = "TEMELFATURA") =>
+        public static string Fatura(string no, string ettn, string profil = "TEMELFATURA", bool gelen = false) =>
             $"<Invoice xmlns=\"urn:oasis:names:specification:ubl:schema:xsd:Invoice-2\" {Ad}><cbc:UBLVersionID>2.1</cbc:UBLVersionID><cbc:CustomizationID>TR1.2</cbc:CustomizationID>" +
             $"<cbc:ProfileID>{profil}</cbc:ProfileID><cbc:ID>{no}</cbc:ID><cbc:CopyIndicator>false</cbc:CopyIndicator><cbc:UUID>{ettn}</cbc:UUID>" +
             "<cbc:IssueDate>2026-12-01</cbc:IssueDate><cbc:InvoiceTypeCode>SATIS</cbc:InvoiceTypeCode><cbc:DocumentCurrencyCode>TRY</cbc:DocumentCurrencyCode>" +
-            "<cbc:LineCountNumeric>1</cbc:LineCountNumeric>" + Gonderen("AccountingSupplierParty") + Alan("AccountingCustomerParty") + Vergi("100.00", "20.00") +
+            "<cbc:LineCountNumeric>1</cbc:LineCountNumeric>" + (gelen ? Alan("AccountingSupplierParty") + Gonderen("AccountingCustomerParty") : Gonderen("AccountingSupplierParty") + Alan("AccountingCustomerParty")) +
+            Vergi("100.00", "20.00") +
             "<cac:LegalMonetaryTotal><cbc:LineExtensionAmount currencyID=\"TRY\">100.00</cbc:LineExtensionAmount><cbc:TaxExclusiveAmount currencyID=\"TRY\">100.00</cbc:TaxExclusiveAmount>" +
             "<cbc:TaxInclusiveAmount currencyID=\"TRY\">120.00</cbc:TaxInclusiveAmount><cbc:PayableAmount currencyID=\"TRY\">120.00</cbc:PayableAmount></cac:LegalMonetaryTotal>" +
             "<cac:InvoiceLine><cbc:ID>1</cbc:ID><cbc:InvoicedQuantity unitCode=\"C62\">2</cbc:InvoicedQuantity><cbc:LineExtensionAmount currencyID=\"TRY\">100.00</cbc:LineExtensionAmount>" +

@@ -86,6 +86,7 @@ namespace selveLin.Tests
                         eF_Adresler = new eF_Adresler { Sehir_Adi = "İstanbul", Sehir_Kodu = "34", Ulke_Adi = "Türkiye", Ulke_Kodu = "TR" }
                     };
                     db.eF_Firmalar.Add(firma);
+                    db.eF_Firma_Etiketleri.Add(new eF_Firma_Etiketleri { eF_Firmalar = firma, Etiket_Tipi = (int)EtiketTipleri.PkEtiket, Etiket = "urn:mail:defaultpk@deneme.com.tr", Durum_Kodu = 1, Belge_Tipi_Id = (int)BelgeTipleri.Fatura });
                     db.eF_Firma_Etiketleri.Add(new eF_Firma_Etiketleri { eF_Firmalar = firma, Etiket_Tipi = (int)EtiketTipleri.GbEtiket, Etiket = "urn:mail:defaultgb@deneme.com.tr", Durum_Kodu = 1, Belge_Tipi_Id = (int)BelgeTipleri.Fatura });
                     db.eF_Firma_Ayarlari.Add(new eF_Firma_Ayarlari { eF_Firmalar = firma, Ayar_Adi = "WebserviceUserName", Ayar_Degeri = "portal", Guncellenme_Tarihi = DateTime.Now });
                     db.eF_Firma_Ayarlari.Add(new eF_Firma_Ayarlari { eF_Firmalar = firma, Ayar_Adi = "WebserviceUserPassword", Ayar_Degeri = aes.Encrypt("portal123"), Guncellenme_Tarihi = DateTime.Now, Kripto_Tipi = (int)Cryptos.Aes, Kriptolandi_Mi = 1 });

@@ -1,0 +1,56 @@
+using System;
+using System.Linq;
+using System.Text;
+using selveLin.Classes;
+using selveLin.eFaturaService;
+using selveLin.Tools;
+using Xunit;
+
+namespace selveLin.Tests
+{
+    [Collection("Ortam")]
+    public class GelenTests
+    {
+        /// <summary>The second sample company sends the session company an invoice.</summary>
+        static string Gonder(string no)
+        {
+            string ettn = Guid.NewGuid().ToString().ToUpper();
+            byte[] xml = Encoding.UTF8.GetBytes(Belgeler.Fatura(no, ettn, gelen: true));
+            GenelMethodlar.eFaturaServisGetir().belgeGonderExt(new gidenBelgeParametreleri
+            {
+                vergiTcKimlikNo = "9876543210", belgeTuru = "FATURA_UBL", belgeNo = ettn, belgeVersiyon = "1.0", mimeType = "application/xml",
+                belgeHash = GenelMethodlar.GetMD5Hash(xml), veri = xml
+            });
+            return ettn;
+        }
+
+        [Fact]
+        public void AnInvoiceSentToTheCompanyIsFetchedIntoTheIncomingListWithItsXmlValues()
+        {
+            // An earlier invoice was fetched before (at sequence 1 or later), so the fetch resumes after it
+            // without asking where to start.
+            string onceki = Gonder("GLN2026000000001"), yeni = Gonder("GLN2026000000002");
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var simdi = DateTime.Now;
+                db.eF_Gelen_Faturalar.Add(new eF_Gelen_Faturalar
+                {
+                    Firma_Id = Ayarlar.SessionUser.Firma_Id.Value, Ettn_Numarasi = onceki, Fatura_Numarasi = "GLN2026000000001", Entegrator_Belge_Sira_Numarasi = 1,
+                    Durum_Kodu = 1, Gonderilme_Durum_Kodu = 1, Ortam_Tipi = (int)Ayarlar.OrtamTipi, Eklenme_Tarihi = simdi, Fatura_Tarihi = simdi,
+                    Fatura_Yili = simdi.Year, Fatura_Ayi = simdi.Month, Cevap_Zarf_Eklenme_Tarihi = simdi, Xml_Dosya_Yolu = "onceki.xml"
+                });
+                db.SaveChanges();
+            }
+
+            new SistemiGuncelle().eFaturaGelenFaturalariGuncelle();
+
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var fatura = db.eF_Gelen_Faturalar.Single(x => x.Ettn_Numarasi == yeni);
+                Assert.Equal(Ayarlar.SessionUser.Firma_Id, fatura.Firma_Id);
+                Assert.Equal(("GLN2026000000002", "TEMELFATURA", 120m), (fatura.Fatura_Numarasi, fatura.Fatura_Profili, fatura.Odenecek_Tutar));
+                Assert.Single(db.eF_Gelen_Faturalar.Where(x => x.Ettn_Numarasi == onceki));
+            }
+        }
+    }
+}
