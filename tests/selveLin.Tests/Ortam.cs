@@ -70,7 +70,7 @@ namespace selveLin.Tests
             }
         }
 
-        /// <summary>The company, administrator and settings the setup wizard writes, and its session.</summary>
+        /// <summary>The company, administrator, settings and e-Fatura / e-Irsaliye connections the setup wizard writes, and its session.</summary>
         static void FirmayiKur()
         {
             var aes = new AESSifreleyici();
@@ -90,7 +90,8 @@ namespace selveLin.Tests
                     db.eF_Firma_Etiketleri.Add(new eF_Firma_Etiketleri { eF_Firmalar = firma, Etiket_Tipi = (int)EtiketTipleri.GbEtiket, Etiket = "urn:mail:defaultgb@deneme.com.tr", Durum_Kodu = 1, Belge_Tipi_Id = (int)BelgeTipleri.Fatura });
                     db.eF_Firma_Ayarlari.Add(new eF_Firma_Ayarlari { eF_Firmalar = firma, Ayar_Adi = "WebserviceUserName", Ayar_Degeri = "portal", Guncellenme_Tarihi = DateTime.Now });
                     db.eF_Firma_Ayarlari.Add(new eF_Firma_Ayarlari { eF_Firmalar = firma, Ayar_Adi = "WebserviceUserPassword", Ayar_Degeri = aes.Encrypt("portal123"), Guncellenme_Tarihi = DateTime.Now, Kripto_Tipi = (int)Cryptos.Aes, Kriptolandi_Mi = 1 });
-                    db.eF_Erp_Baglantilari.Add(new eF_Erp_Baglantilari { eF_Firmalar = firma, Durum_Kodu = 1, Erp_Id = 1, Urun_Id = (int)UrunTipleri.eFatura, Baglanti_Adi = "e-Fatura", Guncellenme_Tarihi = DateTime.Now, Firma_Urun_Guid = Guid.NewGuid().ToString().ToUpper() });
+                    foreach (var urun in new[] { UrunTipleri.eFatura, UrunTipleri.eIrsaliye })
+                        db.eF_Erp_Baglantilari.Add(new eF_Erp_Baglantilari { eF_Firmalar = firma, Durum_Kodu = 1, Erp_Id = 1, Urun_Id = (int)urun, Baglanti_Adi = urun.ToString(), Guncellenme_Tarihi = DateTime.Now, Firma_Urun_Guid = Guid.NewGuid().ToString().ToUpper() });
                     db.eF_Firma_Kullanicilari.Add(new eF_Firma_Kullanicilari
                     {
                         eF_Firmalar = firma, Durum_Kodu = 1, Kullanici_Tipi = (int)YoneticiTipleri.Yonetici, Adi = "admin", Soyadi = "admin",

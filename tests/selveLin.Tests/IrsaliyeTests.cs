@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using selveLin.Classes;
+using selveLin.eFaturaService;
+using selveLin.Tools;
+using Xunit;
+
+namespace selveLin.Tests
+{
+    [Collection("Ortam")]
+    public class IrsaliyeTests
+    {
+        [Fact]
+        public void ASentDespatchGetsItsReceiptAdviceBackThroughTheStatusQuery()
+        {
+            string ettn = Guid.NewGuid().ToString().ToUpper();
+            int id;
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var simdi = DateTime.Now;
+                var irsaliye = new eF_Gonderilen_Irsaliyeler
+                {
+                    Firma_Id = Ayarlar.SessionUser.Firma_Id.Value, Irsaliye_Numarasi = Belgeler.IrsaliyeNo, Ettn_Numarasi = ettn, Irsaliye_Profili = "TEMELIRSALIYE",
+                    Irsaliye_Tipi = "SEVK", Irsaliye_Tarihi = simdi, Irsaliye_Yili = simdi.Year, Irsaliye_Ayi = simdi.Month, Irsaliye_Kalem_Sayisi = 1,
+                    Kaynak = (int)eFaturaBelgeKaynaklari.WebServis, Durum_Kodu = 1, Gonderilme_Durum_Kodu = 4, Ortam_Tipi = (int)Ayarlar.OrtamTipi,
+                    Eklenme_Tarihi = simdi, Onaylanma_Tarihi = simdi,
+                    eF_Firma_Musterileri = new eF_Firma_Musterileri
+                    {
+                        Firma_Id = Ayarlar.SessionUser.Firma_Id.Value, Adi = "Örnek Sanayi Ltd. Şti.", Vkn_Tckn = "9876543210", Etiket = "urn:mail:defaultpk@ornek.com.tr",
+                        Etiket_Tipi = (int)EtiketTipleri.PkEtiket, Belge_Tipi_Id = (int)BelgeTipleri.Irsaliye, Durum_Kodu = 1, Musteri_Tipi = 1, Pasaport_Tarihi = simdi
+                    }
+                };
+                db.eF_Gonderilen_Irsaliyeler.Add(irsaliye);
+                db.SaveChanges();
+                id = irsaliye.Id;
+            }
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var belge = UblTests.Belge(Belgeler.Irsaliye(ettn));
+                byte[] xml = Encoding.UTF8.GetBytes(new IrsaliyeDonusturucu().ModeliXmleCevir(XmliModeleDonustur.IrsaliyeyeDonustur(belge)));
+                BelgeleriGonder.eIrsaliyeGonder(db, GenelMethodlar.eFaturaServisGetir(), db.eF_Gonderilen_Irsaliyeler.Single(x => x.Id == id), xml);
+            }
+
+            // The receiver takes 4 and sends 1 back.
+            string yanitEttn = Guid.NewGuid().ToString().ToUpper();
+            byte[] yanit = Encoding.UTF8.GetBytes(Belgeler.IrsaliyeYaniti(yanitEttn, ettn));
+            GenelMethodlar.eFaturaServisGetir().belgeGonderExt(new gidenBelgeParametreleri
+            {
+                vergiTcKimlikNo = "9876543210", belgeTuru = "IRSALIYE_YANITI_UBL", belgeNo = yanitEttn, belgeVersiyon = "1.0",
+                mimeType = "application/xml", belgeHash = GenelMethodlar.GetMD5Hash(yanit), veri = yanit
+            });
+
+            new SistemiGuncelle { secilenBelgeIdListesi = new List<int> { id } }.eIrsaliyeGidenIrsaliyeleriGuncelle();
+
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var irsaliye = db.eF_Gonderilen_Irsaliyeler.Single(x => x.Id == id);
+                Assert.Equal((64, 5, "Kalemler kısmen kabul edildi."), (irsaliye.Gonderilme_Durum_Kodu, irsaliye.Cevap_Kodu, irsaliye.Cevap_Notu));
+                Assert.False(string.IsNullOrEmpty(irsaliye.Zarf_Numarasi));
+            }
+        }
+    }
+}
