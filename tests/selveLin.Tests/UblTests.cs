@@ -32,11 +32,17 @@ namespace selveLin.Tests
         }
 
         [Fact]
-        public void AnInvoiceWithAWrongNumberIsRefusedBeforeItIsWritten()
+        public void AnInvoiceBreakingTheUblTrRulesIsRefusedBeforeItIsWritten()
         {
-            Invoice model = XmliModeleDonustur.FaturayaDonustur(Belge(Belgeler.Fatura("ABC26000000001", Guid.NewGuid().ToString())));
-            var hata = Assert.Throws<Exception>(() => new FaturaDonusturucu().ModeliXmleCevir(UrunTipleri.eFatura, model));
-            Assert.Equal("Fatura numarası 16 haneli olmalı", hata.Message);
+            string Hata(UrunTipleri urun, string xml) =>
+                Assert.Throws<Exception>(() => new FaturaDonusturucu().ModeliXmleCevir(urun, XmliModeleDonustur.FaturayaDonustur(Belge(xml)))).Message;
+            string ettn = Guid.NewGuid().ToString();
+
+            Assert.Equal("Fatura numarası 16 haneli olmalı", Hata(UrunTipleri.eFatura, Belgeler.Fatura("ABC26000000001", ettn)));
+            Assert.Equal("Fatura numarası, (ABC2009123456789) formatında olmalıdır", Hata(UrunTipleri.eFatura, Belgeler.Fatura("ABC1926000000001", ettn)));
+            Assert.Equal("Geçersiz fatura senaryosu!", Hata(UrunTipleri.eArsiv, Belgeler.Fatura("ABC2026000000001", ettn)));
+            Assert.Contains("Ödenecek tutar noktadan önce en fazla 15", Hata(UrunTipleri.eFatura,
+                Belgeler.Fatura("ABC2026000000001", ettn).Replace("<cbc:PayableAmount currencyID=\"TRY\">120.00<", "<cbc:PayableAmount currencyID=\"TRY\">120.005<")));
         }
 
         [Fact]
