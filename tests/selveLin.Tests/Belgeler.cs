@@ -30,6 +30,11 @@ namespace selveLin.Tests
             "<cac:InvoiceLine><cbc:ID>1</cbc:ID><cbc:InvoicedQuantity unitCode=\"C62\">2</cbc:InvoicedQuantity><cbc:LineExtensionAmount currencyID=\"TRY\">100.00</cbc:LineExtensionAmount>" +
             Vergi("100.00", "20.00") + "<cac:Item><cbc:Name>Vida</cbc:Name></cac:Item><cac:Price><cbc:PriceAmount currencyID=\"TRY\">50.00</cbc:PriceAmount></cac:Price></cac:InvoiceLine></Invoice>";
 
+        /// <summary>The invoice as a producer receipt (e-MM): the company buys and withholds income tax.</summary>
+        public static string MustahsilMakbuzu(string no, string ettn) =>
+            Fatura(no, ettn, "EARSIVBELGE").Replace("Invoice", "CreditNote").Replace("CreditNotedQuantity", "CreditedQuantity")
+                .Replace(">SATIS<", ">MUSTAHSILMAKBUZ<").Replace(">0015<", ">0003<");
+
         public const string IrsaliyeNo = "IRS2026000000001";
 
         public static string Irsaliye(string ettn) =>

@@ -72,5 +72,22 @@ namespace selveLin.Tests
                 Assert.Equal((32, "faturaUuid boş"), (reddedilen.Gonderilme_Durum_Kodu, reddedilen.Fatura_Durum_Aciklamasi));
             }
         }
+
+        [Fact]
+        public void AProducerReceiptIsCreatedAtTheIntegratorAndMarkedDone()
+        {
+            string ettn = Guid.NewGuid().ToString().ToUpper();
+            int id;
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+                id = Ortam.GidenFatura(db, "MMK2026000000001", ettn, 4, UrunTipleri.eMM).Id;
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var makbuz = XmliModeleDonustur.MustahsilMakbuzunaDonustur(UblTests.Belge(Belgeler.MustahsilMakbuzu("MMK2026000000001", ettn)));
+                byte[] xml = Encoding.UTF8.GetBytes(new MustahsilMakbuzuDonusturucu().ModeliXmleCevir(makbuz));
+                BelgeleriGonder.eMMFaturaGonder(db, GenelMethodlar.eMMServisGetir(), db.eF_Gonderilen_Faturalar.Single(x => x.Id == id), xml);
+            }
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+                Assert.Equal(64, db.eF_Gonderilen_Faturalar.Single(x => x.Id == id).Gonderilme_Durum_Kodu);
+        }
     }
 }
