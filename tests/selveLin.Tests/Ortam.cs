@@ -13,7 +13,7 @@ namespace selveLin.Tests
     /// <summary>
     /// What the tests share: the program pointed at the SQL Server and integrator stand-ins that .ci/test
     /// starts, the connector database made as the setup wizard makes it, and one company with its
-    /// administrator, web service login and e-Fatura connection in session.
+    /// administrator, web service login and e-Fatura / e-Irsaliye connections in session.
     /// </summary>
     public class Ortam
     {
