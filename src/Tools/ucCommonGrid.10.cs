@@ -210,7 +210,7 @@ namespace selveLin.Tools
                 {
                     veritabaniTarihi = GenelMethodlar.VeritabaniTarihiniGetir();
 
-                    helper.lanraVoEnt = lanraVoEnt;
+                    helper.eFinansEnt = lanraVoEnt;
                     helper.veritabaniTarihi = veritabaniTarihi;
 
                     // The helper reads eFinansEnt and the database date set just above, so these
@@ -280,25 +280,25 @@ namespace selveLin.Tools
                                 case ListeTipleri.EarsivGonderilenListeArsiv:
                                     // The null argument and the true flag are passed on to the
                                     // helper unchanged. Their meaning is decided inside DBHelper.
-                                    sistemiGuncelle.eFaturaGidenFaturalariGuncelle(); sistemiGuncelle.eArsivGidenFaturalariGuncelle();
+                                    helper.GonderilenFaturalariXmleYaz(null);
                                     break;
                                 case ListeTipleri.EfaturaGelenListe:
                                 case ListeTipleri.EfaturaGelenListeArsiv:
-                                    sistemiGuncelle.eFaturaGelenFaturalariGuncelle();
+                                    helper.GelenFaturalariXmleYaz(null, true);
                                     break;
                                 case ListeTipleri.EmmGonderilenListe:
                                 case ListeTipleri.EmmGonderilenListeArsiv:
                                 case ListeTipleri.EsmmGonderilenListe:
                                 case ListeTipleri.EsmmGonderilenListeArsiv:
-                                    sistemiGuncelle.eMMGidenFaturalariGuncelle(); sistemiGuncelle.eSMMGidenFaturalariGuncelle();
+                                    helper.GonderilenMakbuzlariXmleYaz(null);
                                     break;
                                 case ListeTipleri.EirsaliyeGonderilenListe:
                                 case ListeTipleri.EirsaliyeGonderilenListeArsiv:
-                                    sistemiGuncelle.eIrsaliyeGidenIrsaliyeleriGuncelle();
+                                    helper.GonderilenIrsaliyeleriXmleYaz(null);
                                     break;
                                 case ListeTipleri.EirsaliyeGelenListe:
                                 case ListeTipleri.EirsaliyeGelenListeArsiv:
-                                    sistemiGuncelle.eIrsaliyeGelenIrsaliyeleriGuncelle();
+                                    helper.GelenIrsaliyeleriXmleYaz(null, true);
                                     break;
                             }
 
