@@ -11,7 +11,7 @@ namespace selveLin.Classes
     /// status and runs the follow-up query in the accounting database, then calls the service, so a
     /// local failure never stops the send.
     /// </summary>
-    public static partial class BelgeleriGonder
+    public static class BelgeleriGonder
     {
         /// <summary>
         /// The record is set to waiting-for-query (code 16) before the call, so a later status
