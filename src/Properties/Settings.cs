@@ -90,15 +90,5 @@ namespace selveLin.Properties {
                 return ((string)(this["selveLin_eFaturaVknTcknService_firmaService"]));
             }
         }
-        
-        [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
-        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8090/lts")]
-        public string selveLin_LtsWS_LtsService {
-            get {
-                return ((string)(this["selveLin_LtsWS_LtsService"]));
-            }
-        }
     }
 }
