@@ -349,9 +349,11 @@ namespace selveLin.Classes
     /// </summary>
     public enum OrtamTipleri
     {
+        // Declared before LiveSystem so that 1.ToString() gives "LiveSystem", the value the login
+        // form selects the environment by.
+        GerçekOrtam = 1,
         LiveSystem = 1,
-        TestSystem = 2,
-        GerçekOrtam = LiveSystem
+        TestSystem = 2
     }
 
     /// <summary>

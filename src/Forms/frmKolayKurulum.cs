@@ -133,7 +133,7 @@ namespace selveLin.Forms
             drpUrunTipleri.DisplayMember = "Name";
             // Display names get a hyphen after the first "e", e.g. "eFatura" becomes "e-Fatura".
             // Every UrunTipleri name must contain a lower-case "e" for this to work.
-            drpUrunTipleri.DataSource = Enum.GetValues(typeof(UrunTipleri)).Cast<UrunTipleri>().Select(x => new { Id = (int)x, Name = ReplaceFirstOccurrence(x.ToString(), "e", "e-") }).CopyToDataTable();
+            drpUrunTipleri.DataSource = Enum.GetValues(typeof(UrunTipleri)).Cast<UrunTipleri>().Distinct().Select(x => new { Id = (int)x, Name = ReplaceFirstOccurrence(x.ToString(), "e", "e-") }).CopyToDataTable();
             drpUrunTipleri.SelectedValue = null;
         }
 
