@@ -329,7 +329,7 @@ namespace selveLin.Classes
         }
 
         /// <summary>
-        /// "label1;label2|userType" for the tax number: its labels in the registered user list and
+        /// "PK:label1;PK:label2|userType" for the tax number: its (postbox) labels in the registered user list and
         /// its user type ("Özel" or "Kamu"). "|" when it is not registered.
         /// </summary>
         public static string eFaturaMukellefEtiketleriKullaniciTipi(string vknTckn)
@@ -337,7 +337,7 @@ namespace selveLin.Classes
             using (Entities lanraVoEnt = new Entities(Ayarlar.EntityConnectionString()))
             {
                 List<eF_eFatura_Kayitli_Kullanicilar> kayitlar = lanraVoEnt.eF_eFatura_Kayitli_Kullanicilar.Where(x => x.Vkn_Tckn == vknTckn).ToList();
-                string etiketler = string.Join(";", kayitlar.Select(x => x.Etiket));
+                string etiketler = string.Join(";", kayitlar.Select(x => "PK:" + x.Etiket));
                 string kullaniciTipi = kayitlar.Select(x => x.Kullanici_Tipi).FirstOrDefault(x => !string.IsNullOrEmpty(x));
                 return etiketler + "|" + kullaniciTipi;
             }
