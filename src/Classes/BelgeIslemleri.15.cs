@@ -348,6 +348,7 @@ namespace selveLin.Classes
                     {
                         DataRow dRowDetay = dtIrsaliyeDetaySablonu.NewRow();
                         dRowDetay["ErpIrsaliyeId"] = digerKalem["ErpIrsaliyeId"];
+                        dRowDetay["IrsaliyeID"] = i;
                         dRowDetay["IrsaliyeNumarasi"] = digerKalem["IrsaliyeNumarasi"];
                         dRowDetay["IrsaliyeTarihi"] = digerKalem["IrsaliyeTarihi"];
                         dRowDetay["MalHizmetAdi"] = GenelMethodlar.MSTurkce(digerKalem["MalHizmetAdi"] as string, dbAdi);

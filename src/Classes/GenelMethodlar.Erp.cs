@@ -190,7 +190,7 @@ namespace selveLin.Classes
         public static DataTable IrsaliyeSablonuOlustur()
         {
             return SablonOlustur(
-            "BayiNumarasi_A", "BinaAdi_A", "BinaAdi_AA", "BinaAdi_AS", "BinaAdi_IBA", "BinaNumarasi_A",
+            "BayiNumarasi_A", "BelgeDurumAciklamasi", "BinaAdi_A", "BinaAdi_AA", "BinaAdi_AS", "BinaAdi_IBA", "BinaNumarasi_A",
             "BinaNumarasi_AA", "BinaNumarasi_AS", "BinaNumarasi_IBA", "CaddeSokak_A", "CaddeSokak_AA",
             "CaddeSokak_AS", "CaddeSokak_IBA", "DovizKuru", "Eposta_A", "Eposta_AA", "Eposta_AS", "Eposta_IBA",
             "ErpBelgeNumarasi", "ErpIrsaliyeId", "EtiketOlusturulmaTarihi_A", "Etiket_A", "FaksNumarasi_A",
@@ -215,7 +215,7 @@ namespace selveLin.Classes
         {
             return SablonOlustur(
             "AliciSatirAciklamasi", "BirimFiyat", "BirimKodu", "ErpIrsaliyeId", "ErpIrsaliyeKalemSayisi",
-            "HksKunyeNumarasi", "IrsaliyeNumarasi", "IrsaliyeTarihi", "MalHizmetAdi", "MalHizmetMiktar",
+            "HksKunyeNumarasi", "Id", "IrsaliyeID", "IrsaliyeNumarasi", "IrsaliyeTarihi", "MalHizmetAdi", "MalHizmetMiktar",
             "MalHizmetTutari", "SaticiSatirAciklamasi", "SatirAciklamasi", "SatirDovizKuru", "SatirNotu",
             "UreticiSatirAciklamasi");
         }
