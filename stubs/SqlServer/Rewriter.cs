@@ -90,6 +90,7 @@ static class Rewriter
         ["sysobjects"] = "__sys_objects",
         ["columns"] = "__sys_columns",
         ["indexes"] = "__sys_indexes",
+        ["sysindexes"] = "__sys_indexes",
         ["procedures"] = "__sys_procedures",
         ["database_files"] = "__sys_database_files",
     };
@@ -126,7 +127,7 @@ static class Rewriter
                 else if (sys && Catalog.TryGetValue(t[i].Text, out var cat)) t[i] = new Token(Tk.Word, cat);
                 continue;
             }
-            if (t[i].IsName && (t[i].Text.Equals("sysdatabases", StringComparison.OrdinalIgnoreCase) || t[i].Text.Equals("syslanguages", StringComparison.OrdinalIgnoreCase) || t[i].Text.Equals("sysobjects", StringComparison.OrdinalIgnoreCase)) && !(i > 0 && t[i - 1].IsOp(".")))
+            if (t[i].IsName && (t[i].Text.Equals("sysdatabases", StringComparison.OrdinalIgnoreCase) || t[i].Text.Equals("syslanguages", StringComparison.OrdinalIgnoreCase) || t[i].Text.Equals("sysobjects", StringComparison.OrdinalIgnoreCase) || t[i].Text.Equals("sysindexes", StringComparison.OrdinalIgnoreCase)) && !(i > 0 && t[i - 1].IsOp(".")))
                 t[i] = new Token(Tk.Word, Catalog[t[i].Text]);
         }
     }
