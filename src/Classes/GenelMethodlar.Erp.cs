@@ -140,7 +140,7 @@ namespace selveLin.Classes
         public static DataTable FaturaSablonuOlustur()
         {
             return SablonOlustur(
-            "BankaAdi", "BayiNumarasi", "BinaAdi", "BinaNumarasi", "CaddeSokak", "DigerOdemeBilgileri", "DovizKuru",
+            "BankaAdi", "BayiNumarasi", "BelgeDurumAciklamasi", "BinaAdi", "BinaNumarasi", "CaddeSokak", "DigerOdemeBilgileri", "DovizKuru",
             "Eposta", "ErpBelgeNumarasi", "ErpFaturaId", "ErpdenFirmaSubeBilgisiCekilecekMi",
             "ErpdenSubeBilgisiCekilecekMi", "ErpdenVergilerCekilecekMi", "Etiket", "EtiketOlusturulmaTarihi",
             "EttnNumarasi", "FaksNumarasi", "FaturaKodList", "FaturaNumarasi", "FaturaProfili", "FaturaTarihi",
@@ -170,7 +170,7 @@ namespace selveLin.Classes
             "FaturaAltiIskontoOrani3", "FaturaAltiIskontoOrani4", "FaturaAltiIskontoOrani5",
             "FaturaAltiIskontoOrani6", "FaturaAltiIskontoTutari1", "FaturaAltiIskontoTutari2",
             "FaturaAltiIskontoTutari3", "FaturaAltiIskontoTutari4", "FaturaAltiIskontoTutari5",
-            "FaturaAltiIskontoTutari6", "FaturaNumarasi", "GonderilmeSekli", "GtipNumarasi", "HksKunyeNumarasi",
+            "FaturaAltiIskontoTutari6", "FaturaNumarasi", "GonderilmeSekli", "GtipNumarasi", "HksKunyeNumarasi", "Id",
             "IrsaliyeNumarasi", "IrsaliyeTarihi", "IskontoNedeni", "IskontoOrani1", "IskontoOrani2", "IskontoOrani3",
             "IskontoOrani4", "IskontoOrani5", "IskontoOrani6", "IskontoTutari1", "IskontoTutari2", "IskontoTutari3",
             "IskontoTutari4", "IskontoTutari5", "IskontoTutari6", "KapAdet", "KapNumarasi", "MalHizmetAdi",
