@@ -51,7 +51,7 @@ namespace selveLin.Classes
                 try
                 {
 
-                    List<DataRow> satirlar = belgeDetaylari.AsEnumerable().Where(x => (int)x["InternalDocumentId"] == (int)belge["LogicalRef"] && (int)x["IntDocRef"] == (int)belge["LogicalRef"]).ToList();
+                    List<DataRow> satirlar = belgeDetaylari.AsEnumerable().Where(x => x["ErpFaturaId"].ToString() == belge["ErpFaturaId"].ToString()).ToList();
 
                     // Each receipt must have one agreed line count, and that count must equal the
                     // number of detail rows found for it. A receipt with no rows fails at
