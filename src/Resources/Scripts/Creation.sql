@@ -365,6 +365,8 @@ CREATE TABLE [dbo].[eF_Gelen_Faturalar] (
     [Para_Birimi] nvarchar(max) NULL,
     [Vergi_Haric_Tutar] decimal(18,2) NOT NULL DEFAULT 0,
     [Vergi_Tutari] decimal(18,2) NOT NULL DEFAULT 0,
+    [Vergi_Dahil_Tutar] decimal(18,2) NOT NULL DEFAULT 0,
+    [Cevap_Xml_Dosya_Yolu] nvarchar(max) NULL,
     [Firma_Musteri_Id] int NULL,
     CONSTRAINT [FK_eF_Gelen_Faturalar_Firma_Id] FOREIGN KEY ([Firma_Id]) REFERENCES [dbo].[eF_Firmalar] ([Id]),
     CONSTRAINT [FK_eF_Gelen_Faturalar_Firma_Musteri_Id] FOREIGN KEY ([Firma_Musteri_Id]) REFERENCES [dbo].[eF_Firma_Musterileri] ([Id]),
