@@ -216,7 +216,8 @@ namespace selveLin.Classes
 
         static void SayfaGorunurlugunuAyarla(Form frm, string sayfaAdi, bool gorunur)
         {
-            foreach (RadPageViewPage sayfa in frm.Controls.Find(sayfaAdi, true).OfType<RadPageViewPage>())
+            // Looked up through the page views: a page whose tab is hidden may be out of the control tree.
+            foreach (RadPageViewPage sayfa in frm.Controls.All().OfType<RadPageView>().SelectMany(x => x.Pages).Where(x => x.Name == sayfaAdi))
             {
                 sayfa.Item.Visibility = gorunur ? ElementVisibility.Visible : ElementVisibility.Collapsed;
             }
