@@ -356,7 +356,7 @@ namespace selveLin.eArsiv
             this.ucGonderilenFatura.ShowRemoveFromArchiveSplitButtonItem = Telerik.WinControls.ElementVisibility.Visible;
             this.ucGonderilenFatura.ShowSendDocumentResponseSplitButtonItem = Telerik.WinControls.ElementVisibility.Visible;
             this.ucGonderilenFatura.ShowSendToArchiveSplitButtonItem = Telerik.WinControls.ElementVisibility.Hidden;
-            this.ucGonderilenFatura.ShowSendToErpSplitButtonItem = Telerik.WinControls.ElementVisibility.Hidden;
+            this.ucGonderilenFatura.ShowSendToErpSplitButtonItem = Telerik.WinControls.ElementVisibility.Visible;
             this.ucGonderilenFatura.ShowSilApplicationResponseSplitButtonItem = Telerik.WinControls.ElementVisibility.Visible;
             this.ucGonderilenFatura.ShowYenidenGonderButton = true;
             this.ucGonderilenFatura.Size = new System.Drawing.Size(1358, 570);
