@@ -203,7 +203,7 @@ namespace selveLin.Classes
             "PostaKodu_IBA", "SaticiMusteriNumarasi", "Secili", "Sehir_A", "Sehir_AA", "Sehir_AS", "Sehir_IBA",
             "SiparisNumarasi", "SiparisTarihi", "SubeNumarasi_A", "SurucuAdiSoyadi", "SurucuTckn", "SurucuUnvan",
             "TasiyiciAracDorsePlaka", "TasiyiciAracPlaka", "TelefonNumarasi_A", "TelefonNumarasi_AA",
-            "TelefonNumarasi_AS", "TelefonNumarasi_IBA", "Unvan_A", "Unvan_AA", "Unvan_AS", "Unvan_IBA",
+            "TelefonNumarasi_AS", "TelefonNumarasi_IBA", "UlkeAdi_A", "UlkeKodu_A", "Unvan_A", "Unvan_AA", "Unvan_AS", "Unvan_IBA",
             "VergiDairesi_A", "VergiDairesi_AA", "VergiDairesi_AS", "VergiDairesi_IBA", "VknTckn_A", "VknTckn_AA",
             "VknTckn_AS", "VknTckn_IBA");
         }
