@@ -12,6 +12,7 @@ namespace selveLin.Tools
     public partial class eF_Gonderilen_Irsaliyeler
     {
         public int Id { get; set; }
+        public bool Arsivlendi_Mi { get; set; }
         public string Alan_Etiket { get; set; }
         public string Bina_Adi_AA { get; set; }
         public string Bina_Adi_AS { get; set; }
@@ -83,6 +84,7 @@ namespace selveLin.Tools
         public string Vkn_Tckn_IBA { get; set; }
         public Nullable<int> Xml_Dosya_Id { get; set; }
         public string Xml_Dosya_Yolu { get; set; }
+        public int Yazdirilma_Sayisi { get; set; }
         public Nullable<System.DateTime> Zarf_Eklenme_Tarihi { get; set; }
         public string Zarf_Gib_Sonuc_Aciklamasi { get; set; }
         public string Zarf_Gib_Sonuc_Kodu { get; set; }

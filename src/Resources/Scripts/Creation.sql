@@ -374,6 +374,7 @@ GO
 
 CREATE TABLE [dbo].[eF_Gelen_Irsaliyeler] (
     [Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Arsivlendi_Mi] bit NOT NULL DEFAULT 0,
     [Bina_Adi_AA] nvarchar(max) NULL,
     [Bina_Adi_AS] nvarchar(max) NULL,
     [Bina_Adi_IBA] nvarchar(max) NULL,
@@ -441,6 +442,7 @@ CREATE TABLE [dbo].[eF_Gelen_Irsaliyeler] (
     [Vkn_Tckn_IBA] nvarchar(max) NULL,
     [Xml_Dosya_Id] int NULL,
     [Xml_Dosya_Yolu] nvarchar(max) NULL,
+    [Yazdirilma_Sayisi] int NOT NULL DEFAULT 0,
     [Zarf_Eklenme_Tarihi] datetime NOT NULL,
     [Zarf_Gib_Sonuc_Aciklamasi] nvarchar(max) NULL,
     [Zarf_Gib_Sonuc_Kodu] nvarchar(max) NULL,
@@ -522,6 +524,7 @@ GO
 
 CREATE TABLE [dbo].[eF_Gonderilen_Irsaliyeler] (
     [Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Arsivlendi_Mi] bit NOT NULL DEFAULT 0,
     [Alan_Etiket] nvarchar(max) NULL,
     [Bina_Adi_AA] nvarchar(max) NULL,
     [Bina_Adi_AS] nvarchar(max) NULL,
@@ -593,6 +596,7 @@ CREATE TABLE [dbo].[eF_Gonderilen_Irsaliyeler] (
     [Vkn_Tckn_IBA] nvarchar(max) NULL,
     [Xml_Dosya_Id] int NULL,
     [Xml_Dosya_Yolu] nvarchar(max) NULL,
+    [Yazdirilma_Sayisi] int NOT NULL DEFAULT 0,
     [Zarf_Eklenme_Tarihi] datetime NULL,
     [Zarf_Gib_Sonuc_Aciklamasi] nvarchar(max) NULL,
     [Zarf_Gib_Sonuc_Kodu] nvarchar(max) NULL,
