@@ -980,10 +980,12 @@ namespace selveLin.Forms
             this.drpDatabases.SetBounds(10, 356, 180, 24);
             this.Controls.Add(this.drpDatabases);
             this.rbSqlServerAuth.Name = "rbSqlServerAuth";
+            this.rbSqlServerAuth.ToggleStateChanged += this.rbSqlServerAuth_StateChanged;
             this.rbSqlServerAuth.SetBounds(10, 384, 180, 24);
             this.rbSqlServerAuth.Text = "Sql Server Auth";
             this.Controls.Add(this.rbSqlServerAuth);
             this.rbWindowsAuth.Name = "rbWindowsAuth";
+            this.rbWindowsAuth.ToggleStateChanged += this.rbWindowsAuth_StateChanged;
             this.rbWindowsAuth.SetBounds(10, 412, 180, 24);
             this.rbWindowsAuth.Text = "Windows Auth";
             this.Controls.Add(this.rbWindowsAuth);
@@ -1067,6 +1069,7 @@ namespace selveLin.Forms
             this.rpvEfatura.Pages.Add(this.pvpEfaturaSelectQuery);
             this.pvpEfaturaSelectQuery.Text = "Efatura Select Query";
             this.drpUrunTipleri.Name = "drpUrunTipleri";
+            this.drpUrunTipleri.SelectedIndexChanged += this.drpUrunTipleri_SelectedValueChanged;
             this.drpUrunTipleri.SetBounds(200, 288, 180, 24);
             this.Controls.Add(this.drpUrunTipleri);
             this.radLabel4.Name = "radLabel4";
@@ -1082,6 +1085,7 @@ namespace selveLin.Forms
             this.radLabel3.SetBounds(200, 400, 180, 24);
             this.Controls.Add(this.radLabel3);
             this.drpErpTipleri.Name = "drpErpTipleri";
+            this.drpErpTipleri.SelectedIndexChanged += this.drpErpTipleri_PositionChanged_1;
             this.drpErpTipleri.SetBounds(200, 428, 180, 24);
             this.Controls.Add(this.drpErpTipleri);
             this.radLabel2.Name = "radLabel2";
@@ -2281,6 +2285,7 @@ namespace selveLin.Forms
             this.gbEfaturaOtomatikGondermeAyarlari.Text = "Efatura Otomatik Gonderme Ayarlari";
             this.Controls.Add(this.gbEfaturaOtomatikGondermeAyarlari);
             this.drpEfaturaOtomatikGondermeSekilleri.Name = "drpEfaturaOtomatikGondermeSekilleri";
+            this.drpEfaturaOtomatikGondermeSekilleri.SelectedIndexChanged += this.drpEfaturaOtomatikGondermeSekilleri_PositionChanged;
             this.drpEfaturaOtomatikGondermeSekilleri.SetBounds(3050, 388, 180, 24);
             this.Controls.Add(this.drpEfaturaOtomatikGondermeSekilleri);
             this.radLabel180.Name = "radLabel180";
@@ -2315,6 +2320,7 @@ namespace selveLin.Forms
             this.nudEarsivTimerInSeconds.SetBounds(3240, 68, 180, 24);
             this.Controls.Add(this.nudEarsivTimerInSeconds);
             this.drpEarsivOtomatikGondermeSekilleri.Name = "drpEarsivOtomatikGondermeSekilleri";
+            this.drpEarsivOtomatikGondermeSekilleri.SelectedIndexChanged += this.drpEarsivOtomatikGondermeSekilleri_PositionChanged;
             this.drpEarsivOtomatikGondermeSekilleri.SetBounds(3240, 96, 180, 24);
             this.Controls.Add(this.drpEarsivOtomatikGondermeSekilleri);
             this.radLabel183.Name = "radLabel183";
@@ -2477,6 +2483,7 @@ namespace selveLin.Forms
             this.radLabel133.SetBounds(3620, 324, 180, 24);
             this.Controls.Add(this.radLabel133);
             this.gvEfaturaVergilerAlis.Name = "gvEfaturaVergilerAlis";
+            this.gvEfaturaVergilerAlis.CellFormatting += this.gvEfaturaVergilerAlis_CellFormatting;
             this.gvEfaturaVergilerAlis.SetBounds(576, 40, 560, 300);
             this.gvEfaturaVergilerAlis.CellClick += this.gvEfaturaVergilerAlis_CellClick;
             this.pvpEfaturaAlis.Controls.Add(this.gvEfaturaVergilerAlis);
@@ -2491,6 +2498,7 @@ namespace selveLin.Forms
             this.btnEfaturaYeniVergiSatis.Text = "Efatura Yeni Vergi Satis";
             this.pvpEfaturaSatis.Controls.Add(this.btnEfaturaYeniVergiSatis);
             this.gvEfaturaVergilerSatis.Name = "gvEfaturaVergilerSatis";
+            this.gvEfaturaVergilerSatis.CellFormatting += this.gvEfaturaVergilerSatis_CellFormatting;
             this.gvEfaturaVergilerSatis.SetBounds(576, 40, 560, 300);
             this.gvEfaturaVergilerSatis.CellClick += this.gvEfaturaVergilerSatis_CellClick;
             this.pvpEfaturaSatis.Controls.Add(this.gvEfaturaVergilerSatis);
@@ -2500,6 +2508,7 @@ namespace selveLin.Forms
             this.btnEarsivYeniVergiSatis.Text = "Earsiv Yeni Vergi Satis";
             this.pvpEarsivMuhasebeFisi.Controls.Add(this.btnEarsivYeniVergiSatis);
             this.gvEarsivVergilerSatis.Name = "gvEarsivVergilerSatis";
+            this.gvEarsivVergilerSatis.CellFormatting += this.gvEarsivVergilerSatis_CellFormatting;
             this.gvEarsivVergilerSatis.SetBounds(576, 40, 560, 300);
             this.gvEarsivVergilerSatis.CellClick += this.gvEarsivVergilerSatis_CellClick;
             this.pvpEarsivMuhasebeFisi.Controls.Add(this.gvEarsivVergilerSatis);
@@ -2982,6 +2991,7 @@ namespace selveLin.Forms
             this.nudEsmmTimerInSeconds.SetBounds(4760, 56, 180, 24);
             this.Controls.Add(this.nudEsmmTimerInSeconds);
             this.drpEsmmOtomatikGondermeSekilleri.Name = "drpEsmmOtomatikGondermeSekilleri";
+            this.drpEsmmOtomatikGondermeSekilleri.SelectedIndexChanged += this.drpEsmmOtomatikGondermeSekilleri_PositionChanged;
             this.drpEsmmOtomatikGondermeSekilleri.SetBounds(4760, 84, 180, 24);
             this.Controls.Add(this.drpEsmmOtomatikGondermeSekilleri);
             this.radLabel277.Name = "radLabel277";
@@ -3395,6 +3405,7 @@ namespace selveLin.Forms
             this.txtParcalananDefterlerdekiKayitSayisi.SetBounds(5710, 500, 180, 24);
             this.Controls.Add(this.txtParcalananDefterlerdekiKayitSayisi);
             this.drpBaglantiTipleri.Name = "drpBaglantiTipleri";
+            this.drpBaglantiTipleri.SelectedIndexChanged += this.BaglantiTipleri_PositionChanged;
             this.drpBaglantiTipleri.SetBounds(5710, 528, 180, 24);
             this.Controls.Add(this.drpBaglantiTipleri);
             this.radLabel23.Name = "radLabel23";
@@ -3804,6 +3815,7 @@ namespace selveLin.Forms
             this.nudEmmTimerInSeconds.SetBounds(6660, 216, 180, 24);
             this.Controls.Add(this.nudEmmTimerInSeconds);
             this.drpEmmOtomatikGondermeSekilleri.Name = "drpEmmOtomatikGondermeSekilleri";
+            this.drpEmmOtomatikGondermeSekilleri.SelectedIndexChanged += this.drpEmmOtomatikGondermeSekilleri_PositionChanged;
             this.drpEmmOtomatikGondermeSekilleri.SetBounds(6660, 244, 180, 24);
             this.Controls.Add(this.drpEmmOtomatikGondermeSekilleri);
             this.radLabel212.Name = "radLabel212";
