@@ -24,8 +24,8 @@ namespace selveLin.Forms
                                    select new { x.Id, x.Urun_Id, x.On_Ek, x.Yil, x.Sayac }).CopyToDataTable().AsEnumerable().Select(dRow => new
                                    {
                                        Id = dRow.Field<int>("Id"),
-                                       Urun_Id = urunAdi,
-                                       Seri = string.Format("{0}-{1}-{2}", dRow.Field<string>("On_Ek"), dRow.Field<int>("Yil"), dRow.Field<int>("Sayac").ToString("#######")),
+                                       ApplicationName = urunAdi,
+                                       UrunOnEki = string.Format("{0}-{1}-{2}", dRow.Field<string>("On_Ek"), dRow.Field<int>("Yil"), dRow.Field<int>("Sayac").ToString("#######")),
                                        Sayac = dRow.Field<int>("Sayac"),
                                        Yil = dRow.Field<int>("Yil")
                                    }).CopyToDataTable();
