@@ -34,7 +34,7 @@ namespace selveLin.Classes
 
                 // All lines must share one exchange rate, because the header rate read below is
                 // used for the whole document.
-                if (faturaDetaylari.Select(x => Convert.ToDecimal(x["DovizKuru"])).Distinct().Count() > 1)
+                if (faturaDetaylari.Select(x => Convert.ToDecimal(x["SatirDovizKuru"])).Distinct().Count() > 1)
                     throw new Exception("Faturada bir tane döviz kuru olmalı!");
 
                 if (string.IsNullOrEmpty(fatura["EttnNumarasi"].ToString()))
@@ -1654,7 +1654,7 @@ namespace selveLin.Classes
                     BelgeNotEkle(model, "Yalnız " + GenelMethodlar.YaziylaTutar(Math.Round(((decimal)fatura["OdenecekTutar"] * dovizKuru), 2), "TRY"));
                 // Each distinct non-1 line rate is added as a "KUR:" note. After the check at the
                 // top there is at most one.
-                foreach (var kur in faturaDetaylari.Where(x => Convert.ToDecimal(x["DovizKuru"]) != 1).Select(x => (decimal)x["DovizKuru"]).Distinct())
+                foreach (var kur in faturaDetaylari.Where(x => Convert.ToDecimal(x["SatirDovizKuru"]) != 1).Select(x => (decimal)x["SatirDovizKuru"]).Distinct())
                 {
                     BelgeNotEkle(model, "KUR: " + kur);
                 }
