@@ -154,7 +154,7 @@ namespace selveLin.Classes
             "OzelMatrahTutar", "ParaBirimi", "PasaportNumarasi", "PasaportTarihi", "PostaKodu",
             "SaticiMusteriNumarasi", "Secili", "Sehir", "SigortaTutari", "SiparisNumarasi", "SiparisTarihi",
             "TelefonNumarasi", "ToplamArttirim", "ToplamIskonto", "ToplamOtv", "ToplamTevkifat", "ToplamVergi",
-            "TransferTipi", "Ulke", "Uyruk", "VadeTarihi", "VergiDahilToplamTutar", "VergiDairesi",
+            "TransferTipi", "Ulke", "UlkeAdi", "UlkeKodu", "Uyruk", "VadeTarihi", "VergiDahilToplamTutar", "VergiDairesi",
             "VergiIstisnaMuafiyetKodu", "VknTckn", "XsltDizaynDosyaYolu");
         }
 
