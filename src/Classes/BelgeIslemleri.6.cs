@@ -732,7 +732,7 @@ namespace selveLin.Classes
 
                         // KDV orani dışında vergiler ve ödemeler
 
-                        OtvVergiTipleri ilgiliOtv = GenelMethodlar.otvVergiTipiListesi.FirstOrDefault(x => x.kodu.KarsilastirKod(detay["OtvTipi"].ToString()));
+                        OtvVergiTipleri ilgiliOtv = GenelMethodlar.otvVergiTipiListesi.FirstOrDefault(x => x.kodu.KarsilastirKod(detay["OtvVergiKodu"].ToString()));
 
                         if (ilgiliOtv != null)
                         {
@@ -783,7 +783,7 @@ namespace selveLin.Classes
                             }
                         }
 
-                        VergiTipleri ilgiliMera = GenelMethodlar.vergiTipiListesi.FirstOrDefault(x => x.kodu.KarsilastirKod(detay["MeraFonuTipi"].ToString()));
+                        VergiTipleri ilgiliMera = GenelMethodlar.vergiTipiListesi.FirstOrDefault(x => x.kodu.KarsilastirKod(detay["MeraFonuKodu"].ToString()));
 
 
                         if (ilgiliMera != null)
@@ -824,7 +824,7 @@ namespace selveLin.Classes
                         }
 
 
-                        VergiTipleri ilgiliOiv = GenelMethodlar.vergiTipiListesi.FirstOrDefault(x => x.kodu.KarsilastirKod(detay["OivTipi"].ToString()));
+                        VergiTipleri ilgiliOiv = GenelMethodlar.vergiTipiListesi.FirstOrDefault(x => x.kodu.KarsilastirKod(detay["OivKodu"].ToString()));
                         if (ilgiliOiv != null)
                         {
                             decimal oiv = (decimal)detay["OivTutari"];
@@ -857,7 +857,7 @@ namespace selveLin.Classes
                             }
                         }
 
-                        VergiTipleri ilgiliSgk = GenelMethodlar.vergiTipiListesi.FirstOrDefault(x => x.kodu.KarsilastirKod(detay["SgkPrimTipi"].ToString()));
+                        VergiTipleri ilgiliSgk = GenelMethodlar.vergiTipiListesi.FirstOrDefault(x => x.kodu.KarsilastirKod(detay["SgkPrimKodu"].ToString()));
                         if (ilgiliSgk != null)
                         {
                             decimal sgk = (decimal)detay["SgkPrimTutari"];
@@ -890,7 +890,7 @@ namespace selveLin.Classes
                             }
                         }
 
-                        VergiTipleri ilgiliGelirVergisi = GenelMethodlar.vergiTipiListesi.FirstOrDefault(x => x.kodu.KarsilastirKod(detay["StopajVergiTipi"].ToString()));
+                        VergiTipleri ilgiliGelirVergisi = GenelMethodlar.vergiTipiListesi.FirstOrDefault(x => x.kodu.KarsilastirKod(detay["StopajVergiKodu"].ToString()));
                         if (ilgiliGelirVergisi != null)
                         {
                             decimal gelirVergisi = (decimal)detay["StopajVergiTutari"];
@@ -934,7 +934,7 @@ namespace selveLin.Classes
                             throw new Exception("e-MM faturalarında Gelir Vergisi Stopaj Kodu Zorunludur!");
                         }
 
-                        VergiTipleri ilgiliBors = GenelMethodlar.vergiTipiListesi.FirstOrDefault(x => x.kodu.KarsilastirKod(detay["BorsaTescilUcretTipi"].ToString()));
+                        VergiTipleri ilgiliBors = GenelMethodlar.vergiTipiListesi.FirstOrDefault(x => x.kodu.KarsilastirKod(detay["BorsaTescilUcretKodu"].ToString()));
                         if (ilgiliBors != null)
                         {
                             decimal bors = (decimal)detay["BorsaTescilUcretTutari"];
@@ -1332,7 +1332,7 @@ namespace selveLin.Classes
                     {
                         // If no entry in the list matches OzelMatrahKod, ilgiliOzelMatrah is null
                         // and reading its code below throws.
-                        OzelMatrahKodlari ilgiliOzelMatrah = OzelMatrahKodlari.Liste().FirstOrDefault(x => x.kodu.KarsilastirKod(fatura["OzelMatrahKod"].ToString()));
+                        OzelMatrahKodlari ilgiliOzelMatrah = OzelMatrahKodlari.Liste().FirstOrDefault(x => x.kodu.KarsilastirKod(fatura["OzelMatrahKodu"].ToString()));
 
 
                         TaxSubtotal tax = new TaxSubtotal()
@@ -1679,7 +1679,7 @@ namespace selveLin.Classes
                 {
                     // Lines are matched by SiraNo against the generated IDs, which run 1, 2, 3… in
                     // list order. A SiraNo outside that range passes null to the exemption helper.
-                    CreditNoteLine satirId = model.CreditNoteLines.FirstOrDefault(x => x.ID.Id == detay["SiraNo"].ToString());
+                    CreditNoteLine satirId = model.CreditNoteLines.FirstOrDefault(x => x.ID.Id == detay["SatirNumarasi"].ToString());
                     SatirVergiIstisnaMuafiyetKoduEkle(satirId, detay["VergiIstisnaMuafiyetKodu"].ToString());
                 }
 
