@@ -393,6 +393,37 @@ namespace Telerik.WinControls.UI
         /// <summary>The value standing for "no date".</summary>
         public DateTime NullDate { get; set; }
 
+        private DateTime? altDeger;
+
+        /// <summary>
+        /// Takes any date, as the designer writes DateTime.MinValue: a date below the underlying
+        /// picker's range is kept and given back while the picker shows its lowest date.
+        /// </summary>
+        public new DateTime Value
+        {
+            get => altDeger ?? base.Value;
+            set
+            {
+                if (value < MinDate)
+                {
+                    altDeger = value;
+                    base.Value = MinDate;
+                }
+                else
+                {
+                    altDeger = null;
+                    base.Value = value;
+                }
+            }
+        }
+
+        protected override void OnValueChanged(EventArgs eventargs)
+        {
+            if (altDeger != null && base.Value != MinDate)
+                altDeger = null;
+            base.OnValueChanged(eventargs);
+        }
+
         public event CancelEventHandler Opening;
 
         public event RadPopupClosedEventHandler Closed;
