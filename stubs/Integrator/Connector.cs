@@ -189,7 +189,7 @@ class Connector
         if (!string.IsNullOrEmpty(hash) && !string.Equals(hash, hesap, StringComparison.OrdinalIgnoreCase))
             throw new SoapFault("Belge özeti (belgeHash) belgeyle uyuşmuyor");
         string tur = Tur(Istek.Deger(p, "belgeTuru"));
-        if (tur != "FATURA" && tur != "IRSALIYE" && tur != "IRSALIYE_YANITI") throw new SoapFault("Desteklenmeyen belge türü: " + Istek.Deger(p, "belgeTuru"));
+        if (tur != "FATURA" && tur != "IRSALIYE" && tur != "IRSALIYE_YANITI" && tur != "UYGULAMA_YANITI") throw new SoapFault("Desteklenmeyen belge türü: " + Istek.Deger(p, "belgeTuru"));
         var b = new Belge
         {
             Ettn = Istek.Deger(p, "belgeNo"),
@@ -215,7 +215,18 @@ class Connector
             irsaliye = store.Belgeler(x => x.Tur == "IRSALIYE" && x.BelgeNo == b.YanitVerilenEttn && x.Vkn == b.AliciVkn && x.AliciVkn == vkn).LastOrDefault();
             b.YanitVerilenEttn = irsaliye?.Ettn;
         }
+        Belge fatura = null;
+        if (tur == "UYGULAMA_YANITI")
+        {
+            // The application response names the invoice by its ETTN; it goes back to that
+            // invoice's sender.
+            fatura = store.Belgeler(x => x.Tur == "FATURA" && string.Equals(x.Ettn, b.YanitVerilenEttn, StringComparison.OrdinalIgnoreCase) && Alan(x) == vkn).LastOrDefault()
+                ?? throw new SoapFault("Yanıt verilen fatura bulunamadı: " + b.YanitVerilenEttn);
+            b.AliciVkn = fatura.Vkn;
+            b.AlanEtiket = fatura.GonderenEtiket;
+        }
         store.Ekle(b, veri);
+        if (fatura != null) store.Guncelle(() => { fatura.YanitEttn = b.Ettn; fatura.YanitZamani = b.Zaman; });
         if (irsaliye != null) store.Guncelle(() => { irsaliye.YanitEttn = b.Ettn; irsaliye.YanitZamani = b.Zaman; });
         return b.Ettn;
     }
@@ -223,7 +234,7 @@ class Connector
     string Alan(Belge b) => store.AlanFirma(b.AliciVkn, b.AlanEtiket);
 
     Belge Giden(string vkn, string ettn) =>
-        store.Bul(ettn, "FATURA", "IRSALIYE", "IRSALIYE_YANITI") is Belge b && b.Vkn == vkn ? b : throw new SoapFault("Giden belge bulunamadı: " + ettn);
+        store.Bul(ettn, "FATURA", "IRSALIYE", "IRSALIYE_YANITI", "UYGULAMA_YANITI") is Belge b && b.Vkn == vkn ? b : throw new SoapFault("Giden belge bulunamadı: " + ettn);
 
     Belge GidenNo(string vkn, string no) =>
         store.Belgeler(b => b.Vkn == vkn && (b.BelgeNo == no || b.Ettn == no) && b.Tur != "EARSIV" && b.Tur != "EMM" && b.Tur != "ESMM").LastOrDefault()
@@ -235,7 +246,7 @@ class Connector
     /// <summary>Status of a sent document: it was taken, put in an envelope and delivered.</summary>
     XElement Durum(Belge b)
     {
-        bool cevapli = b.Tur == "IRSALIYE" ? b.YanitEttn != null : false;
+        bool cevapli = b.Tur == "IRSALIYE" || b.Tur == "FATURA" ? b.YanitEttn != null : false;
         return Tipli("return", "gidenBelgeDurumv6",
             E("aciklama", "Belge alıcıya ulaştırıldı"), E("alimTarihi", Zaman(b.Zaman)), E("belgeNo", b.BelgeNo),
             E("durum", 3), E("ettn", b.Ettn),

@@ -233,14 +233,18 @@ static class Ubl
         {
             case "DespatchAdvice": gonderen = "DespatchSupplierParty"; alan = "DeliveryCustomerParty"; break;
             case "ReceiptAdvice": gonderen = "DeliveryCustomerParty"; alan = "DespatchSupplierParty"; break;
+            case "ApplicationResponse": gonderen = "SenderParty"; alan = "ReceiverParty"; break;
             default: gonderen = "AccountingSupplierParty"; alan = "AccountingCustomerParty"; break;
         }
-        var gp = kok.Element(cac + gonderen)?.Element(cac + "Party");
-        var ap = kok.Element(cac + alan)?.Element(cac + "Party");
+        // An application response's parties hold their identification directly.
+        var gp = kok.Name.LocalName == "ApplicationResponse" ? kok.Element(cac + gonderen) : kok.Element(cac + gonderen)?.Element(cac + "Party");
+        var ap = kok.Name.LocalName == "ApplicationResponse" ? kok.Element(cac + alan) : kok.Element(cac + alan)?.Element(cac + "Party");
         b.Vkn ??= Kimlik(gp);
         b.AliciVkn = Kimlik(ap);
         b.SaticiUnvan = Unvan(gp);
         b.AliciUnvan = Unvan(ap);
+        if (kok.Name.LocalName == "ApplicationResponse")
+            b.YanitVerilenEttn = (string)kok.Element(cac + "DocumentResponse")?.Element(cac + "DocumentReference")?.Element(cbc + "ID");
         if (kok.Name.LocalName == "ReceiptAdvice")
             b.YanitVerilenEttn = (string)kok.Element(cac + "DespatchDocumentReference")?.Element(cbc + "ID");
     }
