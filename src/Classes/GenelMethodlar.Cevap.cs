@@ -57,6 +57,7 @@ namespace selveLin.Classes
             foreach (eF_Gelen_Faturalar fatura in faturalar)
             {
                 fatura.Cevap_Kodu = 1;
+                fatura.Gonderilme_Durum_Kodu = 1;
                 fatura.Cevap_Notu = null;
                 fatura.Cevap_Ettn_Numarasi = null;
             }
@@ -86,16 +87,18 @@ namespace selveLin.Classes
             };
             cs.belgeGonderExt(p);
 
-            fatura.Cevap_Kodu = fatura.Cevap_Kodu == 2 ? 3 : 5;
+            fatura.Gonderilme_Durum_Kodu = 16;
             lanraVoEnt.SaveChanges();
         }
 
         /// <summary>
-        /// Cevap_Kodu: 2 accepted and 4 rejected, waiting to be sent (3 and 5 once sent).
+        /// Cevap_Kodu: 2 accepted and 4 rejected; Gonderilme_Durum_Kodu 4 waits to be sent (16 once
+        /// sent, until the status sync sees it delivered).
         /// </summary>
         static void CevabiYaz(Entities lanraVoEnt, eF_Gelen_Faturalar fatura, eFaturaCevapKodlari cevapKodu, string not)
         {
             fatura.Cevap_Kodu = cevapKodu == eFaturaCevapKodlari.KabulEdildi ? 2 : 4;
+            fatura.Gonderilme_Durum_Kodu = 4;
             fatura.Cevap_Notu = not;
             fatura.Cevap_Ettn_Numarasi = Guid.NewGuid().ToString().ToUpper();
         }
