@@ -98,8 +98,10 @@ class Connector
                     var b = Gelen(vkn, istek.Deger("ettn"));
                     // A despatch its receiver answered with a receipt advice sent here.
                     var y = b.YanitEttn == null ? null : store.Bul(b.YanitEttn);
+                    // An invoice's application response: 2 accepted (KABUL), 1 rejected (RED).
+                    int yanitDurumu = y == null ? 0 : y.Tur == "UYGULAMA_YANITI" && !Kabul(y) ? 1 : y.Tur == "UYGULAMA_YANITI" ? 2 : 1;
                     cevap.Add(new XElement("return", E("alimTarihi", Zaman(b.Zaman)), E("belgeNo", b.BelgeNo), E("ettn", b.Ettn),
-                        E("yanitDetayi", y == null ? null : "Yanıt gönderildi"), E("yanitDurumu", y == null ? 0 : 1),
+                        E("yanitDetayi", y == null ? null : "Yanıt gönderildi"), E("yanitDurumu", yanitDurumu),
                         E("yanitGonderimCevabiDetayi", y == null ? null : "Başarıyla tamamlandı"), E("yanitGonderimCevabiKodu", y == null ? 0 : 1300),
                         E("yanitGonderimDurumu", y == null ? 0 : 4), E("yanitGonderimTarihi", y == null ? null : Zaman(y.Zaman))));
                 }
@@ -175,6 +177,12 @@ class Connector
     {
         if (string.IsNullOrEmpty(belgeTuru)) return null;
         return belgeTuru.EndsWith("_UBL") ? belgeTuru.Substring(0, belgeTuru.Length - 4) : belgeTuru;
+    }
+
+    bool Kabul(Belge yanit)
+    {
+        XNamespace cbc = "urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2";
+        return XDocument.Load(new MemoryStream(store.Icerik(yanit))).Descendants(cbc + "ResponseCode").Any(x => x.Value == "KABUL");
     }
 
     static long Sira(string s) => long.TryParse(s, out var n) ? n : 0;
