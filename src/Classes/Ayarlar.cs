@@ -627,7 +627,7 @@ namespace selveLin.Classes
         public static String _EntityConnectionString = "";
         #endregion
 
-        private static OrtamTipleri _OrtamTipi = OrtamTipleri.GerçekOrtam;
+        private static OrtamTipleri _OrtamTipi = OrtamTipleri.LiveSystem;
         #endregion
 
         #region Static Constructor

@@ -1692,7 +1692,7 @@ namespace selveLin.Classes
                     #endregion
 
                     FaturaDonusturucu fd = new FaturaDonusturucu();
-                    xmlIcerik = fd.ModeliXmleCevir(UrunTipleri.Earsiv, model);
+                    xmlIcerik = fd.ModeliXmleCevir(UrunTipleri.eArsiv, model);
 
                     // Success means only that the converter returned non-empty XML.
                     return string.IsNullOrEmpty(xmlIcerik) ? false : true;

@@ -185,7 +185,7 @@ namespace selveLin.Classes
                         break;
                     case ListeTipleri.FaturaGonderilenListe:
                         sorguMetni += "SI.Id";
-                        sorguMetni += ",case SI.Urun_Id when " + (int)UrunTipleri.eFaturaKagitsiz + " then 'E-FATURA' else 'E-ARSIV FATURA' end as FaturaTuru";
+                        sorguMetni += ",case SI.Urun_Id when " + (int)UrunTipleri.eFatura + " then 'E-FATURA' else 'E-ARSIV FATURA' end as FaturaTuru";
                         sorguMetni += ",CST.Etiket";
                         sorguMetni += ",CST.Vkn_Tckn as VknTckn";
                         sorguMetni += ",CST.Adi as MusteriAdi";
@@ -219,16 +219,16 @@ namespace selveLin.Classes
                         sorguMetni += ",case when SI.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi = 1 then 'EVET' else 'HAYIR' end as GonderildiktenSonraErpdeSorguCalistiMi";
                         sorguMetni += ",SI.Fatura_Yili as FaturaYili";
                         sorguMetni += ",case SI.Fatura_Ayi when 1 then 'OCAK' when 2 then 'ŞUBAT' when 3 then 'MART' when 4 then 'NİSAN' when 5 then 'MAYIS' when 6 then 'HAZİRAN' when 7 then 'TEMMUZ' when 8 then 'AĞUSTOS' when 9 then 'EYLÜL' when 10 then 'EKİM' when 11 then 'KASIM' when 12 then 'ARALIK' end as FaturaAyi";
-                        sorguMetni += ",case SI.Urun_Id when " + (int)UrunTipleri.eFaturaKagitsiz + " then (case SI.Kaynak when " + (int)Kaynak.Portal + " then 'PORTAL' when " + (int)Kaynak.WebService + " then 'WEBSERVICE' when " + (int)Kaynak.Efe + " then 'EFE' else 'TANIMSIZ' end) when " + (int)UrunTipleri.eArsivFatura + " then (case SI.Kaynak when 3 then 'PORTAL' when 0 then 'WEBSERVICE' when 5 then 'EFE' else 'TANIMSIZ' end) end as Kaynak";
+                        sorguMetni += ",case SI.Urun_Id when " + (int)UrunTipleri.eFatura + " then (case SI.Kaynak when " + (int)Kaynak.Portal + " then 'PORTAL' when " + (int)Kaynak.WebService + " then 'WEBSERVICE' when " + (int)Kaynak.Efe + " then 'EFE' else 'TANIMSIZ' end) when " + (int)UrunTipleri.eArsiv + " then (case SI.Kaynak when 3 then 'PORTAL' when 0 then 'WEBSERVICE' when 5 then 'EFE' else 'TANIMSIZ' end) end as Kaynak";
                         sorguMetni += ",SI.Xml_Dosya_Id as XmlDosyaId ";
                         sorguMetni += "from eF_Gonderilen_Faturalar as SI ";
                         sorguMetni += "inner join eF_Firma_Musterileri as CST on CST.Id = SI.Firma_Musteri_Id ";
                         sorguMetni += "inner join eF_Adresler AS ADR on ADR.Id = CST.Adres_Id ";
-                        sorguMetni += "WHERE SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Arsivlendi_Mi = 0 and SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Urun_Id in (" + (int)UrunTipleri.eFaturaKagitsiz + "," + (int)UrunTipleri.eArsivFatura + ") and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
+                        sorguMetni += "WHERE SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Arsivlendi_Mi = 0 and SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Urun_Id in (" + (int)UrunTipleri.eFatura + "," + (int)UrunTipleri.eArsiv + ") and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
                         break;
                     case ListeTipleri.FaturaHataliListe:
                         sorguMetni += "SI.Id";
-                        sorguMetni += ",case SI.Urun_Id when " + (int)UrunTipleri.eFaturaKagitsiz + " then 'E-FATURA' else 'E-ARSIV FATURA' end as FaturaTuru";
+                        sorguMetni += ",case SI.Urun_Id when " + (int)UrunTipleri.eFatura + " then 'E-FATURA' else 'E-ARSIV FATURA' end as FaturaTuru";
                         sorguMetni += ",CST.Etiket";
                         sorguMetni += ",CST.Vkn_Tckn as VknTckn";
                         sorguMetni += ",CST.Adi as MusteriAdi";
@@ -262,16 +262,16 @@ namespace selveLin.Classes
                         sorguMetni += ",case when SI.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi = 1 then 'EVET' else 'HAYIR' end as GonderildiktenSonraErpdeSorguCalistiMi";
                         sorguMetni += ",SI.Fatura_Yili as FaturaYili";
                         sorguMetni += ",case SI.Fatura_Ayi when 1 then 'OCAK' when 2 then 'ŞUBAT' when 3 then 'MART' when 4 then 'NİSAN' when 5 then 'MAYIS' when 6 then 'HAZİRAN' when 7 then 'TEMMUZ' when 8 then 'AĞUSTOS' when 9 then 'EYLÜL' when 10 then 'EKİM' when 11 then 'KASIM' when 12 then 'ARALIK' end as FaturaAyi";
-                        sorguMetni += ",case SI.Urun_Id when " + (int)UrunTipleri.eFaturaKagitsiz + " then (case SI.Kaynak when " + (int)Kaynak.Portal + " then 'PORTAL' when " + (int)Kaynak.WebService + " then 'WEBSERVICE' when " + (int)Kaynak.Efe + " then 'EFE' else 'TANIMSIZ' end) when " + (int)UrunTipleri.eArsivFatura + " then (case SI.Kaynak when 3 then 'PORTAL' when 0 then 'WEBSERVICE' when 5 then 'EFE' else 'TANIMSIZ' end) end as Kaynak";
+                        sorguMetni += ",case SI.Urun_Id when " + (int)UrunTipleri.eFatura + " then (case SI.Kaynak when " + (int)Kaynak.Portal + " then 'PORTAL' when " + (int)Kaynak.WebService + " then 'WEBSERVICE' when " + (int)Kaynak.Efe + " then 'EFE' else 'TANIMSIZ' end) when " + (int)UrunTipleri.eArsiv + " then (case SI.Kaynak when 3 then 'PORTAL' when 0 then 'WEBSERVICE' when 5 then 'EFE' else 'TANIMSIZ' end) end as Kaynak";
                         sorguMetni += ",SI.Xml_Dosya_Id as XmlDosyaId ";
                         sorguMetni += "from eF_Gonderilen_Faturalar as SI ";
                         sorguMetni += "inner join eF_Firma_Musterileri as CST on CST.Id = SI.Firma_Musteri_Id ";
                         sorguMetni += "inner join eF_Adresler AS ADR on ADR.Id = CST.Adres_Id ";
-                        sorguMetni += "WHERE SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Arsivlendi_Mi = 0 and SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Urun_Id in (" + (int)UrunTipleri.eFaturaKagitsiz + "," + (int)UrunTipleri.eArsivFatura + ") and SI.Gonderilme_Durum_Kodu = " + (int)GonderilmeDurumKodu.Hatali + " and ISNULL(SI.Zarf_Gib_Sonuc_Kodu,0) <> '1200' and SI.Durum_Kodu = 1" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
+                        sorguMetni += "WHERE SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Arsivlendi_Mi = 0 and SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Urun_Id in (" + (int)UrunTipleri.eFatura + "," + (int)UrunTipleri.eArsiv + ") and SI.Gonderilme_Durum_Kodu = " + (int)GonderilmeDurumKodu.Hatali + " and ISNULL(SI.Zarf_Gib_Sonuc_Kodu,0) <> '1200' and SI.Durum_Kodu = 1" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
                         break;
                     case ListeTipleri.FaturaGonderilenListeArsiv:
                         sorguMetni += "SI.Id";
-                        sorguMetni += ",case SI.Urun_Id when " + (int)UrunTipleri.eFaturaKagitsiz + " then 'E-FATURA' else 'E-ARSIV FATURA' end as FaturaTuru";
+                        sorguMetni += ",case SI.Urun_Id when " + (int)UrunTipleri.eFatura + " then 'E-FATURA' else 'E-ARSIV FATURA' end as FaturaTuru";
                         sorguMetni += ",CST.Etiket";
                         sorguMetni += ",CST.Vkn_Tckn as VknTckn";
                         sorguMetni += ",CST.Adi as MusteriAdi";
@@ -305,12 +305,12 @@ namespace selveLin.Classes
                         sorguMetni += ",case when SI.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi = 1 then 'EVET' else 'HAYIR' end as GonderildiktenSonraErpdeSorguCalistiMi";
                         sorguMetni += ",SI.Fatura_Yili as FaturaYili";
                         sorguMetni += ",case SI.Fatura_Ayi when 1 then 'OCAK' when 2 then 'ŞUBAT' when 3 then 'MART' when 4 then 'NİSAN' when 5 then 'MAYIS' when 6 then 'HAZİRAN' when 7 then 'TEMMUZ' when 8 then 'AĞUSTOS' when 9 then 'EYLÜL' when 10 then 'EKİM' when 11 then 'KASIM' when 12 then 'ARALIK' end as FaturaAyi";
-                        sorguMetni += ",case SI.Urun_Id when " + (int)UrunTipleri.eFaturaKagitsiz + " then (case SI.Kaynak when " + (int)Kaynak.Portal + " then 'PORTAL' when " + (int)Kaynak.WebService + " then 'WEBSERVICE' when " + (int)Kaynak.Efe + " then 'EFE' else 'TANIMSIZ' end) when " + (int)UrunTipleri.eArsivFatura + " then (case SI.Kaynak when 3 then 'PORTAL' when 0 then 'WEBSERVICE' when 5 then 'EFE' else 'TANIMSIZ' end) end as Kaynak";
+                        sorguMetni += ",case SI.Urun_Id when " + (int)UrunTipleri.eFatura + " then (case SI.Kaynak when " + (int)Kaynak.Portal + " then 'PORTAL' when " + (int)Kaynak.WebService + " then 'WEBSERVICE' when " + (int)Kaynak.Efe + " then 'EFE' else 'TANIMSIZ' end) when " + (int)UrunTipleri.eArsiv + " then (case SI.Kaynak when 3 then 'PORTAL' when 0 then 'WEBSERVICE' when 5 then 'EFE' else 'TANIMSIZ' end) end as Kaynak";
                         sorguMetni += ",SI.Xml_Dosya_Id as XmlDosyaId ";
                         sorguMetni += "from eF_Gonderilen_Faturalar as SI ";
                         sorguMetni += "inner join eF_Firma_Musterileri as CST on CST.Id = SI.Firma_Musteri_Id ";
                         sorguMetni += "inner join eF_Adresler AS ADR on ADR.Id = CST.Adres_Id ";
-                        sorguMetni += "WHERE SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Arsivlendi_Mi = 1 and SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Urun_Id in (" + (int)UrunTipleri.eFaturaKagitsiz + "," + (int)UrunTipleri.eArsivFatura + ") and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
+                        sorguMetni += "WHERE SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Arsivlendi_Mi = 1 and SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Urun_Id in (" + (int)UrunTipleri.eFatura + "," + (int)UrunTipleri.eArsiv + ") and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
                         break;
                     case ListeTipleri.EfaturaGonderilenListe:
                         sorguMetni += "SI.Id";
@@ -362,7 +362,7 @@ namespace selveLin.Classes
                         sorguMetni += "from eF_Gonderilen_Faturalar as SI ";
                         sorguMetni += "inner join eF_Firma_Musterileri as CST on CST.Id = SI.Firma_Musteri_Id ";
                         sorguMetni += "inner join eF_Adresler AS ADR on ADR.Id = CST.Adres_Id ";
-                        sorguMetni += "WHERE SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Arsivlendi_Mi = 0 and SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Urun_Id = " + (int)UrunTipleri.eFaturaKagitsiz + " and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
+                        sorguMetni += "WHERE SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Arsivlendi_Mi = 0 and SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Urun_Id = " + (int)UrunTipleri.eFatura + " and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
                         break;
                     case ListeTipleri.EfaturaHataliListe:
                         sorguMetni += "SI.Id";
@@ -413,7 +413,7 @@ namespace selveLin.Classes
                         sorguMetni += "from eF_Gonderilen_Faturalar as SI ";
                         sorguMetni += "inner join eF_Firma_Musterileri as CST on CST.Id = SI.Firma_Musteri_Id ";
                         sorguMetni += "inner join eF_Adresler AS ADR on ADR.Id = CST.Adres_Id ";
-                        sorguMetni += "WHERE SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Arsivlendi_Mi = 0 and SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Urun_Id = " + (int)UrunTipleri.eFaturaKagitsiz + " and SI.Gonderilme_Durum_Kodu = " + (int)GonderilmeDurumKodu.Hatali + " and ISNULL(SI.Zarf_Gib_Sonuc_Kodu,0) <> '1200' and SI.Durum_Kodu = 1" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
+                        sorguMetni += "WHERE SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Arsivlendi_Mi = 0 and SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Urun_Id = " + (int)UrunTipleri.eFatura + " and SI.Gonderilme_Durum_Kodu = " + (int)GonderilmeDurumKodu.Hatali + " and ISNULL(SI.Zarf_Gib_Sonuc_Kodu,0) <> '1200' and SI.Durum_Kodu = 1" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
                         break;
                     case ListeTipleri.EfaturaGonderilenListeArsiv:
                         sorguMetni += "SI.Id";
@@ -459,7 +459,7 @@ namespace selveLin.Classes
                         sorguMetni += "from eF_Gonderilen_Faturalar as SI ";
                         sorguMetni += "inner join eF_Firma_Musterileri as CST on CST.Id = SI.Firma_Musteri_Id ";
                         sorguMetni += "inner join eF_Adresler AS ADR on ADR.Id = CST.Adres_Id ";
-                        sorguMetni += "WHERE SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Arsivlendi_Mi = 1 and SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Urun_Id = " + (int)UrunTipleri.eFaturaKagitsiz + " and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
+                        sorguMetni += "WHERE SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Arsivlendi_Mi = 1 and SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Urun_Id = " + (int)UrunTipleri.eFatura + " and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
                         break;
                     case ListeTipleri.EfaturaGelenListe:
                         sorguMetni += "PI.Id";
@@ -612,7 +612,7 @@ namespace selveLin.Classes
                         sorguMetni += "from eF_Gonderilen_Faturalar as SI ";
                         sorguMetni += "inner join eF_Firma_Musterileri as CST on CST.Id = SI.Firma_Musteri_Id ";
                         sorguMetni += "inner join eF_Adresler AS ADR on ADR.Id = CST.Adres_Id ";
-                        sorguMetni += "WHERE SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Urun_Id = " + (int)UrunTipleri.eArsivFatura + " and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1 and SI.Arsivlendi_Mi = 0" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
+                        sorguMetni += "WHERE SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Urun_Id = " + (int)UrunTipleri.eArsiv + " and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1 and SI.Arsivlendi_Mi = 0" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
                         break;
                     case ListeTipleri.EarsivHataliListe:
                         sorguMetni += "SI.Id";
@@ -652,7 +652,7 @@ namespace selveLin.Classes
                         sorguMetni += "from eF_Gonderilen_Faturalar as SI ";
                         sorguMetni += "inner join eF_Firma_Musterileri as CST on CST.Id = SI.Firma_Musteri_Id ";
                         sorguMetni += "inner join eF_Adresler AS ADR on ADR.Id = CST.Adres_Id ";
-                        sorguMetni += "WHERE SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Urun_Id = " + (int)UrunTipleri.eArsivFatura + " and SI.Gonderilme_Durum_Kodu = " + (int)GonderilmeDurumKodu.Hatali + " and ISNULL(SI.Zarf_Gib_Sonuc_Kodu,0) <> '1200' and SI.Durum_Kodu = 1 and SI.Arsivlendi_Mi = 0" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
+                        sorguMetni += "WHERE SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Urun_Id = " + (int)UrunTipleri.eArsiv + " and SI.Gonderilme_Durum_Kodu = " + (int)GonderilmeDurumKodu.Hatali + " and ISNULL(SI.Zarf_Gib_Sonuc_Kodu,0) <> '1200' and SI.Durum_Kodu = 1 and SI.Arsivlendi_Mi = 0" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
                         break;
                     case ListeTipleri.EarsivGonderilenListeArsiv:
                         sorguMetni += "SI.Id";
@@ -691,7 +691,7 @@ namespace selveLin.Classes
                         sorguMetni += "from eF_Gonderilen_Faturalar as SI ";
                         sorguMetni += "inner join eF_Firma_Musterileri as CST on CST.Id = SI.Firma_Musteri_Id ";
                         sorguMetni += "inner join eF_Adresler AS ADR on ADR.Id = CST.Adres_Id ";
-                        sorguMetni += "WHERE SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Arsivlendi_Mi = 1 and SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Urun_Id = " + (int)UrunTipleri.eArsivFatura + " and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
+                        sorguMetni += "WHERE SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Arsivlendi_Mi = 1 and SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Urun_Id = " + (int)UrunTipleri.eArsiv + " and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
                         break;
                     case ListeTipleri.EmmGonderilenListe:
                         sorguMetni += "SI.Id";
@@ -731,7 +731,7 @@ namespace selveLin.Classes
                         sorguMetni += "from eF_Gonderilen_Faturalar as SI ";
                         sorguMetni += "inner join eF_Firma_Musterileri as CST on CST.Id = SI.Firma_Musteri_Id ";
                         sorguMetni += "inner join eF_Adresler AS ADR on ADR.Id = CST.Adres_Id ";
-                        sorguMetni += "WHERE SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Urun_Id = " + (int)UrunTipleri.eMustahsilMakbuzu + " and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1 and SI.Arsivlendi_Mi = 0" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
+                        sorguMetni += "WHERE SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Urun_Id = " + (int)UrunTipleri.eMM + " and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1 and SI.Arsivlendi_Mi = 0" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
                         break;
                     case ListeTipleri.EmmHataliListe:
                         sorguMetni += "SI.Id";
@@ -771,7 +771,7 @@ namespace selveLin.Classes
                         sorguMetni += "from eF_Gonderilen_Faturalar as SI ";
                         sorguMetni += "inner join eF_Firma_Musterileri as CST on CST.Id = SI.Firma_Musteri_Id ";
                         sorguMetni += "inner join eF_Adresler AS ADR on ADR.Id = CST.Adres_Id ";
-                        sorguMetni += "WHERE SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Urun_Id = " + (int)UrunTipleri.eMustahsilMakbuzu + " and SI.Gonderilme_Durum_Kodu = " + (int)GonderilmeDurumKodu.Hatali + " and ISNULL(SI.Zarf_Gib_Sonuc_Kodu,0) <> '1200' and SI.Durum_Kodu = 1 and SI.Arsivlendi_Mi = 0" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
+                        sorguMetni += "WHERE SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Urun_Id = " + (int)UrunTipleri.eMM + " and SI.Gonderilme_Durum_Kodu = " + (int)GonderilmeDurumKodu.Hatali + " and ISNULL(SI.Zarf_Gib_Sonuc_Kodu,0) <> '1200' and SI.Durum_Kodu = 1 and SI.Arsivlendi_Mi = 0" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
                         break;
                     case ListeTipleri.EmmGonderilenListeArsiv:
                         sorguMetni += "SI.Id";
@@ -809,7 +809,7 @@ namespace selveLin.Classes
                         sorguMetni += "from eF_Gonderilen_Faturalar as SI ";
                         sorguMetni += "inner join eF_Firma_Musterileri as CST on CST.Id = SI.Firma_Musteri_Id ";
                         sorguMetni += "inner join eF_Adresler AS ADR on ADR.Id = CST.Adres_Id ";
-                        sorguMetni += "WHERE SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Arsivlendi_Mi = 1 and SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Urun_Id = " + (int)UrunTipleri.eMustahsilMakbuzu + " and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
+                        sorguMetni += "WHERE SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Arsivlendi_Mi = 1 and SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Urun_Id = " + (int)UrunTipleri.eMM + " and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
                         break;
                     case ListeTipleri.EsmmGonderilenListe:
                         sorguMetni += "SI.Id";
@@ -849,7 +849,7 @@ namespace selveLin.Classes
                         sorguMetni += "from eF_Gonderilen_Faturalar as SI ";
                         sorguMetni += "inner join eF_Firma_Musterileri as CST on CST.Id = SI.Firma_Musteri_Id ";
                         sorguMetni += "inner join eF_Adresler AS ADR on ADR.Id = CST.Adres_Id ";
-                        sorguMetni += "WHERE SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Urun_Id = " + (int)UrunTipleri.eSerbestMeslekMakbuzu + " and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1 and SI.Arsivlendi_Mi = 0" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
+                        sorguMetni += "WHERE SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Urun_Id = " + (int)UrunTipleri.eSMM + " and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1 and SI.Arsivlendi_Mi = 0" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
                         break;
                     case ListeTipleri.EsmmHataliListe:
                         sorguMetni += "SI.Id";
@@ -889,7 +889,7 @@ namespace selveLin.Classes
                         sorguMetni += "from eF_Gonderilen_Faturalar as SI ";
                         sorguMetni += "inner join eF_Firma_Musterileri as CST on CST.Id = SI.Firma_Musteri_Id ";
                         sorguMetni += "inner join eF_Adresler AS ADR on ADR.Id = CST.Adres_Id ";
-                        sorguMetni += "WHERE SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Urun_Id = " + (int)UrunTipleri.eSerbestMeslekMakbuzu + " and SI.Gonderilme_Durum_Kodu = " + (int)GonderilmeDurumKodu.Hatali + " and ISNULL(SI.Zarf_Gib_Sonuc_Kodu,0) <> '1200' and SI.Durum_Kodu = 1 and SI.Arsivlendi_Mi = 0" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
+                        sorguMetni += "WHERE SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Urun_Id = " + (int)UrunTipleri.eSMM + " and SI.Gonderilme_Durum_Kodu = " + (int)GonderilmeDurumKodu.Hatali + " and ISNULL(SI.Zarf_Gib_Sonuc_Kodu,0) <> '1200' and SI.Durum_Kodu = 1 and SI.Arsivlendi_Mi = 0" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
                         break;
                     case ListeTipleri.EsmmGonderilenListeArsiv:
                         sorguMetni += "SI.Id";
@@ -927,7 +927,7 @@ namespace selveLin.Classes
                         sorguMetni += "from eF_Gonderilen_Faturalar as SI ";
                         sorguMetni += "inner join eF_Firma_Musterileri as CST on CST.Id = SI.Firma_Musteri_Id ";
                         sorguMetni += "inner join eF_Adresler AS ADR on ADR.Id = CST.Adres_Id ";
-                        sorguMetni += "WHERE SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Arsivlendi_Mi = 1 and SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Urun_Id = " + (int)UrunTipleri.eSerbestMeslekMakbuzu + " and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
+                        sorguMetni += "WHERE SI.Firma_Id = " + Ayarlar.SessionUser.Firma_Id + " and SI.Arsivlendi_Mi = 1 and SI.Ortam_Tipi = " + (int)Ayarlar.OrtamTipi + " and SI.Urun_Id = " + (int)UrunTipleri.eSMM + " and SI.Gonderilme_Durum_Kodu > 4 and SI.Durum_Kodu = 1" + (seriSorgusu.Length > 0 ? " AND " + seriSorgusu : "") + ") AS Data ";
                         break;
                     case ListeTipleri.EirsaliyeGonderilenListe:
                         sorguMetni += "SI.Id";

@@ -301,7 +301,7 @@ namespace selveLin.Classes
 
     /// <summary>
     /// Product ids as stored in Urun_Id: 1 e-Fatura, 2 e-Arsiv, 3 e-Defter, 4 e-Irsaliye, 5 e-MM,
-    /// 6 e-SMM. The other names are spellings the code uses for the same products.
+    /// 6 e-SMM.
     /// </summary>
     public enum UrunTipleri
     {
@@ -310,20 +310,7 @@ namespace selveLin.Classes
         eDefter = 3,
         eIrsaliye = 4,
         eMM = 5,
-        eSMM = 6,
-        efatura = eFatura,
-        eFaturaKagitsiz = eFatura,
-        earsiv = eArsiv,
-        Earsiv = eArsiv,
-        eArsivFatura = eArsiv,
-        edefter = eDefter,
-        eirsaliye = eIrsaliye,
-        EIrsaliye = eIrsaliye,
-        emm = eMM,
-        eMustahsilMakbuzu = eMM,
-        eMuhtasilMakbuzu = eMM,
-        esmm = eSMM,
-        eSerbestMeslekMakbuzu = eSMM
+        eSMM = 6
     }
 
     /// <summary>
@@ -349,9 +336,6 @@ namespace selveLin.Classes
     /// </summary>
     public enum OrtamTipleri
     {
-        // Declared before LiveSystem so that 1.ToString() gives "LiveSystem", the value the login
-        // form selects the environment by.
-        GerçekOrtam = 1,
         LiveSystem = 1,
         TestSystem = 2
     }

@@ -259,7 +259,7 @@ namespace selveLin.Classes
 
                     var sorgu = "";
 
-                    var urunTipi = (int)UrunTipleri.EIrsaliye;
+                    var urunTipi = (int)UrunTipleri.eIrsaliye;
                     var erpBaglantiAyarlari = GenelMethodlar.AktifBaglantiyiGetir(lanraVoEnt, urunTipi, 0).eF_Erp_Baglanti_Ayarlari.FirstOrDefault(x => x.Ayar_Adi == "Erp_Cari_Bilgileri_Cekme_Sorgusu");
                     // With no configured condition, the placeholder and its "K." alias prefix are
                     // replaced by "1 <> '1'", a condition that is never true. This only works if

@@ -133,7 +133,7 @@ namespace selveLin.Forms
             drpUrunTipleri.DisplayMember = "Name";
             // Display names get a hyphen after the first "e", e.g. "eFatura" becomes "e-Fatura".
             // Every UrunTipleri name must contain a lower-case "e" for this to work.
-            drpUrunTipleri.DataSource = Enum.GetValues(typeof(UrunTipleri)).Cast<UrunTipleri>().Distinct().Select(x => new { Id = (int)x, Name = ReplaceFirstOccurrence(x.ToString(), "e", "e-") }).CopyToDataTable();
+            drpUrunTipleri.DataSource = Enum.GetValues(typeof(UrunTipleri)).Cast<UrunTipleri>().Select(x => new { Id = (int)x, Name = ReplaceFirstOccurrence(x.ToString(), "e", "e-") }).CopyToDataTable();
             drpUrunTipleri.SelectedValue = null;
         }
 
@@ -1086,7 +1086,7 @@ namespace selveLin.Forms
                                             ErpBaglantiAyariEkle(entities, frm, kurulumTarihi, "Erp_Sql_Uyari_Kosulu", "len(TelefonNumarasi) > 20 or len(FaksNumarasi) > 20");
                                             ErpBaglantiAyariEkle(entities, frm, kurulumTarihi, "Erp_Sql_Uyari_Mesaji", "#FaturaNumarasi# nolu faturanın carisinin, telefon veya faks numarası, 20 karakterden uzun olamaz!");
                                         }
-                                        else if (urunId == (int)UrunTipleri.eMuhtasilMakbuzu)
+                                        else if (urunId == (int)UrunTipleri.eMM)
                                         {
                                             ErpBaglantiAyariEkle(entities, frm, kurulumTarihi, "eBelge_Sorgusu", eMmTableName.Trim().Length > 0 ? eMmTableName.Trim() : null);
                                             ErpBaglantiAyariEkle(entities, frm, kurulumTarihi, "eBelge_Header_Sorgusu", eMmDataSet.Trim().Length > 0 ? eMmDataSet.Trim() : null);
@@ -1142,7 +1142,7 @@ namespace selveLin.Forms
                                             ErpBaglantiAyariEkle(entities, frm, kurulumTarihi, "Erp_Sql_Uyari_Kosulu", "len(TelefonNumarasi) > 20 or len(FaksNumarasi) > 20");
                                             ErpBaglantiAyariEkle(entities, frm, kurulumTarihi, "Erp_Sql_Uyari_Mesaji", "#FaturaNumarasi# nolu faturanın carisinin, telefon veya faks numarası, 20 karakterden uzun olamaz!");
                                         }
-                                        else if (urunId == (int)UrunTipleri.eSerbestMeslekMakbuzu)
+                                        else if (urunId == (int)UrunTipleri.eSMM)
                                         {
                                             ErpBaglantiAyariEkle(entities, frm, kurulumTarihi, "eBelge_Sorgusu", eSmmTableName.Trim().Length > 0 ? eSmmTableName.Trim() : null);
                                             ErpBaglantiAyariEkle(entities, frm, kurulumTarihi, "eBelge_Header_Sorgusu", eSmmDataSet.Trim().Length > 0 ? eSmmDataSet.Trim() : null);
@@ -1258,7 +1258,7 @@ namespace selveLin.Forms
                                         }
 
                                         // Every product except the e-ledger gets series.
-                                        if (urunId == (int)UrunTipleri.eFatura || urunId == (int)UrunTipleri.eArsiv || urunId == (int)UrunTipleri.eIrsaliye || urunId == (int)UrunTipleri.eMuhtasilMakbuzu || urunId == (int)UrunTipleri.eSerbestMeslekMakbuzu)
+                                        if (urunId == (int)UrunTipleri.eFatura || urunId == (int)UrunTipleri.eArsiv || urunId == (int)UrunTipleri.eIrsaliye || urunId == (int)UrunTipleri.eMM || urunId == (int)UrunTipleri.eSMM)
                                         {
                                             string urunKodu = "";
                                             if (urunId == (int)UrunTipleri.eFatura)
@@ -1273,11 +1273,11 @@ namespace selveLin.Forms
                                             {
                                                 urunKodu = "KI";
                                             }
-                                            else if (urunId == (int)UrunTipleri.eMuhtasilMakbuzu)
+                                            else if (urunId == (int)UrunTipleri.eMM)
                                             {
                                                 urunKodu = "KM";
                                             }
-                                            else if (urunId == (int)UrunTipleri.eSerbestMeslekMakbuzu)
+                                            else if (urunId == (int)UrunTipleri.eSMM)
                                             {
                                                 urunKodu = "KS";
                                             }
@@ -1312,7 +1312,7 @@ namespace selveLin.Forms
                                         // Default designs are added only for e-invoice, e-archive,
                                         // e-despatch and producer receipt. The freelance receipt
                                         // and the e-ledger get none.
-                                        if (urunId == (int)UrunTipleri.eFatura || urunId == (int)UrunTipleri.eArsiv || urunId == (int)UrunTipleri.eIrsaliye || urunId == (int)UrunTipleri.eMuhtasilMakbuzu)
+                                        if (urunId == (int)UrunTipleri.eFatura || urunId == (int)UrunTipleri.eArsiv || urunId == (int)UrunTipleri.eIrsaliye || urunId == (int)UrunTipleri.eMM)
                                         {
                                             string dizaynAdi = "";
                                             if (urunId == (int)UrunTipleri.eFatura)
@@ -1327,7 +1327,7 @@ namespace selveLin.Forms
                                             {
                                                 dizaynAdi = "eirsaliye";
                                             }
-                                            else if (urunId == (int)UrunTipleri.eMuhtasilMakbuzu)
+                                            else if (urunId == (int)UrunTipleri.eMM)
                                             {
                                                 dizaynAdi = "emustahsilmakbuzu";
                                             }

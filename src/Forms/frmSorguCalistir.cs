@@ -128,8 +128,8 @@ namespace selveLin.Forms
                         UrunTipleri selectedUrun = (UrunTipleri)drpEdocumentTypes.SelectedValue;
                         // A product outside this chain gets an empty code, so its placeholder is
                         // removed rather than filled.
-                        string firmaKodu = selectedUrun == UrunTipleri.efatura ? Ayarlar.EfaturaFirmaKodu : selectedUrun == UrunTipleri.earsiv ? Ayarlar.EarsivFirmaKodu : selectedUrun == UrunTipleri.edefter ? Ayarlar.EdefterFirmaKodu : selectedUrun == UrunTipleri.eirsaliye ? Ayarlar.EirsaliyeFirmaKodu : selectedUrun == UrunTipleri.emm ? Ayarlar.EmmFirmaKodu : selectedUrun == UrunTipleri.esmm ? Ayarlar.EsmmFirmaKodu : "";
-                        string donemKodu = selectedUrun == UrunTipleri.efatura ? Ayarlar.EfaturaDonemKodu : selectedUrun == UrunTipleri.earsiv ? Ayarlar.EarsivDonemKodu : selectedUrun == UrunTipleri.edefter ? Ayarlar.EdefterDonemKodu : selectedUrun == UrunTipleri.eirsaliye ? Ayarlar.EirsaliyeDonemKodu : selectedUrun == UrunTipleri.emm ? Ayarlar.EmmDonemKodu : selectedUrun == UrunTipleri.esmm ? Ayarlar.EsmmDonemKodu : "";
+                        string firmaKodu = selectedUrun == UrunTipleri.eFatura ? Ayarlar.EfaturaFirmaKodu : selectedUrun == UrunTipleri.eArsiv ? Ayarlar.EarsivFirmaKodu : selectedUrun == UrunTipleri.eDefter ? Ayarlar.EdefterFirmaKodu : selectedUrun == UrunTipleri.eIrsaliye ? Ayarlar.EirsaliyeFirmaKodu : selectedUrun == UrunTipleri.eMM ? Ayarlar.EmmFirmaKodu : selectedUrun == UrunTipleri.eSMM ? Ayarlar.EsmmFirmaKodu : "";
+                        string donemKodu = selectedUrun == UrunTipleri.eFatura ? Ayarlar.EfaturaDonemKodu : selectedUrun == UrunTipleri.eArsiv ? Ayarlar.EarsivDonemKodu : selectedUrun == UrunTipleri.eDefter ? Ayarlar.EdefterDonemKodu : selectedUrun == UrunTipleri.eIrsaliye ? Ayarlar.EirsaliyeDonemKodu : selectedUrun == UrunTipleri.eMM ? Ayarlar.EmmDonemKodu : selectedUrun == UrunTipleri.eSMM ? Ayarlar.EsmmDonemKodu : "";
                         // Replacement is exact and case-sensitive. For example,
                         // "TBL_#FirmaKodu#_#DonemKodu#" with codes "001" and "01" becomes
                         // "TBL_001_01".
@@ -140,27 +140,27 @@ namespace selveLin.Forms
                         string connectionString = "";
                         switch (selectedUrun)
                         {
-                            case UrunTipleri.efatura:
+                            case UrunTipleri.eFatura:
                                 provider = Ayarlar.EfaturaErpBaglantiTipi;
                                 connectionString = Ayarlar.ErpEfaturaSQLConnectionString();
                                 break;
-                            case UrunTipleri.earsiv:
+                            case UrunTipleri.eArsiv:
                                 provider = Ayarlar.EarsivErpBaglantiTipi;
                                 connectionString = Ayarlar.ErpEarsivSQLConnectionString();
                                 break;
-                            case UrunTipleri.edefter:
+                            case UrunTipleri.eDefter:
                                 provider = Ayarlar.EdefterErpBaglantiTipi;
                                 connectionString = Ayarlar.ErpEdefterSQLConnectionString();
                                 break;
-                            case UrunTipleri.eirsaliye:
+                            case UrunTipleri.eIrsaliye:
                                 provider = Ayarlar.EirsaliyeErpBaglantiTipi;
                                 connectionString = Ayarlar.ErpEirsaliyeSQLConnectionString();
                                 break;
-                            case UrunTipleri.emm:
+                            case UrunTipleri.eMM:
                                 provider = Ayarlar.EmmErpBaglantiTipi;
                                 connectionString = Ayarlar.ErpEmmSQLConnectionString();
                                 break;
-                            case UrunTipleri.esmm:
+                            case UrunTipleri.eSMM:
                                 provider = Ayarlar.EsmmErpBaglantiTipi;
                                 connectionString = Ayarlar.ErpEsmmSQLConnectionString();
                                 break;
@@ -172,7 +172,7 @@ namespace selveLin.Forms
                         {
                             // Only e-fatura, e-arşiv and e-defter have a DSN driver setting. The
                             // other products add an empty part before the ";".
-                            string dsnDriver = selectedUrun == UrunTipleri.efatura ? Ayarlar.EfaturaDsnDriver : selectedUrun == UrunTipleri.earsiv ? Ayarlar.EarsivDsnDriver : selectedUrun == UrunTipleri.edefter ? Ayarlar.EdefterDsnDriver : "";
+                            string dsnDriver = selectedUrun == UrunTipleri.eFatura ? Ayarlar.EfaturaDsnDriver : selectedUrun == UrunTipleri.eArsiv ? Ayarlar.EarsivDsnDriver : selectedUrun == UrunTipleri.eDefter ? Ayarlar.EdefterDsnDriver : "";
                             dbCon = new OdbcConnection(dsnDriver + ";" + connectionString);
                             dbCon.Open();
                             var connection = dbCon;

@@ -302,7 +302,7 @@ namespace selveLin.Forms
                     rpvEirsaliye.SelectedPage = pvpEirsaliyeParametreleri1;
                     tsEirsaliyeSeriTakibiErpdenAlinsin.Enabled = false;
                 }
-                else if ((int)drpUrunTipleri.SelectedValue == (int)UrunTipleri.eMustahsilMakbuzu)
+                else if ((int)drpUrunTipleri.SelectedValue == (int)UrunTipleri.eMM)
                 {
                     foreach (var item in rpvEmm.Pages)
                     {
