@@ -282,7 +282,6 @@ namespace selveLin.Classes
         {
             DataTable dt = GenelMethodlar.FaturaSablonuOlustur();
             dt.Columns.Add("XmlDosyaYolu", typeof(string));
-            dt.Columns.Add("BelgeDurumAciklamasi", typeof(string));
             dt.Columns.Add("IptalEdilmisMi", typeof(bool));
             return dt;
         }
