@@ -160,12 +160,12 @@ namespace selveLin.Tools
                     break;
                 #region Fatura
                 case ListeTipleri.FaturaGonderilenListe:
-                    // In every document list, OkunduMu is the constant false. The stored read flag
-                    // appears only in the incoming lists, under the separate name OkunduMuu.
+                    // In every document list, Secili (the selection checkbox) starts false. The stored
+                    // read flag appears only in the incoming lists, as OkunduMu.
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         BelgeDurumAciklamasi = c["BelgeDurumAciklamasi"] as string,
                         Kaynak = c["Kaynak"] as string,
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
@@ -208,7 +208,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         BelgeDurumAciklamasi = c["BelgeDurumAciklamasi"] as string,
                         Kaynak = c["Kaynak"] as string,
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
@@ -251,7 +251,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         BelgeDurumAciklamasi = c["BelgeDurumAciklamasi"] as string,
                         Kaynak = c["Kaynak"] as string,
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
@@ -294,7 +294,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         BelgeDurumAciklamasi = c["BelgeDurumAciklamasi"] as string,
                         Kaynak = c["Kaynak"] as string,
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
@@ -346,7 +346,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         BelgeDurumAciklamasi = c["BelgeDurumAciklamasi"] as string,
                         Kaynak = c["Kaynak"] as string,
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
@@ -397,7 +397,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         BelgeDurumAciklamasi = c["BelgeDurumAciklamasi"] as string,
                         Kaynak = c["Kaynak"] as string,
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
@@ -446,7 +446,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
                         FaturaTarihi = (DateTime)c["FaturaTarihi"],
                         FaturaNumarasi = c["FaturaNumarasi"] as string,
@@ -483,7 +483,7 @@ namespace selveLin.Tools
                         CevapNotu = c["CevapNotu"] as string,
                         XmlDosyaYolu = c["XmlDosyaYolu"] as string,
                         YazdirilmaSayisi = (int)c["YazdirilmaSayisi"],
-                        OkunduMuu = (bool)c["OkunduMu"],
+                        OkunduMu = (bool)c["OkunduMu"],
                         EklenmeTarihi = (DateTime)c["EklenmeTarihi"],
                         GonderilmeDurumKodu = (int)c["GonderilmeDurumKodu"],
                         XmlDosyaId = c["XmlDosyaId"] != DBNull.Value ? (int?)c["XmlDosyaId"] : null
@@ -493,7 +493,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         XmlDosyaYolu = c["XmlDosyaYolu"] as string,
                         CevapXmlDosyaYolu = c["CevapXmlDosyaYolu"] as string,
                         FaturaNumarasi = c["FaturaNumarasi"] as string,
@@ -514,7 +514,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
                         FaturaTarihi = (DateTime)c["FaturaTarihi"],
                         FaturaNumarasi = c["FaturaNumarasi"] as string,
@@ -549,7 +549,7 @@ namespace selveLin.Tools
                         CevapNotu = c["CevapNotu"] as string,
                         XmlDosyaYolu = c["XmlDosyaYolu"] as string,
                         YazdirilmaSayisi = (int)c["YazdirilmaSayisi"],
-                        OkunduMuu = (bool)c["OkunduMu"],
+                        OkunduMu = (bool)c["OkunduMu"],
                         EklenmeTarihi = (DateTime)c["EklenmeTarihi"],
                         XmlDosyaId = c["XmlDosyaId"] != DBNull.Value ? (int?)c["XmlDosyaId"] : null
                     }).CopyToDataTable();
@@ -558,7 +558,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         BelgeDurumAciklamasi = c["BelgeDurumAciklamasi"] as string,
                         Kaynak = c["Kaynak"] as string,
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
@@ -598,7 +598,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         BelgeDurumAciklamasi = c["BelgeDurumAciklamasi"] as string,
                         Kaynak = c["Kaynak"] as string,
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
@@ -638,7 +638,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         BelgeDurumAciklamasi = c["BelgeDurumAciklamasi"] as string,
                         Kaynak = c["Kaynak"] as string,
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
@@ -676,7 +676,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         BelgeDurumAciklamasi = c["BelgeDurumAciklamasi"] as string,
                         Kaynak = c["Kaynak"] as string,
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
@@ -716,7 +716,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         BelgeDurumAciklamasi = c["BelgeDurumAciklamasi"] as string,
                         Kaynak = c["Kaynak"] as string,
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
@@ -756,7 +756,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         Kaynak = c["Kaynak"] as string,
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
                         FaturaTarihi = (DateTime)c["FaturaTarihi"],
@@ -793,7 +793,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         BelgeDurumAciklamasi = c["BelgeDurumAciklamasi"] as string,
                         Kaynak = c["Kaynak"] as string,
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
@@ -833,7 +833,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         BelgeDurumAciklamasi = c["BelgeDurumAciklamasi"] as string,
                         Kaynak = c["Kaynak"] as string,
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
@@ -873,7 +873,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         Kaynak = c["Kaynak"] as string,
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
                         FaturaTarihi = (DateTime)c["FaturaTarihi"],
@@ -912,7 +912,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         BelgeDurumAciklamasi = c["BelgeDurumAciklamasi"] as string,
                         Kaynak = c["Kaynak"] as string,
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
@@ -953,7 +953,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         BelgeDurumAciklamasi = c["BelgeDurumAciklamasi"] as string,
                         Kaynak = c["Kaynak"] as string,
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
@@ -994,7 +994,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         Kaynak = c["Kaynak"] as string,
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
                         IrsaliyeTarihi = (DateTime)c["IrsaliyeTarihi"],
@@ -1031,7 +1031,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
                         IrsaliyeTarihi = (DateTime)c["IrsaliyeTarihi"],
                         IrsaliyeNumarasi = c["IrsaliyeNumarasi"] as string,
@@ -1060,7 +1060,7 @@ namespace selveLin.Tools
                         XmlDosyaYolu = c["XmlDosyaYolu"] as string,
                         CevapXmlDosyaYolu = c["CevapXmlDosyaYolu"] as string,
                         CevapKodu = (int)c["CevapKodu"],
-                        OkunduMuu = (bool)c["OkunduMu"],
+                        OkunduMu = (bool)c["OkunduMu"],
                         EklenmeTarihi = (DateTime)c["EklenmeTarihi"],
                         GonderilmeDurumKodu = (int)c["GonderilmeDurumKodu"],
                         XmlDosyaId = c["XmlDosyaId"] != DBNull.Value ? (int?)c["XmlDosyaId"] : null,
@@ -1071,7 +1071,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         IrsaliyeNumarasi = c["IrsaliyeNumarasi"] as string,
                         IrsaliyeTarihi = (DateTime)c["IrsaliyeTarihi"],
                         IrsaliyeTipi = c["IrsaliyeTipi"] as string,
@@ -1091,7 +1091,7 @@ namespace selveLin.Tools
                     result = dtFatura.AsEnumerable().Select(c => new
                     {
                         Id = (int)c["Id"],
-                        OkunduMu = default(bool),
+                        Secili = default(bool),
                         ErpyeAktarildiMi = c["ErpyeAktarildiMi"] as string,
                         IrsaliyeTarihi = (DateTime)c["IrsaliyeTarihi"],
                         IrsaliyeNumarasi = c["IrsaliyeNumarasi"] as string,
@@ -1118,7 +1118,7 @@ namespace selveLin.Tools
                         XmlDosyaYolu = c["XmlDosyaYolu"] as string,
                         CevapXmlDosyaYolu = c["CevapXmlDosyaYolu"] as string,
                         CevapKodu = (int)c["CevapKodu"],
-                        OkunduMuu = (bool)c["OkunduMu"],
+                        OkunduMu = (bool)c["OkunduMu"],
                         EklenmeTarihi = (DateTime)c["EklenmeTarihi"],
                         XmlDosyaId = c["XmlDosyaId"] != DBNull.Value ? (int?)c["XmlDosyaId"] : null,
                         CevapXmlDosyaId = c["CevapXmlDosyaId"] != DBNull.Value ? (int?)c["CevapXmlDosyaId"] : null
