@@ -301,7 +301,7 @@ namespace selveLin.Classes
 
     /// <summary>
     /// Product ids as stored in Urun_Id: 1 e-Fatura, 2 e-Arsiv, 3 e-Defter, 4 e-Irsaliye, 5 e-MM,
-    /// 6 e-SMM. The other names are spellings the code uses for the same products.
+    /// 6 e-SMM.
     /// </summary>
     public enum UrunTipleri
     {
@@ -310,20 +310,7 @@ namespace selveLin.Classes
         eDefter = 3,
         eIrsaliye = 4,
         eMM = 5,
-        eSMM = 6,
-        efatura = eFatura,
-        eFaturaKagitsiz = eFatura,
-        earsiv = eArsiv,
-        Earsiv = eArsiv,
-        eArsivFatura = eArsiv,
-        edefter = eDefter,
-        eirsaliye = eIrsaliye,
-        EIrsaliye = eIrsaliye,
-        emm = eMM,
-        eMustahsilMakbuzu = eMM,
-        eMuhtasilMakbuzu = eMM,
-        esmm = eSMM,
-        eSerbestMeslekMakbuzu = eSMM
+        eSMM = 6
     }
 
     /// <summary>
@@ -350,8 +337,7 @@ namespace selveLin.Classes
     public enum OrtamTipleri
     {
         LiveSystem = 1,
-        TestSystem = 2,
-        GerçekOrtam = LiveSystem
+        TestSystem = 2
     }
 
     /// <summary>

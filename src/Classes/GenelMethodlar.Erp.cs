@@ -140,7 +140,7 @@ namespace selveLin.Classes
         public static DataTable FaturaSablonuOlustur()
         {
             return SablonOlustur(
-            "BankaAdi", "BayiNumarasi", "BinaAdi", "BinaNumarasi", "CaddeSokak", "DigerOdemeBilgileri", "DovizKuru",
+            "BankaAdi", "BayiNumarasi", "BelgeDurumAciklamasi", "BinaAdi", "BinaNumarasi", "CaddeSokak", "DigerOdemeBilgileri", "DovizKuru",
             "Eposta", "ErpBelgeNumarasi", "ErpFaturaId", "ErpdenFirmaSubeBilgisiCekilecekMi",
             "ErpdenSubeBilgisiCekilecekMi", "ErpdenVergilerCekilecekMi", "Etiket", "EtiketOlusturulmaTarihi",
             "EttnNumarasi", "FaksNumarasi", "FaturaKodList", "FaturaNumarasi", "FaturaProfili", "FaturaTarihi",
@@ -154,7 +154,7 @@ namespace selveLin.Classes
             "OzelMatrahTutar", "ParaBirimi", "PasaportNumarasi", "PasaportTarihi", "PostaKodu",
             "SaticiMusteriNumarasi", "Secili", "Sehir", "SigortaTutari", "SiparisNumarasi", "SiparisTarihi",
             "TelefonNumarasi", "ToplamArttirim", "ToplamIskonto", "ToplamOtv", "ToplamTevkifat", "ToplamVergi",
-            "TransferTipi", "Ulke", "Uyruk", "VadeTarihi", "VergiDahilToplamTutar", "VergiDairesi",
+            "TransferTipi", "Ulke", "UlkeAdi", "UlkeKodu", "Uyruk", "VadeTarihi", "VergiDahilToplamTutar", "VergiDairesi",
             "VergiIstisnaMuafiyetKodu", "VknTckn", "XsltDizaynDosyaYolu");
         }
 
@@ -170,7 +170,7 @@ namespace selveLin.Classes
             "FaturaAltiIskontoOrani3", "FaturaAltiIskontoOrani4", "FaturaAltiIskontoOrani5",
             "FaturaAltiIskontoOrani6", "FaturaAltiIskontoTutari1", "FaturaAltiIskontoTutari2",
             "FaturaAltiIskontoTutari3", "FaturaAltiIskontoTutari4", "FaturaAltiIskontoTutari5",
-            "FaturaAltiIskontoTutari6", "FaturaNumarasi", "GonderilmeSekli", "GtipNumarasi", "HksKunyeNumarasi",
+            "FaturaAltiIskontoTutari6", "FaturaNumarasi", "GonderilmeSekli", "GtipNumarasi", "HksKunyeNumarasi", "Id",
             "IrsaliyeNumarasi", "IrsaliyeTarihi", "IskontoNedeni", "IskontoOrani1", "IskontoOrani2", "IskontoOrani3",
             "IskontoOrani4", "IskontoOrani5", "IskontoOrani6", "IskontoTutari1", "IskontoTutari2", "IskontoTutari3",
             "IskontoTutari4", "IskontoTutari5", "IskontoTutari6", "KapAdet", "KapNumarasi", "MalHizmetAdi",
@@ -190,7 +190,7 @@ namespace selveLin.Classes
         public static DataTable IrsaliyeSablonuOlustur()
         {
             return SablonOlustur(
-            "BayiNumarasi_A", "BinaAdi_A", "BinaAdi_AA", "BinaAdi_AS", "BinaAdi_IBA", "BinaNumarasi_A",
+            "BayiNumarasi_A", "BelgeDurumAciklamasi", "BinaAdi_A", "BinaAdi_AA", "BinaAdi_AS", "BinaAdi_IBA", "BinaNumarasi_A",
             "BinaNumarasi_AA", "BinaNumarasi_AS", "BinaNumarasi_IBA", "CaddeSokak_A", "CaddeSokak_AA",
             "CaddeSokak_AS", "CaddeSokak_IBA", "DovizKuru", "Eposta_A", "Eposta_AA", "Eposta_AS", "Eposta_IBA",
             "ErpBelgeNumarasi", "ErpIrsaliyeId", "EtiketOlusturulmaTarihi_A", "Etiket_A", "FaksNumarasi_A",
@@ -203,7 +203,7 @@ namespace selveLin.Classes
             "PostaKodu_IBA", "SaticiMusteriNumarasi", "Secili", "Sehir_A", "Sehir_AA", "Sehir_AS", "Sehir_IBA",
             "SiparisNumarasi", "SiparisTarihi", "SubeNumarasi_A", "SurucuAdiSoyadi", "SurucuTckn", "SurucuUnvan",
             "TasiyiciAracDorsePlaka", "TasiyiciAracPlaka", "TelefonNumarasi_A", "TelefonNumarasi_AA",
-            "TelefonNumarasi_AS", "TelefonNumarasi_IBA", "Unvan_A", "Unvan_AA", "Unvan_AS", "Unvan_IBA",
+            "TelefonNumarasi_AS", "TelefonNumarasi_IBA", "UlkeAdi_A", "UlkeKodu_A", "Unvan_A", "Unvan_AA", "Unvan_AS", "Unvan_IBA",
             "VergiDairesi_A", "VergiDairesi_AA", "VergiDairesi_AS", "VergiDairesi_IBA", "VknTckn_A", "VknTckn_AA",
             "VknTckn_AS", "VknTckn_IBA");
         }
@@ -215,7 +215,7 @@ namespace selveLin.Classes
         {
             return SablonOlustur(
             "AliciSatirAciklamasi", "BirimFiyat", "BirimKodu", "ErpIrsaliyeId", "ErpIrsaliyeKalemSayisi",
-            "HksKunyeNumarasi", "IrsaliyeNumarasi", "IrsaliyeTarihi", "MalHizmetAdi", "MalHizmetMiktar",
+            "HksKunyeNumarasi", "Id", "IrsaliyeID", "IrsaliyeNumarasi", "IrsaliyeTarihi", "MalHizmetAdi", "MalHizmetMiktar",
             "MalHizmetTutari", "SaticiSatirAciklamasi", "SatirAciklamasi", "SatirDovizKuru", "SatirNotu",
             "UreticiSatirAciklamasi");
         }

@@ -365,6 +365,8 @@ CREATE TABLE [dbo].[eF_Gelen_Faturalar] (
     [Para_Birimi] nvarchar(max) NULL,
     [Vergi_Haric_Tutar] decimal(18,2) NOT NULL DEFAULT 0,
     [Vergi_Tutari] decimal(18,2) NOT NULL DEFAULT 0,
+    [Vergi_Dahil_Tutar] decimal(18,2) NOT NULL DEFAULT 0,
+    [Cevap_Xml_Dosya_Yolu] nvarchar(max) NULL,
     [Firma_Musteri_Id] int NULL,
     CONSTRAINT [FK_eF_Gelen_Faturalar_Firma_Id] FOREIGN KEY ([Firma_Id]) REFERENCES [dbo].[eF_Firmalar] ([Id]),
     CONSTRAINT [FK_eF_Gelen_Faturalar_Firma_Musteri_Id] FOREIGN KEY ([Firma_Musteri_Id]) REFERENCES [dbo].[eF_Firma_Musterileri] ([Id]),
@@ -374,6 +376,7 @@ GO
 
 CREATE TABLE [dbo].[eF_Gelen_Irsaliyeler] (
     [Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Arsivlendi_Mi] bit NOT NULL DEFAULT 0,
     [Bina_Adi_AA] nvarchar(max) NULL,
     [Bina_Adi_AS] nvarchar(max) NULL,
     [Bina_Adi_IBA] nvarchar(max) NULL,
@@ -441,6 +444,7 @@ CREATE TABLE [dbo].[eF_Gelen_Irsaliyeler] (
     [Vkn_Tckn_IBA] nvarchar(max) NULL,
     [Xml_Dosya_Id] int NULL,
     [Xml_Dosya_Yolu] nvarchar(max) NULL,
+    [Yazdirilma_Sayisi] int NOT NULL DEFAULT 0,
     [Zarf_Eklenme_Tarihi] datetime NOT NULL,
     [Zarf_Gib_Sonuc_Aciklamasi] nvarchar(max) NULL,
     [Zarf_Gib_Sonuc_Kodu] nvarchar(max) NULL,
@@ -522,6 +526,7 @@ GO
 
 CREATE TABLE [dbo].[eF_Gonderilen_Irsaliyeler] (
     [Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [Arsivlendi_Mi] bit NOT NULL DEFAULT 0,
     [Alan_Etiket] nvarchar(max) NULL,
     [Bina_Adi_AA] nvarchar(max) NULL,
     [Bina_Adi_AS] nvarchar(max) NULL,
@@ -593,6 +598,7 @@ CREATE TABLE [dbo].[eF_Gonderilen_Irsaliyeler] (
     [Vkn_Tckn_IBA] nvarchar(max) NULL,
     [Xml_Dosya_Id] int NULL,
     [Xml_Dosya_Yolu] nvarchar(max) NULL,
+    [Yazdirilma_Sayisi] int NOT NULL DEFAULT 0,
     [Zarf_Eklenme_Tarihi] datetime NULL,
     [Zarf_Gib_Sonuc_Aciklamasi] nvarchar(max) NULL,
     [Zarf_Gib_Sonuc_Kodu] nvarchar(max) NULL,
