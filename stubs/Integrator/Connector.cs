@@ -218,9 +218,9 @@ class Connector
         Belge irsaliye = null;
         if (tur == "IRSALIYE_YANITI" && b.YanitVerilenEttn != null)
         {
-            // The receipt advice names the despatch by its number; the despatch is the one its
-            // receiver (the sender of this answer) got from the answer's receiver.
-            irsaliye = store.Belgeler(x => x.Tur == "IRSALIYE" && x.BelgeNo == b.YanitVerilenEttn && x.Vkn == b.AliciVkn && x.AliciVkn == vkn).LastOrDefault();
+            // The receipt advice names the despatch by its number or its ETTN; the despatch is the
+            // one its receiver (the sender of this answer) got from the answer's receiver.
+            irsaliye = store.Belgeler(x => x.Tur == "IRSALIYE" && (x.BelgeNo == b.YanitVerilenEttn || string.Equals(x.Ettn, b.YanitVerilenEttn, StringComparison.OrdinalIgnoreCase)) && x.Vkn == b.AliciVkn && x.AliciVkn == vkn).LastOrDefault();
             b.YanitVerilenEttn = irsaliye?.Ettn;
         }
         Belge fatura = null;
