@@ -159,6 +159,13 @@ class Connector
             case "kayitliKullaniciListeleExtended":
                 cevap.Add(E("return", KayitliKullaniciZip(istek.Deger("urun"))));
                 break;
+            case "kontorBilgisiGetir":
+                {
+                    // Remaining credits: those bought less one for each document the company sent.
+                    var f = store.FirmaBul(vkn) ?? throw new SoapFault("Bu VKN/TCKN ile kayıtlı firma bulunamadı: " + vkn);
+                    cevap.Add(E("return", f.kontor - store.Belgeler(b => b.Vkn == vkn).Count));
+                }
+                break;
             case "wsKullanicisiKaydet":
                 {
                     if (store.FirmaBul(vkn) == null) throw new SoapFault("Bu VKN/TCKN ile kayıtlı firma bulunamadı: " + vkn);

@@ -4,6 +4,7 @@
 //                   (wsKullanicisiKaydet adds the web service users it creates to this file)
 //   companies.json  the companies it knows (company look-up, sender/receiver labels, incoming documents):
 //                   [{"vkn":"..","unvani":"..","vergiDairesi":"..","sehir":"..", ...address fields...,
+//                     "kontor":1000 (credits bought),
 //                     "etiketler":[{"etiket":"urn:mail:..","tip":"PK|GB|IRPK|IRGB","aktif":1}]}]
 //   users.json      registered e-document users (registered-user list download):
 //                   [{"vkn":"..","unvan":"..","tip":"OZEL|KAMU","kayitZamani":"yyyyMMddHHmmss",
@@ -52,6 +53,8 @@ class Firma
     public string fax { get; set; }
     public string eposta { get; set; }
     public string webSitesiUrl { get; set; }
+    /// <summary>Credits bought; each document the company sends uses one (kontorBilgisiGetir).</summary>
+    public int kontor { get; set; }
     public string mersisNo { get; set; }
     public string sicilNo { get; set; }
     public List<Etiket> etiketler { get; set; } = new();
