@@ -159,6 +159,13 @@ class Connector
             case "kayitliKullaniciListeleExtended":
                 cevap.Add(E("return", KayitliKullaniciZip(istek.Deger("urun"))));
                 break;
+            case "kontorBilgisiGetir":
+                {
+                    // Remaining credits: those bought less one for each document the company sent.
+                    var f = store.FirmaBul(vkn) ?? throw new SoapFault("Bu VKN/TCKN ile kayıtlı firma bulunamadı: " + vkn);
+                    cevap.Add(E("return", f.kontor - store.Belgeler(b => b.Vkn == vkn).Count));
+                }
+                break;
             case "wsKullanicisiKaydet":
                 {
                     if (store.FirmaBul(vkn) == null) throw new SoapFault("Bu VKN/TCKN ile kayıtlı firma bulunamadı: " + vkn);
@@ -218,9 +225,9 @@ class Connector
         Belge irsaliye = null;
         if (tur == "IRSALIYE_YANITI" && b.YanitVerilenEttn != null)
         {
-            // The receipt advice names the despatch by its number; the despatch is the one its
-            // receiver (the sender of this answer) got from the answer's receiver.
-            irsaliye = store.Belgeler(x => x.Tur == "IRSALIYE" && x.BelgeNo == b.YanitVerilenEttn && x.Vkn == b.AliciVkn && x.AliciVkn == vkn).LastOrDefault();
+            // The receipt advice names the despatch by its number or its ETTN; the despatch is the
+            // one its receiver (the sender of this answer) got from the answer's receiver.
+            irsaliye = store.Belgeler(x => x.Tur == "IRSALIYE" && (x.BelgeNo == b.YanitVerilenEttn || string.Equals(x.Ettn, b.YanitVerilenEttn, StringComparison.OrdinalIgnoreCase)) && x.Vkn == b.AliciVkn && x.AliciVkn == vkn).LastOrDefault();
             b.YanitVerilenEttn = irsaliye?.Ettn;
         }
         Belge fatura = null;
