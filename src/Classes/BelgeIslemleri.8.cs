@@ -255,7 +255,7 @@ namespace selveLin.Classes
                             }
                         }
 
-                        VergiTipleri bttVergi = GenelMethodlar.vergiTipiListesi.FirstOrDefault(x => x.isDeleted == false && x.kodu == detay["BorsaTescilUcretVergiKodu"].ToString());
+                        VergiTipleri bttVergi = GenelMethodlar.vergiTipiListesi.FirstOrDefault(x => x.isDeleted == false && x.kodu == detay["BorsaTescilUcretKodu"].ToString());
 
                         if (bttVergi != null)
                         {
@@ -275,7 +275,7 @@ namespace selveLin.Classes
                             }
                         }
 
-                        VergiTipleri meraVergi = GenelMethodlar.vergiTipiListesi.FirstOrDefault(x => x.isDeleted == false && x.kodu == detay["MeraFonuVergiKodu"].ToString());
+                        VergiTipleri meraVergi = GenelMethodlar.vergiTipiListesi.FirstOrDefault(x => x.isDeleted == false && x.kodu == detay["MeraFonuKodu"].ToString());
 
                         if (meraVergi != null)
                         {
@@ -293,7 +293,7 @@ namespace selveLin.Classes
                             }
                         }
 
-                        VergiTipleri oivVergi = GenelMethodlar.vergiTipiListesi.FirstOrDefault(x => x.isDeleted == false && x.kodu == detay["OivVergiKodu"].ToString());
+                        VergiTipleri oivVergi = GenelMethodlar.vergiTipiListesi.FirstOrDefault(x => x.isDeleted == false && x.kodu == detay["OivKodu"].ToString());
 
                         if (oivVergi != null)
                         {
