@@ -72,13 +72,13 @@ GO
 select CL.CODE as CariKodu, CL.DEFINITION_ as CariUnvani, CL.TAXNR as VknTckn, case when #ErpCariEfaturaMukellefiMiKosulu# then 'EVET' else 'HAYIR' end as eFaturaMukellefiMi from LG_#FirmaKodu#_CLCARD CL where CL.TAXNR is not null and CL.TAXNR <> ''
 GO
 -- 21 Erp cari kart listesi sorgusu (e-Fatura)
-CL.LOGICALREF as Id, CL.TAXNR as VknTckn, CL.CODE as CariKod, CL.DEFINITION_ as Unvan, E.Etiket as Etiket, case when #ErpCariEfaturaMukellefiMiKosulu# then 'EVET' else 'HAYIR' end as eFaturaMukellefiMi, E.Kayit_Tarihi as KayitTarihi, E.Fatura_Profili as FaturaProfili from LG_#FirmaKodu#_CLCARD CL left join Erp_eFatura_Carileri E on E.Cari_Kodu = CL.CODE
+CL.LOGICALREF as Id, CL.TAXNR as VknTckn, CL.CODE as CariKod, CL.DEFINITION_ as Unvan, E.Etiket as Etiket, case when #ErpCariEfaturaMukellefiMiKosulu# then 'EVET' else 'HAYIR' end as eFaturaMukellefiMi, E.Kayit_Tarihi as KayitTarihi, E.Fatura_Profili as FaturaProfili from LG_#FirmaKodu#_CLCARD CL left join Erp_eFatura_Carileri E on E.Cari_Kodu = CL.CODE) AS Data
 GO
 -- 22 Erp cari bilgileri çekme sorgusu (e-İrsaliye)
 select CL.CODE as CariKodu, CL.DEFINITION_ as CariUnvani, CL.TAXNR as VknTckn, case when #ErpCariEirsaliyeMukellefiMiKosulu# then 'EVET' else 'HAYIR' end as eIrsaliyeMukellefiMi from LG_#FirmaKodu#_CLCARD CL where CL.TAXNR is not null and CL.TAXNR <> ''
 GO
 -- 23 Erp cari kart listesi sorgusu (e-İrsaliye)
-CL.LOGICALREF as Id, CL.TAXNR as VknTckn, CL.CODE as CariKod, CL.DEFINITION_ as Unvan, E.Etiket as Etiket, case when #ErpCariEirsaliyeMukellefiMiKosulu# then 'EVET' else 'HAYIR' end as eIrsaliyeMukellefiMi, E.Kayit_Tarihi as KayitTarihi from LG_#FirmaKodu#_CLCARD CL left join Erp_eIrsaliye_Carileri E on E.Cari_Kodu = CL.CODE
+CL.LOGICALREF as Id, CL.TAXNR as VknTckn, CL.CODE as CariKod, CL.DEFINITION_ as Unvan, E.Etiket as Etiket, case when #ErpCariEirsaliyeMukellefiMiKosulu# then 'EVET' else 'HAYIR' end as eIrsaliyeMukellefiMi, E.Kayit_Tarihi as KayitTarihi from LG_#FirmaKodu#_CLCARD CL left join Erp_eIrsaliye_Carileri E on E.Cari_Kodu = CL.CODE) AS Data
 GO
 -- 24 Erp fatura numarası çekme sorgusu
 select FICHENO from LG_#FirmaKodu#_#DonemKodu#_INVOICE where LOGICALREF = #ErpFaturaId#
