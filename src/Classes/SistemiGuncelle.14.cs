@@ -171,10 +171,10 @@ namespace selveLin.Classes
                     var eFaturaCariBilgileriListesi = mukellefler.AsEnumerable().Join(mevcutCariler.AsEnumerable(), R1 => R1["Vkn_Tckn"], R2 => R2["VknTckn"],
                             (R1, R2) => new
                             {
-                                VknTckn = R1["Vkn_Tckn"],
-                                EtiketAdi = R1["Etiket"],
-                                EtiketKayitTarihi = R1["Kayit_Tarihi"],
-                                EtiketOlusturulmaTarihi = R1["Etiket_Olusturulma_Tarihi"]
+                                Vkn_Tckn = R1["Vkn_Tckn"],
+                                Etiket = R1["Etiket"],
+                                Kayit_Tarihi = R1["Kayit_Tarihi"],
+                                Etiket_Olusturulma_Tarihi = R1["Etiket_Olusturulma_Tarihi"]
                             }
                         ).CopyToDataTable();
 
@@ -286,10 +286,10 @@ namespace selveLin.Classes
                     var eIrsaliyeCariBilgileriListesi = mukellefler.AsEnumerable().Join(mevcutCariler.AsEnumerable(), R1 => R1["Vkn_Tckn"], R2 => R2["VknTckn"],
                                 (R1, R2) => new
                                 {
-                                    VknTckn = R1["Vkn_Tckn"],
-                                    EtiketAdi = R1["Etiket"],
-                                    EtiketKayitTarihi = R1["Kayit_Tarihi"],
-                                    EtiketOlusturulmaTarihi = R1["Etiket_Olusturulma_Tarihi"]
+                                    Vkn_Tckn = R1["Vkn_Tckn"],
+                                    Etiket = R1["Etiket"],
+                                    Kayit_Tarihi = R1["Kayit_Tarihi"],
+                                    Etiket_Olusturulma_Tarihi = R1["Etiket_Olusturulma_Tarihi"]
                                 }
                             ).CopyToDataTable();
 
