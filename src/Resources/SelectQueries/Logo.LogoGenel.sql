@@ -27,10 +27,10 @@ select ST.LOGICALREF as ErpIrsaliyeId, ST.FICHENO as IrsaliyeNumarasi, ST.DATE_ 
 select SL.STFICHEREF as ErpIrsaliyeId, SL.STFICHELNNO as SiraNo, IT.CODE as UrunKodu, IT.NAME as UrunAdi, SL.AMOUNT as Miktar, UN.CODE as OlcuBirimi, SL.PRICE as BirimFiyat, SL.TOTAL as Tutar from LG_#FirmaKodu#_#DonemKodu#_STLINE SL inner join LG_#FirmaKodu#_ITEMS IT on IT.LOGICALREF = SL.STOCKREF left join LG_#FirmaKodu#_UNITSETL UN on UN.LOGICALREF = SL.UOMREF where SL.STFICHEREF > 0 and SL.LINETYPE = 0
 GO
 -- 6 Erp cari kart güncelleme (bir kayıt eşleşiyorsa)
-update Erp_eFatura_Carileri set Etiket = '#Etiket#', Kayit_Tarihi = '#KayitTarihi#', Etiket_Olusturulma_Tarihi = '#EtiketOlusturulmaTarihi#' where Cari_Kodu = '#CariKodu#' and Vkn_Tckn = '#VknTckn#'
+update Erp_eFatura_Carileri set Etiket = '#Etiket#' where Vkn_Tckn = '#VknTckn#'
 GO
 -- 7 Erp cari kart güncelleme (birden fazla kayıt eşleşiyorsa)
-update Erp_eFatura_Carileri set Etiket = '#Etiket#', Kayit_Tarihi = '#KayitTarihi#', Etiket_Olusturulma_Tarihi = '#EtiketOlusturulmaTarihi#' where Vkn_Tckn = '#VknTckn#'
+update Erp_eFatura_Carileri set Etiket = '#Etiket#' where Vkn_Tckn = '#VknTckn#'
 GO
 -- 8 İhracat ve yolcu beraber carilerinin e-Fatura olarak işaretlenmesi
 
