@@ -100,7 +100,7 @@ namespace selveLin.Classes
                         var gonderilenlerMevcutSistem = cs.gidenBelgeleriListelePortal(parametreler);
                         parametreler.kaynak = "1";
                         var gonderilenlerOtomasyon = cs.gidenBelgeleriListelePortal(parametreler);
-                        var gonderilenlerHepsi = gonderilenlerMevcutSistem.Union(gonderilenlerOtomasyon).ToArray();
+                        var gonderilenlerHepsi = (gonderilenlerMevcutSistem ?? new selveLin.eFaturaService.serviceReturnType[0]).Union(gonderilenlerOtomasyon ?? new selveLin.eFaturaService.serviceReturnType[0]).ToArray();
                         gonderilenFaturalar = new selveLin.eFaturaService.gidenBelgeleriListelePortalData[gonderilenlerHepsi.Length];
                         for (int i = 0; i < gonderilenlerHepsi.Length; i++)
                         {
