@@ -52,5 +52,35 @@ namespace selveLin.Tests
                 Assert.Single(db.eF_Gelen_Faturalar.Where(x => x.Ettn_Numarasi == onceki));
             }
         }
+
+        [Fact]
+        public void AnAcceptanceAndARejectionReachTheSenderAndTheirStatusComesBack()
+        {
+            string kabulEttn = Gonder("GLN2026000000003"), redEttn = Gonder("GLN2026000000004");
+            new SistemiGuncelle().eFaturaGelenFaturalariGuncelle();
+
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                // What the incoming list's accept / reject buttons run, then the application response list's send.
+                GenelMethodlar.FaturaCevabiOlustur(db, db.eF_Gelen_Faturalar.Where(x => x.Ettn_Numarasi == kabulEttn).ToList(), eFaturaCevapKodlari.KabulEdildi, null, null, out _);
+                GenelMethodlar.FaturaCevabiOlustur(db, db.eF_Gelen_Faturalar.Where(x => x.Ettn_Numarasi == redEttn).ToList(), eFaturaCevapKodlari.Reddedildi, "Fiyat hatalı", null, out _);
+                var red = db.eF_Gelen_Faturalar.Single(x => x.Ettn_Numarasi == redEttn);
+                Assert.Equal((4, 4, "Fiyat hatalı"), (red.Cevap_Kodu, red.Gonderilme_Durum_Kodu, red.Cevap_Notu));
+                var servis = GenelMethodlar.eFaturaServisGetir();
+                foreach (var ettn in new[] { kabulEttn, redEttn })
+                    GenelMethodlar.CevabiGonder(db.eF_Gelen_Faturalar.Single(x => x.Ettn_Numarasi == ettn).Id, db, servis);
+                Assert.Equal(16, red.Gonderilme_Durum_Kodu);
+            }
+
+            new SistemiGuncelle().eFaturaGelenFaturalariGuncelle();
+
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var kabul = db.eF_Gelen_Faturalar.Single(x => x.Ettn_Numarasi == kabulEttn);
+                var red = db.eF_Gelen_Faturalar.Single(x => x.Ettn_Numarasi == redEttn);
+                Assert.Equal((64, 2, "1300"), (kabul.Gonderilme_Durum_Kodu, kabul.Cevap_Kodu, kabul.Cevap_Zarf_Gib_Sonuc_Kodu));
+                Assert.Equal((64, 4, "1300"), (red.Gonderilme_Durum_Kodu, red.Cevap_Kodu, red.Cevap_Zarf_Gib_Sonuc_Kodu));
+            }
+        }
     }
 }

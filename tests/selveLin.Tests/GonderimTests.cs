@@ -89,5 +89,25 @@ namespace selveLin.Tests
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
                 Assert.Equal(64, db.eF_Gonderilen_Faturalar.Single(x => x.Id == id).Gonderilme_Durum_Kodu);
         }
+
+        [Fact]
+        public void ASelfEmploymentReceiptIsCreatedAtTheIntegratorAndMarkedDone()
+        {
+            string ettn = Guid.NewGuid().ToString().ToUpper();
+            int id;
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+                id = Ortam.GidenFatura(db, "SMM2026000000001", ettn, 4, UrunTipleri.eSMM).Id;
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var makbuz = new eArsivVeri { baslik = new baslik { mukellef = new mukellef { vkn = Ortam.Vkn }, hazirlayan = new hazirlayan { vkn = Ortam.Vkn } }, serbestMeslekMakbuz = new serbestMeslekMakbuz { makbuzNo = "SMM2026000000001", ETTN = ettn } };
+                byte[] xml = Encoding.UTF8.GetBytes(new SerbestMeslekMakbuzuDonusturucu().ModeliXmleCevir(makbuz));
+                BelgeleriGonder.eSMMFaturaGonder(db, GenelMethodlar.eSMMServisGetir(), db.eF_Gonderilen_Faturalar.Single(x => x.Id == id), xml);
+            }
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var makbuz = db.eF_Gonderilen_Faturalar.Single(x => x.Id == id);
+                Assert.Equal((64, "Belge başarıyla oluşturuldu"), (makbuz.Gonderilme_Durum_Kodu, makbuz.Fatura_Durum_Aciklamasi));
+            }
+        }
     }
 }
