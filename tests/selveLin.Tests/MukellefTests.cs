@@ -1,4 +1,6 @@
 using System;
+using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
 using selveLin.Classes;
 using selveLin.Tools;
@@ -31,6 +33,66 @@ namespace selveLin.Tests
                 Assert.Equal(("urn:mail:defaultpk@kayitli.com.tr", new DateTime(2020, 1, 15, 10, 30, 0), new DateTime(2020, 1, 15, 10, 30, 0)),
                     (Assert.Single(kayit).Etiket, kayit[0].Kayit_Tarihi, kayit[0].Etiket_Olusturulma_Tarihi.Value));
                 Assert.False(db.eF_eFatura_Kayitli_Kullanicilar.Any(x => x.Vkn_Tckn == "5555555555"));
+            }
+        }
+
+        [Fact]
+        public void TheErpCustomerCardsOfRegisteredTaxpayersGetTheirLabel()
+        {
+            // A small ERP database with two customer cards, one of them a registered taxpayer.
+            string sunucu = "Data Source=127.0.0.1," + Ortam.SqlPort + ";User ID=sa;Password=sa;database=";
+            using (var conn = new SqlConnection(sunucu + "master"))
+            {
+                conn.Open();
+                new SqlCommand("CREATE DATABASE ErpCariDB", conn).ExecuteNonQuery();
+            }
+            using (var conn = new SqlConnection(sunucu + "ErpCariDB"))
+            {
+                conn.Open();
+                new SqlCommand("create table LG_001_CLCARD (LOGICALREF int, CODE nvarchar(50), DEFINITION_ nvarchar(200), TAXNR nvarchar(20)); " +
+                    "insert into LG_001_CLCARD values (1, '120.001', 'Kayıtlı Mükellef A.Ş.', '1111111111'), (2, '120.002', 'Kayıtsız Ltd.', '2222222222')", conn).ExecuteNonQuery();
+            }
+
+            // The Logo connection of e-Fatura as the setup wizard saves it: server, database and the queries of its script by batch.
+            string[] partiler = new StreamReader(typeof(Ayarlar).Assembly.GetManifestResourceStream("selveLin.Resources.SelectQueries.Logo.LogoGenel.sql")).ReadToEnd()
+                .Split(new[] { "GO\r\n" }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Substring(x.IndexOf('\n') + 1).Trim()).ToArray();
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var baglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eFatura, 0);
+                baglanti.Erp_Versiyon = "LogoGenel";
+                foreach (var (ad, deger) in new[] { ("Sunucu_Adresi", "127.0.0.1"), ("Port_Numarasi", Ortam.SqlPort), ("Veritabani_Adi", "ErpCariDB"),
+                    ("Veritabani_Kullanici_Adi", "sa"), ("Veritabani_Kullanici_Sifre", new AESSifreleyici().Encrypt("sa")), ("Firma_Kodu", "001"),
+                    ("Erp_Cari_Bilgileri_Cekme_Sorgusu", partiler[20]), ("Erp_Cari_Kart_Guncelleme_Sorgusu_Bir_Kayit_Eslesiyorsa", partiler[6]),
+                    ("Erp_Cari_Kart_Guncelleme_Sorgusu_Birden_Fazla_Kayit_Eslesiyorsa", partiler[7]), ("Erp_Cari_Efatura_Mukellefi_Mi_Kosulu", partiler[10]) })
+                    baglanti.eF_Erp_Baglanti_Ayarlari.Add(new eF_Erp_Baglanti_Ayarlari { Ayar_Adi = ad, Ayar_Degeri = deger, Guncellenme_Tarihi = DateTime.Now });
+                db.SaveChanges();
+            }
+            try
+            {
+                Ayarlar.UrunErpAyarlariniYukle();
+
+                // What frmErpCariKartlariGuncelle runs for e-Fatura.
+                new SistemiGuncelle { belgeListesiTipi = ListeTipleri.EfaturaErpCariKartListe }.eFaturaErpCariKartlariGuncelle(null);
+
+                using (var conn = new SqlConnection(sunucu + "ErpCariDB"))
+                {
+                    conn.Open();
+                    var oku = new SqlCommand("select Cari_Kodu, Vkn_Tckn, Etiket from Erp_eFatura_Carileri", conn).ExecuteReader();
+                    Assert.True(oku.Read());
+                    Assert.Equal(("120.001", "1111111111", "urn:mail:defaultpk@kayitli.com.tr"), (oku.GetString(0), oku.GetString(1), oku.GetString(2)));
+                    Assert.False(oku.Read());
+                }
+            }
+            finally
+            {
+                using (var db = new Entities(Ayarlar.EntityConnectionString()))
+                {
+                    var baglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eFatura, 0);
+                    baglanti.Erp_Versiyon = null;
+                    db.eF_Erp_Baglanti_Ayarlari.RemoveRange(baglanti.eF_Erp_Baglanti_Ayarlari.ToList());
+                    db.SaveChanges();
+                }
+                Ayarlar.UrunErpAyarlariniYukle();
             }
         }
     }
