@@ -171,7 +171,7 @@ namespace selveLin.Classes
                 if (string.IsNullOrWhiteSpace(fisNo))
                     hatalar.Rows.Add(fisNo, "Yevmiye numarası boş olamaz!");
                 DateTime tarih;
-                if (!DateTime.TryParse(satir["ENTERED_DATE"].ToString(), out tarih))
+                if (!DateTime.TryParse(satir["ENTERED_DATE"].ToString(), out tarih) && !DateTime.TryParseExact(satir["ENTERED_DATE"].ToString(), TarihFormatlari.DateTimeSQLFormatShort, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out tarih))
                     hatalar.Rows.Add(fisNo, "[ " + satir["ENTERED_DATE"] + " ] yevmiye tarihi geçersiz!");
                 if (string.IsNullOrWhiteSpace(satir["ACCOUNT_MAIN_ID"].ToString()))
                     hatalar.Rows.Add(fisNo, "Ana hesap kodu boş olamaz!");
