@@ -189,6 +189,15 @@ class Connector
         if (!string.IsNullOrEmpty(hash) && !string.Equals(hash, hesap, StringComparison.OrdinalIgnoreCase))
             throw new SoapFault("Belge özeti (belgeHash) belgeyle uyuşmuyor");
         string tur = Tur(Istek.Deger(p, "belgeTuru"));
+        if (tur == "EDEFTER_CSV")
+        {
+            // A ledger part (a zip holding the journal CSV) is kept as it came, under its document
+            // number, for a company the integrator holds.
+            if (store.FirmaBul(vkn) == null) throw new SoapFault("Bu VKN/TCKN ile kayıtlı firma bulunamadı: " + vkn);
+            var defter = new Belge { Ettn = Istek.Deger(p, "belgeNo"), BelgeNo = Istek.Deger(p, "belgeNo"), Tur = "EDEFTER", Vkn = vkn, Hash = hesap, Versiyon = Istek.Deger(p, "belgeVersiyon"), Kullanici = istek.Kullanici };
+            if (string.IsNullOrEmpty(defter.Ettn)) throw new SoapFault("belgeNo boş");
+            return store.Ekle(defter, veri).Ettn;
+        }
         if (tur != "FATURA" && tur != "IRSALIYE" && tur != "IRSALIYE_YANITI") throw new SoapFault("Desteklenmeyen belge türü: " + Istek.Deger(p, "belgeTuru"));
         var b = new Belge
         {
