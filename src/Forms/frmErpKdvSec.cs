@@ -25,16 +25,24 @@ namespace selveLin.Forms
         /// shown in the title so the user can tell the questions of one invoice apart.
         /// </summary>
         public frmErpKdvSec(DataTable kdvHesaplari, int indirilecekKdvSirasi)
+            : this(kdvHesaplari, "İndirilecek KDV Hesabı Seç (" + indirilecekKdvSirasi + ". hizmet satırı)", "Hesap Kodu", "KdvAdi", "Hesap Adı")
+        {
+        }
+
+        /// <summary>
+        /// Shows the Kod column and one name column of the table under the given captions.
+        /// </summary>
+        protected frmErpKdvSec(DataTable tablo, string baslik, string kodBasligi, string adKolonu, string adBasligi)
         {
             InitializeComponent();
-            this.Text = "İndirilecek KDV Hesabı Seç (" + indirilecekKdvSirasi + ". hizmet satırı)";
-            gvListe.DataSource = kdvHesaplari;
+            this.Text = baslik;
+            gvListe.DataSource = tablo;
             foreach (GridViewDataColumn column in gvListe.Columns)
                 column.ReadOnly = true;
             if (gvListe.Columns.Contains("Kod"))
-                gvListe.Columns["Kod"].HeaderText = "Hesap Kodu";
-            if (gvListe.Columns.Contains("KdvAdi"))
-                gvListe.Columns["KdvAdi"].HeaderText = "Hesap Adı";
+                gvListe.Columns["Kod"].HeaderText = kodBasligi;
+            if (gvListe.Columns.Contains(adKolonu))
+                gvListe.Columns[adKolonu].HeaderText = adBasligi;
             gvListe.MasterTemplate.BestFitColumns();
 
             this.ThemeName = Ayarlar.SilverTheme;
