@@ -19,7 +19,7 @@ namespace selveLin.ErpClasses
             // Only ticked rows not yet marked "EVET" are taken. Rejected invoices are skipped
             // unless the setting allows rejected ones into the ERP.
             List<int> faturaIdleri = gvDocumentList.Rows
-                .Where(c => (Ayarlar.EfaturaRedEdilenFaturalarErpyeAlinsin || (int)c.Cells["CevapKodu"].Value != (int)FaturaHareketTuruCevapKodlari.Reddedildi) && (bool)c.Cells["Secili"].Value && c.Cells["ErpyeAktarildiMi"].Value.ToString() != "EVET")
+                .Where(c => (Ayarlar.EfaturaRedEdilenFaturalarErpyeAlinsin || (int)c.Cells["CevapKodu"].Value != (int)CevapTipleri.Red) && (bool)c.Cells["Secili"].Value && c.Cells["ErpyeAktarildiMi"].Value.ToString() != "EVET")
                 .Select(c => (int)c.Cells["Id"].Value).ToList();
 
             // The ToList result is never null, so in practice only the empty check matters.

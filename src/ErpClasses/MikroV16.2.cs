@@ -27,7 +27,7 @@ namespace selveLin.ErpClasses
             // Selection rules: the row is checked, it has not already been flagged "EVET", and a
             // rejected invoice is included only when the setting allows it. The casts throw if a
             // checked row has a null in these cells.
-            List<int> faturaIdleri = gvDocumentList.Rows.Where(c => (Ayarlar.EfaturaRedEdilenFaturalarErpyeAlinsin || (int)c.Cells["CevapKodu"].Value != (int)EfaturaCevap.Red) && (bool)c.Cells["Secili"].Value && ((c.Cells["ErpyeAktarildiMi"].Value) ?? "").ToString() != "EVET").Select(c => (int)c.Cells["Id"].Value).ToList();
+            List<int> faturaIdleri = gvDocumentList.Rows.Where(c => (Ayarlar.EfaturaRedEdilenFaturalarErpyeAlinsin || (int)c.Cells["CevapKodu"].Value != (int)CevapTipleri.Red) && (bool)c.Cells["Secili"].Value && ((c.Cells["ErpyeAktarildiMi"].Value) ?? "").ToString() != "EVET").Select(c => (int)c.Cells["Id"].Value).ToList();
             if (faturaIdleri == null || faturaIdleri.Count == 0)
             {
                 MessageBox.Show("Erp'ye aktarılacak kayıt bulunamadı!", "Uyarı!", MessageBoxButtons.OK, MessageBoxIcon.Warning);

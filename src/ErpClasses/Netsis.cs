@@ -19,7 +19,7 @@ namespace selveLin.ErpClasses
         {
             // Selected rows not yet marked "EVET" are taken. Rejected invoices are included only
             // when the setting allows it.
-            List<int> faturaIdleri = gvDocumentList.Rows.Where(c => ((Ayarlar.EfaturaRedEdilenFaturalarErpyeAlinsin ? true : (int)c.Cells["CevapKodu"].Value != (int)CevapKodlari.Red)) && (bool)c.Cells["Secili"].Value && c.Cells["ErpyeAktarildiMi"].Value.ToString() != "EVET").Select(c => (int)c.Cells["Id"].Value).ToList();
+            List<int> faturaIdleri = gvDocumentList.Rows.Where(c => ((Ayarlar.EfaturaRedEdilenFaturalarErpyeAlinsin ? true : (int)c.Cells["CevapKodu"].Value != (int)CevapTipleri.Red)) && (bool)c.Cells["Secili"].Value && c.Cells["ErpyeAktarildiMi"].Value.ToString() != "EVET").Select(c => (int)c.Cells["Id"].Value).ToList();
             if (faturaIdleri == null || faturaIdleri.Count == 0) { MessageBox.Show("Erp'ye aktarılacak kayıt bulunamadı!", "Uyarı!", MessageBoxButtons.OK, MessageBoxIcon.Warning); return; }
             if (MessageBox.Show("Erp'ye aktarılacak, emin misiniz ?", Resource.Get("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
             {

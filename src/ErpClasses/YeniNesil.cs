@@ -26,7 +26,7 @@ namespace selveLin.ErpClasses
             // EfaturaRedEdilenFaturalarErpyeAlinsin setting allows it. The casts assume the
             // Secili, CevapKodu and Id cells are never null, otherwise the query throws before
             // anything is written.
-            List<int> faturaIdleri = gvDocumentList.Rows.Where(c => ((Ayarlar.EfaturaRedEdilenFaturalarErpyeAlinsin || ((ErpMusteriCevapKodlari)c.Cells["CevapKodu"].Value) != ErpMusteriCevapKodlari.Red) && (bool)c.Cells["Secili"].Value) && c.Cells["ErpyeAktarildiMi"].Value.ToString() != "EVET").Select(c => (int)c.Cells["Id"].Value).ToList();
+            List<int> faturaIdleri = gvDocumentList.Rows.Where(c => ((Ayarlar.EfaturaRedEdilenFaturalarErpyeAlinsin || ((CevapTipleri)c.Cells["CevapKodu"].Value) != CevapTipleri.Red) && (bool)c.Cells["Secili"].Value) && c.Cells["ErpyeAktarildiMi"].Value.ToString() != "EVET").Select(c => (int)c.Cells["Id"].Value).ToList();
             if (faturaIdleri == null || faturaIdleri.Count == 0)
             {
                 System.Windows.Forms.MessageBox.Show("Erp'ye aktarılacak kayıt bulunamadı!", "Uyarı!", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
