@@ -116,7 +116,7 @@ namespace selveLin.Classes
                         _gidenBelgeleriListelePortalParametreleri.kaynak = 1.ToString();
                         serviceReturnType[] _eFaturaIrsaliyeleri = cs.gidenBelgeleriListelePortal(_gidenBelgeleriListelePortalParametreleri);
 
-                        serviceReturnType[] _belgeler = _eArchivIrsaliyeleri.Union(_eFaturaIrsaliyeleri).ToArray();
+                        serviceReturnType[] _belgeler = (_eArchivIrsaliyeleri ?? new serviceReturnType[0]).Union(_eFaturaIrsaliyeleri ?? new serviceReturnType[0]).ToArray();
                         gonderilenIrsaliyeler = new gidenBelgeleriListelePortalData[_belgeler.Length];
                         for (int i = 0; i < _belgeler.Length; i++)
                         {

@@ -341,9 +341,12 @@ namespace selveLin.Forms
                     };
 
                     // The stylesheet file is looked up in the application folder by company tax
-                    // number and branch number. If it is missing, the read throws, the exception
-                    // is logged and nothing is saved.
-                    var cd = new StreamReader(selveLin.Classes.Ayarlar.uygulamaKlasorYolu + "\\" + selveLin.Classes.Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "_" + selveLin.Classes.Ayarlar.SessionUser.eF_Firmalar.Sube_Numarasi + "_eirsaliyeyaniti.xslt").ReadToEnd();
+                    // number and branch number. If it is missing, it is written there from the
+                    // program's receipt advice design, as the design files are at start.
+                    string yanitXsltYolu = selveLin.Classes.Ayarlar.uygulamaKlasorYolu + "\\" + selveLin.Classes.Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "_" + selveLin.Classes.Ayarlar.SessionUser.eF_Firmalar.Sube_Numarasi + "_eirsaliyeyaniti.xslt";
+                    if (!File.Exists(yanitXsltYolu))
+                        selveLin.Classes.Ayarlar.YapilandirmaDosyalariniOlustur("selveLin.Resources.Xslts.eirsaliyeyaniti.xslt", yanitXsltYolu);
+                    var cd = new StreamReader(yanitXsltYolu).ReadToEnd();
                     cd = selveLin.Classes.GenelMethodlar.Base64OlarakKodla(cd);
 
                     // The stylesheet text is carried Base64-encoded in Name, and its file name is
