@@ -345,7 +345,7 @@ namespace selveLin.Classes
                 return;
             Dictionary<string, string> varsayilanlar = new Dictionary<string, string>
             {
-                { "DateDelimiter", "." }, { "InvoiceDateFormat", "dd.MM.yyyy" }, { "YetkiKodu", "" }, { "WarehouseNo", "0" },
+                { "DateDelimiter", "." }, { "InvoiceDateFormat", "7" }, { "YetkiKodu", "" }, { "WarehouseNo", "0" },
                 { "OzelKod", "" }, { "ExportLogoErpXmlPath", "" }, { "FaturalariLogoErpyeXmlOlarakAktar", bool.FalseString },
                 { "SelectWarehouseCodeForLogo", bool.FalseString }, { "IsYeri", "0" }, { "FabrikaNo", "0" }, { "Bolum", "0" }
             };

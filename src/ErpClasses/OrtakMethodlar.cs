@@ -167,7 +167,7 @@ namespace selveLin.ErpClasses
                 if (eslesmisMalzemeKodListesi.Rows.Count != model.InvoiceLines.Count)
                     throw new Exception(model.ID + " no'lu faturanın kalem sayısı ile multikod eşleşme sayısı birbirinden farklıdır!");
             }
-            return new Tuple<DataTable, string, string, int, string, string> (eslesmisMalzemeKodListesi, erpCariKodu, erpCariAdi, erpCariLogicalRef, erpFaturaTipiNo, erpMuhasebeReferansKodu);
+            return new Tuple<DataTable, string, string, int, string, string> (eslesmisMalzemeKodListesi, erpCariKodu, erpDepoKod, erpCariLogicalRef, erpFaturaTipiNo, erpMuhasebeReferansKodu);
         }
 
         /// <summary>
@@ -187,10 +187,10 @@ namespace selveLin.ErpClasses
                 // dynamic lets the same code run on Firebird, OleDb and SQL Server connections.
                 // Any other connection type leaves adapter null, and Fill fails.
                 dynamic cmd = ((dynamic)connection).CreateCommand();
-                cmd.Connection = connection;
+                cmd.Connection = (dynamic)connection;
                 cmd.CommandType = CommandType.Text;
                 cmd.CommandText = sorgu;
-                cmd.Transaction = transaction;
+                cmd.Transaction = (dynamic)transaction;
                 dynamic adapter = null;
                 if (connection is FbConnection)
                     adapter = new FbDataAdapter(cmd);
@@ -253,7 +253,7 @@ namespace selveLin.ErpClasses
                 adapter = new OleDbDataAdapter(cmd);
             else if (connection is SqlConnection)
                 adapter = new SqlDataAdapter(cmd);
-            cmd.Transaction = transaction;
+            cmd.Transaction = (dynamic)transaction;
             cmd.CommandType = CommandType.Text;
             bool frmErpFaturaTipiDepoMuhasebeReferansKoduSecAcilsinMi = false;
             if (erpFaturaTipiSorgu.Trim().Length > 0)
@@ -414,8 +414,8 @@ namespace selveLin.ErpClasses
             }
 
             // Saved mappings are flattened into a table whose columns are looked up by names
-            // without underscores, such as XmlUrunKodu. The renaming is done by CopyToDataTable.
-            DataTable eslesmeyenUrunBilgileriForm = GenisletilebilirMethodlar.CopyToDataTable(eslesmisMalzemeKodListesi.Select(x => new { x.Fatura_Turu_Id, x.eF_Erp_Fatura_Turleri.Sira_Numarasi, Erp_Cari_Kodu = erpCariKodu, x.Erp_Urun_Kodu, x.Erp_Urun_Adi, x.Xml_Urun_Kodu, x.Xml_Urun_Adi, x.Erp_Stok_Seri_Takibi_Aktif_Mi, x.Erp_Urun_Muhasebe_Kodu }));
+            // without underscores, such as XmlUrunKodu. CopyToDataTable names the columns after the members below.
+            DataTable eslesmeyenUrunBilgileriForm = GenisletilebilirMethodlar.CopyToDataTable(eslesmisMalzemeKodListesi.Select(x => new { FaturaTuruId = x.Fatura_Turu_Id, FaturaTuru = x.eF_Erp_Fatura_Turleri.Sira_Numarasi, ErpCariKodu = erpCariKodu, ErpUrunKodu = x.Erp_Urun_Kodu, ErpUrunAdi = x.Erp_Urun_Adi, XmlUrunKodu = x.Xml_Urun_Kodu, XmlUrunAdi = x.Xml_Urun_Adi, ErpStokSeriTakibiAktifMi = x.Erp_Stok_Seri_Takibi_Aktif_Mi, ErpUrunMuhasebeKodu = x.Erp_Urun_Muhasebe_Kodu }));
             foreach (var line in model.InvoiceLines)
             {
                 DataRow newRow = malzemeKodBirimKod.NewRow();

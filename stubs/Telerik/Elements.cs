@@ -181,7 +181,7 @@ namespace Telerik.WinControls
         public event EventHandler Click;
 
         /// <summary>Raises Click, as the hosting menu does when the user picks the item.</summary>
-        internal void PerformClick() => Click?.Invoke(this, EventArgs.Empty);
+        public void PerformClick() => Click?.Invoke(this, EventArgs.Empty);
     }
 
     /// <summary>The root of a control's element tree.</summary>

@@ -12,7 +12,7 @@ namespace selveLin.Tests
     public class GelenTests
     {
         /// <summary>The second sample company sends the session company an invoice.</summary>
-        static string Gonder(string no)
+        internal static string Gonder(string no)
         {
             string ettn = Guid.NewGuid().ToString().ToUpper();
             byte[] xml = Encoding.UTF8.GetBytes(Belgeler.Fatura(no, ettn, gelen: true));
