@@ -11,8 +11,8 @@ namespace selveLin.Classes
 {
     /// <summary>
     /// Start of the program: texts, the setup wizard when the connector database is not there,
-    /// the login, then the main window. Also holds the background timers for automatic sending
-    /// and for the taxpayer / ERP account card update.
+    /// the login, then the main window. Also holds the background timers for automatic sending,
+    /// the document status sync, the temporary file clean-up and the taxpayer / ERP account card update.
     /// </summary>
     public static class Program
     {
@@ -23,6 +23,8 @@ namespace selveLin.Classes
         private static System.Threading.Timer eFaturaTimer;
         private static System.Threading.Timer eArsivTimer;
         private static System.Threading.Timer mukellefTimer;
+        private static System.Threading.Timer belgeGuncellemeTimer;
+        private static System.Threading.Timer geciciDosyaTimer;
 
         /// <summary>
         /// 1 while a run of the job is going on; a tick that comes during a run is skipped.
@@ -30,6 +32,8 @@ namespace selveLin.Classes
         private static int eFaturaCalisiyor;
         private static int eArsivCalisiyor;
         private static int mukellefCalisiyor;
+        private static int belgeGuncellemeCalisiyor;
+        private static int geciciDosyaCalisiyor;
 
         [STAThread]
         static void Main()
@@ -66,6 +70,10 @@ namespace selveLin.Classes
                 Entities lanraVoEnt = new Entities(Ayarlar.EntityConnectionString(""));
                 eFaturalariOtomatikGonder(lanraVoEnt);
                 eArsivFaturalariOtomatikGonder(lanraVoEnt);
+                belgeGuncellemeTimer = ZamanlayiciyiKur("BelgeleriOtomatikGuncelle", Ayarlar.FaturalariOtomatikGuncellemeAktifMi, Ayarlar.InvoiceSyncTimerInSeconds,
+                    () => Calistir(ref belgeGuncellemeCalisiyor, BelgeleriOtomatikGuncelle));
+                geciciDosyaTimer = ZamanlayiciyiKur("GeciciDosyalariSil", true, Ayarlar.AutoDeleteTmpFileTimerInSeconds,
+                    () => Calistir(ref geciciDosyaCalisiyor, () => new SistemiGuncelle().GeciciDosyalariSil()));
             }
             catch (Exception ex)
             {
@@ -149,6 +157,62 @@ namespace selveLin.Classes
 
             Logger.WriteLineHistory(urunTipi + " otomatik gönderim " + saniye + " saniyede bir çalışacak.");
             return new System.Threading.Timer(s => is_(), null, saniye * 1000L, saniye * 1000L);
+        }
+
+        /// <summary>
+        /// A timer for a job whose switch and interval are firm settings (InvoiceSyncIsActive and
+        /// InvoiceSyncTimerInSeconds, AutoDeleteTmpFileTimerInSeconds); each run is logged.
+        /// </summary>
+        private static System.Threading.Timer ZamanlayiciyiKur(string isAdi, bool aktifMi, int saniye, Action is_)
+        {
+            if (!aktifMi || saniye <= 0)
+                return null;
+
+            Logger.WriteLineHistory(isAdi + " " + saniye + " saniyede bir çalışacak.");
+            return new System.Threading.Timer(s => { Logger.WriteLineHistory(isAdi + " tetiklendi."); is_(); }, null, saniye * 1000L, saniye * 1000L);
+        }
+
+        /// <summary>
+        /// One run of the document sync: the status queries of the sent lists when
+        /// "SendedInvoiceSyncIsActive" is on and the incoming fetches when "ReceivedInvoiceSyncIsActive"
+        /// is on, for each product the firm has a connection for. Like the incoming lists' button it is
+        /// skipped while another sync is marked as running, and it marks its own start and finish.
+        /// </summary>
+        public static void BelgeleriOtomatikGuncelle()
+        {
+            Entities lanraVoEnt = new Entities(Ayarlar.EntityConnectionString(""));
+            DBHelper dbHelper = new DBHelper();
+            dbHelper.lanraVoEnt = lanraVoEnt;
+            dbHelper.veritabaniTarihi = GenelMethodlar.VeritabaniTarihiniGetir();
+            if (!dbHelper.BelgeGuncellemeDurumu())
+                return;
+
+            BelgeGuncellemeZamaniniYaz(lanraVoEnt, "InvoiceSyncLastStartTime");
+            Func<UrunTipleri, bool> urunVarMi = u => GenelMethodlar.AktifBaglantiyiGetir(lanraVoEnt, (int)u) != null;
+            SistemiGuncelle sistemiGuncelle = new SistemiGuncelle();
+            if (Ayarlar.GidenFaturalariGuncellemeAktifMi)
+            {
+                if (urunVarMi(UrunTipleri.eFatura)) sistemiGuncelle.eFaturaGidenFaturalariGuncelle();
+                if (urunVarMi(UrunTipleri.eArsiv)) sistemiGuncelle.eArsivGidenFaturalariGuncelle();
+                if (urunVarMi(UrunTipleri.eMM)) sistemiGuncelle.eMMGidenFaturalariGuncelle();
+                if (urunVarMi(UrunTipleri.eSMM)) sistemiGuncelle.eSMMGidenFaturalariGuncelle();
+                if (urunVarMi(UrunTipleri.eIrsaliye)) sistemiGuncelle.eIrsaliyeGidenIrsaliyeleriGuncelle();
+            }
+            if (Ayarlar.GelenFaturalariGuncellemeAktifMi)
+            {
+                if (urunVarMi(UrunTipleri.eFatura)) sistemiGuncelle.eFaturaGelenFaturalariGuncelle();
+                if (urunVarMi(UrunTipleri.eIrsaliye)) sistemiGuncelle.eIrsaliyeGelenIrsaliyeleriGuncelle();
+            }
+            BelgeGuncellemeZamaniniYaz(lanraVoEnt, "InvoiceSyncLastFinishTime");
+        }
+
+        private static void BelgeGuncellemeZamaniniYaz(Entities lanraVoEnt, string ayarAdi)
+        {
+            eF_Firma_Ayarlari ayar = lanraVoEnt.eF_Firma_Ayarlari.FirstOrDefault(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id && x.Ayar_Adi == ayarAdi);
+            if (ayar == null)
+                return;
+            ayar.Ayar_Degeri = GenelMethodlar.VeritabaniTarihiniGetir().ToString(Ayarlar.KonnektorTarihFormati);
+            lanraVoEnt.SaveChanges();
         }
 
         /// <summary>
