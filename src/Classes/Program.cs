@@ -175,19 +175,11 @@ namespace selveLin.Classes
         /// <summary>
         /// One run of the document sync: the status queries of the sent lists when
         /// "SendedInvoiceSyncIsActive" is on and the incoming fetches when "ReceivedInvoiceSyncIsActive"
-        /// is on, for each product the firm has a connection for. Like the incoming lists' button it is
-        /// skipped while another sync is marked as running, and it marks its own start and finish.
+        /// is on, for each product the firm has a connection for.
         /// </summary>
         public static void BelgeleriOtomatikGuncelle()
         {
             Entities lanraVoEnt = new Entities(Ayarlar.EntityConnectionString(""));
-            DBHelper dbHelper = new DBHelper();
-            dbHelper.lanraVoEnt = lanraVoEnt;
-            dbHelper.veritabaniTarihi = GenelMethodlar.VeritabaniTarihiniGetir();
-            if (!dbHelper.BelgeGuncellemeDurumu())
-                return;
-
-            BelgeGuncellemeZamaniniYaz(lanraVoEnt, "InvoiceSyncLastStartTime");
             Func<UrunTipleri, bool> urunVarMi = u => GenelMethodlar.AktifBaglantiyiGetir(lanraVoEnt, (int)u) != null;
             SistemiGuncelle sistemiGuncelle = new SistemiGuncelle();
             if (Ayarlar.GidenFaturalariGuncellemeAktifMi)
@@ -203,16 +195,6 @@ namespace selveLin.Classes
                 if (urunVarMi(UrunTipleri.eFatura)) sistemiGuncelle.eFaturaGelenFaturalariGuncelle();
                 if (urunVarMi(UrunTipleri.eIrsaliye)) sistemiGuncelle.eIrsaliyeGelenIrsaliyeleriGuncelle();
             }
-            BelgeGuncellemeZamaniniYaz(lanraVoEnt, "InvoiceSyncLastFinishTime");
-        }
-
-        private static void BelgeGuncellemeZamaniniYaz(Entities lanraVoEnt, string ayarAdi)
-        {
-            eF_Firma_Ayarlari ayar = lanraVoEnt.eF_Firma_Ayarlari.FirstOrDefault(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id && x.Ayar_Adi == ayarAdi);
-            if (ayar == null)
-                return;
-            ayar.Ayar_Degeri = GenelMethodlar.VeritabaniTarihiniGetir().ToString(Ayarlar.KonnektorTarihFormati);
-            lanraVoEnt.SaveChanges();
         }
 
         /// <summary>

@@ -29,10 +29,7 @@ namespace selveLin.Tests
             Classes.Program.BelgeleriOtomatikGuncelle();
 
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
-            {
                 Assert.Equal(64, db.eF_Gonderilen_Faturalar.Single(x => x.Id == id).Gonderilme_Durum_Kodu);
-                Assert.False(string.IsNullOrEmpty(db.eF_Firma_Ayarlari.Single(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id && x.Ayar_Adi == "InvoiceSyncLastFinishTime").Ayar_Degeri));
-            }
         }
     }
 }
