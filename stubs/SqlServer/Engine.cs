@@ -103,6 +103,14 @@ sealed partial class Engine : IDisposable
 
     // ---------------------------------------------------------------- requests
 
+    /// <summary>Makes a database and runs a script (GO lines split its batches) into it, outside any connection; false when a statement failed.</summary>
+    public bool Load(string db, string script)
+    {
+        Open(db).Dispose();
+        Use(db, 911, "");
+        return !RunText(script, new Scope(), new TdsWriter(), inProc: false).Error;
+    }
+
     public void RunBatch(string sql, TdsWriter w)
     {
         if (Program.Verbose) Console.WriteLine("batch: " + sql);

@@ -1,5 +1,5 @@
 // A stand-in for SQL Server: a small TDS server on 127.0.0.1 keeping each database in a SQLite file.
-// Start: dotnet run --project stubs/SqlServer -- <port> <data folder> [-v]
+// Start: dotnet run --project stubs/SqlServer -- <port> <data folder> [-v] [<database>=<script>]
 using System.Net;
 using System.Net.Sockets;
 
@@ -13,7 +13,7 @@ static class Program
     {
         if (args.Length < 2 || !int.TryParse(args[0], out int port))
         {
-            Console.Error.WriteLine("usage: SqlServer <port> <data folder> [-v]");
+            Console.Error.WriteLine("usage: SqlServer <port> <data folder> [-v] [<database>=<script>]");
             return 2;
         }
         string folder = Path.GetFullPath(args[1]);
@@ -21,6 +21,17 @@ static class Program
         Directory.CreateDirectory(folder);
         System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
         SQLitePCL.Batteries_V2.Init();
+        // <database>=<script>: a database made and loaded from a T-SQL script on the first start (the sample ERP database)
+        foreach (var a in args.Skip(2).Where(a => a.Contains('=')))
+        {
+            using var engine = new Engine(folder);
+            string db = a[..a.IndexOf('=')];
+            if (!engine.DatabaseExists(db) && !engine.Load(db, File.ReadAllText(a[(a.IndexOf('=') + 1)..])))
+            {
+                Console.Error.WriteLine($"loading {a} failed (run with -v to see the failing statement)");
+                return 1;
+            }
+        }
         var listener = new TcpListener(IPAddress.Loopback, port);
         listener.Start();
         Console.WriteLine($"SQL Server stand-in listening on 127.0.0.1:{port}, data in {folder}");

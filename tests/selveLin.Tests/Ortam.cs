@@ -70,6 +70,31 @@ namespace selveLin.Tests
             }
         }
 
+        /// <summary>The sample Logo Tiger 3 database (stubs/LogoSample/LogoTiger3.sql, found upwards from the tests' folder) loaded batch by batch into a database of this name, when it is not there yet.</summary>
+        public static void LogoVeritabaniniKur(string veritabani)
+        {
+            string sunucu = "Data Source=127.0.0.1," + SqlPort + ";User ID=sa;Password=sa;database=";
+            using (var conn = new SqlConnection(sunucu + "master"))
+            {
+                conn.Open();
+                var varMi = new SqlCommand("select name from sysdatabases where name = @ad", conn);
+                varMi.Parameters.AddWithValue("@ad", veritabani);
+                if (varMi.ExecuteScalar() != null)
+                    return;
+                new SqlCommand("CREATE DATABASE " + veritabani, conn).ExecuteNonQuery();
+            }
+            var klasor = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(klasor.FullName, "stubs/LogoSample/LogoTiger3.sql")))
+                klasor = klasor.Parent;
+            using (var conn = new SqlConnection(sunucu + veritabani))
+            {
+                conn.Open();
+                foreach (var parti in Regex.Split(File.ReadAllText(Path.Combine(klasor.FullName, "stubs/LogoSample/LogoTiger3.sql")), @"^\s*GO\s*$", RegexOptions.Multiline))
+                    if (parti.Trim().Length > 0)
+                        new SqlCommand(parti, conn).ExecuteNonQuery();
+            }
+        }
+
         /// <summary>The company, administrator, settings and e-Fatura / e-Irsaliye connections the setup wizard writes, and its session.</summary>
         static void FirmayiKur()
         {
