@@ -888,10 +888,31 @@ sealed partial class Engine : IDisposable
 
     long NonQuery(List<Token> stmt, Scope scope)
     {
+        InsertedDates(stmt);
         var rw = Rewriter.Rewrite(stmt);
         rw = JoinDml(rw);
         using var cmd = Command(rw, scope);
         return cmd.ExecuteNonQuery();
+    }
+
+    /// <summary>INSERT ... VALUES: a date literal ('2026-12-13', '2026-12-13 00:00:00') for a datetime or date column is stored in the one text form the comparisons use.</summary>
+    void InsertedDates(List<Token> t)
+    {
+        int values = t.FindIndex(x => x.Is("VALUES")), open = t.FindIndex(x => x.IsOp("("));
+        if (values < 0 || !t[0].Is("INSERT") || !t.Skip(values).Any(x => x.Kind == Tk.Str && Rewriter.DateLiteral.IsMatch(x.Text))) return;
+        bool named = open > 0 && open < values;
+        string table = t[(named ? open : values) - 1].Text;
+        var types = named ? Rewriter.SplitArgs(t, open, Close(t, open)).Select(a => DeclaredType(table, t[a.Item1].Text)).ToList() : TableColumns(table);
+        for (int i = values + 1; i < t.Count; i++)
+        {
+            if (!t[i].IsOp("(")) continue;
+            var args = Rewriter.SplitArgs(t, i, Close(t, i));
+            for (int k = 0; k < args.Count && k < types.Count; k++)
+                if (args[k].Item2 - args[k].Item1 == 1 && t[args[k].Item1].Kind == Tk.Str && Rewriter.DateLiteral.IsMatch(t[args[k].Item1].Text)
+                    && ColType.FromDecl(types[k]) is { Type: SqlType.DateTime or SqlType.Date } && Values.TryDate(t[args[k].Item1].Text, out var d))
+                    t[args[k].Item1] = new Token(Tk.Str, Values.DateText(d));
+            i = Close(t, i);
+        }
     }
 
     ResultSet Query(List<Token> stmt, Scope scope, out Dictionary<string, ColType> hints, out List<ColType> positional)
