@@ -1,13 +1,14 @@
 -- Sample data for the Logo ERP host (Logo Tiger 3), for the SQL Server stand-in (stubs/SqlServer): firm 001,
 -- period 01, the tables and columns that src/Resources/SelectQueries/Logo.LogoGenel.sql and the setup wizard
--- read, with rows made by hand. Run it batch by batch (lines holding only GO split them) in a database made
+-- read (and the incoming invoice transfer: CLCARD, ITEMS, UNITSETL, ITMUNITA), with rows made by hand. Run it batch by batch (lines holding only GO split them) in a database made
 -- for it (.ci/start loads it into LOGO). Documents are dated today and journal entries fall in this month,
 -- where the lists look when they open.
 create table L_CAPIFIRM (LOGICALREF int primary key, NR smallint, NAME varchar(51))
 create table L_CAPIPERIOD (LOGICALREF int primary key, NR smallint, FIRMNR smallint, BEGDATE datetime, ENDDATE datetime)
 create table LG_001_CLCARD (LOGICALREF int primary key, CODE varchar(17), DEFINITION_ varchar(201), TAXNR varchar(15), TCKNO varchar(16), TAXOFFICE varchar(31), ADDR1 varchar(201), TOWN varchar(51), CITY varchar(21), COUNTRY varchar(21), POSTCODE varchar(11), TELNRS1 varchar(16), FAXNR varchar(16), EMAILADDR varchar(251))
 create table LG_001_ITEMS (LOGICALREF int primary key, CODE varchar(25), NAME varchar(51), CARDTYPE smallint, UNITSETREF int)
-create table LG_001_UNITSETL (LOGICALREF int primary key, CODE varchar(11), UNITSETREF int)
+create table LG_001_UNITSETL (LOGICALREF int primary key, CODE varchar(11), NAME varchar(51), UNITSETREF int)
+create table LG_001_ITMUNITA (LOGICALREF int primary key, ITEMREF int, UNITLINEREF int, CONVFACT1 float, CONVFACT2 float)
 create table LG_001_EMUHACC (LOGICALREF int primary key, CODE varchar(25), DEFINITION_ varchar(51))
 create table LG_001_01_INVOICE (LOGICALREF int primary key, FICHENO varchar(17), DATE_ datetime, TRCODE smallint, CANCELLED smallint, CLIENTREF int, GROSSTOTAL float, TOTALDISCOUNTS float, NETTOTAL float, GENEXP1 varchar(51), EINVOICE smallint default 0)
 create table LG_001_01_STFICHE (LOGICALREF int primary key, FICHENO varchar(17), DATE_ datetime, TRCODE smallint, CANCELLED smallint, CLIENTREF int, GROSSTOTAL float, GENEXP1 varchar(51), EDESPATCH smallint default 0)
@@ -27,9 +28,10 @@ insert into LG_001_CLCARD (LOGICALREF, CODE, DEFINITION_, TAXNR, TCKNO, TAXOFFIC
 (3, '120.02.001', 'Ayşe Yılmaz', '10000000146', '10000000146', '', 'Cumhuriyet Mah. Gül Sok. No: 3', 'Bornova', 'İzmir', 'Türkiye', '35040', '05320000000', '', 'ayse.yilmaz@example.com'),
 (4, '120.01.003', 'Kağıtçı Ticaret Ltd. Şti.', '4840847211', '', 'Osmangazi', 'İnönü Cad. No: 44', 'Osmangazi', 'Bursa', 'Türkiye', '16010', '02240000000', '', 'bilgi@kagitci.com.tr')
 GO
--- items and their units (ADET and KG, which the program maps to C62 and KGM)
-insert into LG_001_UNITSETL (LOGICALREF, CODE, UNITSETREF) values (1, 'ADET', 1), (2, 'KG', 2)
+-- items and their units (ADET and KG, which the program maps to C62 and KGM), one conversion line per item
+insert into LG_001_UNITSETL (LOGICALREF, CODE, NAME, UNITSETREF) values (1, 'ADET', 'ADET', 1), (2, 'KG', 'KG', 2)
 insert into LG_001_ITEMS (LOGICALREF, CODE, NAME, CARDTYPE, UNITSETREF) values (1, 'M.001', 'Vida M8', 1, 1), (2, 'M.002', 'Çimento', 1, 2), (3, 'M.003', 'Buğday', 1, 2), (4, 'H.001', 'Muhasebe danışmanlığı', 1, 1)
+insert into LG_001_ITMUNITA (LOGICALREF, ITEMREF, UNITLINEREF, CONVFACT1, CONVFACT2) values (1, 1, 1, 1, 1), (2, 2, 2, 1, 1), (3, 3, 2, 1, 1), (4, 4, 1, 1, 1)
 GO
 -- today's documents: e-Fatura 1-2 (sales, TRCODE 8), e-Arşiv 3-4 (retail sales, TRCODE 7), e-MM 5-6 (TRCODE 1),
 -- e-SMM 7-8 (TRCODE 4), despatches 1-2 (STFICHE TRCODE 8); VAT 20 %, none on the producer receipts

@@ -85,14 +85,7 @@ namespace selveLin.Tests
             }
             finally
             {
-                using (var db = new Entities(Ayarlar.EntityConnectionString()))
-                {
-                    var baglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eFatura, 0);
-                    baglanti.Erp_Versiyon = null;
-                    db.eF_Erp_Baglanti_Ayarlari.RemoveRange(baglanti.eF_Erp_Baglanti_Ayarlari.ToList());
-                    db.SaveChanges();
-                }
-                Ayarlar.UrunErpAyarlariniYukle();
+                Ortam.ErpBaglantisiniKaldir();
             }
         }
     }

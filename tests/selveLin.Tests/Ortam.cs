@@ -95,6 +95,19 @@ namespace selveLin.Tests
             }
         }
 
+        /// <summary>The e-Fatura connection taken back to no ERP version and no settings, as the tests that point it at an ERP database leave it.</summary>
+        public static void ErpBaglantisiniKaldir()
+        {
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var baglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eFatura, 0);
+                baglanti.Erp_Versiyon = null;
+                db.eF_Erp_Baglanti_Ayarlari.RemoveRange(baglanti.eF_Erp_Baglanti_Ayarlari.ToList());
+                db.SaveChanges();
+            }
+            Ayarlar.UrunErpAyarlariniYukle();
+        }
+
         /// <summary>The company, administrator, settings and e-Fatura / e-Irsaliye connections the setup wizard writes, and its session.</summary>
         static void FirmayiKur()
         {
