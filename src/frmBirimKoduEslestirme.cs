@@ -98,6 +98,18 @@ namespace selveLin
             {
                 btnCancel.Cursor = System.Windows.Forms.Cursors.Hand;
             };
+            // OK hands the matched rows to the transfer, which reads them from gridData and stores them as unit mappings.
+            btnOk.Click += (s, e) =>
+            {
+                gvListe.EndEdit();
+                gridData = new DataTable();
+                gridData.Columns.Add("FaturaTuruId", typeof(int));
+                foreach (string kolon in new[] { "ErpUrunKodu", "ErpBirimKod", "ErpUrunAdi", "XmlUrunKodu", "XmlBirimKod", "XmlUrunAdi" })
+                    gridData.Columns.Add(kolon, typeof(string));
+                foreach (GridViewRowInfo row in gvListe.Rows)
+                    gridData.Rows.Add(Convert.ToInt32(row.Cells["FaturaTuruId"].Value), Convert.ToString(row.Cells["ErpUrunKodu"].Value), Convert.ToString(row.Cells["ErpBirimKod"].Value),
+                        Convert.ToString(row.Cells["ErpUrunAdi"].Value), Convert.ToString(row.Cells["XmlUrunKodu"].Value), Convert.ToString(row.Cells["XmlBirimKod"].Value), Convert.ToString(row.Cells["XmlUrunAdi"].Value));
+            };
         }
 
         private void FormuHazirla()
