@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using selveLin.Classes;
 using Xunit;
 
@@ -11,7 +12,11 @@ namespace selveLin.Tests
         {
             // In a domain of its own, with the test's config: once a SOAP client has run, Mono reads the
             // client endpoints through System.Web's configuration, which knows no config file of a test.
-            var alan = AppDomain.CreateDomain("lisans", null, AppDomain.CurrentDomain.SetupInformation);
+            // Its copy of the config gives the licence endpoint the integrator stand-in's port.
+            var kurulum = AppDomain.CurrentDomain.SetupInformation;
+            kurulum.ConfigurationFile = Path.GetTempFileName();
+            File.WriteAllText(kurulum.ConfigurationFile, File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile).Replace(":8092/", ":" + Ortam.IntegratorPort + "/"));
+            var alan = AppDomain.CreateDomain("lisans", null, kurulum);
             try
             {
                 alan.DoCallBack(LisansTarihiniSor);
@@ -20,6 +25,7 @@ namespace selveLin.Tests
             finally
             {
                 AppDomain.Unload(alan);
+                File.Delete(kurulum.ConfigurationFile);
             }
         }
 
