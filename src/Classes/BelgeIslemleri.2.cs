@@ -40,7 +40,7 @@ namespace selveLin.Classes
                 // All lines must carry one exchange rate. The header rate dovizKur is the single
                 // rate used for PricingExchangeRate and for the TRY amount-in-words note, so mixed
                 // rates would make those disagree with the lines.
-                if (faturaDetaylari.Select(c => (decimal)c["DovizKuru"]).Distinct().Count() > 1) throw new Exception("Faturada bir tane döviz kuru olmalı!");
+                if (faturaDetaylari.Select(c => (decimal)c["SatirDovizKuru"]).Distinct().Count() > 1) throw new Exception("Faturada bir tane döviz kuru olmalı!");
                 // The ETTN becomes model.UUID further down, and an invoice without it cannot be
                 // identified, so it is checked before any work is done.
                 if (string.IsNullOrEmpty(fatura["EttnNumarasi"].ToString())) throw new Exception("Ettn numarası boş olamaz!");
@@ -119,7 +119,7 @@ namespace selveLin.Classes
                 #region DespatchDocumentReferences - IrsaliyeBilgileri ve Schema.DespatchAdvice için Detail Lines tablosundan aktarılacak detay
                 // Delivery-note numbers come from the lines first. Each distinct value may itself
                 // hold several comma-separated numbers.
-                List<string> detayIrsaliyeNumaralari = faturaDetaylari.Where(c => c["Irsaliyeno"].ToString().Length > 0).Select(c => c["Irsaliyeno"].ToString()).ToList().Distinct().ToList();
+                List<string> detayIrsaliyeNumaralari = faturaDetaylari.Where(c => c["IrsaliyeNumarasi"].ToString().Length > 0).Select(c => c["IrsaliyeNumarasi"].ToString()).ToList().Distinct().ToList();
                 if (detayIrsaliyeNumaralari != null && detayIrsaliyeNumaralari.Count > 0)
                 {
                     model.DespatchDocumentReferences = new List<DocumentReference>();
@@ -128,8 +128,8 @@ namespace selveLin.Classes
                         // The numbers and dates of one value are paired by position. The date
                         // field must have at least as many comma-separated entries as the number
                         // field, or the indexing below throws.
-                        List<string> irsaliyeNoListesi = faturaDetaylari.Where(c => c["Irsaliyeno"].ToString() == detayIrsaliyeNumaralari[i]).Select(c => c["Irsaliyeno"].ToString()).FirstOrDefault().Split(',').ToList();
-                        List<string> irsaliyeTarihListesi = faturaDetaylari.Where(c => c["Irsaliyeno"].ToString() == detayIrsaliyeNumaralari[i]).Select(c => c["Irsaliyetarihi"].ToString()).FirstOrDefault().Split(',').ToList();
+                        List<string> irsaliyeNoListesi = faturaDetaylari.Where(c => c["IrsaliyeNumarasi"].ToString() == detayIrsaliyeNumaralari[i]).Select(c => c["IrsaliyeNumarasi"].ToString()).FirstOrDefault().Split(',').ToList();
+                        List<string> irsaliyeTarihListesi = faturaDetaylari.Where(c => c["IrsaliyeNumarasi"].ToString() == detayIrsaliyeNumaralari[i]).Select(c => c["IrsaliyeTarihi"].ToString()).FirstOrDefault().Split(',').ToList();
                         for (int a = 0; a < irsaliyeNoListesi.Count; a++)
                         {
                             model.DespatchDocumentReferences.Add(new DocumentReference()
@@ -1847,7 +1847,7 @@ namespace selveLin.Classes
                 if (Ayarlar.EfaturaFaturaXmllerineDovizKuruEklenecekMi)
                 {
                     // When the setting is on, each distinct positive line rate is noted once.
-                    List<decimal> dovizKuruListesi = faturaDetaylari.Where(c => (decimal)c["DovizKuru"] > 0).Select(c => (decimal)c["DovizKuru"]).Distinct().ToList();
+                    List<decimal> dovizKuruListesi = faturaDetaylari.Where(c => (decimal)c["SatirDovizKuru"] > 0).Select(c => (decimal)c["SatirDovizKuru"]).Distinct().ToList();
                     foreach (var item in dovizKuruListesi)
                     {
                         BelgeNotEkle(model, "KUR: " + item);

@@ -47,7 +47,7 @@ namespace selveLin.Classes
                 try
                 {
                     // bu numara alanı e-arşiv Connect de kullanılmıyor ama Connect çoklu kullanıma elverişli olduğu için çokluya göre kontrol sağlanmalı
-                    var belgeAlanlari = belgeDetaylari.AsEnumerable().Where(x => x.Field<int>("ErpFaturaId") == Convert.ToInt32(belge["Id"]) && x.Field<string>("ErpFaturaNumarasi").StartsWith(belge["FaturaNumarasi"].ToString().Substring(0, 3))).ToList();
+                    var belgeAlanlari = belgeDetaylari.AsEnumerable().Where(x => x["ErpFaturaId"].ToString() == belge["ErpFaturaId"].ToString() && x.Field<string>("FaturaNumarasi").StartsWith(belge["FaturaNumarasi"].ToString().Substring(0, 3))).ToList();
 
                     //saçma ama herşey veritabanın dan kontrol edildiği için bu geliyor
 

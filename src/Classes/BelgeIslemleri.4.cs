@@ -46,7 +46,7 @@ namespace selveLin.Classes
                 if ((bool)fatura["KdvDahilMi"] && (decimal)fatura["ToplamOtv"] > 0) throw new Exception("KdvDahil fiyat ve ötv aynı faturada olamaz!");
                 // All detail rows must share one exchange rate. The header rate is used later for
                 // the rate element and the TRY note.
-                if (faturaDetaylari.Select(r => (decimal)r["DovizKuru"]).Distinct().Count() > 1) throw new Exception("Faturada bir tane döviz kuru olmalı!");
+                if (faturaDetaylari.Select(r => (decimal)r["SatirDovizKuru"]).Distinct().Count() > 1) throw new Exception("Faturada bir tane döviz kuru olmalı!");
                 #endregion
                 // The ETTN becomes the document UUID, so it must be present before anything is
                 // built.
@@ -1606,7 +1606,7 @@ namespace selveLin.Classes
                     #region Gönderim şekillerine göre notlar dist.
                     // Only line rates above 1 get a rate note. The single-rate check at the start
                     // means there is at most one such note.
-                    foreach (decimal row in faturaDetaylari.Where(r => Convert.ToDecimal(r["DovizKuru"]) > 1).Select(r => (decimal)r["DovizKuru"]).Distinct())
+                    foreach (decimal row in faturaDetaylari.Where(r => Convert.ToDecimal(r["SatirDovizKuru"]) > 1).Select(r => (decimal)r["SatirDovizKuru"]).Distinct())
                     {
                         BelgeNotEkle(model, "KUR: " + row);
                     }

@@ -100,7 +100,7 @@ namespace selveLin.Classes
         /// <summary>
         /// Sends the e-invoices read from the ERP (belgeler, with their lines in belgeDetaylari):
         /// builds each UBL with the connection's design (or the series' design rule), stores it
-        /// as sent and hands it to the connector. Returns the ids of the rows stored; a failed row
+        /// as sent and hands it to the connector. Returns the ids of the rows sent; a failed row
         /// gets its error in BelgeDurumAciklamasi. In preview mode the first XML is left in
         /// xmlIcerik and null is returned.
         /// </summary>
@@ -128,7 +128,7 @@ namespace selveLin.Classes
                 string xsltIcerigi = aktifXslt;
                 i++;
                 eF_Urun_Serileri faturaSeri = null;
-                eF_Gonderilen_Faturalar pasifFatura = null;
+                eF_Gonderilen_Faturalar pasifFatura = null, fatura = null;
                 try
                 {
                     List<DataRow> kalemler = belgeDetaylari.AsEnumerable().Where(x => x["ErpFaturaId"].ToString() == item["ErpFaturaId"].ToString()).ToList();
@@ -198,7 +198,7 @@ namespace selveLin.Classes
                             xmlIcerik = xml;
                             return null;
                         }
-                        eF_Gonderilen_Faturalar fatura = new eF_Gonderilen_Faturalar();
+                        fatura = new eF_Gonderilen_Faturalar();
                         fatura.Urun_Id = (int)UrunTipleri.eFatura;
                         fatura.Firma_Id = firma.Id;
                         fatura.Eklenme_Tarihi = DateTime.Now;
@@ -242,9 +242,11 @@ namespace selveLin.Classes
                         lanraVoEnt.eF_Gonderilen_Faturalar.Add(fatura);
                         lanraVoEnt.SaveChanges();
 
-                        ids.Add((int)item["Id"]);
                         BelgeleriGonder.eFaturaGonder(lanraVoEnt, eFaturaService, fatura, veri);
+                        ids.Add((int)item["Id"]);
                     }
+                    else
+                        throw new Exception(item["FaturaNumarasi"] + " nolu faturanın xml'i oluşturulamadı!");
                 }
                 catch (Exception ex)
                 {
@@ -268,6 +270,14 @@ namespace selveLin.Classes
                         ex = ex.InnerException;
                     }
                     item["BelgeDurumAciklamasi"] = aciklama;
+                    // A document stored before the integrator refused it is kept as failed.
+                    if (fatura != null && fatura.Id > 0)
+                    {
+                        var hatali = lanraVoEnt.eF_Gonderilen_Faturalar.Find(fatura.Id);
+                        hatali.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.Hatali;
+                        hatali.Fatura_Durum_Aciklamasi = aciklama;
+                        lanraVoEnt.SaveChanges();
+                    }
                 }
             }
             return ids;
@@ -373,7 +383,8 @@ namespace selveLin.Classes
                 try
                 {
                     DataRow dr = XmlFaturaSatiriOlustur(ftTable, dosya);
-                    if (dr != null)
+                    string ettn = dr == null ? null : dr["EttnNumarasi"].ToString();
+                    if (dr != null && !lanraVoEnt.eF_Gonderilen_Faturalar.Any(x => x.Ettn_Numarasi == ettn))
                         ftTable.Rows.Add(dr);
                 }
                 catch (Exception ex)

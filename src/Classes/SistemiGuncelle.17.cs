@@ -87,6 +87,7 @@ namespace selveLin.Classes
                     bi.eFaturaService = cs;
                     bi.eArsivService = csEarsiv;
                     bi.birimKodlari = ent.eF_Firma_Birim_Kodlari.Where(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id).ToList();
+                    bi.dovizKodlari = ent.ef_Firma_Doviz_Kodlari.Where(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id).ToList();
                     bi.belgeler = erpBelgeBilgileri.Item1.AsEnumerable().ToList();
                     bi.belgeDetaylari = erpBelgeBilgileri.Item2;
                     bi.belgeyiGoster = false;
@@ -172,6 +173,7 @@ namespace selveLin.Classes
 
                     bi.eArsivService = csEarsiv;
                     bi.birimKodlari = ent.eF_Firma_Birim_Kodlari.Where(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id).ToList();
+                    bi.dovizKodlari = ent.ef_Firma_Doviz_Kodlari.Where(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id).ToList();
                     bi.belgeler = erpBelgeBilgileri.Item1.AsEnumerable().ToList();
                     bi.belgeDetaylari = erpBelgeBilgileri.Item2;
                     bi.belgeyiGoster = false;

@@ -353,9 +353,9 @@ namespace selveLin.eArsiv
             this.ucGonderilenFatura.ShowOkunmamislariGosterCheckBox = false;
             this.ucGonderilenFatura.ShowProcessButton = true;
             this.ucGonderilenFatura.ShowRedApplicationResponseSplitButtonItem = Telerik.WinControls.ElementVisibility.Visible;
-            this.ucGonderilenFatura.ShowRemoveFromArchiveSplitButtonItem = Telerik.WinControls.ElementVisibility.Visible;
+            this.ucGonderilenFatura.ShowRemoveFromArchiveSplitButtonItem = Telerik.WinControls.ElementVisibility.Hidden;
             this.ucGonderilenFatura.ShowSendDocumentResponseSplitButtonItem = Telerik.WinControls.ElementVisibility.Visible;
-            this.ucGonderilenFatura.ShowSendToArchiveSplitButtonItem = Telerik.WinControls.ElementVisibility.Hidden;
+            this.ucGonderilenFatura.ShowSendToArchiveSplitButtonItem = Telerik.WinControls.ElementVisibility.Visible;
             this.ucGonderilenFatura.ShowSendToErpSplitButtonItem = Telerik.WinControls.ElementVisibility.Visible;
             this.ucGonderilenFatura.ShowSilApplicationResponseSplitButtonItem = Telerik.WinControls.ElementVisibility.Visible;
             this.ucGonderilenFatura.ShowYenidenGonderButton = true;
