@@ -1200,7 +1200,7 @@ namespace selveLin.Classes
                                 satir.TaxTotal.TaxSubtotals.Add(taxSub);
                             }
                         }
-                        var borsaVergiTipi = GenelMethodlar.vergiTipiListesi.Where(c => c.kodu == SafeVar.GetString(detay["BorsaTescilUcretTipi"])).FirstOrDefault();
+                        var borsaVergiTipi = GenelMethodlar.vergiTipiListesi.Where(c => c.kodu == SafeVar.GetString(detay["BorsaTescilUcretKodu"])).FirstOrDefault();
                         if (borsaVergiTipi != null)
                         {
                             decimal borsaTutari = (decimal)detay["BorsaTescilUcretTutari"];
@@ -1221,7 +1221,7 @@ namespace selveLin.Classes
                                 satir.TaxTotal.TaxSubtotals.Add(taxSub);
                             }
                         }
-                        var meraFonuTipi = GenelMethodlar.vergiTipiListesi.Where(c => c.kodu == SafeVar.GetString(detay["MeraFonuTipi"])).FirstOrDefault();
+                        var meraFonuTipi = GenelMethodlar.vergiTipiListesi.Where(c => c.kodu == SafeVar.GetString(detay["MeraFonuKodu"])).FirstOrDefault();
                         if (meraFonuTipi != null)
                         {
                             decimal meraTutari = (decimal)detay["MeraFonuTutari"];
@@ -1243,7 +1243,7 @@ namespace selveLin.Classes
                             }
                         }
 
-                        var oivVergiTipi = GenelMethodlar.vergiTipiListesi.Where(c => c.kodu == SafeVar.GetString(detay["OivTipi"])).FirstOrDefault();
+                        var oivVergiTipi = GenelMethodlar.vergiTipiListesi.Where(c => c.kodu == SafeVar.GetString(detay["OivKodu"])).FirstOrDefault();
                         if (oivVergiTipi != null)
                         {
                             decimal oivTutari = (decimal)detay["OivTutari"];

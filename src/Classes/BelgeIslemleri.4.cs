@@ -816,7 +816,7 @@ namespace selveLin.Classes
 
                         #region Vergi ekleme
                         #region OTV
-                        OtvVergiTipleri otvVergiTipi = GenelMethodlar.otvVergiTipiListesi.FirstOrDefault(r => r.kodu == SafeVar.GetString(detay["OtvVergiTipi"]));
+                        OtvVergiTipleri otvVergiTipi = GenelMethodlar.otvVergiTipiListesi.FirstOrDefault(r => r.kodu == SafeVar.GetString(detay["OtvVergiKodu"]));
                         if (otvVergiTipi != null)
                         {
                             decimal otvVergiTutari = (decimal)detay["OtvVergiTutari"];

@@ -33,7 +33,7 @@ namespace selveLin.Tests
                     "create table LG_001_01_STLINE (LOGICALREF int, INVOICEREF int, INVOICELNNO int, LINETYPE int, STOCKREF int, UOMREF int, AMOUNT decimal(18,4), PRICE decimal(18,4), TOTAL decimal(18,2), VAT decimal(18,2), VATAMNT decimal(18,2), LINEEXP nvarchar(200)); " +
                     "insert into LG_001_CLCARD values (7, '120.001', 'Örnek Sanayi Ltd. Şti.', '9876543210', 'Çankaya', 'Atatürk Cad. 5', 'Çankaya', 'Ankara', 'Türkiye', '06000', '3120000000', '', 'info@ornek.com.tr', 1); " +
                     "insert into LG_001_ITEMS values (3, 'M001', 'Vida'), (4, 'M002', 'Somun'); insert into LG_001_UNITSETL values (1, 'C62'); " +
-                    "insert into LG_001_01_INVOICE values (11, 'SF2026000000011', '2026-01-15 00:00:00', 8, 0, 7, 250, 0, 295, 'Teslim: depo', 0), (12, 'SF2026000000012', '2026-01-16 00:00:00', 8, 0, 7, 20, 0, 23.6, '', 1); " +
+                    "insert into LG_001_01_INVOICE values (11, 'SFA2026000000011', '2026-01-15 00:00:00', 8, 0, 7, 250, 0, 295, 'Teslim: depo', 0), (12, 'SFA2026000000012', '2026-01-16 00:00:00', 8, 0, 7, 20, 0, 23.6, '', 1); " +
                     "insert into LG_001_01_STLINE values (21, 11, 1, 0, 3, 1, 10, 20, 200, 18, 36, ''), (22, 11, 2, 0, 4, 1, 5, 10, 50, 18, 9, ''), (23, 12, 1, 0, 3, 1, 1, 20, 20, 18, 3.6, '')", conn).ExecuteNonQuery();
             }
 
@@ -68,7 +68,7 @@ namespace selveLin.Tests
                         birimKodlari = db.eF_Firma_Birim_Kodlari.ToList(), dovizKodlari = db.ef_Firma_Doviz_Kodlari.ToList() };
                     var sonuc = belgeIslemleri.ErpdenFaturalariAl(false);
                     var baslik = Assert.Single(sonuc.Item1.Rows.Cast<DataRow>());
-                    Assert.Equal(("SF2026000000011", "urn:mail:defaultpk@ornek.com.tr", 295m), (baslik["FaturaNumarasi"].ToString(), baslik["Etiket"].ToString(), (decimal)baslik["OdenecekTutar"]));
+                    Assert.Equal(("SFA2026000000011", "urn:mail:defaultpk@ornek.com.tr", 295m), (baslik["FaturaNumarasi"].ToString(), baslik["Etiket"].ToString(), (decimal)baslik["OdenecekTutar"]));
 
                     belgeIslemleri.belgeler = sonuc.Item1.Rows.Cast<DataRow>().ToList();
                     belgeIslemleri.belgeDetaylari = sonuc.Item2;
