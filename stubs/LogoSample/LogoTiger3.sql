@@ -5,7 +5,7 @@
 -- where the lists look when they open.
 create table L_CAPIFIRM (LOGICALREF int primary key, NR smallint, NAME varchar(51))
 create table L_CAPIPERIOD (LOGICALREF int primary key, NR smallint, FIRMNR smallint, BEGDATE datetime, ENDDATE datetime)
-create table LG_001_CLCARD (LOGICALREF int primary key, CODE varchar(17), DEFINITION_ varchar(201), TAXNR varchar(15), TCKNO varchar(16), TAXOFFICE varchar(31), ADDR1 varchar(201), TOWN varchar(51), CITY varchar(21), COUNTRY varchar(21), POSTCODE varchar(11), TELNRS1 varchar(16), FAXNR varchar(16), EMAILADDR varchar(251))
+create table LG_001_CLCARD (LOGICALREF int primary key, CODE varchar(17), DEFINITION_ varchar(201), TAXNR varchar(15), TCKNO varchar(16), TAXOFFICE varchar(31), ADDR1 varchar(201), TOWN varchar(51), CITY varchar(21), COUNTRY varchar(21), POSTCODE varchar(11), TELNRS1 varchar(16), FAXNR varchar(16), EMAILADDR varchar(251), ACCEPTEINV smallint default 0)
 create table LG_001_ITEMS (LOGICALREF int primary key, CODE varchar(25), NAME varchar(51), CARDTYPE smallint, UNITSETREF int)
 create table LG_001_UNITSETL (LOGICALREF int primary key, CODE varchar(11), UNITSETREF int)
 create table LG_001_EMUHACC (LOGICALREF int primary key, CODE varchar(25), DEFINITION_ varchar(51))
@@ -20,25 +20,25 @@ declare @yilBasi datetime = dateadd(day, 1 - day(getdate()), dateadd(month, 1 - 
 insert into L_CAPIFIRM (LOGICALREF, NR, NAME) values (1, 1, 'Deneme Ticaret A.Ş.')
 insert into L_CAPIPERIOD (LOGICALREF, NR, FIRMNR, BEGDATE, ENDDATE) values (1, 1, 1, @yilBasi, dateadd(day, -1, dateadd(year, 1, @yilBasi)))
 GO
--- customers: two registered e-Fatura users of the integrator's sample data, a person and an unregistered company
-insert into LG_001_CLCARD (LOGICALREF, CODE, DEFINITION_, TAXNR, TCKNO, TAXOFFICE, ADDR1, TOWN, CITY, COUNTRY, POSTCODE, TELNRS1, FAXNR, EMAILADDR) values
-(1, '120.01.001', 'Örnek Sanayi Ltd. Şti.', '9876543210', '', 'Çankaya', 'Atatürk Bulvarı No: 5', 'Çankaya', 'Ankara', 'Türkiye', '06420', '03120000000', '', 'info@ornek.com.tr'),
-(2, '120.01.002', 'Kayıtlı Mükellef A.Ş.', '1111111111', '', 'Beşiktaş', 'Barbaros Bulvarı No: 12', 'Beşiktaş', 'İstanbul', 'Türkiye', '34353', '02120000000', '', 'muhasebe@kayitli.com.tr'),
-(3, '120.02.001', 'Ayşe Yılmaz', '10000000146', '10000000146', '', 'Cumhuriyet Mah. Gül Sok. No: 3', 'Bornova', 'İzmir', 'Türkiye', '35040', '05320000000', '', 'ayse.yilmaz@example.com'),
-(4, '120.01.003', 'Kağıtçı Ticaret Ltd. Şti.', '4840847211', '', 'Osmangazi', 'İnönü Cad. No: 44', 'Osmangazi', 'Bursa', 'Türkiye', '16010', '02240000000', '', 'bilgi@kagitci.com.tr')
+-- customers: two registered e-Fatura users of the integrator's sample data (ACCEPTEINV 1), a person and an unregistered company
+insert into LG_001_CLCARD (LOGICALREF, CODE, DEFINITION_, TAXNR, TCKNO, TAXOFFICE, ADDR1, TOWN, CITY, COUNTRY, POSTCODE, TELNRS1, FAXNR, EMAILADDR, ACCEPTEINV) values
+(1, '120.01.001', 'Örnek Sanayi Ltd. Şti.', '9876543210', '', 'Çankaya', 'Atatürk Bulvarı No: 5', 'Çankaya', 'Ankara', 'Türkiye', '06420', '03120000000', '', 'info@ornek.com.tr', 1),
+(2, '120.01.002', 'Kayıtlı Mükellef A.Ş.', '1111111111', '', 'Beşiktaş', 'Barbaros Bulvarı No: 12', 'Beşiktaş', 'İstanbul', 'Türkiye', '34353', '02120000000', '', 'muhasebe@kayitli.com.tr', 1),
+(3, '120.02.001', 'Ayşe Yılmaz', '10000000146', '10000000146', '', 'Cumhuriyet Mah. Gül Sok. No: 3', 'Bornova', 'İzmir', 'Türkiye', '35040', '05320000000', '', 'ayse.yilmaz@example.com', 0),
+(4, '120.01.003', 'Kağıtçı Ticaret Ltd. Şti.', '4840847211', '', 'Osmangazi', 'İnönü Cad. No: 44', 'Osmangazi', 'Bursa', 'Türkiye', '16010', '02240000000', '', 'bilgi@kagitci.com.tr', 0)
 GO
 -- items and their units (ADET and KG, which the program maps to C62 and KGM)
 insert into LG_001_UNITSETL (LOGICALREF, CODE, UNITSETREF) values (1, 'ADET', 1), (2, 'KG', 2)
 insert into LG_001_ITEMS (LOGICALREF, CODE, NAME, CARDTYPE, UNITSETREF) values (1, 'M.001', 'Vida M8', 1, 1), (2, 'M.002', 'Çimento', 1, 2), (3, 'M.003', 'Buğday', 1, 2), (4, 'H.001', 'Muhasebe danışmanlığı', 1, 1)
 GO
--- today's documents: e-Fatura 1-2 (sales, TRCODE 8), e-Arşiv 3-4 (retail sales, TRCODE 7), e-MM 5-6 (TRCODE 1),
+-- today's documents: e-Fatura 1-2 (sales, TRCODE 8), e-Arşiv 3-4 (retail sales, TRCODE 7), both numbered as the GİB asks (3 letters, year, 9 digits), e-MM 5-6 (TRCODE 1),
 -- e-SMM 7-8 (TRCODE 4), despatches 1-2 (STFICHE TRCODE 8); VAT 20 %, none on the producer receipts
-declare @bugun datetime = cast(getdate() as date)
+declare @bugun datetime = cast(getdate() as date), @yil varchar(4) = cast(year(getdate()) as varchar(4))
 insert into LG_001_01_INVOICE (LOGICALREF, FICHENO, DATE_, TRCODE, CANCELLED, CLIENTREF, GROSSTOTAL, TOTALDISCOUNTS, NETTOTAL, GENEXP1, EINVOICE) values
-(1, 'SF0000001', @bugun, 8, 0, 1, 250, 0, 300, 'Teslim: depo', 0),
-(2, 'SF0000002', @bugun, 8, 0, 2, 1000, 0, 1200, '', 0),
-(3, 'PS0000001', @bugun, 7, 0, 3, 50, 0, 60, '', 0),
-(4, 'PS0000002', @bugun, 7, 0, 4, 400, 0, 480, '', 0),
+(1, 'SFA' + @yil + '000000001', @bugun, 8, 0, 1, 250, 0, 300, 'Teslim: depo', 0),
+(2, 'SFA' + @yil + '000000002', @bugun, 8, 0, 2, 1000, 0, 1200, '', 0),
+(3, 'ARS' + @yil + '000000001', @bugun, 7, 0, 3, 50, 0, 60, '', 0),
+(4, 'ARS' + @yil + '000000002', @bugun, 7, 0, 4, 400, 0, 480, '', 0),
 (5, 'MM0000001', @bugun, 1, 0, 3, 1500, 0, 1500, 'Hasat', 0),
 (6, 'MM0000002', @bugun, 1, 0, 3, 750, 0, 750, '', 0),
 (7, 'SM0000001', @bugun, 4, 0, 4, 2000, 0, 2400, 'Mart danışmanlık', 0),
