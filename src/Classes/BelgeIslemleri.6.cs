@@ -1183,12 +1183,12 @@ namespace selveLin.Classes
                         List<TaxSubtotal> taxSubToplam = new List<TaxSubtotal>();
 
                         List<decimal> fatura_Oranlar = new List<decimal>();
-                        foreach (CreditNoteLine line in model.CreditNoteLines)
+                        foreach (CreditNoteLine line in model.CreditNoteLines.Where(x => x.TaxTotal.TaxSubtotals[0].TaxCategory.TaxScheme.TaxTypeCode == "0015"))
                         {
-                            // Only the first subtotal of each line is read here, which is the KDV
-                            // entry when the line built one. If the document type is OZELMATRAH,
-                            // TaxSubtotals[0] may be the first of the other taxes, or TaxTotal may
-                            // be null and this throws.
+                            // Only lines whose first subtotal is the KDV entry are read here: a
+                            // zero-percent KDV entry was dropped from the line above, and the
+                            // withholding left first must not be counted as KDV. If the document
+                            // type is OZELMATRAH, TaxTotal may be null and this throws.
                             if (!fatura_Oranlar.Contains(line.TaxTotal.TaxSubtotals[0].Percent.Value))
                                 fatura_Oranlar.Add(line.TaxTotal.TaxSubtotals[0].Percent.Value);
                         }
@@ -1270,7 +1270,7 @@ namespace selveLin.Classes
                                 decimal oran = fatura_Oranlar[i];
                                 decimal TaxableAmountToplam = 0;
                                 decimal TaxAmountToplam = 0;
-                                foreach (CreditNoteLine fatura_detay in model.CreditNoteLines)
+                                foreach (CreditNoteLine fatura_detay in model.CreditNoteLines.Where(x => x.TaxTotal.TaxSubtotals[0].TaxCategory.TaxScheme.TaxTypeCode == "0015"))
                                 {
                                     if (oran == fatura_detay.TaxTotal.TaxSubtotals[0].Percent)
                                     {

@@ -136,7 +136,7 @@ namespace selveLin.Classes
                         {
                             // Rows are added only when the receipt's till code matches a loaded
                             // company. Receipts from other tills are skipped without logging.
-                            foreach (string ettnNumarasi in yUuidList)
+                            foreach (string ettnNumarasi in yUuidList.Except(entUUID))
                             {
                                 var gonderilen = yeniFaturalar.FirstOrDefault(x => x.uuid == ettnNumarasi);
                                 var MyAlinanFatura = yComingList.FirstOrDefault(x => x.Kasa_Kodu == gonderilen.kasa);

@@ -148,7 +148,7 @@ namespace selveLin.Classes
                     {
                         if (ettnNumarasiListesi != null && ettnNumarasiListesi.Count > 0)
                         {
-                            foreach (var ettnNumarasi in ettnNumarasiListesi)
+                            foreach (var ettnNumarasi in ettnNumarasiListesi.Except(syncSuccess))
                             {
                                 var gonderilen = MyResults.FirstOrDefault(x => x.uuid == ettnNumarasi);
 
