@@ -1,0 +1,105 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Text;
+using selveLin.Classes;
+using selveLin.Tools;
+using Xunit;
+
+namespace selveLin.Tests
+{
+    [Collection("Ortam")]
+    public class ErpMakbuzTests
+    {
+        [Fact]
+        public void ALogoProducerReceiptIsSentWithItsWithholdingMarkedInLogoAndTheStatusQueryAddsNoRow()
+        {
+            // A small Logo database (firm 001, period 01) with one producer receipt: 1000 TL of wheat, 2 % withholding, no VAT.
+            string sunucu = "Data Source=127.0.0.1," + Ortam.SqlPort + ";User ID=sa;Password=sa;database=";
+            using (var conn = new SqlConnection(sunucu + "master"))
+            {
+                conn.Open();
+                new SqlCommand("CREATE DATABASE ErpMakbuzDB", conn).ExecuteNonQuery();
+            }
+            using (var conn = new SqlConnection(sunucu + "ErpMakbuzDB"))
+            {
+                conn.Open();
+                new SqlCommand("create table LG_001_CLCARD (LOGICALREF int, CODE nvarchar(50), DEFINITION_ nvarchar(200), TAXNR nvarchar(20), TAXOFFICE nvarchar(50), ADDR1 nvarchar(200), TOWN nvarchar(50), CITY nvarchar(50), COUNTRY nvarchar(50), POSTCODE nvarchar(10), TELNRS1 nvarchar(20), FAXNR nvarchar(20), EMAILADDR nvarchar(100)); " +
+                    "create table LG_001_ITEMS (LOGICALREF int, CODE nvarchar(50), NAME nvarchar(200)); create table LG_001_UNITSETL (LOGICALREF int, CODE nvarchar(20)); " +
+                    "create table LG_001_01_INVOICE (LOGICALREF int, FICHENO nvarchar(20), DATE_ datetime, TRCODE int, CANCELLED int, EINVOICE int, CLIENTREF int, GROSSTOTAL decimal(18,2), TOTALDISCOUNTS decimal(18,2), NETTOTAL decimal(18,2), GENEXP1 nvarchar(100)); " +
+                    "create table LG_001_01_STLINE (LOGICALREF int, INVOICEREF int, INVOICELNNO int, LINETYPE int, STOCKREF int, UOMREF int, AMOUNT decimal(18,4), PRICE decimal(18,4), TOTAL decimal(18,2), VAT decimal(18,2), VATAMNT decimal(18,2), EXADDTAXRATE decimal(18,2), EXADDTAXAMNT decimal(18,2), LINEEXP nvarchar(200)); " +
+                    "insert into LG_001_CLCARD values (9, '320.001', 'Ali Çiftçi', '12345678901', 'Polatlı', 'Köy Yolu 1', 'Polatlı', 'Ankara', 'Türkiye', '06900', '', '', ''); " +
+                    "insert into LG_001_ITEMS values (5, 'B001', 'Buğday'); insert into LG_001_UNITSETL values (2, 'KG'); " +
+                    "insert into LG_001_01_INVOICE values (31, 'MMK2026000000031', '2026-01-20 00:00:00', 1, 0, 0, 9, 1000, 0, 980, ''); " +
+                    "insert into LG_001_01_STLINE values (41, 31, 1, 0, 5, 2, 100, 10, 1000, 0, 0, 2, 20, '')", conn).ExecuteNonQuery();
+            }
+
+            // The e-MM Logo connection as the setup wizard saves it: batch 2 split at #DETAYLAR#, write-back batch 14, the e-MM design.
+            string[] partilar = new StreamReader(typeof(Ayarlar).Assembly.GetManifestResourceStream("selveLin.Resources.SelectQueries.Logo.LogoGenel.sql")).ReadToEnd()
+                .Split(new[] { "GO\r\n" }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Substring(x.IndexOf('\n') + 1)).ToArray();
+            string[] sorgular = partilar[2].Split(new[] { "#DETAYLAR#" }, StringSplitOptions.RemoveEmptyEntries);
+            string xslt = new StreamReader(typeof(Ayarlar).Assembly.GetManifestResourceStream("selveLin.Resources.Xslts.emustahsilmakbuzu.xslt")).ReadToEnd();
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var baglanti = new eF_Erp_Baglantilari { Firma_Id = Ayarlar.SessionUser.Firma_Id.Value, Durum_Kodu = 1, Erp_Id = 1, Urun_Id = (int)UrunTipleri.eMM, Baglanti_Adi = "eMM", Erp_Versiyon = "LogoGenel",
+                    Guncellenme_Tarihi = DateTime.Now, Firma_Urun_Guid = Guid.NewGuid().ToString().ToUpper(),
+                    eF_Dosyalar = new eF_Dosyalar { Dosya = GenelMethodlar.XmlDosyasiniZiple("emm.xslt", Encoding.UTF8.GetBytes(xslt)), Uzanti = ".zip", Guncellenme_Tarihi = DateTime.Now } };
+                db.eF_Erp_Baglantilari.Add(baglanti);
+                foreach (var (ad, deger) in new[] { ("Sunucu_Adresi", "127.0.0.1"), ("Port_Numarasi", Ortam.SqlPort), ("Veritabani_Adi", "ErpMakbuzDB"),
+                    ("Veritabani_Kullanici_Adi", "sa"), ("Veritabani_Kullanici_Sifre", new AESSifreleyici().Encrypt("sa")), ("Firma_Kodu", "001"), ("Donem_Kodu", "01"),
+                    ("eBelge_Sorgusu", sorgular[1].Trim()), ("eBelge_Header_Sorgusu", sorgular[0].Trim()), ("Fatura_Gonderildikten_Sonra_Erpde_Calisacak_Sorgu", partilar[14].Trim()),
+                    ("Fatura_Header_Ve_Kalem_Bilgileri_Ayri_Sorgulardan_Alinsin", "True"), ("Vergiler_Erpden_Alinsin", "True"), ("Mal_Hizmet_Tutari_Erpden_Alinsin", "True"),
+                    ("Mal_Hizmet_Toplam_Tutari_Erpden_Alinsin", "True"), ("Toplam_Iskonto_Erpden_Alinsin", "True"), ("Odenecek_Tutar_Erpden_Alinsin", "True") })
+                    baglanti.eF_Erp_Baglanti_Ayarlari.Add(new eF_Erp_Baglanti_Ayarlari { Ayar_Adi = ad, Ayar_Degeri = deger, Guncellenme_Tarihi = DateTime.Now });
+                db.SaveChanges();
+            }
+            try
+            {
+                Ayarlar.UrunErpAyarlariniYukle();
+                MakbuzuGonder(sunucu);
+            }
+            finally
+            {
+                using (var db = new Entities(Ayarlar.EntityConnectionString()))
+                {
+                    db.eF_Erp_Baglantilari.Single(x => x.Urun_Id == (int)UrunTipleri.eMM && x.Durum_Kodu == 1).Durum_Kodu = 0;
+                    db.SaveChanges();
+                }
+                Ayarlar.UrunErpAyarlariniYukle();
+            }
+        }
+
+        static void MakbuzuGonder(string sunucu)
+        {
+            // What frmEmm runs: list the receipts of a date range, then send the selected ones.
+            Func<Entities, BelgeIslemleri> belgeIslemleri = db => new BelgeIslemleri { lanraVoEnt = db, firma = db.eF_Firmalar.First(x => x.Id == Ayarlar.SessionUser.Firma_Id), urunTipi = UrunTipleri.eMM,
+                birimKodlari = db.eF_Firma_Birim_Kodlari.ToList(), dovizKodlari = db.ef_Firma_Doviz_Kodlari.ToList(), baslangicZamani = new DateTime(2026, 1, 1), bitisZamani = new DateTime(2026, 2, 1) };
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var gonderen = belgeIslemleri(db);
+                var liste = gonderen.ErpdenFaturalariAl();
+                gonderen.belgeler = liste.Item1.Rows.Cast<DataRow>().ToList();
+                gonderen.belgeDetaylari = liste.Item2;
+                gonderen.eMMService = GenelMethodlar.eMMServisGetir();
+                var aktifBaglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eMM, 0);
+                Assert.Single(gonderen.eMMFaturalariGonder(aktifBaglanti, ""));
+            }
+
+            var makbuz = new Entities(Ayarlar.EntityConnectionString()).eF_Gonderilen_Faturalar.Single(x => x.Erp_Fatura_Id == "31");
+            Assert.Equal((64, 20m, 980m), (makbuz.Gonderilme_Durum_Kodu, makbuz.Vergi_Tutari, makbuz.Odenecek_Tutar));
+            using (var conn = new SqlConnection(sunucu + "ErpMakbuzDB"))
+            {
+                conn.Open();
+                Assert.Equal(1, Convert.ToInt32(new SqlCommand("select EINVOICE from LG_001_01_INVOICE where LOGICALREF = 31", conn).ExecuteScalar()));
+            }
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+                Assert.Empty(belgeIslemleri(db).ErpdenFaturalariAl().Item1.Rows);
+
+            // F3 of the sent list: the receipt the integrator lists is already stored, so no second row is added.
+            new SistemiGuncelle().eMMGidenFaturalariGuncelle();
+            Assert.Equal(1, new Entities(Ayarlar.EntityConnectionString()).eF_Gonderilen_Faturalar.Count(x => x.Ettn_Numarasi == makbuz.Ettn_Numarasi));
+        }
+    }
+}
