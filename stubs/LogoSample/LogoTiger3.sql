@@ -11,7 +11,7 @@ create table LG_001_UNITSETL (LOGICALREF int primary key, CODE varchar(11), UNIT
 create table LG_001_EMUHACC (LOGICALREF int primary key, CODE varchar(25), DEFINITION_ varchar(51))
 create table LG_001_01_INVOICE (LOGICALREF int primary key, FICHENO varchar(17), DATE_ datetime, TRCODE smallint, CANCELLED smallint, CLIENTREF int, GROSSTOTAL float, TOTALDISCOUNTS float, NETTOTAL float, GENEXP1 varchar(51), EINVOICE smallint default 0)
 create table LG_001_01_STFICHE (LOGICALREF int primary key, FICHENO varchar(17), DATE_ datetime, TRCODE smallint, CANCELLED smallint, CLIENTREF int, GROSSTOTAL float, GENEXP1 varchar(51), EDESPATCH smallint default 0)
-create table LG_001_01_STLINE (LOGICALREF int primary key, INVOICEREF int, INVOICELNNO int, STFICHEREF int, STFICHELNNO int, LINETYPE smallint, STOCKREF int, UOMREF int, AMOUNT float, PRICE float, TOTAL float, VAT float, VATAMNT float, LINEEXP varchar(251))
+create table LG_001_01_STLINE (LOGICALREF int primary key, INVOICEREF int, INVOICELNNO int, STFICHEREF int, STFICHELNNO int, LINETYPE smallint, STOCKREF int, UOMREF int, AMOUNT float, PRICE float, TOTAL float, VAT float, VATAMNT float, EXADDTAXRATE float default 0, EXADDTAXAMNT float default 0, LINEEXP varchar(251))
 create table LG_001_01_EMFICHE (LOGICALREF int primary key, FICHENO varchar(17), DATE_ datetime, JOURNALNO int, CAPIBLOCK_CREATEDBY smallint, GENEXP1 varchar(51), DEBITTOT float, CREDITTOT float, DOCODE varchar(33), CANCELLED smallint)
 create table LG_001_01_EMFLINE (LOGICALREF int primary key, ACCFICHEREF int, ACCOUNTREF int, LINENO_ int, SIGN smallint, DEBIT float, CREDIT float, LINEEXP varchar(51))
 GO
@@ -32,17 +32,18 @@ insert into LG_001_UNITSETL (LOGICALREF, CODE, UNITSETREF) values (1, 'ADET', 1)
 insert into LG_001_ITEMS (LOGICALREF, CODE, NAME, CARDTYPE, UNITSETREF) values (1, 'M.001', 'Vida M8', 1, 1), (2, 'M.002', 'Çimento', 1, 2), (3, 'M.003', 'Buğday', 1, 2), (4, 'H.001', 'Muhasebe danışmanlığı', 1, 1)
 GO
 -- today's documents: e-Fatura 1-2 (sales, TRCODE 8), e-Arşiv 3-4 (retail sales, TRCODE 7), e-MM 5-6 (TRCODE 1),
--- e-SMM 7-8 (TRCODE 4), despatches 1-2 (STFICHE TRCODE 8); VAT 20 %, none on the producer receipts
+-- e-SMM 7-8 (TRCODE 4), despatches 1-2 (STFICHE TRCODE 8); VAT 20 %, none on the producer receipts; the receipts' net
+-- totals are what is paid after the withholding (stopaj): 2 % on the producer receipts, 20 % on the self-employment ones
 declare @bugun datetime = cast(getdate() as date)
 insert into LG_001_01_INVOICE (LOGICALREF, FICHENO, DATE_, TRCODE, CANCELLED, CLIENTREF, GROSSTOTAL, TOTALDISCOUNTS, NETTOTAL, GENEXP1, EINVOICE) values
 (1, 'SF0000001', @bugun, 8, 0, 1, 250, 0, 300, 'Teslim: depo', 0),
 (2, 'SF0000002', @bugun, 8, 0, 2, 1000, 0, 1200, '', 0),
 (3, 'PS0000001', @bugun, 7, 0, 3, 50, 0, 60, '', 0),
 (4, 'PS0000002', @bugun, 7, 0, 4, 400, 0, 480, '', 0),
-(5, 'MM0000001', @bugun, 1, 0, 3, 1500, 0, 1500, 'Hasat', 0),
-(6, 'MM0000002', @bugun, 1, 0, 3, 750, 0, 750, '', 0),
-(7, 'SM0000001', @bugun, 4, 0, 4, 2000, 0, 2400, 'Mart danışmanlık', 0),
-(8, 'SM0000002', @bugun, 4, 0, 1, 1000, 0, 1200, '', 0)
+(5, 'MM0000001', @bugun, 1, 0, 3, 1500, 0, 1470, 'Hasat', 0),
+(6, 'MM0000002', @bugun, 1, 0, 3, 750, 0, 735, '', 0),
+(7, 'SM0000001', @bugun, 4, 0, 4, 2000, 0, 2000, 'Mart danışmanlık', 0),
+(8, 'SM0000002', @bugun, 4, 0, 1, 1000, 0, 1000, '', 0)
 insert into LG_001_01_STFICHE (LOGICALREF, FICHENO, DATE_, TRCODE, CANCELLED, CLIENTREF, GROSSTOTAL, GENEXP1, EDESPATCH) values
 (1, 'IR0000001', @bugun, 8, 0, 1, 250, 'Kargo ile', 0),
 (2, 'IR0000002', @bugun, 8, 0, 4, 400, '', 0)
@@ -61,6 +62,8 @@ insert into LG_001_01_STLINE (LOGICALREF, INVOICEREF, INVOICELNNO, STFICHEREF, S
 (12, 0, 0, 1, 2, 0, 2, 2, 5, 10, 50, 20, 10, ''),
 (13, 0, 0, 2, 1, 0, 1, 1, 10, 20, 200, 20, 40, ''),
 (14, 0, 0, 2, 2, 0, 2, 2, 20, 10, 200, 20, 40, '')
+update LG_001_01_STLINE set EXADDTAXRATE = case when INVOICEREF in (5, 6) then 2 else 20 end where INVOICEREF in (5, 6, 7, 8)
+update LG_001_01_STLINE set EXADDTAXAMNT = TOTAL * EXADDTAXRATE / 100
 GO
 -- this month's journal: the sales of the first of the month and their collection today, each entry balanced
 declare @ayBasi datetime = dateadd(day, 1 - day(getdate()), cast(getdate() as date)), @bugun datetime = cast(getdate() as date)

@@ -16,27 +16,11 @@ namespace selveLin.Tests
         [Fact]
         public void ALogoProducerReceiptIsSentWithItsWithholdingMarkedInLogoAndTheStatusQueryAddsNoRow()
         {
-            // A small Logo database (firm 001, period 01) with one producer receipt: 1000 TL of wheat, 2 % withholding, no VAT.
+            // The sample Logo database (firm 001, period 01): producer receipts MM0000001 (1500 TL of wheat, 2 % withholding, no VAT) and MM0000002 of today.
+            Ortam.LogoVeritabaniniKur("LOGO");
             string sunucu = "Data Source=127.0.0.1," + Ortam.SqlPort + ";User ID=sa;Password=sa;database=";
-            using (var conn = new SqlConnection(sunucu + "master"))
-            {
-                conn.Open();
-                new SqlCommand("CREATE DATABASE ErpMakbuzDB", conn).ExecuteNonQuery();
-            }
-            using (var conn = new SqlConnection(sunucu + "ErpMakbuzDB"))
-            {
-                conn.Open();
-                new SqlCommand("create table LG_001_CLCARD (LOGICALREF int, CODE nvarchar(50), DEFINITION_ nvarchar(200), TAXNR nvarchar(20), TAXOFFICE nvarchar(50), ADDR1 nvarchar(200), TOWN nvarchar(50), CITY nvarchar(50), COUNTRY nvarchar(50), POSTCODE nvarchar(10), TELNRS1 nvarchar(20), FAXNR nvarchar(20), EMAILADDR nvarchar(100)); " +
-                    "create table LG_001_ITEMS (LOGICALREF int, CODE nvarchar(50), NAME nvarchar(200)); create table LG_001_UNITSETL (LOGICALREF int, CODE nvarchar(20)); " +
-                    "create table LG_001_01_INVOICE (LOGICALREF int, FICHENO nvarchar(20), DATE_ datetime, TRCODE int, CANCELLED int, EINVOICE int, CLIENTREF int, GROSSTOTAL decimal(18,2), TOTALDISCOUNTS decimal(18,2), NETTOTAL decimal(18,2), GENEXP1 nvarchar(100)); " +
-                    "create table LG_001_01_STLINE (LOGICALREF int, INVOICEREF int, INVOICELNNO int, LINETYPE int, STOCKREF int, UOMREF int, AMOUNT decimal(18,4), PRICE decimal(18,4), TOTAL decimal(18,2), VAT decimal(18,2), VATAMNT decimal(18,2), EXADDTAXRATE decimal(18,2), EXADDTAXAMNT decimal(18,2), LINEEXP nvarchar(200)); " +
-                    "insert into LG_001_CLCARD values (9, '320.001', 'Ali Çiftçi', '12345678901', 'Polatlı', 'Köy Yolu 1', 'Polatlı', 'Ankara', 'Türkiye', '06900', '', '', ''); " +
-                    "insert into LG_001_ITEMS values (5, 'B001', 'Buğday'); insert into LG_001_UNITSETL values (2, 'KG'); " +
-                    "insert into LG_001_01_INVOICE values (31, 'MMK2026000000031', '2026-01-20 00:00:00', 1, 0, 0, 9, 1000, 0, 980, ''); " +
-                    "insert into LG_001_01_STLINE values (41, 31, 1, 0, 5, 2, 100, 10, 1000, 0, 0, 2, 20, '')", conn).ExecuteNonQuery();
-            }
 
-            // The e-MM Logo connection as the setup wizard saves it: batch 2 split at #DETAYLAR#, write-back batch 14, the e-MM design.
+            // The e-MM Logo connection as the setup wizard saves it: batch 2 split at #DETAYLAR#, write-back batch 14, the e-MM design, numbers from a KM series.
             string[] partilar = new StreamReader(typeof(Ayarlar).Assembly.GetManifestResourceStream("selveLin.Resources.SelectQueries.Logo.LogoGenel.sql")).ReadToEnd()
                 .Split(new[] { "GO\r\n" }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Substring(x.IndexOf('\n') + 1)).ToArray();
             string[] sorgular = partilar[2].Split(new[] { "#DETAYLAR#" }, StringSplitOptions.RemoveEmptyEntries);
@@ -47,10 +31,11 @@ namespace selveLin.Tests
                     Guncellenme_Tarihi = DateTime.Now, Firma_Urun_Guid = Guid.NewGuid().ToString().ToUpper(),
                     eF_Dosyalar = new eF_Dosyalar { Dosya = GenelMethodlar.XmlDosyasiniZiple("emm.xslt", Encoding.UTF8.GetBytes(xslt)), Uzanti = ".zip", Guncellenme_Tarihi = DateTime.Now } };
                 db.eF_Erp_Baglantilari.Add(baglanti);
-                foreach (var (ad, deger) in new[] { ("Sunucu_Adresi", "127.0.0.1"), ("Port_Numarasi", Ortam.SqlPort), ("Veritabani_Adi", "ErpMakbuzDB"),
+                db.eF_Urun_Serileri.Add(new eF_Urun_Serileri { Firma_Id = baglanti.Firma_Id, Urun_Id = baglanti.Urun_Id, Durum_Kodu = 1, On_Ek = "KMA", Yil = DateTime.Today.Year, Sayac = 1, Eklenme_Tarihi = DateTime.Now });
+                foreach (var (ad, deger) in new[] { ("Sunucu_Adresi", "127.0.0.1"), ("Port_Numarasi", Ortam.SqlPort), ("Veritabani_Adi", "LOGO"),
                     ("Veritabani_Kullanici_Adi", "sa"), ("Veritabani_Kullanici_Sifre", new AESSifreleyici().Encrypt("sa")), ("Firma_Kodu", "001"), ("Donem_Kodu", "01"),
                     ("eBelge_Sorgusu", sorgular[1].Trim()), ("eBelge_Header_Sorgusu", sorgular[0].Trim()), ("Fatura_Gonderildikten_Sonra_Erpde_Calisacak_Sorgu", partilar[14].Trim()),
-                    ("Fatura_Header_Ve_Kalem_Bilgileri_Ayri_Sorgulardan_Alinsin", "True"), ("Vergiler_Erpden_Alinsin", "True"), ("Mal_Hizmet_Tutari_Erpden_Alinsin", "True"),
+                    ("Fatura_Header_Ve_Kalem_Bilgileri_Ayri_Sorgulardan_Alinsin", "True"), ("Fatura_Numaralarini_Konnektor_Ayarlasin", "True"), ("Vergiler_Erpden_Alinsin", "True"), ("Mal_Hizmet_Tutari_Erpden_Alinsin", "True"),
                     ("Mal_Hizmet_Toplam_Tutari_Erpden_Alinsin", "True"), ("Toplam_Iskonto_Erpden_Alinsin", "True"), ("Odenecek_Tutar_Erpden_Alinsin", "True") })
                     baglanti.eF_Erp_Baglanti_Ayarlari.Add(new eF_Erp_Baglanti_Ayarlari { Ayar_Adi = ad, Ayar_Degeri = deger, Guncellenme_Tarihi = DateTime.Now });
                 db.SaveChanges();
@@ -75,7 +60,7 @@ namespace selveLin.Tests
         {
             // What frmEmm runs: list the receipts of a date range, then send the selected ones.
             Func<Entities, BelgeIslemleri> belgeIslemleri = db => new BelgeIslemleri { lanraVoEnt = db, firma = db.eF_Firmalar.First(x => x.Id == Ayarlar.SessionUser.Firma_Id), urunTipi = UrunTipleri.eMM,
-                birimKodlari = db.eF_Firma_Birim_Kodlari.ToList(), dovizKodlari = db.ef_Firma_Doviz_Kodlari.ToList(), baslangicZamani = new DateTime(2026, 1, 1), bitisZamani = new DateTime(2026, 2, 1) };
+                birimKodlari = db.eF_Firma_Birim_Kodlari.ToList(), dovizKodlari = db.ef_Firma_Doviz_Kodlari.ToList(), baslangicZamani = DateTime.Today, bitisZamani = DateTime.Today.AddDays(1).AddMilliseconds(-1) };
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
             {
                 var gonderen = belgeIslemleri(db);
@@ -84,15 +69,15 @@ namespace selveLin.Tests
                 gonderen.belgeDetaylari = liste.Item2;
                 gonderen.eMMService = GenelMethodlar.eMMServisGetir();
                 var aktifBaglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eMM, 0);
-                Assert.Single(gonderen.eMMFaturalariGonder(aktifBaglanti, ""));
+                Assert.Equal(2, gonderen.eMMFaturalariGonder(aktifBaglanti, "").Count);
             }
 
-            var makbuz = new Entities(Ayarlar.EntityConnectionString()).eF_Gonderilen_Faturalar.Single(x => x.Erp_Fatura_Id == "31");
-            Assert.Equal((64, 20m, 980m), (makbuz.Gonderilme_Durum_Kodu, makbuz.Vergi_Tutari, makbuz.Odenecek_Tutar));
-            using (var conn = new SqlConnection(sunucu + "ErpMakbuzDB"))
+            var makbuz = new Entities(Ayarlar.EntityConnectionString()).eF_Gonderilen_Faturalar.Single(x => x.Erp_Fatura_Id == "5");
+            Assert.Equal((64, 30m, 1470m), (makbuz.Gonderilme_Durum_Kodu, makbuz.Vergi_Tutari, makbuz.Odenecek_Tutar));
+            using (var conn = new SqlConnection(sunucu + "LOGO"))
             {
                 conn.Open();
-                Assert.Equal(1, Convert.ToInt32(new SqlCommand("select EINVOICE from LG_001_01_INVOICE where LOGICALREF = 31", conn).ExecuteScalar()));
+                Assert.Equal(1, Convert.ToInt32(new SqlCommand("select EINVOICE from LG_001_01_INVOICE where LOGICALREF = 5", conn).ExecuteScalar()));
             }
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
                 Assert.Empty(belgeIslemleri(db).ErpdenFaturalariAl().Item1.Rows);
