@@ -384,8 +384,9 @@ namespace selveLin.eSMM
                         var dosyaYolu = Ayarlar.efeSistemKlasorYolu + @"\Tmp\" + Guid.NewGuid().ToString() + ".xml";
                         var doc = new System.Xml.XmlDocument() { InnerXml = belgeIslemleri.xmlIcerik };
                         doc.Save(dosyaYolu);
-                        var frm = new frmBelgeyiGoster(belgeListesiTipi);
-                        frm.xmlDosyaYolu = dosyaYolu;
+                        // The receipt XML is no UBL and carries no design: the integrator renders the draft as PDF.
+                        var frm = new frmEsmmyiGoster { xmlDosyaYolu = dosyaYolu, pdfDosyaYolu = BelgeleriGonder.eSMMGonderilecekFaturaOnizleme(lanraVoEnt, GenelMethodlar.eSMMServisGetir(), dosyaYolu,
+                            belgeIslemleri.makbuzNo, doc.GetElementsByTagName("ETTN", "http://earsiv.efatura.gov.tr")[0].InnerText, kayit.Cells["Eposta"].Value.ToString()) };
                         // The wait dialog is closed before the modal viewer opens so it does not
                         // stay up behind it.
                         pleaseWait.Dispose();
