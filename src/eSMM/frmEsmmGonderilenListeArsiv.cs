@@ -169,30 +169,30 @@ namespace selveLin.eSMM
                             // one.
                             var TwoMonth = GenelMethodlar.VeritabaniTarihiniGetir().AddDays(-60);
 
-                            // Fallback: this company's records with Urun_Id 5 and Durum_Kodu 1,
+                            // Fallback: this company's e-SMM records with Durum_Kodu 1,
                             // added in the last 60 days, whose query has not yet run. A null flag
                             // counts as not run.
-                            belgeler = lanraVoEnt.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == 5 && c.Durum_Kodu == 1 && c.Eklenme_Tarihi >= TwoMonth && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0).ToList();
+                            belgeler = lanraVoEnt.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == (int)UrunTipleri.eSMM && c.Durum_Kodu == 1 && c.Eklenme_Tarihi >= TwoMonth && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0).ToList();
                         }
                         DBHelper helper = new DBHelper();
                         helper.lanraVoEnt = lanraVoEnt;
-                        helper.baglantiTipi = Ayarlar.EmmErpBaglantiTipi;
-                        helper.connectionString = Ayarlar.ErpEmmSQLConnectionString("");
+                        helper.baglantiTipi = Ayarlar.EsmmErpBaglantiTipi;
+                        helper.connectionString = Ayarlar.ErpEsmmSQLConnectionString("");
                         foreach (eF_Gonderilen_Faturalar fatura in belgeler)
                         {
                             try
                             {
                                 sira++;
-                                helper.eMM = fatura;
-                                helper.sorgu = helper.eMMFaturaGonderildiktenSonraErpdeCalisacakSorguyuGetir();
+                                helper.eSMM = fatura;
+                                helper.sorgu = helper.eSMMFaturaGonderildiktenSonraErpdeCalisacakSorguyuGetir();
                                 // Only a query that touched at least one row sets the flag to 1.
                                 // Zero rows leaves it at 0, so the next fallback run retries the
                                 // record.
                                 if (helper.ErpExecuteNonQuery(false) > 0)
                                 {
-                                    if (Ayarlar.EmmFaturaNumaralariniKonnektorAyarlasin && !string.IsNullOrEmpty(Ayarlar.EmmErpFaturaNumarasiCekmeSorgusu))
+                                    if (Ayarlar.EsmmFaturaNumaralariniKonnektorAyarlasin && !string.IsNullOrEmpty(Ayarlar.EsmmErpFaturaNumarasiCekmeSorgusu))
                                     {
-                                        helper.sorgu = Ayarlar.EmmErpFaturaNumarasiCekmeSorgusu.Replace("#FirmaKodu#", SorguDegeri(Ayarlar.EmmFirmaKodu)).Replace("#DonemKodu#", SorguDegeri(Ayarlar.EmmDonemKodu)).Replace("#ErpFaturaId#", SorguDegeri(fatura.Erp_Fatura_Id));
+                                        helper.sorgu = Ayarlar.EsmmErpFaturaNumarasiCekmeSorgusu.Replace("#FirmaKodu#", SorguDegeri(Ayarlar.EsmmFirmaKodu)).Replace("#DonemKodu#", SorguDegeri(Ayarlar.EsmmDonemKodu)).Replace("#ErpFaturaId#", SorguDegeri(fatura.Erp_Fatura_Id));
                                         string faturaNumarasi = (string)helper.ErpExecuteScalar();
                                         // The ERP number is stored only when the ERP returns
                                         // exactly our own receipt number.
