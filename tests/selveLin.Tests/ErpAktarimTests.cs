@@ -1,0 +1,83 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using selveLin.Classes;
+using selveLin.eFatura;
+using selveLin.Tools;
+using Telerik.WinControls.UI;
+using Xunit;
+
+namespace selveLin.Tests
+{
+    [Collection("Ortam")]
+    public class ErpAktarimTests
+    {
+        [Fact]
+        public void AFetchedIncomingInvoiceIsSentToTheLogoImportFileAndShowsAsTransferred()
+        {
+            // The dialogs are answered as a user would: the first fetch's start dialog with OK, the transfer's confirmation and closing message with Yes.
+            var cevaplayici = new Timer { Interval = 300 };
+            cevaplayici.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    f.DialogResult = f.GetType().Name == "MessageBoxForm" ? DialogResult.Yes : DialogResult.OK;
+            };
+            cevaplayici.Start();
+            try
+            {
+                string ettn = GelenTests.Gonder("GLN2026000000010");
+                new SistemiGuncelle().eFaturaGelenFaturalariGuncelle();
+
+                // The sample Logo database (firm 001): Örnek Sanayi's card 120.01.001, item M.001 in ADET.
+                Ortam.LogoVeritabaniniKur("LOGO");
+
+                // The e-Fatura ERP connection with the transfer switched on, Logo's import file chosen, and the product and unit
+                // mappings the matching dialogs store for this supplier.
+                string klasor = Path.Combine(Path.GetTempPath(), "logo" + Guid.NewGuid().ToString("N"));
+                using (var db = new Entities(Ayarlar.EntityConnectionString()))
+                {
+                    var baglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eFatura, 0);
+                    baglanti.Erp_Versiyon = "LogoGenel";
+                    foreach (var (ad, deger) in new[] { ("Sunucu_Adresi", "127.0.0.1"), ("Port_Numarasi", Ortam.SqlPort), ("Veritabani_Adi", "LOGO"), ("Veritabani_Kullanici_Adi", "sa"),
+                        ("Veritabani_Kullanici_Sifre", new AESSifreleyici().Encrypt("sa")), ("Firma_Kodu", "001"), ("Donem_Kodu", "01"),
+                        ("Belgelerin_Erpye_Aktarilmasi_Aktif_Mi", "True"), ("Erpye_Belge_Aktarildiktan_Sonra_Arsive_Kaldirilsin_Mi", "False") })
+                        baglanti.eF_Erp_Baglanti_Ayarlari.Add(new eF_Erp_Baglanti_Ayarlari { Ayar_Adi = ad, Ayar_Degeri = deger, Guncellenme_Tarihi = DateTime.Now });
+                    int firmaId = Ayarlar.SessionUser.Firma_Id.Value;
+                    foreach (var (ad, deger) in new[] { ("FaturalariLogoErpyeXmlOlarakAktar", "True"), ("ExportLogoErpXmlPath", klasor) })
+                        db.eF_Logo_Erp_Ayarlari.Single(x => x.Firma_Id == firmaId && x.Ayar_Adi == ad).Ayar_Degeri = deger;
+                    var stoklar = db.eF_Erp_Fatura_Turleri.Single(x => x.Firma_Id == firmaId && x.Sira_Numarasi == (int)ErpFaturaTurleri.Stoklar);
+                    db.eF_Erp_Malzeme_Kodu_Eslestirme.Add(new eF_Erp_Malzeme_Kodu_Eslestirme { Firma_Id = firmaId, eF_Erp_Fatura_Turleri = stoklar, Erp_Cari_Kodu = "120.01.001", Erp_Urun_Kodu = "M.001", Erp_Urun_Adi = "Vida M8", Xml_Urun_Kodu = "Vida", Xml_Urun_Adi = "Vida", Erp_Stok_Seri_Takibi_Aktif_Mi = 0 });
+                    db.eF_Erp_Birim_Kodu_Eslestirme.Add(new eF_Erp_Birim_Kodu_Eslestirme { Firma_Id = firmaId, eF_Erp_Fatura_Turleri = stoklar, Erp_Cari_Kodu = "120.01.001", Erp_Urun_Kodu = "M.001", Erp_Birim_Kodu = "ADET", Xml_Urun_Kodu = "Vida", Xml_Birim_Kodu = "C62" });
+                    db.SaveChanges();
+                }
+                Ayarlar.FirmaAyarlariniYukle();
+                Ayarlar.UrunErpAyarlariniYukle();
+                // Gelen Faturalar: the invoice is ticked and Send To Erp chosen from the list's menu.
+                using (var liste = new frmEfaturaGelenListe())
+                {
+                    var uc = liste.Controls.Find("ucEfaturaGelenListe", true).OfType<ucCommonGrid>().Single();
+                    uc.GridiDoldur();
+                    var grid = (RadGridView)uc.Controls["gvListe"];
+                    Func<GridViewRowInfo> satir = () => grid.Rows.Single(x => x.Cells["EttnNumarasi"].Value.ToString() == ettn);
+                    satir().Cells["Secili"].Value = true;
+                    ((RadSplitButton)uc.Controls["pnlProcessMain"].Controls["btnIslemler"]).Items["rmiSendToErp"].PerformClick();
+                    Assert.Equal("EVET", satir().Cells["ErpyeAktarildiMi"].Value);
+                }
+
+                var fatura = XElement.Load(Assert.Single(Directory.GetFiles(klasor, "FATURA_*.xml"))).Element("INVOICE");
+                Assert.Equal(("GLN2026000000010", "120.01.001", "", "120.00", "100.00", "20.00"),
+                    ((string)fatura.Element("NUMBER"), (string)fatura.Element("ARP_CODE"), (string)fatura.Element("SOURCE_WH"), (string)fatura.Element("TOTAL_DISCOUNTED"), (string)fatura.Element("TOTAL_NET"), (string)fatura.Element("TOTAL_VAT")));
+                var kalem = Assert.Single(fatura.Element("TRANSACTIONS").Elements("TRANSACTION"));
+                Assert.Equal(("M.001", "2", "50", "100", "ADET"),
+                    ((string)kalem.Element("MASTER_CODE"), (string)kalem.Element("QUANTITY"), (string)kalem.Element("PRICE"), (string)kalem.Element("TOTAL"), (string)kalem.Element("UNIT_CODE")));
+            }
+            finally
+            {
+                cevaplayici.Stop();
+                Ortam.ErpBaglantisiniKaldir();
+            }
+        }
+    }
+}
