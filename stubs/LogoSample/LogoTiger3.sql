@@ -11,7 +11,7 @@ create table LG_001_UNITSETL (LOGICALREF int primary key, CODE varchar(11), NAME
 create table LG_001_ITMUNITA (LOGICALREF int primary key, ITEMREF int, UNITLINEREF int, CONVFACT1 float, CONVFACT2 float)
 create table LG_001_EMUHACC (LOGICALREF int primary key, CODE varchar(25), DEFINITION_ varchar(51))
 create table LG_001_01_INVOICE (LOGICALREF int primary key, FICHENO varchar(17), DATE_ datetime, TRCODE smallint, CANCELLED smallint, CLIENTREF int, GROSSTOTAL float, TOTALDISCOUNTS float, NETTOTAL float, GENEXP1 varchar(51), EINVOICE smallint default 0)
-create table LG_001_01_STFICHE (LOGICALREF int primary key, FICHENO varchar(17), DATE_ datetime, TRCODE smallint, CANCELLED smallint, CLIENTREF int, GROSSTOTAL float, GENEXP1 varchar(51), EDESPATCH smallint default 0)
+create table LG_001_01_STFICHE (LOGICALREF int primary key, FICHENO varchar(17), DATE_ datetime, FTIME int default 0, TRCODE smallint, CANCELLED smallint, CLIENTREF int, GROSSTOTAL float, GENEXP1 varchar(51), EDESPATCH smallint default 0)
 create table LG_001_01_STLINE (LOGICALREF int primary key, INVOICEREF int, INVOICELNNO int, STFICHEREF int, STFICHELNNO int, LINETYPE smallint, STOCKREF int, UOMREF int, AMOUNT float, PRICE float, TOTAL float, VAT float, VATAMNT float, EXADDTAXRATE float default 0, EXADDTAXAMNT float default 0, LINEEXP varchar(251))
 create table LG_001_01_EMFICHE (LOGICALREF int primary key, FICHENO varchar(17), DATE_ datetime, JOURNALNO int, CAPIBLOCK_CREATEDBY smallint, GENEXP1 varchar(51), DEBITTOT float, CREDITTOT float, DOCODE varchar(33), CANCELLED smallint)
 create table LG_001_01_EMFLINE (LOGICALREF int primary key, ACCFICHEREF int, ACCOUNTREF int, LINENO_ int, SIGN smallint, DEBIT float, CREDIT float, LINEEXP varchar(51))
@@ -46,9 +46,9 @@ insert into LG_001_01_INVOICE (LOGICALREF, FICHENO, DATE_, TRCODE, CANCELLED, CL
 (6, 'MM0000002', @bugun, 1, 0, 3, 750, 0, 735, '', 0),
 (7, 'SM0000001', @bugun, 4, 0, 4, 2000, 0, 2000, 'Mart danışmanlık', 0),
 (8, 'SM0000002', @bugun, 4, 0, 1, 1000, 0, 1000, '', 0)
-insert into LG_001_01_STFICHE (LOGICALREF, FICHENO, DATE_, TRCODE, CANCELLED, CLIENTREF, GROSSTOTAL, GENEXP1, EDESPATCH) values
-(1, 'IR0000001', @bugun, 8, 0, 1, 250, 'Kargo ile', 0),
-(2, 'IR0000002', @bugun, 8, 0, 4, 400, '', 0)
+insert into LG_001_01_STFICHE (LOGICALREF, FICHENO, DATE_, FTIME, TRCODE, CANCELLED, CLIENTREF, GROSSTOTAL, GENEXP1, EDESPATCH) values
+(1, 'IR0000001', @bugun, 167772160, 8, 0, 1, 250, 'Kargo ile', 0),
+(2, 'IR0000002', @bugun, 236847104, 8, 0, 4, 400, '', 0)
 insert into LG_001_01_STLINE (LOGICALREF, INVOICEREF, INVOICELNNO, STFICHEREF, STFICHELNNO, LINETYPE, STOCKREF, UOMREF, AMOUNT, PRICE, TOTAL, VAT, VATAMNT, LINEEXP) values
 (1, 1, 1, 0, 0, 0, 1, 1, 10, 20, 200, 20, 40, ''),
 (2, 1, 2, 0, 0, 0, 2, 2, 5, 10, 50, 20, 10, ''),
