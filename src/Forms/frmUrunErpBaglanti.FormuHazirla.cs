@@ -34,6 +34,14 @@ namespace selveLin.Forms
             eMmMevcutmu = baglanti.Urun_Id == (int)UrunTipleri.eMM;
             eSmmMevcutmu = baglanti.Urun_Id == (int)UrunTipleri.eSMM;
 
+            // DropDownListleriDoldur selects the stored ERP and connection type after this; their
+            // handlers enable Add, disable Update and show both. The form then opens in edit mode:
+            // Add hidden (SayfaDiliniAyarla), Update enabled.
+            Load += delegate
+            {
+                btnAddErp.Visible = false;
+                btnUpdateErp.Enabled = true;
+            };
             txtConnectionName.Text = baglanti.Baglanti_Adi;
             tsErpProcessIsActive.Checked = baglanti.Durum_Kodu == 1;
 
