@@ -99,7 +99,7 @@ namespace selveLin.Forms
         }
 
         /// <summary>
-        /// Creates the controls above and puts them on the form (called by InitializeComponent).
+        /// Creates the controls above and puts them beside the connection page's fields (called by InitializeComponent).
         /// </summary>
         private void EksikKontrolleriEkle()
         {
@@ -159,8 +159,8 @@ namespace selveLin.Forms
         {
             T kontrol = new T();
             kontrol.Name = ad;
-            kontrol.SetBounds(7300, 24 + 28 * eksikKontrolSayisi++, 180, 24);
-            this.Controls.Add(kontrol);
+            kontrol.SetBounds(800 + 190 * (eksikKontrolSayisi / 16), 10 + 28 * (eksikKontrolSayisi++ % 16), 180, 24);
+            pvpConnectionInfo.Controls.Add(kontrol);
             return kontrol;
         }
     }
