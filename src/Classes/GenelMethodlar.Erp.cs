@@ -139,7 +139,7 @@ namespace selveLin.Classes
         /// </summary>
         public static DataTable FaturaSablonuOlustur()
         {
-            return SablonOlustur(
+            return SablonOlustur("Secili",
             "BankaAdi", "BayiNumarasi", "BelgeDurumAciklamasi", "BinaAdi", "BinaNumarasi", "CaddeSokak", "DigerOdemeBilgileri", "DovizKuru",
             "Eposta", "ErpBelgeNumarasi", "ErpFaturaId", "ErpdenFirmaSubeBilgisiCekilecekMi",
             "ErpdenSubeBilgisiCekilecekMi", "ErpdenVergilerCekilecekMi", "Etiket", "EtiketOlusturulmaTarihi",
@@ -152,7 +152,7 @@ namespace selveLin.Classes
             "MusteriAdi", "MusteriKodu", "MusteriNumarasi", "NavlunTutari", "Not1", "Not2", "Not3", "Not4", "Not5",
             "OdemeSekliKodu", "OdenecekTutar", "OzelMatrahKdv", "OzelMatrahKodu", "OzelMatrahOran",
             "OzelMatrahTutar", "ParaBirimi", "PasaportNumarasi", "PasaportTarihi", "PostaKodu",
-            "SaticiMusteriNumarasi", "Secili", "Sehir", "SigortaTutari", "SiparisNumarasi", "SiparisTarihi",
+            "SaticiMusteriNumarasi", "Sehir", "SigortaTutari", "SiparisNumarasi", "SiparisTarihi",
             "TelefonNumarasi", "ToplamArttirim", "ToplamIskonto", "ToplamOtv", "ToplamTevkifat", "ToplamVergi",
             "TransferTipi", "Ulke", "UlkeAdi", "UlkeKodu", "Uyruk", "VadeTarihi", "VergiDahilToplamTutar", "VergiDairesi",
             "VergiIstisnaMuafiyetKodu", "VknTckn", "XsltDizaynDosyaYolu");
@@ -189,7 +189,7 @@ namespace selveLin.Classes
         /// </summary>
         public static DataTable IrsaliyeSablonuOlustur()
         {
-            return SablonOlustur(
+            return SablonOlustur("Secili",
             "BayiNumarasi_A", "BelgeDurumAciklamasi", "BinaAdi_A", "BinaAdi_AA", "BinaAdi_AS", "BinaAdi_IBA", "BinaNumarasi_A",
             "BinaNumarasi_AA", "BinaNumarasi_AS", "BinaNumarasi_IBA", "CaddeSokak_A", "CaddeSokak_AA",
             "CaddeSokak_AS", "CaddeSokak_IBA", "DovizKuru", "Eposta_A", "Eposta_AA", "Eposta_AS", "Eposta_IBA",
@@ -200,7 +200,7 @@ namespace selveLin.Classes
             "MusteriNumarasi_A", "NakliyeTarihi", "NakliyeciEposta", "NakliyeciFaksNumarasi",
             "NakliyeciMahalleSemtIlce", "NakliyeciSehir", "NakliyeciTelefon", "NakliyeciUnvan", "NakliyeciVknTckn",
             "Not1", "Not2", "Not3", "Not4", "Not5", "ParaBirimi", "PostaKodu_A", "PostaKodu_AA", "PostaKodu_AS",
-            "PostaKodu_IBA", "SaticiMusteriNumarasi", "Secili", "Sehir_A", "Sehir_AA", "Sehir_AS", "Sehir_IBA",
+            "PostaKodu_IBA", "SaticiMusteriNumarasi", "Sehir_A", "Sehir_AA", "Sehir_AS", "Sehir_IBA",
             "SiparisNumarasi", "SiparisTarihi", "SubeNumarasi_A", "SurucuAdiSoyadi", "SurucuTckn", "SurucuUnvan",
             "TasiyiciAracDorsePlaka", "TasiyiciAracPlaka", "TelefonNumarasi_A", "TelefonNumarasi_AA",
             "TelefonNumarasi_AS", "TelefonNumarasi_IBA", "UlkeAdi_A", "UlkeKodu_A", "Unvan_A", "Unvan_AA", "Unvan_AS", "Unvan_IBA",
