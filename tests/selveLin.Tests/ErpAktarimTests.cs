@@ -39,11 +39,7 @@ namespace selveLin.Tests
                 using (var db = new Entities(Ayarlar.EntityConnectionString()))
                 {
                     var baglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eFatura, 0);
-                    baglanti.Erp_Versiyon = "LogoGenel";
-                    foreach (var (ad, deger) in new[] { ("Sunucu_Adresi", "127.0.0.1"), ("Port_Numarasi", Ortam.SqlPort), ("Veritabani_Adi", "LOGO"), ("Veritabani_Kullanici_Adi", "sa"),
-                        ("Veritabani_Kullanici_Sifre", new AESSifreleyici().Encrypt("sa")), ("Firma_Kodu", "001"), ("Donem_Kodu", "01"),
-                        ("Belgelerin_Erpye_Aktarilmasi_Aktif_Mi", "True"), ("Erpye_Belge_Aktarildiktan_Sonra_Arsive_Kaldirilsin_Mi", "False") })
-                        baglanti.eF_Erp_Baglanti_Ayarlari.Add(new eF_Erp_Baglanti_Ayarlari { Ayar_Adi = ad, Ayar_Degeri = deger, Guncellenme_Tarihi = DateTime.Now });
+                    Ortam.LogoBaglantisi(baglanti, "LOGO", ("Belgelerin_Erpye_Aktarilmasi_Aktif_Mi", "True"), ("Erpye_Belge_Aktarildiktan_Sonra_Arsive_Kaldirilsin_Mi", "False"));
                     int firmaId = Ayarlar.SessionUser.Firma_Id.Value;
                     foreach (var (ad, deger) in new[] { ("FaturalariLogoErpyeXmlOlarakAktar", "True"), ("ExportLogoErpXmlPath", klasor) })
                         db.eF_Logo_Erp_Ayarlari.Single(x => x.Firma_Id == firmaId && x.Ayar_Adi == ad).Ayar_Degeri = deger;

@@ -20,20 +20,14 @@ namespace selveLin.Tests
             Ortam.LogoVeritabaniniKur("LOGO");
 
             // The Logo connection of e-Fatura as the setup wizard saves it from the shipped query set, with its design.
-            string[] partiler = new StreamReader(typeof(Ayarlar).Assembly.GetManifestResourceStream("selveLin.Resources.SelectQueries.Logo.LogoGenel.sql")).ReadToEnd()
-                .Split(new[] { "GO\r\n" }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Substring(x.IndexOf('\n') + 1).Trim()).ToArray();
-            string[] fatura = partiler[0].Split(new[] { "#DETAYLAR#" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] fatura = Ortam.LogoSorgulari[0].Split(new[] { "#DETAYLAR#" }, StringSplitOptions.RemoveEmptyEntries);
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
             {
                 var baglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eFatura, 0);
-                baglanti.Erp_Versiyon = "LogoGenel";
-                baglanti.eF_Dosyalar = new eF_Dosyalar { Dosya = GenelMethodlar.XsltDosyasiniZiple("efatura.xslt", Encoding.UTF8.GetBytes(new StreamReader(typeof(Ayarlar).Assembly.GetManifestResourceStream("selveLin.Resources.Xslts.efatura.xslt")).ReadToEnd())), Uzanti = ".zip", Guncellenme_Tarihi = DateTime.Now };
-                foreach (var (ad, deger) in new[] { ("Sunucu_Adresi", "127.0.0.1"), ("Port_Numarasi", Ortam.SqlPort), ("Veritabani_Adi", "LOGO"),
-                    ("Veritabani_Kullanici_Adi", "sa"), ("Veritabani_Kullanici_Sifre", new AESSifreleyici().Encrypt("sa")), ("Firma_Kodu", "001"), ("Donem_Kodu", "01"),
-                    ("eBelge_Sorgusu", fatura[1].Trim()), ("eBelge_Header_Sorgusu", fatura[0].Trim()), ("Fatura_Gonderildikten_Sonra_Erpde_Calisacak_Sorgu", partiler[11]),
+                baglanti.eF_Dosyalar = Ortam.Dizayn("efatura.xslt");
+                Ortam.LogoBaglantisi(baglanti, "LOGO", ("eBelge_Sorgusu", fatura[1].Trim()), ("eBelge_Header_Sorgusu", fatura[0].Trim()), ("Fatura_Gonderildikten_Sonra_Erpde_Calisacak_Sorgu", Ortam.LogoSorgulari[11]),
                     ("Fatura_Header_Ve_Kalem_Bilgileri_Ayri_Sorgulardan_Alinsin", "True"), ("Vergiler_Erpden_Alinsin", "True"), ("Mal_Hizmet_Tutari_Erpden_Alinsin", "True"),
-                    ("Mal_Hizmet_Toplam_Tutari_Erpden_Alinsin", "True"), ("Toplam_Iskonto_Erpden_Alinsin", "True"), ("Odenecek_Tutar_Erpden_Alinsin", "True") })
-                    baglanti.eF_Erp_Baglanti_Ayarlari.Add(new eF_Erp_Baglanti_Ayarlari { Ayar_Adi = ad, Ayar_Degeri = deger, Guncellenme_Tarihi = DateTime.Now });
+                    ("Mal_Hizmet_Toplam_Tutari_Erpden_Alinsin", "True"), ("Toplam_Iskonto_Erpden_Alinsin", "True"), ("Odenecek_Tutar_Erpden_Alinsin", "True"));
                 foreach (var (vkn, etiket) in new[] { ("9876543210", "urn:mail:defaultpk@ornek.com.tr"), ("1111111111", "urn:mail:defaultpk@kayitli.com.tr") })
                     if (!db.eF_eFatura_Kayitli_Kullanicilar.Any(x => x.Vkn_Tckn == vkn))
                         db.eF_eFatura_Kayitli_Kullanicilar.Add(new eF_eFatura_Kayitli_Kullanicilar { Vkn_Tckn = vkn, Etiket = etiket, Kullanici_Tipi = "Özel", Kayit_Tarihi = new DateTime(2020, 1, 1) });
@@ -86,15 +80,7 @@ namespace selveLin.Tests
             }
             finally
             {
-                using (var db = new Entities(Ayarlar.EntityConnectionString()))
-                {
-                    var baglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eFatura, 0);
-                    baglanti.Erp_Versiyon = null;
-                    baglanti.eF_Dosyalar = null;
-                    db.eF_Erp_Baglanti_Ayarlari.RemoveRange(baglanti.eF_Erp_Baglanti_Ayarlari.ToList());
-                    db.SaveChanges();
-                }
-                Ayarlar.UrunErpAyarlariniYukle();
+                Ortam.ErpBaglantisiniKaldir();
             }
         }
     }

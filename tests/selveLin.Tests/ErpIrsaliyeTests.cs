@@ -20,18 +20,12 @@ namespace selveLin.Tests
             Ortam.LogoVeritabaniniKur("LOGO");
 
             // The Logo connection of e-Irsaliye as the setup wizard saves it: batch 5 whole and batch 18 after sending, without their comment lines.
-            string[] sorgular = new StreamReader(typeof(Ayarlar).Assembly.GetManifestResourceStream("selveLin.Resources.SelectQueries.Logo.LogoGenel.sql")).ReadToEnd()
-                .Split(new[] { "GO\r\n" }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Substring(x.IndexOf('\n') + 1).Trim()).ToArray();
-            byte[] xslt = Encoding.UTF8.GetBytes(new StreamReader(typeof(Ayarlar).Assembly.GetManifestResourceStream("selveLin.Resources.Xslts.eirsaliye.xslt")).ReadToEnd());
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
             {
                 var baglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eIrsaliye, 0);
-                baglanti.Erp_Versiyon = "LogoGenel";
-                baglanti.eF_Dosyalar = new eF_Dosyalar { Dosya = GenelMethodlar.XsltDosyasiniZiple("eirsaliye.xslt", xslt), Uzanti = ".zip", Guncellenme_Tarihi = DateTime.Now };
-                foreach (var (ad, deger) in new[] { ("Sunucu_Adresi", "127.0.0.1"), ("Port_Numarasi", Ortam.SqlPort), ("Veritabani_Adi", "LOGO"),
-                    ("Veritabani_Kullanici_Adi", "sa"), ("Veritabani_Kullanici_Sifre", new AESSifreleyici().Encrypt("sa")), ("Firma_Kodu", "001"), ("Donem_Kodu", "01"),
-                    ("eBelge_Sorgusu", sorgular[5]), ("Irsaliye_Gonderildikten_Sonra_Erpde_Calisacak_Sorgu", sorgular[18]), ("Irsaliye_Numaralarini_Konnektor_Ayarlasin", "False") })
-                    baglanti.eF_Erp_Baglanti_Ayarlari.Add(new eF_Erp_Baglanti_Ayarlari { Ayar_Adi = ad, Ayar_Degeri = deger, Guncellenme_Tarihi = DateTime.Now });
+                baglanti.eF_Dosyalar = Ortam.Dizayn("eirsaliye.xslt");
+                Ortam.LogoBaglantisi(baglanti, "LOGO", ("eBelge_Sorgusu", Ortam.LogoSorgulari[5]), ("Irsaliye_Gonderildikten_Sonra_Erpde_Calisacak_Sorgu", Ortam.LogoSorgulari[18]),
+                    ("Irsaliye_Numaralarini_Konnektor_Ayarlasin", "False"));
                 db.SaveChanges();
             }
             try
@@ -58,15 +52,7 @@ namespace selveLin.Tests
             }
             finally
             {
-                using (var db = new Entities(Ayarlar.EntityConnectionString()))
-                {
-                    var baglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eIrsaliye, 0);
-                    baglanti.Erp_Versiyon = null;
-                    baglanti.Xslt_Dosya_Id = null;
-                    db.eF_Erp_Baglanti_Ayarlari.RemoveRange(baglanti.eF_Erp_Baglanti_Ayarlari.ToList());
-                    db.SaveChanges();
-                }
-                Ayarlar.UrunErpAyarlariniYukle();
+                Ortam.ErpBaglantisiniKaldir(UrunTipleri.eIrsaliye);
             }
         }
     }

@@ -21,23 +21,16 @@ namespace selveLin.Tests
             string sunucu = "Data Source=127.0.0.1," + Ortam.SqlPort + ";User ID=sa;Password=sa;database=";
 
             // The e-MM Logo connection as the setup wizard saves it: batch 2 split at #DETAYLAR#, write-back batch 14, the e-MM design, numbers from a KM series.
-            string[] partilar = new StreamReader(typeof(Ayarlar).Assembly.GetManifestResourceStream("selveLin.Resources.SelectQueries.Logo.LogoGenel.sql")).ReadToEnd()
-                .Split(new[] { "GO\r\n" }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Substring(x.IndexOf('\n') + 1)).ToArray();
-            string[] sorgular = partilar[2].Split(new[] { "#DETAYLAR#" }, StringSplitOptions.RemoveEmptyEntries);
-            string xslt = new StreamReader(typeof(Ayarlar).Assembly.GetManifestResourceStream("selveLin.Resources.Xslts.emustahsilmakbuzu.xslt")).ReadToEnd();
+            string[] sorgular = Ortam.LogoSorgulari[2].Split(new[] { "#DETAYLAR#" }, StringSplitOptions.RemoveEmptyEntries);
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
             {
-                var baglanti = new eF_Erp_Baglantilari { Firma_Id = Ayarlar.SessionUser.Firma_Id.Value, Durum_Kodu = 1, Erp_Id = 1, Urun_Id = (int)UrunTipleri.eMM, Baglanti_Adi = "eMM", Erp_Versiyon = "LogoGenel",
-                    Guncellenme_Tarihi = DateTime.Now, Firma_Urun_Guid = Guid.NewGuid().ToString().ToUpper(),
-                    eF_Dosyalar = new eF_Dosyalar { Dosya = GenelMethodlar.XmlDosyasiniZiple("emm.xslt", Encoding.UTF8.GetBytes(xslt)), Uzanti = ".zip", Guncellenme_Tarihi = DateTime.Now } };
+                var baglanti = new eF_Erp_Baglantilari { Firma_Id = Ayarlar.SessionUser.Firma_Id.Value, Durum_Kodu = 1, Erp_Id = 1, Urun_Id = (int)UrunTipleri.eMM, Baglanti_Adi = "eMM",
+                    Guncellenme_Tarihi = DateTime.Now, Firma_Urun_Guid = Guid.NewGuid().ToString().ToUpper(), eF_Dosyalar = Ortam.Dizayn("emustahsilmakbuzu.xslt", "emm.xslt") };
                 db.eF_Erp_Baglantilari.Add(baglanti);
                 db.eF_Urun_Serileri.Add(new eF_Urun_Serileri { Firma_Id = baglanti.Firma_Id, Urun_Id = baglanti.Urun_Id, Durum_Kodu = 1, On_Ek = "KMA", Yil = DateTime.Today.Year, Sayac = 1, Eklenme_Tarihi = DateTime.Now });
-                foreach (var (ad, deger) in new[] { ("Sunucu_Adresi", "127.0.0.1"), ("Port_Numarasi", Ortam.SqlPort), ("Veritabani_Adi", "LOGO"),
-                    ("Veritabani_Kullanici_Adi", "sa"), ("Veritabani_Kullanici_Sifre", new AESSifreleyici().Encrypt("sa")), ("Firma_Kodu", "001"), ("Donem_Kodu", "01"),
-                    ("eBelge_Sorgusu", sorgular[1].Trim()), ("eBelge_Header_Sorgusu", sorgular[0].Trim()), ("Fatura_Gonderildikten_Sonra_Erpde_Calisacak_Sorgu", partilar[14].Trim()),
+                Ortam.LogoBaglantisi(baglanti, "LOGO", ("eBelge_Sorgusu", sorgular[1].Trim()), ("eBelge_Header_Sorgusu", sorgular[0].Trim()), ("Fatura_Gonderildikten_Sonra_Erpde_Calisacak_Sorgu", Ortam.LogoSorgulari[14]),
                     ("Fatura_Header_Ve_Kalem_Bilgileri_Ayri_Sorgulardan_Alinsin", "True"), ("Fatura_Numaralarini_Konnektor_Ayarlasin", "True"), ("Vergiler_Erpden_Alinsin", "True"), ("Mal_Hizmet_Tutari_Erpden_Alinsin", "True"),
-                    ("Mal_Hizmet_Toplam_Tutari_Erpden_Alinsin", "True"), ("Toplam_Iskonto_Erpden_Alinsin", "True"), ("Odenecek_Tutar_Erpden_Alinsin", "True") })
-                    baglanti.eF_Erp_Baglanti_Ayarlari.Add(new eF_Erp_Baglanti_Ayarlari { Ayar_Adi = ad, Ayar_Degeri = deger, Guncellenme_Tarihi = DateTime.Now });
+                    ("Mal_Hizmet_Toplam_Tutari_Erpden_Alinsin", "True"), ("Toplam_Iskonto_Erpden_Alinsin", "True"), ("Odenecek_Tutar_Erpden_Alinsin", "True"));
                 db.SaveChanges();
             }
             try

@@ -54,17 +54,12 @@ namespace selveLin.Tests
             }
 
             // The Logo connection of e-Fatura as the setup wizard saves it: server, database and the queries of its script by batch.
-            string[] partiler = new StreamReader(typeof(Ayarlar).Assembly.GetManifestResourceStream("selveLin.Resources.SelectQueries.Logo.LogoGenel.sql")).ReadToEnd()
-                .Split(new[] { "GO\r\n" }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Substring(x.IndexOf('\n') + 1).Trim()).ToArray();
+            string[] partiler = Ortam.LogoSorgulari;
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
             {
                 var baglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eFatura, 0);
-                baglanti.Erp_Versiyon = "LogoGenel";
-                foreach (var (ad, deger) in new[] { ("Sunucu_Adresi", "127.0.0.1"), ("Port_Numarasi", Ortam.SqlPort), ("Veritabani_Adi", "ErpCariDB"),
-                    ("Veritabani_Kullanici_Adi", "sa"), ("Veritabani_Kullanici_Sifre", new AESSifreleyici().Encrypt("sa")), ("Firma_Kodu", "001"),
-                    ("Erp_Cari_Bilgileri_Cekme_Sorgusu", partiler[20]), ("Erp_Cari_Kart_Guncelleme_Sorgusu_Bir_Kayit_Eslesiyorsa", partiler[6]),
-                    ("Erp_Cari_Kart_Guncelleme_Sorgusu_Birden_Fazla_Kayit_Eslesiyorsa", partiler[7]), ("Erp_Cari_Efatura_Mukellefi_Mi_Kosulu", partiler[10]) })
-                    baglanti.eF_Erp_Baglanti_Ayarlari.Add(new eF_Erp_Baglanti_Ayarlari { Ayar_Adi = ad, Ayar_Degeri = deger, Guncellenme_Tarihi = DateTime.Now });
+                Ortam.LogoBaglantisi(baglanti, "ErpCariDB", ("Erp_Cari_Bilgileri_Cekme_Sorgusu", partiler[20]), ("Erp_Cari_Kart_Guncelleme_Sorgusu_Bir_Kayit_Eslesiyorsa", partiler[6]),
+                    ("Erp_Cari_Kart_Guncelleme_Sorgusu_Birden_Fazla_Kayit_Eslesiyorsa", partiler[7]), ("Erp_Cari_Efatura_Mukellefi_Mi_Kosulu", partiler[10]));
                 db.SaveChanges();
             }
             try

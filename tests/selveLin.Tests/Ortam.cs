@@ -3,6 +3,7 @@ using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Text.RegularExpressions;
 using selveLin.Classes;
 using selveLin.Tools;
@@ -95,13 +96,34 @@ namespace selveLin.Tests
             }
         }
 
-        /// <summary>The e-Fatura connection taken back to no ERP version and no settings, as the tests that point it at an ERP database leave it.</summary>
-        public static void ErpBaglantisiniKaldir()
+        /// <summary>The batches of the shipped Logo query set, each without its comment line, as the setup wizard reads them.</summary>
+        public static readonly string[] LogoSorgulari = new StreamReader(typeof(Ayarlar).Assembly.GetManifestResourceStream("selveLin.Resources.SelectQueries.Logo.LogoGenel.sql")).ReadToEnd()
+            .Split(new[] { "GO\r\n" }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Substring(x.IndexOf('\n') + 1).Trim()).ToArray();
+
+        /// <summary>A product's shipped design, zipped under the given name as the setup wizard stores it with a connection.</summary>
+        public static eF_Dosyalar Dizayn(string xslt, string ad = null) => new eF_Dosyalar
+        {
+            Dosya = GenelMethodlar.XsltDosyasiniZiple(ad ?? xslt, Encoding.UTF8.GetBytes(new StreamReader(typeof(Ayarlar).Assembly.GetManifestResourceStream("selveLin.Resources.Xslts." + xslt)).ReadToEnd())),
+            Uzanti = ".zip", Guncellenme_Tarihi = DateTime.Now
+        };
+
+        /// <summary>A connection pointed at a Logo database (firm 001, period 01) of the SQL stand-in as the setup wizard saves it, with the product's own settings.</summary>
+        public static void LogoBaglantisi(eF_Erp_Baglantilari baglanti, string veritabani, params (string, string)[] ayarlar)
+        {
+            baglanti.Erp_Versiyon = "LogoGenel";
+            foreach (var (ad, deger) in new[] { ("Sunucu_Adresi", "127.0.0.1"), ("Port_Numarasi", SqlPort), ("Veritabani_Adi", veritabani), ("Veritabani_Kullanici_Adi", "sa"),
+                ("Veritabani_Kullanici_Sifre", new AESSifreleyici().Encrypt("sa")), ("Firma_Kodu", "001"), ("Donem_Kodu", "01") }.Concat(ayarlar))
+                baglanti.eF_Erp_Baglanti_Ayarlari.Add(new eF_Erp_Baglanti_Ayarlari { Ayar_Adi = ad, Ayar_Degeri = deger, Guncellenme_Tarihi = DateTime.Now });
+        }
+
+        /// <summary>A product's connection taken back to no ERP version, design or settings, as the tests that point it at an ERP database leave it.</summary>
+        public static void ErpBaglantisiniKaldir(UrunTipleri urun = UrunTipleri.eFatura)
         {
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
             {
-                var baglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eFatura, 0);
+                var baglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)urun, 0);
                 baglanti.Erp_Versiyon = null;
+                baglanti.Xslt_Dosya_Id = null;
                 db.eF_Erp_Baglanti_Ayarlari.RemoveRange(baglanti.eF_Erp_Baglanti_Ayarlari.ToList());
                 db.SaveChanges();
             }
