@@ -1,9 +1,6 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
-using System.IO;
 using System.Linq;
-using System.Text;
 using selveLin.Classes;
 using selveLin.Tools;
 using Xunit;
