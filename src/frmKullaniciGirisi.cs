@@ -135,7 +135,7 @@ namespace selveLin
                         return;
                     }
                 }
-                if (Ayarlar.SessionUser == null)
+                if (getKullanici == null || getKullanici.Count == 0 || Ayarlar.SessionUser == null)
                 {
                     throw new Exception("Kullanıcı bulunamadı!");
                 }

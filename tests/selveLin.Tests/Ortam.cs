@@ -3,6 +3,7 @@ using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using selveLin.Classes;
@@ -24,6 +25,9 @@ namespace selveLin.Tests
 
         public Ortam()
         {
+            // Ayarlar's static constructor upgrades the settings on a first run (no user.config yet), which
+            // reloads them: the addresses are pointed at the stand-in after it has run.
+            RuntimeHelpers.RunClassConstructor(typeof(Ayarlar).TypeHandle);
             var ayarlar = (ApplicationSettingsBase)typeof(Ayarlar).Assembly.GetType("selveLin.Properties.Settings").GetProperty("Default").GetValue(null);
             foreach (SettingsProperty p in ayarlar.Properties)
                 if (p.DefaultValue is string adres && adres.StartsWith("http://127.0.0.1:"))

@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using selveLin.Classes;
 using selveLin.Tools;
 using Telerik.WinControls.UI;
@@ -32,6 +34,39 @@ namespace selveLin.Tests
                 GenelMethodlar.FirmaOturumBilgileriniAyarla(db, null, new RadCheckBox(), "LiveSystem", false);
                 Assert.Equal("portal", Ayarlar.WebserviceKullaniciAdi);
                 Assert.Equal("portal123", Ayarlar.WebserviceKullaniciSifresi);
+            }
+        }
+
+        [Fact]
+        public void CompanyChangeLoginRefusesAWrongPasswordAndKeepsTheSession()
+        {
+            var oturum = Ayarlar.SessionUser;
+            // The warning is answered as a user would, with OK.
+            var cevaplayici = new Timer { Interval = 300 };
+            cevaplayici.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) f.DialogResult = DialogResult.OK; };
+            cevaplayici.Start();
+            try
+            {
+                using (var giris = new frmKullaniciGirisi(true, null))
+                {
+                    T Alan<T>(string ad) => (T)typeof(frmKullaniciGirisi).GetField(ad, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(giris);
+                    giris.Show();
+                    Alan<RadTextBox>("txtUserName").Text = Ortam.KullaniciAdi;
+                    Alan<RadTextBox>("txtPassword").Text = Ortam.Sifre + "x";
+                    Alan<RadButton>("btnOK").PerformClick();
+                    Assert.NotEqual(DialogResult.OK, giris.DialogResult);
+                    Assert.Same(oturum, Ayarlar.SessionUser);
+
+                    Alan<RadTextBox>("txtPassword").Text = Ortam.Sifre;
+                    Alan<RadButton>("btnOK").PerformClick();
+                    Assert.Equal(DialogResult.OK, giris.DialogResult);
+                    Assert.Equal(oturum.Id, Ayarlar.SessionUser.Id);
+                }
+            }
+            finally
+            {
+                cevaplayici.Stop();
+                Ayarlar.SessionUser = oturum;
             }
         }
     }
