@@ -168,7 +168,7 @@ namespace selveLin
             }
             // The command joins the form's transaction. SqlClient refuses to run a command on a
             // connection with a pending transaction unless the command is enlisted in it.
-            cmd.Transaction = transaction;
+            cmd.Transaction = (dynamic)transaction;
             // The adapter type follows the runtime type of the connection. Fill is resolved
             // through dynamic because the three adapters share no static type here.
             dynamic adap = null;

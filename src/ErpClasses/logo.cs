@@ -133,14 +133,14 @@ namespace selveLin.ErpClasses
                             int cardNliyBelgeAlindi = islemler.Item4;
                             // A return (IADE) goes under SALES_INVOICES and everything else under
                             // PURCHASE_INVOICES, matching the doSalesInvoice/doPurchInvoice split
-                            // used by the object path.
-                            if (model.InvoiceTypeCode == FaturaTipleri.IADE.ToString())
+                            // used by the object path. The first invoice of the run makes the
+                            // document's one root; the later invoices go under that root too.
+                            if (INVOICESGenel == null && model.InvoiceTypeCode == FaturaTipleri.IADE.ToString())
                                 INVOICESGenel = xmldocGenel.CreateNode(XmlNodeType.Element, "SALES_INVOICES", "");
-                            else
+                            else if (INVOICESGenel == null)
                                 INVOICESGenel = xmldocGenel.CreateNode(XmlNodeType.Element, "PURCHASE_INVOICES", "");
-                            // A new container element is appended to the document for each
-                            // invoice, directly at document level.
-                            xmldocGenel.AppendChild(INVOICESGenel);
+                            if (INVOICESGenel.ParentNode == null)
+                                xmldocGenel.AppendChild(INVOICESGenel);
                             // Splits the matched lines by their FaturaTuru code. Only the counts
                             // of these lists are used to pick header and dispatch types; the rows
                             // themselves are walked again from dtInvoiceLines.

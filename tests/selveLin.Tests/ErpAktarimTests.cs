@@ -15,7 +15,7 @@ namespace selveLin.Tests
     public class ErpAktarimTests
     {
         [Fact]
-        public void AFetchedIncomingInvoiceIsSentToTheLogoImportFileAndShowsAsTransferred()
+        public void TwoFetchedIncomingInvoicesSentInOneRunAreBothInTheLogoImportFileAndShowAsTransferred()
         {
             // The dialogs are answered as a user would: the first fetch's start dialog with OK, the transfer's confirmation and closing message with Yes.
             var cevaplayici = new Timer { Interval = 300 };
@@ -27,7 +27,7 @@ namespace selveLin.Tests
             cevaplayici.Start();
             try
             {
-                string ettn = GelenTests.Gonder("GLN2026000000010");
+                string[] ettnler = { GelenTests.Gonder("GLN2026000000010"), GelenTests.Gonder("GLN2026000000011") };
                 new SistemiGuncelle().eFaturaGelenFaturalariGuncelle();
 
                 // The sample Logo database (firm 001): Örnek Sanayi's card 120.01.001, item M.001 in ADET.
@@ -50,24 +50,28 @@ namespace selveLin.Tests
                 }
                 Ayarlar.FirmaAyarlariniYukle();
                 Ayarlar.UrunErpAyarlariniYukle();
-                // Gelen Faturalar: the invoice is ticked and Send To Erp chosen from the list's menu.
+                // Gelen Faturalar: both invoices are ticked and Send To Erp chosen once from the list's menu.
                 using (var liste = new frmEfaturaGelenListe())
                 {
                     var uc = liste.Controls.Find("ucEfaturaGelenListe", true).OfType<ucCommonGrid>().Single();
                     uc.GridiDoldur();
                     var grid = (RadGridView)uc.Controls["gvListe"];
-                    Func<GridViewRowInfo> satir = () => grid.Rows.Single(x => x.Cells["EttnNumarasi"].Value.ToString() == ettn);
-                    satir().Cells["Secili"].Value = true;
+                    Func<GridViewRowInfo[]> satirlar = () => grid.Rows.Where(x => ettnler.Contains(x.Cells["EttnNumarasi"].Value.ToString())).ToArray();
+                    foreach (var x in satirlar()) x.Cells["Secili"].Value = true;
                     ((RadSplitButton)uc.Controls["pnlProcessMain"].Controls["btnIslemler"]).Items["rmiSendToErp"].PerformClick();
-                    Assert.Equal("EVET", satir().Cells["ErpyeAktarildiMi"].Value);
+                    Assert.Equal(new[] { "EVET", "EVET" }, satirlar().Select(x => x.Cells["ErpyeAktarildiMi"].Value));
                 }
 
-                var fatura = XElement.Load(Assert.Single(Directory.GetFiles(klasor, "FATURA_*.xml"))).Element("INVOICE");
-                Assert.Equal(("GLN2026000000010", "120.01.001", "", "120.00", "100.00", "20.00"),
-                    ((string)fatura.Element("NUMBER"), (string)fatura.Element("ARP_CODE"), (string)fatura.Element("SOURCE_WH"), (string)fatura.Element("TOTAL_DISCOUNTED"), (string)fatura.Element("TOTAL_NET"), (string)fatura.Element("TOTAL_VAT")));
-                var kalem = Assert.Single(fatura.Element("TRANSACTIONS").Elements("TRANSACTION"));
-                Assert.Equal(("M.001", "2", "50", "100", "ADET"),
-                    ((string)kalem.Element("MASTER_CODE"), (string)kalem.Element("QUANTITY"), (string)kalem.Element("PRICE"), (string)kalem.Element("TOTAL"), (string)kalem.Element("UNIT_CODE")));
+                var faturalar = XElement.Load(Assert.Single(Directory.GetFiles(klasor, "FATURA_*.xml"))).Elements("INVOICE").OrderBy(x => (string)x.Element("NUMBER")).ToList();
+                Assert.Equal(new[] { "GLN2026000000010", "GLN2026000000011" }, faturalar.Select(x => (string)x.Element("NUMBER")));
+                foreach (var fatura in faturalar)
+                {
+                    Assert.Equal(("120.01.001", "", "120.00", "100.00", "20.00"),
+                        ((string)fatura.Element("ARP_CODE"), (string)fatura.Element("SOURCE_WH"), (string)fatura.Element("TOTAL_DISCOUNTED"), (string)fatura.Element("TOTAL_NET"), (string)fatura.Element("TOTAL_VAT")));
+                    var kalem = Assert.Single(fatura.Element("TRANSACTIONS").Elements("TRANSACTION"));
+                    Assert.Equal(("M.001", "2", "50", "100", "ADET"),
+                        ((string)kalem.Element("MASTER_CODE"), (string)kalem.Element("QUANTITY"), (string)kalem.Element("PRICE"), (string)kalem.Element("TOTAL"), (string)kalem.Element("UNIT_CODE")));
+                }
             }
             finally
             {
