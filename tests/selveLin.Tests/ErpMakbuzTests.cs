@@ -2,8 +2,11 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Windows.Forms;
 using selveLin.Classes;
+using selveLin.eMM;
 using selveLin.Tools;
+using Telerik.WinControls.UI;
 using Xunit;
 
 namespace selveLin.Tests
@@ -18,15 +21,77 @@ namespace selveLin.Tests
             Ortam.LogoVeritabaniniKur("LOGO");
             string sunucu = "Data Source=127.0.0.1," + Ortam.SqlPort + ";User ID=sa;Password=sa;database=";
 
-            // The e-MM Logo connection as the setup wizard saves it: batch 2 split at #DETAYLAR#, write-back batch 14, the e-MM design, numbers from a KM series.
+            EmmBaglantisiyla("LOGO", () => MakbuzuGonder(sunucu));
+        }
+
+        [Fact]
+        public void InTheReceiptListAnExpandedRowIsTickedByItsBoxClickThenSpaceLeavesABoxUntickedAndTheLastRowIsSent()
+        {
+            Ortam.LogoVeritabaniniKur("LOGOLISTE");
+            // The send's question and closing message are answered as a user would.
+            var cevaplayici = new Timer { Interval = 300 };
+            cevaplayici.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = DialogResult.Yes);
+            cevaplayici.Start();
+            try
+            {
+                EmmBaglantisiyla("LOGOLISTE", ListeyiKullan);
+            }
+            finally
+            {
+                cevaplayici.Stop();
+            }
+        }
+
+        static void ListeyiKullan()
+        {
+            using (var liste = new frmEmm())
+            {
+                liste.Show();
+                var grid = liste.Controls.Find("gvListe", true).OfType<RadGridView>().Single();
+                var izgara = (DataGridView)grid;
+                int secili = izgara.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "Secili").Index;
+                Action<int, int> tikla = (sutun, satir) =>
+                {
+                    var alan = izgara.GetCellDisplayRectangle(sutun, satir, false);
+                    var nokta = (IntPtr)((alan.Y + (alan.Height - izgara.Rows[satir].DividerHeight) / 2) << 16 | (alan.X + alan.Width / 2));
+                    Mesaj(izgara, 0x201, (IntPtr)1, nokta);
+                    Mesaj(izgara, 0x202, IntPtr.Zero, nokta);
+                };
+                // MM0000001: a click on its box and Space on it leave it unticked, also when the row is left.
+                tikla(secili, 0);
+                Mesaj(izgara, 0x100, (IntPtr)Keys.Space, IntPtr.Zero);
+                Mesaj(izgara, 0x101, (IntPtr)Keys.Space, IntPtr.Zero);
+                // MM0000002, the last row: expanded to its lines, then ticked by a click on its box at the row's top.
+                tikla(izgara.Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).First().Index, 1);
+                tikla(secili, 1);
+                Assert.Equal(new object[] { false, true }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(r => r["Secili"]));
+                Assert.Equal(false, izgara.Rows[0].Cells[secili].Value);
+
+                // Sent alone; then a click on the list and Ara, which lists what Logo has left unsent.
+                liste.Controls.Find("btnFaturalariGonder", true).OfType<RadButton>().Single().PerformClick();
+                for (var bitis = DateTime.Now.AddSeconds(60); (grid.Rows.Count != 1 || !liste.Enabled) && DateTime.Now < bitis; System.Threading.Thread.Sleep(20))
+                    Application.DoEvents();
+                tikla(izgara.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "ErpBelgeNumarasi").Index, 0);
+                liste.Controls.Find("btnAra", true).OfType<RadButton>().Single().PerformClick();
+                Assert.Equal(new object[] { "MM0000001" }, grid.Rows.Select(r => r.Cells["ErpBelgeNumarasi"].Value));
+            }
+        }
+
+        static void Mesaj(Control c, int mesaj, IntPtr w, IntPtr l) =>
+            typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(c, new object[] { Message.Create(c.Handle, mesaj, w, l) });
+
+        /// <summary>The e-MM Logo connection as the setup wizard saves it, to the given database, while the body runs: batch 2 split at #DETAYLAR#, write-back batch 14, the e-MM design, numbers from a KM series.</summary>
+        static void EmmBaglantisiyla(string veritabani, Action govde)
+        {
             string[] sorgular = Ortam.LogoSorgulari[2].Split(new[] { "#DETAYLAR#" }, StringSplitOptions.RemoveEmptyEntries);
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
             {
                 var baglanti = new eF_Erp_Baglantilari { Firma_Id = Ayarlar.SessionUser.Firma_Id.Value, Durum_Kodu = 1, Erp_Id = 1, Urun_Id = (int)UrunTipleri.eMM, Baglanti_Adi = "eMM",
                     Guncellenme_Tarihi = DateTime.Now, Firma_Urun_Guid = Guid.NewGuid().ToString().ToUpper(), eF_Dosyalar = Ortam.Dizayn("emustahsilmakbuzu.xslt", "emm.xslt") };
                 db.eF_Erp_Baglantilari.Add(baglanti);
-                db.eF_Urun_Serileri.Add(new eF_Urun_Serileri { Firma_Id = baglanti.Firma_Id, Urun_Id = baglanti.Urun_Id, Durum_Kodu = 1, On_Ek = "KMA", Yil = DateTime.Today.Year, Sayac = 1, Eklenme_Tarihi = DateTime.Now });
-                Ortam.LogoBaglantisi(baglanti, "LOGO", ("eBelge_Sorgusu", sorgular[1].Trim()), ("eBelge_Header_Sorgusu", sorgular[0].Trim()), ("Fatura_Gonderildikten_Sonra_Erpde_Calisacak_Sorgu", Ortam.LogoSorgulari[14]),
+                if (!db.eF_Urun_Serileri.Any(x => x.Urun_Id == (int)UrunTipleri.eMM))
+                    db.eF_Urun_Serileri.Add(new eF_Urun_Serileri { Firma_Id = baglanti.Firma_Id, Urun_Id = baglanti.Urun_Id, Durum_Kodu = 1, On_Ek = "KMA", Yil = DateTime.Today.Year, Sayac = 1, Eklenme_Tarihi = DateTime.Now });
+                Ortam.LogoBaglantisi(baglanti, veritabani, ("eBelge_Sorgusu", sorgular[1].Trim()), ("eBelge_Header_Sorgusu", sorgular[0].Trim()), ("Fatura_Gonderildikten_Sonra_Erpde_Calisacak_Sorgu", Ortam.LogoSorgulari[14]),
                     ("Fatura_Header_Ve_Kalem_Bilgileri_Ayri_Sorgulardan_Alinsin", "True"), ("Fatura_Numaralarini_Konnektor_Ayarlasin", "True"), ("Vergiler_Erpden_Alinsin", "True"), ("Mal_Hizmet_Tutari_Erpden_Alinsin", "True"),
                     ("Mal_Hizmet_Toplam_Tutari_Erpden_Alinsin", "True"), ("Toplam_Iskonto_Erpden_Alinsin", "True"), ("Odenecek_Tutar_Erpden_Alinsin", "True"));
                 db.SaveChanges();
@@ -34,7 +99,7 @@ namespace selveLin.Tests
             try
             {
                 Ayarlar.UrunErpAyarlariniYukle();
-                MakbuzuGonder(sunucu);
+                govde();
             }
             finally
             {
