@@ -137,6 +137,9 @@ namespace selveLin.Forms
             drpEarsivZamanlanmisAraliklar = Ekle<RadDropDownList>(nameof(drpEarsivZamanlanmisAraliklar));
             drpEmmZamanlanmisAraliklar = Ekle<RadDropDownList>(nameof(drpEmmZamanlanmisAraliklar));
             drpEsmmZamanlanmisAraliklar = Ekle<RadDropDownList>(nameof(drpEsmmZamanlanmisAraliklar));
+            // Choosing the scheduled mode selects the first interval; the interval itself is the seconds of the timer box.
+            foreach (var drp in new[] { drpEfaturaZamanlanmisAraliklar, drpEarsivZamanlanmisAraliklar, drpEmmZamanlanmisAraliklar, drpEsmmZamanlanmisAraliklar })
+                drp.Items.Add("Saniye");
             pnlEfaturaIssAyarlari = Ekle<RadPanel>(nameof(pnlEfaturaIssAyarlari));
             pnlEarsivIssAyarlari = Ekle<RadPanel>(nameof(pnlEarsivIssAyarlari));
             pnlEmmIssAyarlari = Ekle<RadPanel>(nameof(pnlEmmIssAyarlari));

@@ -199,7 +199,12 @@ namespace Telerik.WinControls.UI
                     return;
                 SuspendLayout();
                 foreach (var page in current.OfType<RadPageViewPage>().Where(p => !wanted.Contains(p)))
+                {
+                    // Out of the strip the page is out of the control tree: it keeps the form's binding
+                    // context, so a list bound on it meanwhile fills (Mono does not bind it when it comes back).
+                    page.BindingContext = BindingContext;
                     TabPages.Remove(page);
+                }
                 for (int i = 0; i < wanted.Count; i++)
                 {
                     if (i < TabPages.Count && TabPages[i] == wanted[i])

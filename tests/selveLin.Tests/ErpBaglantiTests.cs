@@ -1,9 +1,11 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using selveLin.Classes;
 using selveLin.Forms;
 using selveLin.Tools;
+using Telerik.WinControls.UI;
 using Xunit;
 
 namespace selveLin.Tests
@@ -11,26 +13,67 @@ namespace selveLin.Tests
     [Collection("Ortam")]
     public class ErpBaglantiTests
     {
-        [Fact]
-        public void AStoredConnectionOpensInEditModeWithUpdateEnabled()
+        /// <summary>A stored passive (durum 0 or 2) e-Fatura connection to the SQL stand-in with these settings besides its server's; loading it lists its databases.</summary>
+        static eF_Erp_Baglantilari Baglanti(int durum, params (string, string)[] ayarlar)
         {
-            // A stored (passive) e-Fatura connection to the SQL stand-in; loading it lists its databases.
-            var baglanti = new eF_Erp_Baglantilari { Firma_Id = Ayarlar.SessionUser.Firma_Id.Value, Durum_Kodu = 0, Erp_Id = 1, Urun_Id = (int)UrunTipleri.eFatura, Baglanti_Adi = "Duzenlenen", Guncellenme_Tarihi = DateTime.Now };
-            foreach (var (ad, deger) in new[] { ("Baglanti_Tipi", "SqlConnection"), ("Sunucu_Adresi", "127.0.0.1"), ("Port_Numarasi", Ortam.SqlPort), ("Veritabani_Kullanici_Adi", "sa"), ("Veritabani_Kullanici_Sifre", new AESSifreleyici().Encrypt("sa")) })
+            var baglanti = new eF_Erp_Baglantilari { Firma_Id = Ayarlar.SessionUser.Firma_Id.Value, Durum_Kodu = durum, Erp_Id = 1, Urun_Id = (int)UrunTipleri.eFatura, Baglanti_Adi = "Duzenlenen", Guncellenme_Tarihi = DateTime.Now };
+            foreach (var (ad, deger) in new[] { ("Baglanti_Tipi", "SqlConnection"), ("Sunucu_Adresi", "127.0.0.1"), ("Port_Numarasi", Ortam.SqlPort), ("Veritabani_Kullanici_Adi", "sa"), ("Veritabani_Kullanici_Sifre", new AESSifreleyici().Encrypt("sa")) }.Concat(ayarlar))
                 baglanti.eF_Erp_Baglanti_Ayarlari.Add(new eF_Erp_Baglanti_Ayarlari { Ayar_Adi = ad, Ayar_Degeri = deger, Guncellenme_Tarihi = DateTime.Now });
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
             {
                 db.eF_Erp_Baglantilari.Add(baglanti);
                 db.SaveChanges();
             }
+            return baglanti;
+        }
+
+        static T Alan<T>(object form, string ad) => (T)form.GetType().GetField(ad, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+        [Fact]
+        public void AStoredConnectionOpensInEditModeWithUpdateEnabled()
+        {
+            var baglanti = Baglanti(0);
             using (var form = new frmUrunErpBaglanti(baglanti.Id, (int)YoneticiTipleri.Yonetici))
             {
                 form.Show();
                 Application.DoEvents();
-                Control Buton(string ad) => (Control)typeof(frmUrunErpBaglanti).GetField(ad, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Control Buton(string ad) => Alan<Control>(form, ad);
                 Assert.True(Buton("btnUpdateErp").Visible && Buton("btnUpdateErp").Enabled);
                 Assert.False(Buton("btnAddErp").Visible);
             }
+        }
+
+        [Fact]
+        public void TheAutomaticSendingModeListsHoldTheirModesAndShowTheStoredOne()
+        {
+            var baglanti = Baglanti(0, ("Faturalari_Otomatik_Gonderme_Aktif_Mi", "True"), ("Otomatik_Gonderme_Sekli", "Zamanlanmis"), ("Otomatik_Gonderme_Timer_In_Seconds", "600"));
+            using (var form = new frmUrunErpBaglanti(baglanti.Id, (int)YoneticiTipleri.Yonetici))
+            {
+                form.Show();
+                Application.DoEvents();
+                Assert.Equal("Zamanlanmis", Alan<RadDropDownList>(form, "drpEfaturaOtomatikGondermeSekilleri").SelectedItem?.Text);
+                Assert.Equal(3, Alan<RadDropDownList>(form, "drpEarsivOtomatikGondermeSekilleri").Items.Count);
+            }
+        }
+
+        [Fact]
+        public void SilDeletesTheConnectionWithItsSettings()
+        {
+            int id = Baglanti(2, ("Otomatik_Gonderme_Sekli", "Zamanlanmis")).Id;
+            // "Sil" on the connection's row, its question answered Yes.
+            var cevaplayici = new Timer { Interval = 300 };
+            cevaplayici.Tick += (s, e) => Application.OpenForms.OfType<Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = DialogResult.Yes);
+            cevaplayici.Start();
+            using (var form = new frmUrunErpBaglantilariniYonet((int)YoneticiTipleri.Yonetici))
+            {
+                var grid = Alan<DataGridView>(form, "gvListe");
+                var hucre = grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells[0].Value, id)).Cells[grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Sil").Index];
+                grid.CurrentCell = hucre;
+                typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(hucre.ColumnIndex, hucre.RowIndex) });
+            }
+            cevaplayici.Stop();
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+                Assert.False(db.eF_Erp_Baglantilari.Any(x => x.Id == id) || db.eF_Erp_Baglanti_Ayarlari.Any(x => x.Erp_Baglanti_Id == id));
         }
     }
 }

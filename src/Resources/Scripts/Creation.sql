@@ -174,7 +174,7 @@ CREATE TABLE [dbo].[eF_Erp_Baglanti_Ayarlari] (
     [Guncellenme_Tarihi] datetime NOT NULL,
     [Kripto_Tipi] int NOT NULL DEFAULT 0,
     [Kriptolandi_Mi] int NOT NULL DEFAULT 0,
-    CONSTRAINT [FK_eF_Erp_Baglanti_Ayarlari_Erp_Baglanti_Id] FOREIGN KEY ([Erp_Baglanti_Id]) REFERENCES [dbo].[eF_Erp_Baglantilari] ([Id])
+    CONSTRAINT [FK_eF_Erp_Baglanti_Ayarlari_Erp_Baglanti_Id] FOREIGN KEY ([Erp_Baglanti_Id]) REFERENCES [dbo].[eF_Erp_Baglantilari] ([Id]) ON DELETE CASCADE
 )
 GO
 
