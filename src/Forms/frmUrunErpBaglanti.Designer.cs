@@ -1051,6 +1051,7 @@ namespace selveLin.Forms
             this.radLabel26.Name = "radLabel26";
             this.tsErpProcessIsActive.Name = "tsErpProcessIsActive";
             this.gvVersion.Name = "gvVersion";
+            this.gvVersion.ValueChanging += this.gvVersion_ValueChanging;
             this.lblEfaturaOdenecekTutarErpdenAlinsin.Name = "lblEfaturaOdenecekTutarErpdenAlinsin";
             this.lblEfaturaOdenecekTutarErpdenAlinsin.Text = "Efatura Odenecek Tutar Erpden Alinsin";
             this.lblEfaturaVergilerDahilToplamTutarErpdenAlinsin.Name = "lblEfaturaVergilerDahilToplamTutarErpdenAlinsin";

@@ -57,6 +57,28 @@ namespace selveLin.Tests
         }
 
         [Fact]
+        public void TickingAVersionOfANewConnectionLoadsTheErpsQueriesAndUntickingEmptiesThem()
+        {
+            using (var form = new frmUrunErpBaglanti(0, (int)YoneticiTipleri.Yonetici))
+            {
+                form.Show();
+                Alan<RadDropDownList>(form, "drpErpTipleri").SelectedValue = (int)ErpTipleri.Logo;
+                Application.DoEvents();
+                // LogoGenel (Logo Start ... Logo Tiger 3) ticked and unticked by a click on its box.
+                var izgara = (DataGridView)Alan<RadGridView>(form, "gvVersion");
+                var alan = izgara.GetCellDisplayRectangle(izgara.Columns["Secili"].Index, 0, false);
+                var nokta = (IntPtr)((alan.Y + alan.Height / 2) << 16 | (alan.X + alan.Width / 2));
+                var wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+                Action tikla = () => new[] { 0x201, 0x202 }.ToList().ForEach(m => wndProc.Invoke(izgara, new object[] { Message.Create(izgara.Handle, m, (IntPtr)(m == 0x201 ? 1 : 0), nokta) }));
+                var header = Alan<RadTextBox>(form, "txtEfaturaHeaderQuery");
+                tikla();
+                Assert.Equal(Ortam.LogoSorgulari[0].Split(new[] { "#DETAYLAR#" }, StringSplitOptions.None)[0].Trim(), header.Text.Trim());
+                tikla();
+                Assert.Equal("", header.Text);
+            }
+        }
+
+        [Fact]
         public void SilDeletesTheConnectionWithItsSettings()
         {
             int id = Baglanti(2, ("Otomatik_Gonderme_Sekli", "Zamanlanmis")).Id;
