@@ -135,12 +135,14 @@ namespace selveLin.ErpClasses
                             // PURCHASE_INVOICES, matching the doSalesInvoice/doPurchInvoice split
                             // used by the object path. The first invoice of the run makes the
                             // document's one root; the later invoices go under that root too.
-                            if (INVOICESGenel == null && model.InvoiceTypeCode == FaturaTipleri.IADE.ToString())
-                                INVOICESGenel = xmldocGenel.CreateNode(XmlNodeType.Element, "SALES_INVOICES", "");
-                            else if (INVOICESGenel == null)
-                                INVOICESGenel = xmldocGenel.CreateNode(XmlNodeType.Element, "PURCHASE_INVOICES", "");
-                            if (INVOICESGenel.ParentNode == null)
+                            if (INVOICESGenel == null)
+                            {
+                                if (model.InvoiceTypeCode == FaturaTipleri.IADE.ToString())
+                                    INVOICESGenel = xmldocGenel.CreateNode(XmlNodeType.Element, "SALES_INVOICES", "");
+                                else
+                                    INVOICESGenel = xmldocGenel.CreateNode(XmlNodeType.Element, "PURCHASE_INVOICES", "");
                                 xmldocGenel.AppendChild(INVOICESGenel);
+                            }
                             // Splits the matched lines by their FaturaTuru code. Only the counts
                             // of these lists are used to pick header and dispatch types; the rows
                             // themselves are walked again from dtInvoiceLines.
