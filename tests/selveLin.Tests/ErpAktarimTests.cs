@@ -18,13 +18,7 @@ namespace selveLin.Tests
         public void TwoFetchedIncomingInvoicesSentInOneRunAreBothInTheLogoImportFileAndShowAsTransferred()
         {
             // The dialogs are answered as a user would: the first fetch's start dialog with OK, the transfer's confirmation and closing message with Yes.
-            var cevaplayici = new Timer { Interval = 300 };
-            cevaplayici.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                    f.DialogResult = f.GetType().Name == "MessageBoxForm" ? DialogResult.Yes : DialogResult.OK;
-            };
-            cevaplayici.Start();
+            var cevaplayici = Ortam.Cevaplayici(f => f.GetType().Name == "MessageBoxForm" ? DialogResult.Yes : DialogResult.OK);
             try
             {
                 string[] ettnler = { GelenTests.Gonder("GLN2026000000010"), GelenTests.Gonder("GLN2026000000011") };

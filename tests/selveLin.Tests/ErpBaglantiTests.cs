@@ -27,8 +27,6 @@ namespace selveLin.Tests
             return baglanti;
         }
 
-        static T Alan<T>(object form, string ad) => (T)form.GetType().GetField(ad, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-
         [Fact]
         public void AStoredConnectionOpensInEditModeWithUpdateEnabled()
         {
@@ -37,7 +35,7 @@ namespace selveLin.Tests
             {
                 form.Show();
                 Application.DoEvents();
-                Control Buton(string ad) => Alan<Control>(form, ad);
+                Control Buton(string ad) => Ortam.Alan<Control>(form, ad);
                 Assert.True(Buton("btnUpdateErp").Visible && Buton("btnUpdateErp").Enabled);
                 Assert.False(Buton("btnAddErp").Visible);
             }
@@ -51,8 +49,8 @@ namespace selveLin.Tests
             {
                 form.Show();
                 Application.DoEvents();
-                Assert.Equal("Zamanlanmis", Alan<RadDropDownList>(form, "drpEfaturaOtomatikGondermeSekilleri").SelectedItem?.Text);
-                Assert.Equal(3, Alan<RadDropDownList>(form, "drpEarsivOtomatikGondermeSekilleri").Items.Count);
+                Assert.Equal("Zamanlanmis", Ortam.Alan<RadDropDownList>(form, "drpEfaturaOtomatikGondermeSekilleri").SelectedItem?.Text);
+                Assert.Equal(3, Ortam.Alan<RadDropDownList>(form, "drpEarsivOtomatikGondermeSekilleri").Items.Count);
             }
         }
 
@@ -62,15 +60,12 @@ namespace selveLin.Tests
             using (var form = new frmUrunErpBaglanti(0, (int)YoneticiTipleri.Yonetici))
             {
                 form.Show();
-                Alan<RadDropDownList>(form, "drpErpTipleri").SelectedValue = (int)ErpTipleri.Logo;
+                Ortam.Alan<RadDropDownList>(form, "drpErpTipleri").SelectedValue = (int)ErpTipleri.Logo;
                 Application.DoEvents();
                 // LogoGenel (Logo Start ... Logo Tiger 3) ticked and unticked by a click on its box.
-                var izgara = (DataGridView)Alan<RadGridView>(form, "gvVersion");
-                var alan = izgara.GetCellDisplayRectangle(izgara.Columns["Secili"].Index, 0, false);
-                var nokta = (IntPtr)((alan.Y + alan.Height / 2) << 16 | (alan.X + alan.Width / 2));
-                var wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
-                Action tikla = () => new[] { 0x201, 0x202 }.ToList().ForEach(m => wndProc.Invoke(izgara, new object[] { Message.Create(izgara.Handle, m, (IntPtr)(m == 0x201 ? 1 : 0), nokta) }));
-                var header = Alan<RadTextBox>(form, "txtEfaturaHeaderQuery");
+                var izgara = (DataGridView)Ortam.Alan<RadGridView>(form, "gvVersion");
+                Action tikla = () => Ortam.Tikla(izgara, izgara.Columns["Secili"].Index, 0);
+                var header = Ortam.Alan<RadTextBox>(form, "txtEfaturaHeaderQuery");
                 tikla();
                 Assert.Equal(Ortam.LogoSorgulari[0].Split(new[] { "#DETAYLAR#" }, StringSplitOptions.None)[0].Trim(), header.Text.Trim());
                 tikla();
@@ -83,12 +78,10 @@ namespace selveLin.Tests
         {
             int id = Baglanti(2, ("Otomatik_Gonderme_Sekli", "Zamanlanmis")).Id;
             // "Sil" on the connection's row, its question answered Yes.
-            var cevaplayici = new Timer { Interval = 300 };
-            cevaplayici.Tick += (s, e) => Application.OpenForms.OfType<Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = DialogResult.Yes);
-            cevaplayici.Start();
+            var cevaplayici = Ortam.Cevaplayici(f => DialogResult.Yes);
             using (var form = new frmUrunErpBaglantilariniYonet((int)YoneticiTipleri.Yonetici))
             {
-                var grid = Alan<DataGridView>(form, "gvListe");
+                var grid = Ortam.Alan<DataGridView>(form, "gvListe");
                 var hucre = grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells[0].Value, id)).Cells[grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Sil").Index];
                 grid.CurrentCell = hucre;
                 typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(hucre.ColumnIndex, hucre.RowIndex) });

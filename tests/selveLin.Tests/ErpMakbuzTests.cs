@@ -29,9 +29,7 @@ namespace selveLin.Tests
         {
             Ortam.LogoVeritabaniniKur("LOGOLISTE");
             // The send's question and closing message are answered as a user would.
-            var cevaplayici = new Timer { Interval = 300 };
-            cevaplayici.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = DialogResult.Yes);
-            cevaplayici.Start();
+            var cevaplayici = Ortam.Cevaplayici(f => DialogResult.Yes);
             try
             {
                 EmmBaglantisiyla("LOGOLISTE", ListeyiKullan);
@@ -50,20 +48,13 @@ namespace selveLin.Tests
                 var grid = liste.Controls.Find("gvListe", true).OfType<RadGridView>().Single();
                 var izgara = (DataGridView)grid;
                 int secili = izgara.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "Secili").Index;
-                Action<int, int> tikla = (sutun, satir) =>
-                {
-                    var alan = izgara.GetCellDisplayRectangle(sutun, satir, false);
-                    var nokta = (IntPtr)((alan.Y + (alan.Height - izgara.Rows[satir].DividerHeight) / 2) << 16 | (alan.X + alan.Width / 2));
-                    Mesaj(izgara, 0x201, (IntPtr)1, nokta);
-                    Mesaj(izgara, 0x202, IntPtr.Zero, nokta);
-                };
                 // MM0000001: a click on its box and Space on it leave it unticked, also when the row is left.
-                tikla(secili, 0);
-                Mesaj(izgara, 0x100, (IntPtr)Keys.Space, IntPtr.Zero);
-                Mesaj(izgara, 0x101, (IntPtr)Keys.Space, IntPtr.Zero);
+                Ortam.Tikla(izgara, secili, 0);
+                Ortam.Mesaj(izgara, 0x100, (IntPtr)Keys.Space, IntPtr.Zero);
+                Ortam.Mesaj(izgara, 0x101, (IntPtr)Keys.Space, IntPtr.Zero);
                 // MM0000002, the last row: expanded to its lines, then ticked by a click on its box at the row's top.
-                tikla(izgara.Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).First().Index, 1);
-                tikla(secili, 1);
+                Ortam.Tikla(izgara, izgara.Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).First().Index, 1);
+                Ortam.Tikla(izgara, secili, 1);
                 Assert.Equal(new object[] { false, true }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(r => r["Secili"]));
                 Assert.Equal(false, izgara.Rows[0].Cells[secili].Value);
 
@@ -71,14 +62,11 @@ namespace selveLin.Tests
                 liste.Controls.Find("btnFaturalariGonder", true).OfType<RadButton>().Single().PerformClick();
                 for (var bitis = DateTime.Now.AddSeconds(60); (grid.Rows.Count != 1 || !liste.Enabled) && DateTime.Now < bitis; System.Threading.Thread.Sleep(20))
                     Application.DoEvents();
-                tikla(izgara.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "ErpBelgeNumarasi").Index, 0);
+                Ortam.Tikla(izgara, izgara.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "ErpBelgeNumarasi").Index, 0);
                 liste.Controls.Find("btnAra", true).OfType<RadButton>().Single().PerformClick();
                 Assert.Equal(new object[] { "MM0000001" }, grid.Rows.Select(r => r.Cells["ErpBelgeNumarasi"].Value));
             }
         }
-
-        static void Mesaj(Control c, int mesaj, IntPtr w, IntPtr l) =>
-            typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(c, new object[] { Message.Create(c.Handle, mesaj, w, l) });
 
         /// <summary>The e-MM Logo connection as the setup wizard saves it, to the given database, while the body runs: batch 2 split at #DETAYLAR#, write-back batch 14, the e-MM design, numbers from a KM series.</summary>
         static void EmmBaglantisiyla(string veritabani, Action govde)

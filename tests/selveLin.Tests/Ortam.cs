@@ -3,9 +3,11 @@ using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using selveLin.Classes;
 using selveLin.Tools;
 using Xunit;
@@ -118,6 +120,31 @@ namespace selveLin.Tests
             foreach (var (ad, deger) in new[] { ("Sunucu_Adresi", "127.0.0.1"), ("Port_Numarasi", SqlPort), ("Veritabani_Adi", veritabani), ("Veritabani_Kullanici_Adi", "sa"),
                 ("Veritabani_Kullanici_Sifre", new AESSifreleyici().Encrypt("sa")), ("Firma_Kodu", "001"), ("Donem_Kodu", "01") }.Concat(ayarlar))
                 baglanti.eF_Erp_Baglanti_Ayarlari.Add(new eF_Erp_Baglanti_Ayarlari { Ayar_Adi = ad, Ayar_Degeri = deger, Guncellenme_Tarihi = DateTime.Now });
+        }
+
+        /// <summary>The control a form holds in the private field of this name.</summary>
+        public static T Alan<T>(object form, string ad) => (T)form.GetType().GetField(ad, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+        /// <summary>While it runs, every modal dialog is answered as a user would, with what the function gives for it; stopped by the caller.</summary>
+        public static Timer Cevaplayici(Func<Form, DialogResult> cevap)
+        {
+            var cevaplayici = new Timer { Interval = 300 };
+            cevaplayici.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = cevap(f));
+            cevaplayici.Start();
+            return cevaplayici;
+        }
+
+        /// <summary>A window message handed to the control as the system would deliver it.</summary>
+        public static void Mesaj(Control c, int mesaj, IntPtr w, IntPtr l) =>
+            typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { Message.Create(c.Handle, mesaj, w, l) });
+
+        /// <summary>A left click in the middle of a grid cell; on an expanded row, in the middle of its part above the detail grid.</summary>
+        public static void Tikla(DataGridView izgara, int sutun, int satir)
+        {
+            var alan = izgara.GetCellDisplayRectangle(sutun, satir, false);
+            var nokta = (IntPtr)((alan.Y + (alan.Height - izgara.Rows[satir].DividerHeight) / 2) << 16 | (alan.X + alan.Width / 2));
+            Mesaj(izgara, 0x201, (IntPtr)1, nokta);
+            Mesaj(izgara, 0x202, IntPtr.Zero, nokta);
         }
 
         /// <summary>A product's connection taken back to no ERP version, design or settings, as the tests that point it at an ERP database leave it.</summary>

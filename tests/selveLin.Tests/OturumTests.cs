@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using selveLin.Classes;
 using selveLin.Tools;
@@ -42,23 +41,20 @@ namespace selveLin.Tests
         {
             var oturum = Ayarlar.SessionUser;
             // The warning is answered as a user would, with OK.
-            var cevaplayici = new Timer { Interval = 300 };
-            cevaplayici.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) f.DialogResult = DialogResult.OK; };
-            cevaplayici.Start();
+            var cevaplayici = Ortam.Cevaplayici(f => DialogResult.OK);
             try
             {
                 using (var giris = new frmKullaniciGirisi(true, null))
                 {
-                    T Alan<T>(string ad) => (T)typeof(frmKullaniciGirisi).GetField(ad, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(giris);
                     giris.Show();
-                    Alan<RadTextBox>("txtUserName").Text = Ortam.KullaniciAdi;
-                    Alan<RadTextBox>("txtPassword").Text = Ortam.Sifre + "x";
-                    Alan<RadButton>("btnOK").PerformClick();
+                    Ortam.Alan<RadTextBox>(giris, "txtUserName").Text = Ortam.KullaniciAdi;
+                    Ortam.Alan<RadTextBox>(giris, "txtPassword").Text = Ortam.Sifre + "x";
+                    Ortam.Alan<RadButton>(giris, "btnOK").PerformClick();
                     Assert.NotEqual(DialogResult.OK, giris.DialogResult);
                     Assert.Same(oturum, Ayarlar.SessionUser);
 
-                    Alan<RadTextBox>("txtPassword").Text = Ortam.Sifre;
-                    Alan<RadButton>("btnOK").PerformClick();
+                    Ortam.Alan<RadTextBox>(giris, "txtPassword").Text = Ortam.Sifre;
+                    Ortam.Alan<RadButton>(giris, "btnOK").PerformClick();
                     Assert.Equal(DialogResult.OK, giris.DialogResult);
                     Assert.Equal(oturum.Id, Ayarlar.SessionUser.Id);
                 }
