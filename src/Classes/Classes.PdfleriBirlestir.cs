@@ -99,6 +99,7 @@ namespace selveLin.Classes
         private System.Windows.Forms.PictureBox pbLogo = new System.Windows.Forms.PictureBox();
         public RadLabel lblInfo = new RadLabel();
         private string text = "";
+        private volatile bool shown;
 
         public LutfenBekleyiniz(string text, Telerik.WinControls.UI.RadForm parentForm = null)
         {
@@ -142,6 +143,7 @@ namespace selveLin.Classes
                 frm.Location = new System.Drawing.Point((parentForm.Location.X + (parentForm.Width / 2)) - (frm.Width / 2), (parentForm.Location.Y + (parentForm.Height / 2)) - (frm.Height / 2));
             }
 
+            frm.Shown += delegate { shown = true; };
             System.Windows.Forms.Application.Run(frm);
         }
 
@@ -151,12 +153,12 @@ namespace selveLin.Classes
         }
 
         /// <summary>
-        /// Waits until the form's handle exists, because Invoke needs a handle; disposing the form
-        /// on its own thread ends Application.Run there.
+        /// Waits until the form has been shown, because Invoke needs a handle and Mono runs a queued
+        /// Invoke while it shows the form; disposing the form on its own thread ends Application.Run there.
         /// </summary>
         public void Dispose()
         {
-            while (!frm.IsHandleCreated)
+            while (!frm.IsHandleCreated || !shown)
             {
                 System.Windows.Forms.Application.DoEvents();
             }
