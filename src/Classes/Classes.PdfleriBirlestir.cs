@@ -153,12 +153,12 @@ namespace selveLin.Classes
         }
 
         /// <summary>
-        /// Waits until the form has been shown, because Invoke needs a handle and Mono runs a queued
+        /// Waits until the form has been shown (so its handle exists, which Invoke needs), because Mono runs a queued
         /// Invoke while it shows the form; disposing the form on its own thread ends Application.Run there.
         /// </summary>
         public void Dispose()
         {
-            while (!frm.IsHandleCreated || !shown)
+            while (!shown)
             {
                 System.Windows.Forms.Application.DoEvents();
             }
