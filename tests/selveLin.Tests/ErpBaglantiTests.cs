@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using selveLin.Classes;
 using selveLin.Forms;
@@ -74,19 +73,34 @@ namespace selveLin.Tests
         }
 
         [Fact]
-        public void SilDeletesTheConnectionWithItsSettings()
+        public void SilDeletesTheConnectionWithItsSettingsAndDuzenleThenOpensTheClickedRow()
         {
             int id = Baglanti(2, ("Otomatik_Gonderme_Sekli", "Zamanlanmis")).Id;
-            // "Sil" on the connection's row, its question answered Yes.
-            var cevaplayici = Ortam.Cevaplayici(f => DialogResult.Yes);
-            using (var form = new frmUrunErpBaglantilariniYonet((int)YoneticiTipleri.Yonetici))
+            // "Sil" on the connection's row, the last, its question answered Yes; then "Düzenle" on the first row, current but not selected, and the edit form closed.
+            int acilan = 0;
+            var cevaplayici = Ortam.Cevaplayici(f =>
             {
-                var grid = Ortam.Alan<DataGridView>(form, "gvListe");
-                var hucre = grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells[0].Value, id)).Cells[grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Sil").Index];
-                grid.CurrentCell = hucre;
-                typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(hucre.ColumnIndex, hucre.RowIndex) });
+                if (!(f is frmUrunErpBaglanti duzenleme))
+                    return DialogResult.Yes;
+                acilan = Ortam.Alan<eF_Erp_Baglantilari>(duzenleme, "baglanti")?.Id ?? -1;
+                return DialogResult.Cancel;
+            });
+            try
+            {
+                using (var form = new frmUrunErpBaglantilariniYonet((int)YoneticiTipleri.Yonetici))
+                {
+                    form.Show();
+                    var grid = Ortam.Alan<DataGridView>(form, "gvListe");
+                    Func<string, int> sutun = baslik => grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == baslik).Index;
+                    Ortam.Tikla(grid, sutun("Sil"), grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells[0].Value, id)).Index);
+                    Ortam.Tikla(grid, sutun("Düzenle"), 0);
+                    Assert.Equal(grid.Rows[0].Cells[0].Value, acilan);
+                }
             }
-            cevaplayici.Stop();
+            finally
+            {
+                cevaplayici.Stop();
+            }
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
                 Assert.False(db.eF_Erp_Baglantilari.Any(x => x.Id == id) || db.eF_Erp_Baglanti_Ayarlari.Any(x => x.Erp_Baglanti_Id == id));
         }

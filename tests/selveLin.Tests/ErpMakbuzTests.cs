@@ -40,6 +40,35 @@ namespace selveLin.Tests
             }
         }
 
+        [Fact]
+        public void InTheReceiptListTheNewRowLineTakesNoTickSpaceOrRowAndAraListsTheReceiptsAgain()
+        {
+            Ortam.LogoVeritabaniniKur("LOGOYENISATIR");
+            EmmBaglantisiyla("LOGOYENISATIR", () =>
+            {
+                using (var liste = new frmEmm())
+                {
+                    liste.Show();
+                    var grid = liste.Controls.Find("gvListe", true).OfType<RadGridView>().Single();
+                    var izgara = (DataGridView)grid;
+                    int secili = izgara.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "Secili").Index;
+                    int numara = izgara.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "ErpBelgeNumarasi").Index;
+                    // The new-row line under the last row: its box, then the last row's box; one of its cells and Space, then a cell of the first row.
+                    Ortam.Tikla(izgara, secili, izgara.NewRowIndex);
+                    Ortam.Tikla(izgara, secili, 1);
+                    Ortam.Tikla(izgara, numara, izgara.NewRowIndex);
+                    Ortam.Mesaj(izgara, 0x100, (IntPtr)Keys.Space, IntPtr.Zero);
+                    Ortam.Mesaj(izgara, 0x101, (IntPtr)Keys.Space, IntPtr.Zero);
+                    Ortam.Tikla(izgara, numara, 0);
+                    Assert.Equal(new object[] { false, true }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(r => r["Secili"]));
+                    Assert.Equal(2, grid.Rows.Count);
+
+                    liste.Controls.Find("btnAra", true).OfType<RadButton>().Single().PerformClick();
+                    Assert.Equal(new object[] { ("MM0000001", false), ("MM0000002", false) }, grid.Rows.Select(r => ((string)r.Cells["ErpBelgeNumarasi"].Value, (bool)r.Cells["Secili"].Value)).Cast<object>());
+                }
+            });
+        }
+
         static void ListeyiKullan()
         {
             using (var liste = new frmEmm())
