@@ -25,7 +25,8 @@ namespace selveLin.Classes
         /// startup. The products run in a fixed order: eFatura, eArsiv, eMM, eSMM, eDefter,
         /// eIrsaliye. Each product has its own try/catch. A failure in one product leaves its
         /// remaining fields at the values its DefaultDegerler call set, and the next product still
-        /// runs. Only failures outside those blocks reach the outer catch and the log: creating the
+        /// runs. Each product's catch logs its own failure. Only failures outside those blocks reach
+        /// the outer catch and its log: creating the
         /// context, or the two taxpayer table updates at the end.
         /// </summary>
         public static void UrunErpAyarlariniYukle()
@@ -440,7 +441,10 @@ namespace selveLin.Classes
                         catch { }
                     }
                 }
-                catch { }
+                catch (System.Exception ex)
+                {
+                    Logger.WriteLineError(false, "eFatura Erp ayarları yüklenemedi!", ex, false);
+                }
 
                 //eArsiv Erp Bağlantı Ayarları
                 try
@@ -741,7 +745,10 @@ namespace selveLin.Classes
                         EarsivErpSqlUyariMesaji = ayar != null && !string.IsNullOrEmpty(ayar.Ayar_Degeri) ? ayar.Ayar_Degeri : "";
                     }
                 }
-                catch { }
+                catch (System.Exception ex)
+                {
+                    Logger.WriteLineError(false, "eArsiv Erp ayarları yüklenemedi!", ex, false);
+                }
 
                 //eMM Erp Bağlantı Ayarları
                 try
@@ -997,7 +1004,10 @@ namespace selveLin.Classes
                         EmmErpSqlUyariMesaji = ayar != null && !string.IsNullOrEmpty(ayar.Ayar_Degeri) ? ayar.Ayar_Degeri : "";
                     }
                 }
-                catch { }
+                catch (System.Exception ex)
+                {
+                    Logger.WriteLineError(false, "eMM Erp ayarları yüklenemedi!", ex, false);
+                }
 
                 //eSMM Erp Bağlantı Ayarları
                 try
@@ -1229,7 +1239,10 @@ namespace selveLin.Classes
                         EsmmErpSqlUyariMesaji = ayar != null && !string.IsNullOrEmpty(ayar.Ayar_Degeri) ? ayar.Ayar_Degeri : "";
                     }
                 }
-                catch { }
+                catch (System.Exception ex)
+                {
+                    Logger.WriteLineError(false, "eSMM Erp ayarları yüklenemedi!", ex, false);
+                }
 
                 //eDefter Erp Bağlantı Ayarları
                 try
@@ -1293,7 +1306,10 @@ namespace selveLin.Classes
                         EdefterErpKullaniciSifre = aesSifreleyici.Decrypt(ayar != null && !string.IsNullOrEmpty(ayar.Ayar_Degeri) ? ayar.Ayar_Degeri : "");
                     }
                 }
-                catch { }
+                catch (System.Exception ex)
+                {
+                    Logger.WriteLineError(false, "eDefter Erp ayarları yüklenemedi!", ex, false);
+                }
 
                 //eİrsaliye Erp Bağlantı Ayarları
                 try
@@ -1501,7 +1517,10 @@ namespace selveLin.Classes
                         EirsaliyeErpFirmaSubeSorgusu = ayar != null && !string.IsNullOrEmpty(ayar.Ayar_Degeri) ? ayar.Ayar_Degeri : "";
                     }
                 }
-                catch { }
+                catch (System.Exception ex)
+                {
+                    Logger.WriteLineError(false, "eİrsaliye Erp ayarları yüklenemedi!", ex, false);
+                }
 
                 // These updates run after all product blocks, whether or not any product loaded.
                 // An exception here is not caught per product; it reaches the outer catch and is
@@ -1513,7 +1532,7 @@ namespace selveLin.Classes
             catch (System.Exception ex)
             {
                 // Only failures outside the per-product blocks are logged here. Errors inside a
-                // product block are swallowed silently.
+                // product block are logged by that block's catch.
                 Logger.WriteLineError(false, "Ürün-Erp ayarları yüklenemedi!", ex, false);
             }
         }
