@@ -248,7 +248,7 @@ namespace selveLin.Classes
             // the charset is added for every connection type, ODBC included.
             if (Path.GetExtension(EdefterVeritabaniAdi).ToLower() == ".gdb")
             {
-                connstr.Append("character set=ISO8859_1;");
+                connstr.Append((connstr[connstr.Length - 1] == ';' ? "" : ";") + "character set=ISO8859_1;");
             }
             EdefterErpSQLConnectionString = connstr.ToString();
         }
@@ -376,7 +376,7 @@ namespace selveLin.Classes
 
             if (Path.GetExtension(EirsaliyeVeritabaniAdi).ToLower() == ".gdb")
             {
-                connstr.Append("character set=ISO8859_1;");
+                connstr.Append((connstr[connstr.Length - 1] == ';' ? "" : ";") + "character set=ISO8859_1;");
             }
             EirsaliyeErpSQLConnectionString = connstr.ToString();
         }
