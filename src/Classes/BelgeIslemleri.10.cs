@@ -192,7 +192,7 @@ namespace selveLin.Classes
 						int pos = firma.Unvan.LastIndexOf(' ');
 						model.DespatchSupplierParty.Party.Person = new Person
 						{
-							FirstName = firma.Unvan.Substring(0, pos),
+							FirstName = pos < 0 ? String.Empty : firma.Unvan.Substring(0, pos),
 							FamilyName = firma.Unvan.Substring(pos + 1),
 						};
 					}
@@ -299,7 +299,7 @@ namespace selveLin.Classes
 						int pos = musteri.Adi.LastIndexOf(' ');
 						model.DeliveryCustomerParty.Party.Person = new Person
 						{
-							FirstName = musteri.Adi.Substring(0, pos),
+							FirstName = pos < 0 ? String.Empty : musteri.Adi.Substring(0, pos),
 							FamilyName = musteri.Adi.Substring(pos + 1),
 						};
 					}
@@ -396,7 +396,7 @@ namespace selveLin.Classes
 						int pos = unvan.LastIndexOf(' ');
 						model.BuyerCustomerParty.Party.Person = new Person
 						{
-							FirstName = unvan.Substring(0, pos),
+							FirstName = pos < 0 ? String.Empty : unvan.Substring(0, pos),
 							FamilyName = unvan.Substring(pos + 1),
 						};
 					}
@@ -458,7 +458,7 @@ namespace selveLin.Classes
 						int pos = unvan.LastIndexOf(' ');
 						model.SellerSupplierParty.Party.Person = new Person
 						{
-							FirstName = unvan.Substring(0, pos),
+							FirstName = pos < 0 ? String.Empty : unvan.Substring(0, pos),
 							FamilyName = unvan.Substring(pos + 1),
 						};
 					}
@@ -520,7 +520,7 @@ namespace selveLin.Classes
 						int pos = unvan.LastIndexOf(' ');
 						model.OriginatorCustomerParty.Party.Person = new Person
 						{
-							FirstName = unvan.Substring(0, pos),
+							FirstName = pos < 0 ? String.Empty : unvan.Substring(0, pos),
 							FamilyName = unvan.Substring(pos + 1),
 						};
 					}
@@ -618,7 +618,7 @@ namespace selveLin.Classes
 				{
 					new Person
 					{
-						FirstName = adsoyad.Substring(0, pos),
+						FirstName = pos < 0 ? String.Empty : adsoyad.Substring(0, pos),
 						FamilyName = adsoyad.Substring(pos + 1),
 						Title = irsaliye["SurucuUnvan"].ToString(),
 						NationalityID = irsaliye["SurucuTckn"].ToString()
