@@ -351,7 +351,7 @@ namespace selveLin.Classes
                 model.ID = null;
                 model.UUID = Guid.NewGuid().ToString();
                 model.Notes.Remove(model.Notes.FirstOrDefault(x => x.Contains("Gönderim Şekli:")));
-                model.AdditionalDocumentReferences.Remove(model.AdditionalDocumentReferences.FirstOrDefault(x => x.Attachment.EmbeddedDocumentBinaryObject.Filename.ToLower().Contains(".xslt")));
+                model.AdditionalDocumentReferences.Remove(model.AdditionalDocumentReferences.FirstOrDefault(x => x.Attachment != null && x.Attachment.EmbeddedDocumentBinaryObject != null && x.Attachment.EmbeddedDocumentBinaryObject.Filename != null && x.Attachment.EmbeddedDocumentBinaryObject.Filename.ToLower().Contains(".xslt")));
                 model.Signatures = null;
                 if (faturaSeri != null)
                 {
@@ -384,7 +384,7 @@ namespace selveLin.Classes
             // True means the model has no .xslt attachment yet, so the current design is attached
             // under the invoice ID.
             bool xsltEkieVarMi = true;
-            foreach (var item in model.AdditionalDocumentReferences)
+            foreach (var item in model.AdditionalDocumentReferences ?? new List<DocumentReference>())
             {
                 if (item.Attachment != null && item.Attachment.EmbeddedDocumentBinaryObject != null && item.Attachment.EmbeddedDocumentBinaryObject.Filename != null && item.Attachment.EmbeddedDocumentBinaryObject.Filename.ToLower().Contains(".xslt"))
                 {
