@@ -266,7 +266,7 @@ namespace selveLin.Classes
             bool xsltEklenecek = true;
             // An existing attachment whose file name contains ".xslt" is kept, and the supplied
             // design is not added. Only a missing document type is filled in as "XSLT".
-            foreach (var reference in model.AdditionalDocumentReferences)
+            foreach (var reference in model.AdditionalDocumentReferences ?? new List<DocumentReference>())
             {
                 if (reference.Attachment != null && reference.Attachment.EmbeddedDocumentBinaryObject != null && reference.Attachment.EmbeddedDocumentBinaryObject.Filename != null && reference.Attachment.EmbeddedDocumentBinaryObject.Filename.ToLower().Contains(".xslt"))
                 {
@@ -280,8 +280,7 @@ namespace selveLin.Classes
             }
             if (xsltEklenecek)
             {
-                // The loop above reads the list before this null check, so a model without
-                // references fails there first.
+                // A model without references skips the loop above and gets a new list here.
                 if (model.AdditionalDocumentReferences == null)
                     model.AdditionalDocumentReferences = new List<DocumentReference>();
 
