@@ -886,9 +886,9 @@ namespace selveLin.Classes
                     var toplamVergi = fkTable.AsEnumerable().Where(c => c["ErpFaturaId"].ToString() == dr["ErpFaturaId"].ToString()).Sum(c => c.Field<Decimal>("VergiTutari"));
                     var toplamTev = fkTable.AsEnumerable().Where(c => c["ErpFaturaId"].ToString() == dr["ErpFaturaId"].ToString()).Sum(c => c.Field<Decimal>("TevkifatTutari"));
                     var toplamOtv = fkTable.AsEnumerable().Where(c => c["ErpFaturaId"].ToString() == dr["ErpFaturaId"].ToString()).Sum(c => c.Field<Decimal>("OtvVergiTutari"));
-                    // The stopaj total here is summed from MeraFonuTutari, not StopajVergiTutari.
+                    // The stopaj total here is summed from StopajVergiTutari.
                     // It is subtracted in the payable amount below.
-                    var toplamStopaj = fkTable.AsEnumerable().Where(c => c["ErpFaturaId"].ToString() == dr["ErpFaturaId"].ToString()).Sum(c => c.Field<Decimal>("MeraFonuTutari"));
+                    var toplamStopaj = fkTable.AsEnumerable().Where(c => c["ErpFaturaId"].ToString() == dr["ErpFaturaId"].ToString()).Sum(c => c.Field<Decimal>("StopajVergiTutari"));
                     var toplamOiv = fkTable.AsEnumerable().Where(c => c["ErpFaturaId"].ToString() == dr["ErpFaturaId"].ToString()).Sum(c => c.Field<Decimal>("OivTutari"));
 
                     // Line amounts are already net of discount, so the discounts are added back to
