@@ -24,8 +24,9 @@ namespace selveLin.Classes {
                 codeAndreason = ihracKayitliKod.Split(new string[] { "#IhracKayitliSebebi#" }, StringSplitOptions.RemoveEmptyEntries)
             };
 
-            // Null when the code is unlisted, which fails below on the first matching subtotal.
+            // Null when the code is unlisted, in which case nothing is changed.
             var vt = IhracKayitliKodlari.Liste().FirstOrDefault(x => x.kodu == dd.codeAndreason[0]);
+            if (vt == null) return;
             foreach (dynamic item in model.TaxTotals) {
                 foreach (dynamic itemm in item.TaxSubtotals) {
                     // Only VAT subtotals carrying an amount get the exemption.
