@@ -413,12 +413,12 @@ namespace selveLin.Classes
                     else if (vknTckn.Length == 11)
                     {
                         // The name is split at the last space, e.g. "Ali Veli Can" gives first
-                        // name "Ali Veli" and family name "Can". A title with no space makes
-                        // LastIndexOf return -1, and Substring then throws.
+                        // name "Ali Veli" and family name "Can". A title with no space gives an
+                        // empty first name.
                         var firmaunvanBosluk = firma.Unvan.LastIndexOf(' ');
                         model.AccountingSupplierParty.Party.Person = new Person()
                         {
-                            FirstName = firma.Unvan.Substring(0, firmaunvanBosluk),
+                            FirstName = firmaunvanBosluk < 0 ? String.Empty : firma.Unvan.Substring(0, firmaunvanBosluk),
                             FamilyName = firma.Unvan.Substring(firmaunvanBosluk + 1)
                         };
                     }
@@ -845,7 +845,7 @@ namespace selveLin.Classes
 
 
                         // Special-base invoices get no per-line VAT. Their TaxTotal stays null
-                        // until an ÖTV subtotal creates one.
+                        // until an ÖTV or withholding subtotal creates one.
                         if (model.InvoiceTypeCode != FaturaTipleri.OZELMATRAH.Adi())
                         {
                             satir.TaxTotal = new TaxTotal()
@@ -1197,6 +1197,14 @@ namespace selveLin.Classes
                                     }
                                 };
                                 taxSub.TaxAmount = new BaseCurrency() { Value = stopajTutari, CurrencyID = paraBirimi };
+                                if (satir.TaxTotal == null)
+                                {
+                                    satir.TaxTotal = new TaxTotal()
+                                    {
+                                        TaxAmount = new BaseCurrency() { Value = stopajTutari, CurrencyID = paraBirimi },
+                                        TaxSubtotals = new List<TaxSubtotal>()
+                                    };
+                                }
                                 satir.TaxTotal.TaxSubtotals.Add(taxSub);
                             }
                         }
@@ -1335,8 +1343,8 @@ namespace selveLin.Classes
                             model.AllowanceCharges = new List<AllowanceCharge>();
                         }
                         // With no invoice-bottom rates the whole discount is one allowance.
-                        // Otherwise each positive rate gets the sum of that step's line discount
-                        // amounts.
+                        // Otherwise each positive rate gets the sum of that step's invoice-level
+                        // discount amounts.
                         if (iskOrani1 == 0 && iskOrani2 == 0 && iskOrani3 == 0 && iskOrani4 == 0 && iskOrani5 == 0 && iskOrani6 == 0)
                         {
                             model.AllowanceCharges.Add(new AllowanceCharge()
@@ -1359,7 +1367,7 @@ namespace selveLin.Classes
                                     MultiplierFactorNumeric = iskOrani1.ToString().Replace(",", "."),
                                     Amount = new BaseCurrency()
                                     {
-                                        Value = faturaDetaylari.Sum(c => (decimal)c["IskontoTutari1"]),
+                                        Value = faturaDetaylari.Sum(c => (decimal)c["FaturaAltiIskontoTutari1"]),
                                         CurrencyID = paraBirimi
                                     },
                                 });
@@ -1372,7 +1380,7 @@ namespace selveLin.Classes
                                     MultiplierFactorNumeric = iskOrani2.ToString().Replace(",", "."),
                                     Amount = new BaseCurrency()
                                     {
-                                        Value = faturaDetaylari.Sum(c => (decimal)c["IskontoTutari2"]),
+                                        Value = faturaDetaylari.Sum(c => (decimal)c["FaturaAltiIskontoTutari2"]),
                                         CurrencyID = paraBirimi
                                     },
                                 });
@@ -1385,7 +1393,7 @@ namespace selveLin.Classes
                                     MultiplierFactorNumeric = iskOrani3.ToString().Replace(",", "."),
                                     Amount = new BaseCurrency()
                                     {
-                                        Value = faturaDetaylari.Sum(c => (decimal)c["IskontoTutari3"]),
+                                        Value = faturaDetaylari.Sum(c => (decimal)c["FaturaAltiIskontoTutari3"]),
                                         CurrencyID = paraBirimi
                                     },
                                 });
@@ -1398,7 +1406,7 @@ namespace selveLin.Classes
                                     MultiplierFactorNumeric = iskOrani4.ToString().Replace(",", "."),
                                     Amount = new BaseCurrency()
                                     {
-                                        Value = faturaDetaylari.Sum(c => (decimal)c["IskontoTutari4"]),
+                                        Value = faturaDetaylari.Sum(c => (decimal)c["FaturaAltiIskontoTutari4"]),
                                         CurrencyID = paraBirimi
                                     },
                                 });
@@ -1411,7 +1419,7 @@ namespace selveLin.Classes
                                     MultiplierFactorNumeric = iskOrani5.ToString().Replace(",", "."),
                                     Amount = new BaseCurrency()
                                     {
-                                        Value = faturaDetaylari.Sum(c => (decimal)c["IskontoTutari5"]),
+                                        Value = faturaDetaylari.Sum(c => (decimal)c["FaturaAltiIskontoTutari5"]),
                                         CurrencyID = paraBirimi
                                     },
                                 });
@@ -1424,7 +1432,7 @@ namespace selveLin.Classes
                                     MultiplierFactorNumeric = iskOrani6.ToString().Replace(",", "."),
                                     Amount = new BaseCurrency()
                                     {
-                                        Value = faturaDetaylari.Sum(c => (decimal)c["IskontoTutari6"]),
+                                        Value = faturaDetaylari.Sum(c => (decimal)c["FaturaAltiIskontoTutari6"]),
                                         CurrencyID = paraBirimi
                                     },
                                 });
@@ -1622,7 +1630,7 @@ namespace selveLin.Classes
                     {
                         List<TaxSubtotal> taxSubTotalList = new List<TaxSubtotal>();
                         List<decimal> taxPercentList = new List<decimal>();
-                        foreach (var item in model.InvoiceLines.Where(c => c.TaxTotal.TaxSubtotals.Where(f => f.TaxCategory.TaxScheme.TaxTypeCode == vergiKodu).FirstOrDefault() != null))
+                        foreach (var item in model.InvoiceLines.Where(c => c.TaxTotal != null && c.TaxTotal.TaxSubtotals.Where(f => f.TaxCategory.TaxScheme.TaxTypeCode == vergiKodu).FirstOrDefault() != null))
                         {
                             TaxSubtotal taxSubtotal = item.TaxTotal.TaxSubtotals.Where(c => c.TaxCategory.TaxScheme.TaxTypeCode == vergiKodu).FirstOrDefault();
                             if (taxSubtotal != null && !taxPercentList.Contains(taxSubtotal.Percent.Value))
@@ -1635,7 +1643,7 @@ namespace selveLin.Classes
                             decimal yuzde = taxPercentList[a];
                             decimal topMatrah = 0;
                             decimal topOran = 0;
-                            foreach (var item in model.InvoiceLines.Where(c => c.TaxTotal.TaxSubtotals.Where(f => f.TaxCategory.TaxScheme.TaxTypeCode == vergiKodu).FirstOrDefault() != null))
+                            foreach (var item in model.InvoiceLines.Where(c => c.TaxTotal != null && c.TaxTotal.TaxSubtotals.Where(f => f.TaxCategory.TaxScheme.TaxTypeCode == vergiKodu).FirstOrDefault() != null))
                             {
                                 var il = item;
                                 var subtaxt = il.TaxTotal.TaxSubtotals.Where(c => c.TaxCategory.TaxScheme.TaxTypeCode == vergiKodu).FirstOrDefault();
@@ -1898,7 +1906,7 @@ namespace selveLin.Classes
                     model.InvoiceTypeCode != FaturaTipleri.SGK.ToString())
                 {
                     #region CustomerParty
-                    var xPi = model.AccountingCustomerParty.Party.PartyIdentification.Where(c => c.ID.SchemeId == SchemeIdTipleri.VKN.ToString()).FirstOrDefault();
+                    var xPi = model.AccountingCustomerParty.Party.PartyIdentification.Where(c => c.ID.SchemeId == SchemeIdTipleri.VKN.ToString() || c.ID.SchemeId == "TCKN").FirstOrDefault();
 
                     xPi.ID.Id = "3250566851";
                     xPi.ID.SchemeId = SchemeIdTipleri.VKN.ToString();
