@@ -196,7 +196,7 @@ namespace selveLin.Classes
                             gonderilenFatura.Gonderilme_Durum_Kodu = (int)DurumKodlari.Basarili;
                             gonderilenFatura.Onaylanma_Tarihi = DateTime.Now;
                             //faturanın birden fazla ErpId'si olabilir. Erp_Invoice de liste olarak alınıyor. tavsiyemiz list işlmemesidir.
-                            var erppIDs = belgeAlanlari.Select(x => (string)x["ErpFaturaId"]).Distinct().ToList();
+                            var erppIDs = belgeAlanlari.Select(x => Convert.ToString(x["ErpFaturaId"])).Distinct().ToList();
                             if (erppIDs != null && erppIDs.Count > 1)
                                 gonderilenFatura.Erp_Fatura_Id = string.Join(",", erppIDs);
                             else
