@@ -290,7 +290,7 @@ namespace selveLin.Classes
                         int index = firma.Unvan.LastIndexOf(' ');
                         model.AccountingSupplierParty.Party.Person = new Person
                         {
-                            FirstName = firma.Unvan.Substring(0, index),
+                            FirstName = index < 0 ? String.Empty : firma.Unvan.Substring(0, index),
                             FamilyName = firma.Unvan.Substring(index + 1)
                         };
                     }
@@ -895,8 +895,9 @@ namespace selveLin.Classes
                                     Value = stopajVergiTutari,
                                     CurrencyID = parabirimi
                                 };
-                                // This append expects the line TaxTotal to exist already, which
-                                // the VAT block or the excise block provides.
+                                // On a special-base line with no excise the TaxTotal is created here.
+                                if (satir.TaxTotal == null)
+                                    satir.TaxTotal = new TaxTotal { TaxAmount = new BaseCurrency { Value = stopajVergiTutari, CurrencyID = parabirimi }, TaxSubtotals = new List<TaxSubtotal>() };
                                 satir.TaxTotal.TaxSubtotals.Add(subTotal);
                             }
                         }
@@ -1112,7 +1113,7 @@ namespace selveLin.Classes
                         else
                         {
                             // Each positive invoice rate gets an allowance whose amount is the sum
-                            // of the line discount column with the same index across all lines.
+                            // of the invoice-level discount column with the same index across all lines.
                             if (faturaIskontoOrani1 > 0)
                             {
                                 model.AllowanceCharges.Add(new AllowanceCharge
@@ -1121,7 +1122,7 @@ namespace selveLin.Classes
                                     MultiplierFactorNumeric = faturaIskontoOrani1.ToString().Replace(",", "."),
                                     Amount = new BaseCurrency
                                     {
-                                        Value = faturaDetaylari.Sum(r => (decimal)r["IskontoTutari1"]),
+                                        Value = faturaDetaylari.Sum(r => (decimal)r["FaturaAltiIskontoTutari1"]),
                                         CurrencyID = parabirimi
                                     }
                                 }
@@ -1135,7 +1136,7 @@ namespace selveLin.Classes
                                     MultiplierFactorNumeric = faturaIskontoOrani2.ToString().Replace(",", "."),
                                     Amount = new BaseCurrency
                                     {
-                                        Value = faturaDetaylari.Sum(r => (decimal)r["IskontoTutari2"]),
+                                        Value = faturaDetaylari.Sum(r => (decimal)r["FaturaAltiIskontoTutari2"]),
                                         CurrencyID = parabirimi
                                     }
                                 }
@@ -1149,7 +1150,7 @@ namespace selveLin.Classes
                                     MultiplierFactorNumeric = faturaIskontoOrani3.ToString().Replace(",", "."),
                                     Amount = new BaseCurrency
                                     {
-                                        Value = faturaDetaylari.Sum(r => (decimal)r["IskontoTutari3"]),
+                                        Value = faturaDetaylari.Sum(r => (decimal)r["FaturaAltiIskontoTutari3"]),
                                         CurrencyID = parabirimi
                                     }
                                 }
@@ -1163,7 +1164,7 @@ namespace selveLin.Classes
                                     MultiplierFactorNumeric = faturaIskontoOrani4.ToString().Replace(",", "."),
                                     Amount = new BaseCurrency
                                     {
-                                        Value = faturaDetaylari.Sum(r => (decimal)r["IskontoTutari4"]),
+                                        Value = faturaDetaylari.Sum(r => (decimal)r["FaturaAltiIskontoTutari4"]),
                                         CurrencyID = parabirimi
                                     }
                                 }
@@ -1177,7 +1178,7 @@ namespace selveLin.Classes
                                     MultiplierFactorNumeric = faturaIskontoOrani5.ToString().Replace(",", "."),
                                     Amount = new BaseCurrency
                                     {
-                                        Value = faturaDetaylari.Sum(r => (decimal)r["IskontoTutari5"]),
+                                        Value = faturaDetaylari.Sum(r => (decimal)r["FaturaAltiIskontoTutari5"]),
                                         CurrencyID = parabirimi
                                     }
                                 }
@@ -1191,7 +1192,7 @@ namespace selveLin.Classes
                                     MultiplierFactorNumeric = faturaIskontoOrani6.ToString().Replace(",", "."),
                                     Amount = new BaseCurrency
                                     {
-                                        Value = faturaDetaylari.Sum(r => (decimal)r["IskontoTutari6"]),
+                                        Value = faturaDetaylari.Sum(r => (decimal)r["FaturaAltiIskontoTutari6"]),
                                         CurrencyID = parabirimi
                                     }
                                 }
