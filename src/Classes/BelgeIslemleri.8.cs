@@ -101,7 +101,7 @@ namespace selveLin.Classes
                 model.baslik = new baslik();
                 model.baslik.hazirlayan = new hazirlayan() { vkn = "3250566851" };
 
-                var vave = new { vknTckn = firma.Vkn_Tckn, musteriKodu = (string)null };
+                var vave = new { vknTckn = firma?.Vkn_Tckn, musteriKodu = (string)null };
 
                 if (firma != null)
                 {
