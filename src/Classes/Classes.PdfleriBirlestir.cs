@@ -84,6 +84,7 @@ namespace selveLin.Classes
             catch (Exception hata)
             {
                 string geciciDeger = hata.Message;
+                throw;
             }
         }
     }
