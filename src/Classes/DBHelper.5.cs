@@ -137,6 +137,7 @@ namespace selveLin.Classes
             FbTransaction firebirdTrx = null;
             OleDbTransaction oledbTrx = null;
             SqlTransaction adoTrx = null;
+            DbConnection baglanti = null;
 
             // sorgu must not be null, because this length check sits outside the try block. Its
             // default is an empty string.
@@ -151,6 +152,7 @@ namespace selveLin.Classes
                         drvConnStr = urunTipi == UrunTipleri.eDefter ? Ayarlar.EdefterDsnDriver : drvConnStr;
 
                         OdbcConnection cnn = new OdbcConnection(drvConnStr + ";" + connectionString);
+                        baglanti = cnn;
                         cnn.Open();
                         // Only one of the four transaction variables is ever assigned per call,
                         // and the catch block relies on that to roll back just the transaction
@@ -175,6 +177,7 @@ namespace selveLin.Classes
                     else if (baglantiTipi == BaglantiTipleri.FirebirdConnection.ToString())
                     {
                         FbConnection cnn = new FbConnection(connectionString);
+                        baglanti = cnn;
                         cnn.Open();
                         firebirdTrx = cnn.BeginTransaction();
 
@@ -194,6 +197,7 @@ namespace selveLin.Classes
                     else if (baglantiTipi == BaglantiTipleri.OleDbConnection.ToString())
                     {
                         OleDbConnection cnn = new OleDbConnection("Provider=sqloledb;" + connectionString);
+                        baglanti = cnn;
                         cnn.Open();
                         oledbTrx = cnn.BeginTransaction();
 
@@ -213,6 +217,7 @@ namespace selveLin.Classes
                     else if (baglantiTipi == BaglantiTipleri.SqlConnection.ToString())
                     {
                         SqlConnection cnn = new SqlConnection(connectionString);
+                        baglanti = cnn;
                         cnn.Open();
                         adoTrx = cnn.BeginTransaction();
 
@@ -259,6 +264,11 @@ namespace selveLin.Classes
                         odbcTrx.Dispose();
                     }
 
+                    if (baglanti != null && baglanti.State != ConnectionState.Closed)
+                        baglanti.Close();
+
+                    result = -1;
+
                     Logger.WriteLineError(hatayiGoster, "ErpExecuteNonQuery methodu hata aldı!", exc, false);
                 }
             }
@@ -277,6 +287,7 @@ namespace selveLin.Classes
             // This is a boxed int, so callers comparing against it must unbox or use Equals rather
             // than reference equality.
             object result = -1;
+            DbConnection baglanti = null;
 
             if (sorgu.Length > 0)
             {
@@ -289,6 +300,7 @@ namespace selveLin.Classes
                         drvConnStr = urunTipi == UrunTipleri.eDefter ? Ayarlar.EdefterDsnDriver : drvConnStr;
 
                         OdbcConnection cnn = new OdbcConnection(drvConnStr + ";" + connectionString);
+                        baglanti = cnn;
                         cnn.Open();
                         OdbcCommand cmd = cnn.CreateCommand();
                         cmd.CommandText = sorgu;
@@ -303,6 +315,7 @@ namespace selveLin.Classes
                     else if (baglantiTipi == BaglantiTipleri.FirebirdConnection.ToString())
                     {
                         FbConnection cnn = new FbConnection(connectionString);
+                        baglanti = cnn;
                         cnn.Open();
                         FbCommand cmd = cnn.CreateCommand();
                         cmd.CommandText = sorgu;
@@ -317,6 +330,7 @@ namespace selveLin.Classes
                     else if (baglantiTipi == BaglantiTipleri.OleDbConnection.ToString())
                     {
                         OleDbConnection cnn = new OleDbConnection("Provider=sqloledb;" + connectionString);
+                        baglanti = cnn;
                         cnn.Open();
                         OleDbCommand cmd = cnn.CreateCommand();
                         cmd.CommandText = sorgu;
@@ -331,6 +345,7 @@ namespace selveLin.Classes
                     else if (baglantiTipi == BaglantiTipleri.SqlConnection.ToString())
                     {
                         SqlConnection cnn = new SqlConnection(connectionString);
+                        baglanti = cnn;
                         cnn.Open();
                         SqlCommand cmd = cnn.CreateCommand();
                         cmd.CommandText = sorgu;
@@ -347,6 +362,9 @@ namespace selveLin.Classes
                 {
                     // The first argument is always false here, so scalar failures only reach the
                     // log and the caller sees just the -1.
+                    if (baglanti != null && baglanti.State != ConnectionState.Closed)
+                        baglanti.Close();
+
                     Logger.WriteLineError(false, "ErpExecuteScalar methodu hata aldı!", exc, false);
                 }
             }
