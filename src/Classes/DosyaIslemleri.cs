@@ -178,7 +178,7 @@ namespace selveLin.Classes
             {
                 try
                 {
-                    File.Copy(htmlDosyaYolu, sfADialog.FileName);
+                    File.Copy(htmlDosyaYolu, sfADialog.FileName, true);
                     MessageBox.Show("Html indirme işlemi tamamlandı", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 catch (Exception ex)
