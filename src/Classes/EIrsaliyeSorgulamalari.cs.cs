@@ -5,6 +5,7 @@ using Ionic.Zip;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Entity;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
@@ -451,6 +452,21 @@ namespace selveLin.Classes
                                 catch (Exception exc)
                                 {
                                     Logger.WriteLineError(false, "Irsaliyeyi_Kaydetme_Deneme_Sayisi - UUID : " + eIrsaliyeGelen.Ettn_Numarasi, exc);
+                                }
+
+                                try
+                                {
+                                    // Pending changes of this waybill are dropped from the outer
+                                    // context, so the next SaveChanges does not carry them.
+                                    var bekleyenler = db.ChangeTracker.Entries().Where(e => e.State != EntityState.Unchanged).ToList();
+                                    foreach (var entry in bekleyenler.Where(e => e.State == EntityState.Added))
+                                        entry.State = EntityState.Detached;
+                                    foreach (var entry in bekleyenler.Where(e => e.State != EntityState.Detached))
+                                        entry.Reload();
+                                }
+                                catch (Exception exr)
+                                {
+                                    Logger.WriteLineError(false, "ReceivedInvoice - UUID : " + eIrsaliyeGelen.Ettn_Numarasi, exr);
                                 }
 
 
