@@ -1048,9 +1048,9 @@ namespace selveLin.Classes
                     return false;
                 }
 
-                // Under EARSIVFATURA, any tag number is rejected here, whatever the invoice type
-                // is.
-                if (model.ProfileID == eArsivSenaryolari.EARSIVFATURA.ToString()  && sonuc != null)
+                // Under EARSIVFATURA, a tag number is rejected here unless the invoice type is
+                // HKSSATIS or HKSKOMISYONCU.
+                if (model.ProfileID == eArsivSenaryolari.EARSIVFATURA.ToString()  && sonuc != null && model.InvoiceTypeCode != FaturaTipleri.HKSSATIS.ToString() && model.InvoiceTypeCode != FaturaTipleri.HKSKOMISYONCU.ToString())
                 {
                     hataMesaji = "HKS Künye Numarası girilmiştir. Fatura Tipini HKSSATIS (HAL SATIS) yada HKSKOMISYONCU (HAL KOMİSYONCU) olarak güncelleyiniz. ";
                     return false;
