@@ -146,6 +146,7 @@ namespace selveLin.Classes
                 {
                     Stream defLang = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(LanguageFileName);
 
+                    if (defLang != null)
                     using (FileStream OutputFile = new FileStream(LanguageFilePath, FileMode.Create))
                     {
                         // Language_fa.txt
@@ -202,7 +203,11 @@ namespace selveLin.Classes
             {
             }
 
-            using (StreamReader defLanguageReader = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream(LanguageFileName), Encoding))
+            Stream defLanguageStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(LanguageFileName);
+            if (defLanguageStream == null)
+                return;
+
+            using (StreamReader defLanguageReader = new StreamReader(defLanguageStream, Encoding))
             {
                 // Get first line
                 String Line = defLanguageReader.ReadLine();
