@@ -164,10 +164,10 @@
 					foreach (DataRow yeniMukellef in saadetBilgileriniYenilenenKullanicilar) {
 						try {
 							if (baglantiTipi == BaglantiTipleri.OdbcConnection.ToString()) {
-								// The C# format writes a 24-hour hour, which the hh pattern in
+								// The C# format writes a 24-hour hour, which the hh24 pattern in
 								// TO_TIMESTAMP must accept. For example 5 March 2024 14:07:09
 								// becomes '05.03.2024 14:07:09'.
-								sql  = "insert into " + numaratorOnEki + "EFATURA_KAYITLI_KULLANICILAR values ('" + yeniMukellef["Vkn_Tckn"].ToString().Replace("'", "''") + "', TO_TIMESTAMP('" + ((DateTime) yeniMukellef["Kayit_Tarihi"]).ToString("dd.MM.yyyy HH:mm:ss") + "', 'dd.MM.yyyy hh:mi:ss'))";
+								sql  = "insert into " + numaratorOnEki + "EFATURA_KAYITLI_KULLANICILAR values ('" + yeniMukellef["Vkn_Tckn"].ToString().Replace("'", "''") + "', TO_TIMESTAMP('" + ((DateTime) yeniMukellef["Kayit_Tarihi"]).ToString("dd.MM.yyyy HH:mm:ss") + "', 'dd.MM.yyyy hh24:mi:ss'))";
 							}
 							else if (baglantiTipi == BaglantiTipleri.FirebirdConnection.ToString()) {
 								sql  = "insert into EFATURA_KAYITLI_KULLANICILAR values ('" + yeniMukellef["Vkn_Tckn"].ToString().Replace("'", "''") + "', ?)";
@@ -206,7 +206,7 @@
 					foreach (DataRow kayitTarihiGuncellenecekMukellef in kayitTarihiDegisen) {
 						try {
 							if (baglantiTipi == BaglantiTipleri.OdbcConnection.ToString()) {
-								sql  = "update " + numaratorOnEki + "EFATURA_KAYITLI_KULLANICILAR set Kayit_Tarihi = TO_TIMESTAMP('" + ((DateTime) kayitTarihiGuncellenecekMukellef["Kayit_Tarihi"]).ToString("dd.MM.yyyy HH:mm:ss") + "', 'dd.MM.yyyy hh:mi:ss') where Vkn_Tckn = '" + kayitTarihiGuncellenecekMukellef["Vkn_Tckn"].ToString().Replace("'", "''") + "'";
+								sql  = "update " + numaratorOnEki + "EFATURA_KAYITLI_KULLANICILAR set Kayit_Tarihi = TO_TIMESTAMP('" + ((DateTime) kayitTarihiGuncellenecekMukellef["Kayit_Tarihi"]).ToString("dd.MM.yyyy HH:mm:ss") + "', 'dd.MM.yyyy hh24:mi:ss') where Vkn_Tckn = '" + kayitTarihiGuncellenecekMukellef["Vkn_Tckn"].ToString().Replace("'", "''") + "'";
 							}
 							else if (baglantiTipi == BaglantiTipleri.FirebirdConnection.ToString()) {
 								sql  = "update EFATURA_KAYITLI_KULLANICILAR set Kayit_Tarihi = ? where Vkn_Tckn = '" + kayitTarihiGuncellenecekMukellef["Vkn_Tckn"].ToString().Replace("'", "''") + "'";
