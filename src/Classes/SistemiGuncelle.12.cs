@@ -121,10 +121,9 @@ namespace selveLin.Classes
                               "from eF_eIrsaliye_Kayitli_Kullanicilar T1 " +
                               "inner join eF_eIrsaliye_Kayitli_Kullanicilar_Temp T2 on T1.Vkn_Tckn = T2.Vkn_Tckn and T1.Etiket = T2.Etiket " +
                               "where " +
-                              "T1.Unvan <> T2.Unvan or " +
-                              "T1.Kullanici_Tipi <> T2.Kullanici_Tipi or " +
-                              "T1.Kayit_Tarihi <> T2.Kayit_Tarihi or " +
-                              "T1.Etiket_Olusturulma_Tarihi <> T2.Etiket_Olusturulma_Tarihi";
+                              "exists (select T1.Unvan, T1.Kullanici_Tipi, T1.Kayit_Tarihi, T1.Etiket_Olusturulma_Tarihi " +
+                              "except " +
+                              "select T2.Unvan, T2.Kullanici_Tipi, T2.Kayit_Tarihi, T2.Etiket_Olusturulma_Tarihi)";
                     int guncellenecekSayisi = GenelMethodlar.ExecuteNonQuery(sqlGuncellenenler);
                     if (guncellenecekSayisi < 0) guncellenecekSayisi = 0;
                     #endregion
