@@ -112,7 +112,7 @@ namespace selveLin.Classes
                     {
                         string vkn = Convert.ToString(satir["Vkn_Tckn"]).Replace("'", "''");
                         if (baglantiTipi == BaglantiTipleri.OdbcConnection.ToString())
-                            kmt = "insert into pub.EIRSALIYE_KAYITLI_KULLANICILAR values ('" + vkn + "', TO_TIMESTAMP('" + ((DateTime)satir["Kayit_Tarihi"]).ToString("dd.MM.yyyy HH:mm:ss") + "', 'dd.MM.yyyy hh:mi:ss'))";
+                            kmt = "insert into pub.EIRSALIYE_KAYITLI_KULLANICILAR values ('" + vkn + "', TO_TIMESTAMP('" + ((DateTime)satir["Kayit_Tarihi"]).ToString("dd.MM.yyyy HH:mm:ss") + "', 'dd.MM.yyyy hh24:mi:ss'))";
                         else if (baglantiTipi == BaglantiTipleri.FirebirdConnection.ToString())
                             kmt = "insert into EIRSALIYE_KAYITLI_KULLANICILAR values ('" + vkn + "', ?)";
                         else if (baglantiTipi == BaglantiTipleri.OleDbConnection.ToString() || baglantiTipi == BaglantiTipleri.SqlConnection.ToString())
@@ -141,7 +141,7 @@ namespace selveLin.Classes
                     {
                         string vkn = Convert.ToString(satir["Vkn_Tckn"]).Replace("'", "''");
                         if (baglantiTipi == BaglantiTipleri.OdbcConnection.ToString())
-                            kmt = "update pub.EIRSALIYE_KAYITLI_KULLANICILAR set Kayit_Tarihi = TO_TIMESTAMP('" + ((DateTime)satir["Kayit_Tarihi"]).ToString("dd.MM.yyyy HH:mm:ss") + "', 'dd.MM.yyyy hh:mi:ss') where Vkn_Tckn = '" + vkn + "'";
+                            kmt = "update pub.EIRSALIYE_KAYITLI_KULLANICILAR set Kayit_Tarihi = TO_TIMESTAMP('" + ((DateTime)satir["Kayit_Tarihi"]).ToString("dd.MM.yyyy HH:mm:ss") + "', 'dd.MM.yyyy hh24:mi:ss') where Vkn_Tckn = '" + vkn + "'";
                         else if (baglantiTipi == BaglantiTipleri.FirebirdConnection.ToString())
                             kmt = "update EIRSALIYE_KAYITLI_KULLANICILAR set Kayit_Tarihi = ? where Vkn_Tckn = '" + vkn + "'";
                         else if (baglantiTipi == BaglantiTipleri.OleDbConnection.ToString() || baglantiTipi == BaglantiTipleri.SqlConnection.ToString())
