@@ -74,14 +74,23 @@ namespace selveLin.Classes
                         }
 
                         // The window is one month wide. For example, a start of 2023-03-10
-                        // 14:00:01 queries up to 2023-04-10 14:00:01. Together with the 100-row
-                        // paging limit, each run catches up at most one month and 100 invoices.
+                        // 14:00:01 queries up to 2023-04-10 14:00:01. An empty window that ends
+                        // before the database time is followed by the next month, so each run
+                        // returns at most 100 invoices from the first month that has any.
                         bitis_tarihi = baslangic_tarihi.AddMonths(1);
                         // Dates go to the service as yyyyMMddHHmmss, sorted by creationTime
                         // ascending. The oldest 100 are returned first, and the next run continues
                         // from the newest of them.
                         string data = ("{\"mukellefVkn\":" + ("\"" + (Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + ("\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"100\",\"creationTimeBaslangic\":\"" + (baslangic_tarihi.ToString("yyyyMMddHHmmss") + ("\",\"creationTimeBitis\":\"" + (bitis_tarihi.ToString("yyyyMMddHHmmss") + "\"}")))))));
                         earsivServiceResult durum = csEarsiv.faturaListeSorgula(data, out liste);
+                        DateTime VeritabaniSimdi = GenelMethodlar.VeritabaniTarihiniGetir();
+                        while ((liste != null) && (liste.Length == 0) && (bitis_tarihi < VeritabaniSimdi))
+                        {
+                            baslangic_tarihi = bitis_tarihi;
+                            bitis_tarihi = baslangic_tarihi.AddMonths(1);
+                            data = ("{\"mukellefVkn\":" + ("\"" + (Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + ("\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"100\",\"creationTimeBaslangic\":\"" + (baslangic_tarihi.ToString("yyyyMMddHHmmss") + ("\",\"creationTimeBitis\":\"" + (bitis_tarihi.ToString("yyyyMMddHHmmss") + "\"}")))))));
+                            durum = csEarsiv.faturaListeSorgula(data, out liste);
+                        }
                         // Firms are matched by cash-register code (kasa). An invoice whose kasa
                         // has no active firm with a Kasa_Kodu is skipped when rows are inserted.
                         List<string> gonderenKasaKodlari = liste.Select(x => x.kasa).Distinct().ToList();
@@ -342,6 +351,8 @@ namespace selveLin.Classes
                                         // only the attempt counter. Without this, one bad XML
                                         // would be retried on every run, or its partial data would
                                         // be saved with the next invoice.
+                                        foreach (var eklenenDosya in context.ChangeTracker.Entries<eF_Dosyalar>().Where(x => x.State == System.Data.Entity.EntityState.Added).ToList())
+                                            eklenenDosya.State = System.Data.Entity.EntityState.Detached;
                                         context.Entry(eArsivGonderilen).State = System.Data.Entity.EntityState.Detached;
                                         Entities context2 = new Entities(Ayarlar.EntityConnectionString());
                                         var aktarilacak_fatura = context2.eF_Gonderilen_Faturalar.Where(x => x.Id == eArsivGonderilen.Id).FirstOrDefault();
