@@ -71,9 +71,11 @@ namespace selveLin.Classes
                         else
                             EFatGelenSorguBaslangic = sonEklenenGidenFatura.Gonderilme_Tarihi.Value.AddSeconds(1);
 
-                        // The window always spans exactly one calendar month from the start, so
-                        // any backlog older than that waits for a later run.
+                        // Each query spans exactly one calendar month from the start. While a
+                        // month returns nothing and ends before the database time, the window
+                        // moves on to the following month.
                         DateTime EFatGelenSorguBitis = EFatGelenSorguBaslangic.AddMonths(1);
+                        DateTime EFatGelenSorguSimdi = GenelMethodlar.VeritabaniTarihiniGetir();
 
                         // The JSON is built by string concatenation. Results are sorted by
                         // creation time, oldest first, and the page limit is 100. Both times use
@@ -81,6 +83,13 @@ namespace selveLin.Classes
                         // with below.
                         string query1 = "{\"mukellefVkn\":\"" + Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"" + 100 + "\",\"creationTimeBaslangic\":\"" + EFatGelenSorguBaslangic.ToString("yyyyMMddHHmmss") + "\",\"creationTimeBitis\":\"" + EFatGelenSorguBitis.ToString("yyyyMMddHHmmss") + "\"}";
                         earsivServiceResult serviceResult = csEmm.mustahsilMakbuzListeSorgula(query1, out yeniFaturalar);
+                        while (yeniFaturalar != null && yeniFaturalar.Length == 0 && EFatGelenSorguBitis < EFatGelenSorguSimdi)
+                        {
+                            EFatGelenSorguBaslangic = EFatGelenSorguBitis;
+                            EFatGelenSorguBitis = EFatGelenSorguBaslangic.AddMonths(1);
+                            query1 = "{\"mukellefVkn\":\"" + Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"" + 100 + "\",\"creationTimeBaslangic\":\"" + EFatGelenSorguBaslangic.ToString("yyyyMMddHHmmss") + "\",\"creationTimeBitis\":\"" + EFatGelenSorguBitis.ToString("yyyyMMddHHmmss") + "\"}";
+                            serviceResult = csEmm.mustahsilMakbuzListeSorgula(query1, out yeniFaturalar);
+                        }
 
                         // Only companies that are active, share the session company's tax number
                         // and have a non-empty till code that appears in this result are used.
@@ -355,6 +364,8 @@ namespace selveLin.Classes
                                         // The failed entity is detached so that its half-applied
                                         // changes are not written by later saves on the shared
                                         // context.
+                                        foreach (var eklenenDosya in entEntities.ChangeTracker.Entries<eF_Dosyalar>().Where(x => x.State == EntityState.Added).ToList())
+                                            eklenenDosya.State = EntityState.Detached;
                                         entEntities.Entry(eMMGonderilen).State = EntityState.Detached;
 
                                         // A separate context stores only the increased attempt
