@@ -76,9 +76,9 @@ namespace selveLin.Classes
                             ilkGunTarihi = new DateTime(vtTarihi.Year, vtTarihi.Month, 1);
                         }
                         else ilkGunTarihi = gelenFaturalar.Gonderilme_Tarihi.Value.AddSeconds(1);
-                        // The window always spans exactly one month from its start. Receipts
-                        // created after that month are picked up on later runs, once the stored
-                        // send time has moved forward.
+                        // Each query spans exactly one month from its start. While a month
+                        // returns nothing and ends before the database time, the window moves on
+                        // to the following month.
                         sonGunTarihi = ilkGunTarihi.AddMonths(1);
 
                         // Times go to the service as yyyyMMddHHmmss. Results come in ascending
@@ -88,6 +88,14 @@ namespace selveLin.Classes
 
                         #region WEBSERVICE CALL
                         var resStatus = csEsmm.smMakbuzListeSorgula(sorguString, out MyResults);
+                        DateTime sorguSinirTarihi = GenelMethodlar.VeritabaniTarihiniGetir();
+                        while (MyResults != null && MyResults.Length == 0 && sonGunTarihi < sorguSinirTarihi)
+                        {
+                            ilkGunTarihi = sonGunTarihi;
+                            sonGunTarihi = ilkGunTarihi.AddMonths(1);
+                            sorguString = "{\"mukellefVkn\":\"" + Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"" + 100 + "\",\"creationTimeBaslangic\":\"" + ilkGunTarihi.ToString("yyyyMMddHHmmss") + "\",\"creationTimeBitis\":\"" + sonGunTarihi.ToString("yyyyMMddHHmmss") + "\"}";
+                            resStatus = csEsmm.smMakbuzListeSorgula(sorguString, out MyResults);
+                        }
                         #endregion
 
                         // MyResults is dereferenced without a check, so a null result throws here
@@ -356,6 +364,8 @@ namespace selveLin.Classes
                                         // changes are not written by the next SaveChanges on the
                                         // shared context. A separate context then raises only its
                                         // attempt count.
+                                        foreach (var eklenenDosya in db.ChangeTracker.Entries<eF_Dosyalar>().Where(x => x.State == System.Data.Entity.EntityState.Added).ToList())
+                                            eklenenDosya.State = System.Data.Entity.EntityState.Detached;
                                         db.Entry(item).State = System.Data.Entity.EntityState.Detached;
                                         var db2 = new Tools.Entities(Ayarlar.EntityConnectionString());
                                         var File = db2.eF_Gonderilen_Faturalar.Where(x => x.Id == item.Id).FirstOrDefault();
