@@ -88,10 +88,12 @@ namespace selveLin.Classes
                             parametreler.baslangicGonderimTarihi = sonFatura.Gonderilme_Tarihi.Value.AddSeconds(1).ToString("yyyyMMddHHmmss");
                         }
                         // The end of the window is one month after its start, measured from the
-                        // month start or from the last stored send time. Invoices sent later than
-                        // that are picked up only on later runs, once the stored maximum has moved
-                        // forward.
-                        parametreler.bitisGonderimTarihi = date.AddMonths(1).ToString("yyyyMMddHHmmss");
+                        // month start or from the last stored send time, or the database server's
+                        // current time when that is later, so the window always reaches the present.
+                        DateTime bitisTarihi = date.AddMonths(1);
+                        DateTime sunucuTarihi = GenelMethodlar.VeritabaniTarihiniGetir();
+                        if (bitisTarihi < sunucuTarihi) bitisTarihi = sunucuTarihi;
+                        parametreler.bitisGonderimTarihi = bitisTarihi.ToString("yyyyMMddHHmmss");
 
                         // The provider is queried twice, with kaynak "0" and "1", and the two
                         // results are merged. Union removes only entries that compare equal as
@@ -351,6 +353,8 @@ namespace selveLin.Classes
                                         // shared context. The counter is then raised through a
                                         // separate context, which reloads the row from the
                                         // database.
+                                        foreach (var eklenenDosya in entities.ChangeTracker.Entries<Tools.eF_Dosyalar>().Where(x => x.State == EntityState.Added).ToList())
+                                            eklenenDosya.State = EntityState.Detached;
                                         entities.Entry(eFaturaGonderilen).State = EntityState.Detached;
                                         var yeniEntities = new Tools.Entities(Ayarlar.EntityConnectionString());
                                         var kayit = yeniEntities.eF_Gonderilen_Faturalar.FirstOrDefault(x => x.Id == eFaturaGonderilen.Id);
@@ -514,7 +518,7 @@ namespace selveLin.Classes
                                                     // null or blank actual export date is stored as
                                                     // null, otherwise it is parsed with the current
                                                     // culture.
-                                                    fatura.Gtb_Fiili_Ihtacat_Tarihi = String.IsNullOrEmpty(ihracatDurumu.gtbFiiliIhracatTarihi.Trim()) ? (DateTime?)null : Convert.ToDateTime(ihracatDurumu.gtbFiiliIhracatTarihi);
+                                                    fatura.Gtb_Fiili_Ihtacat_Tarihi = String.IsNullOrWhiteSpace(ihracatDurumu.gtbFiiliIhracatTarihi) ? (DateTime?)null : Convert.ToDateTime(ihracatDurumu.gtbFiiliIhracatTarihi);
                                                     fatura.Gtb_Gcb_Tescil_No = ihracatDurumu.gtbGcbTescilNo;
                                                     fatura.Gtb_Ref_No = ihracatDurumu.gtbRefNo;
                                                 }
