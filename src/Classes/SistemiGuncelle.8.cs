@@ -105,10 +105,13 @@ namespace selveLin.Classes
                             _gidenBelgeleriListelePortalParametreleri.baslangicGonderimTarihi = _sonEklenenGonderilenIrsaliye.Gonderilme_Tarihi.Value.AddSeconds(1).ToString("yyyyMMddHHmmss");
                         }
 
-                        // The end is one month after the unadjusted start. In the example above
-                        // that is 10:15:30 on the 3rd of the next month. If sending has paused for
-                        // more than a month, catching up takes several runs.
-                        _gidenBelgeleriListelePortalParametreleri.bitisGonderimTarihi = _baslangicTarihi.AddMonths(1).ToString("yyyyMMddHHmmss");
+                        // The end is one month after the unadjusted start, or the database time
+                        // when that is later. In the example above that is 10:15:30 on the 3rd of
+                        // the next month.
+                        DateTime _bitisTarihi = _baslangicTarihi.AddMonths(1);
+                        DateTime _sunucuTarihi = GenelMethodlar.VeritabaniTarihiniGetir();
+                        if (_bitisTarihi < _sunucuTarihi) _bitisTarihi = _sunucuTarihi;
+                        _gidenBelgeleriListelePortalParametreleri.bitisGonderimTarihi = _bitisTarihi.ToString("yyyyMMddHHmmss");
                         // Kaynak 0 and Kaynak 1 are listed in two separate calls with the same
                         // window, and the results are merged.
                         _gidenBelgeleriListelePortalParametreleri.kaynak = 0.ToString();
@@ -492,6 +495,8 @@ namespace selveLin.Classes
                                         // through a fresh context, so the half-applied changes are
                                         // not saved. After 5 failures the record stops being
                                         // picked.
+                                        foreach (var eklenenDosya in _dbMaster.ChangeTracker.Entries<eF_Dosyalar>().Where(x => x.State == System.Data.Entity.EntityState.Added).ToList())
+                                            eklenenDosya.State = System.Data.Entity.EntityState.Detached;
                                         _dbMaster.Entry(_gonderilenIrsaliye).State = System.Data.Entity.EntityState.Detached;
                                         selveLin.Tools.Entities _dbUpdateMaster = new selveLin.Tools.Entities(Ayarlar.EntityConnectionString());
                                         selveLin.Tools.eF_Gonderilen_Irsaliyeler _gonderilenIrsaliyeGuncellenecek = _dbUpdateMaster.eF_Gonderilen_Irsaliyeler.Where(x => x.Id == _gonderilenIrsaliye.Id).FirstOrDefault();
@@ -732,22 +737,20 @@ namespace selveLin.Classes
                                                         }
 
                                                         string _cevapNotu = "";
-                                                        // Examples: 10 received and 0 rejected gives 2. 5
+                                                        // Examples: 10 received and 0 rejected gives 2. 0
                                                         // and 5 gives 3, and so does 0 and 0. 8 and 2 gives
-                                                        // 5. 2 received and 8 rejected, or 0 and 5, match no
-                                                        // branch, so Cevap_Kodu is left as it was and the
-                                                        // note becomes null.
+                                                        // 5, and so do 5 and 5 or 2 and 8.
                                                         if (_kabulToplami > 0 && _redToplami == 0)
                                                         {
                                                             _cevapNotu = "Tüm kalemler kabul edildi.";
                                                             _gonderilen.Cevap_Kodu = 2;
                                                         }
-                                                        else if (_kabulToplami == _redToplami)
+                                                        else if (_kabulToplami == 0)
                                                         {
                                                             _cevapNotu = "Tüm kalemler red edildi.";
                                                             _gonderilen.Cevap_Kodu = 3;
                                                         }
-                                                        else if (_kabulToplami > _redToplami && _redToplami > 0)
+                                                        else if (_kabulToplami > 0 && _redToplami > 0)
                                                         {
                                                             _cevapNotu = "Kalemler kısmen kabul edildi.";
                                                             _gonderilen.Cevap_Kodu = 5;
