@@ -269,6 +269,7 @@ namespace selveLin.Classes
                         foreach (var gelenFatura in faturaListesi)
                         {
                             counter++;
+                            eF_Dosyalar dosya = null;
                             try
                             {
                                 #region Dosyalar tablosuna işle
@@ -344,7 +345,7 @@ namespace selveLin.Classes
                                     byte[] resultContent = Encoding.UTF8.GetBytes(doc.InnerXml);
                                     // The XML is stored zipped in the files table, and the invoice
                                     // points to it so it leaves the pending selection.
-                                    eF_Dosyalar dosya = new eF_Dosyalar
+                                    dosya = new eF_Dosyalar
                                     {
                                         Dosya = GenelMethodlar.XmlDosyasiniZiple(gelenFatura.Ettn_Numarasi + ".xml", resultContent),
                                         Uzanti = ".zip",
@@ -370,9 +371,11 @@ namespace selveLin.Classes
                             {
                                 try
                                 {
-                                    // The failed entity is detached so its half-set fields are not
+                                    // The failed entity and its new file row are detached so they are not
                                     // saved later by this context; the attempt counter is raised
                                     // through a fresh context instead.
+                                    if (dosya != null)
+                                        _db.Entry(dosya).State = System.Data.Entity.EntityState.Detached;
                                     _db.Entry(gelenFatura).State = System.Data.Entity.EntityState.Detached;
                                     var _db1 = new Entities(Ayarlar.EntityConnectionString("", false));
                                     var faturaListesideevs = _db1.eF_Gelen_Faturalar.FirstOrDefault(x => x.Id == gelenFatura.Id);
