@@ -167,9 +167,9 @@ namespace selveLin.ErpClasses.Akinsoft
                                     cmd.Parameters.Add(new SqlParameter("@ToplamIskonto", SqlDbType.Decimal)).Value = (object)toplamIskonto;
                                     cmd.Parameters.Add(new SqlParameter("@VergiOrani", SqlDbType.Decimal)).Value = 0;
                                     #region KDV Tutarları
-                                    // VAT amounts are bucketed by percent: 0, 1, 8 and 18. A 0015
-                                    // subtotal at any other rate is not added to any bucket, and
-                                    // so not to @VergiTutari either.
+                                    // VAT amounts are bucketed by percent: 0, 1, 8/10 and 18/20. A
+                                    // 0015 subtotal at any other rate is not added to any bucket,
+                                    // and so not to @VergiTutari either.
                                     foreach (TaxTotal txTotal in xml.TaxTotals)
                                     {
                                         List<TaxSubtotal> taxSubTotalList = txTotal.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == "0015").ToList();
@@ -179,8 +179,8 @@ namespace selveLin.ErpClasses.Akinsoft
                                             {
                                                 VergiIntegration9015KDVTutari = VergiIntegration9015KDVTutari + (ts2.Percent == 0 ? ts2.TaxAmount.Value : 0);
                                                 VergiIntegration9016KDVTutari = VergiIntegration9016KDVTutari + (ts2.Percent == 1 ? ts2.TaxAmount.Value : 0);
-                                                VergiIntegration9017KDVTutari = VergiIntegration9017KDVTutari + (ts2.Percent == 8 ? ts2.TaxAmount.Value : 0);
-                                                VergiIntegration9021KDVTutari = VergiIntegration9021KDVTutari + (ts2.Percent == 18 ? ts2.TaxAmount.Value : 0);
+                                                VergiIntegration9017KDVTutari = VergiIntegration9017KDVTutari + (ts2.Percent == 8 || ts2.Percent == 10 ? ts2.TaxAmount.Value : 0);
+                                                VergiIntegration9021KDVTutari = VergiIntegration9021KDVTutari + (ts2.Percent == 18 || ts2.Percent == 20 ? ts2.TaxAmount.Value : 0);
                                             }
                                         }
                                     }
@@ -502,11 +502,17 @@ namespace selveLin.ErpClasses.Akinsoft
                                 // This list collects the ids updated in this run.
                                 guncellenenFaturaIdleri.Add(efatura.Id);
                             }
+                            else
+                            {
+                                trn.Rollback();
+                                trn.Dispose();
+                            }
                                 #endregion
                         }
                         catch (Exception ex)
                         {
-                            trn.Rollback();
+                            if (trn.Connection != null)
+                                trn.Rollback();
                             trn.Dispose();
                             if (Ayarlar.ShowMessageBoxWhileInvoiceSellerSync)
                                 Logger.WriteLineError(true, "Ettn Numarası : " + efatura.Ettn_Numarasi + " -- VknTckn : " + vknTckn, ex);
