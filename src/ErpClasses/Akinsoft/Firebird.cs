@@ -183,14 +183,14 @@ namespace selveLin.ErpClasses.Akinsoft
                                     {
                                         foreach (TaxSubtotal item2 in taxSubTotalList)
                                         {
-                                            // Only VAT subtotals at 0, 1, 8 and 18 percent are
-                                            // accumulated, each into its own variable. A subtotal
-                                            // at any other rate adds nothing to the header tax
-                                            // total sent below.
+                                            // Only VAT subtotals at 0, 1, 8, 10, 18 and 20 percent
+                                            // are accumulated, 8/10 and 18/20 sharing a variable. A
+                                            // subtotal at any other rate adds nothing to the header
+                                            // tax total sent below.
                                             kdvTutari = kdvTutari + (item2.Percent == 0 ? item2.TaxAmount.Value : 0);
                                             otvTutari = otvTutari + (item2.Percent == 1 ? item2.TaxAmount.Value : 0);
-                                            otv1Tutari = otv1Tutari + (item2.Percent == 8 ? item2.TaxAmount.Value : 0);
-                                            otv2Tutari = otv2Tutari + (item2.Percent == 18 ? item2.TaxAmount.Value : 0);
+                                            otv1Tutari = otv1Tutari + (item2.Percent == 8 || item2.Percent == 10 ? item2.TaxAmount.Value : 0);
+                                            otv2Tutari = otv2Tutari + (item2.Percent == 18 || item2.Percent == 20 ? item2.TaxAmount.Value : 0);
                                         }
                                     }
                                 }
@@ -479,6 +479,7 @@ namespace selveLin.ErpClasses.Akinsoft
                             // it untransferred, so selecting it again writes it twice.
                             ft.Commit();
                             ft.Dispose();
+                            ft = null;
                             item.Erpye_Aktarildi_Mi = true;
                             // Archiving on transfer is controlled by a setting and happens only
                             // for invoices that were committed.
@@ -490,11 +491,19 @@ namespace selveLin.ErpClasses.Akinsoft
                             // here.
                             liste.Add(item.Id);
                         }
+                        else
+                        {
+                            ft.Rollback();
+                            ft.Dispose();
+                        }
                     }
                     catch (Exception ex)
                     {
-                        ft.Rollback();
-                        ft.Dispose();
+                        if (ft != null)
+                        {
+                            ft.Rollback();
+                            ft.Dispose();
+                        }
                         // The setting only chooses whether the logger also shows the error to the
                         // user. Either way the loop continues with the next invoice.
                         if (Ayarlar.ShowMessageBoxWhileInvoiceSellerSync == true)
