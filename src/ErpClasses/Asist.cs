@@ -76,7 +76,7 @@ namespace selveLin.ErpClasses
                         xdYeniEFatura.Load(xmlDosyaYolu);
                         Invoice UBLFatura = XmliModeleDonustur.FaturayaDonustur(xdYeniEFatura);
                         // If the XML does not map to an invoice model, nothing is posted or
-                        // flagged. The open transaction is neither committed nor rolled back here.
+                        // flagged. The open transaction is rolled back.
                         if (UBLFatura != null)
                         {
                             xVKN = OrtakMethodlar.VknTcknGetirSupplierParty(UBLFatura);
@@ -167,8 +167,8 @@ namespace selveLin.ErpClasses
                                 if (tutar == 0) tutar = UBLFatura.LegalMonetaryTotal != null && UBLFatura.LegalMonetaryTotal.AllowanceTotalAmount != null && UBLFatura.LegalMonetaryTotal.AllowanceTotalAmount.Value > 0 ? UBLFatura.LegalMonetaryTotal.AllowanceTotalAmount.Value : 0;
                                 cmdFaturaKayit.Parameters.Add(new SqlParameter("@ToplamIskonto", SqlDbType.Decimal)).Value = tutar;
                                 cmdFaturaKayit.Parameters.Add(new SqlParameter("@VergiOrani", SqlDbType.Decimal)).Value = 0;
-                                // VAT is bucketed only at 0, 1, 8 and 18 percent. Other rates add
-                                // nothing to @VergiTutari. For example, 180 at 18% plus 8 at 8%
+                                // VAT is bucketed only at 0, 1, 8/10 and 18/20 percent. Other rates
+                                // add nothing to @VergiTutari. For example, 180 at 18% plus 8 at 8%
                                 // gives 188.
                                 foreach (TaxTotal item1Tax in UBLFatura.TaxTotals)
                                 {
@@ -179,8 +179,8 @@ namespace selveLin.ErpClasses
                                         {
                                             Vergi_Tutari_0 = Vergi_Tutari_0 + (itemVatTax.Percent == 0 ? itemVatTax.TaxAmount.Value : 0);
                                             Vergi_Tutari_1 = Vergi_Tutari_1 + (itemVatTax.Percent == 1 ? itemVatTax.TaxAmount.Value : 0);
-                                            Vergi_Tutari_8 = Vergi_Tutari_8 + (itemVatTax.Percent == 8 ? itemVatTax.TaxAmount.Value : 0);
-                                            Vergi_Tutari_18 = Vergi_Tutari_18 + (itemVatTax.Percent == 18 ? itemVatTax.TaxAmount.Value : 0);
+                                            Vergi_Tutari_8 = Vergi_Tutari_8 + (itemVatTax.Percent == 8 || itemVatTax.Percent == 10 ? itemVatTax.TaxAmount.Value : 0);
+                                            Vergi_Tutari_18 = Vergi_Tutari_18 + (itemVatTax.Percent == 18 || itemVatTax.Percent == 20 ? itemVatTax.TaxAmount.Value : 0);
                                         }
                                     }
                                 }
@@ -415,10 +415,16 @@ namespace selveLin.ErpClasses
                             // Collects the ids of invoices that were posted and flagged.
                             faturalar.Add(item.Id);
                         }
+                        else
+                        {
+                            sqlTran.Rollback();
+                            sqlTran.Dispose();
+                        }
                     }
                     catch (Exception ex)
                     {
-                        sqlTran.Rollback();
+                        if (sqlTran.Connection != null)
+                            sqlTran.Rollback();
                         sqlTran.Dispose();
                         // The setting only decides whether the logger shows a message box. The
                         // error is written either way.
