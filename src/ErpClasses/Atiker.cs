@@ -75,8 +75,7 @@ namespace selveLin.ErpClasses
                         xmld.Load(xmlYolu);
                         Invoice invoice = XmliModeleDonustur.FaturayaDonustur(xmld);
                         // When the XML cannot be turned into an Invoice, the whole block is
-                        // skipped and the transaction is neither committed nor rolled back. It is
-                        // only disposed when the connection closes.
+                        // skipped and the transaction is rolled back.
                         if (invoice != null)
                         {
 
@@ -199,8 +198,8 @@ namespace selveLin.ErpClasses
                                 cmd.Parameters.Add(new SqlParameter("@VergiOrani", SqlDbType.Decimal)).Value = (object)0;
                                 // The VAT subtotals are bucketed by percent into four variables
                                 // whose names do not match the rates they hold. Percent 0 goes to
-                                // Kdv1, 1 to Kdv8, 8 to Kdv10 and 18 to Kdv18. Any other percent
-                                // is dropped from @VergiTutari.
+                                // Kdv1, 1 to Kdv8, 8 to Kdv10 and 10, 18 and 20 to Kdv18. Any
+                                // other percent is dropped from @VergiTutari.
                                 foreach (var item in invoice.TaxTotals)
                                 {
                                     var L_TaxSubtotal = item.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == "0015").ToList();
@@ -211,7 +210,7 @@ namespace selveLin.ErpClasses
                                             Kdv1 += item2.Percent == 0 ? item2.TaxAmount.Value : 0;
                                             Kdv8 += item2.Percent == 1 ? item2.TaxAmount.Value : 0;
                                             Kdv10 += item2.Percent == 8 ? item2.TaxAmount.Value : 0;
-                                            Kdv18 += item2.Percent == 18 ? item2.TaxAmount.Value : 0;
+                                            Kdv18 += item2.Percent == 10 || item2.Percent == 18 || item2.Percent == 20 ? item2.TaxAmount.Value : 0;
                                         }
                                     }
                                 }
@@ -502,8 +501,8 @@ namespace selveLin.ErpClasses
 
                             // Commit happens before the Entity Framework flag update. If
                             // SaveChanges fails afterwards, the ERP rows stay but the invoice is
-                            // not marked, and the rollback in the catch then throws on the
-                            // committed transaction.
+                            // not marked, and the catch skips the rollback of the committed
+                            // transaction.
                             myTrans.Commit();
                             myTrans.Dispose();
                             fatura.Erpye_Aktarildi_Mi = true;
@@ -515,13 +514,19 @@ namespace selveLin.ErpClasses
                             lanraVoEnt.SaveChanges();
                             fatIdleri.Add(fatura.Id);
                         }
+                        else
+                        {
+                            myTrans.Rollback();
+                            myTrans.Dispose();
+                        }
                     }
                     catch (Exception ex)
                     {
                         // Every per-invoice failure lands here. The invoice is rolled back and
                         // logged, and the loop moves on, so one bad invoice does not stop the
                         // rest.
-                        myTrans.Rollback();
+                        if (myTrans.Connection != null)
+                            myTrans.Rollback();
                         myTrans.Dispose();
                         // The setting only chooses whether the logger is asked to show a message
                         // box. Both branches log the same text.
