@@ -271,8 +271,9 @@ namespace selveLin.ErpClasses
                                 command.Parameters.Add(new SqlParameter("@ToplamIskonto", SqlDbType.Decimal)).Value = toplamIskonto;
                                 command.Parameters.Add(new SqlParameter("@VergiOrani", SqlDbType.Decimal)).Value = 0;
 
-                                // KDV (0015) subtotals are bucketed by percent 0, 1, 8 and 18. A
-                                // subtotal with any other percent is not added to @VergiTutari.
+                                // KDV (0015) subtotals are bucketed by percent 0, 1, 8/10 and
+                                // 18/20. A subtotal with any other percent is not added to
+                                // @VergiTutari.
                                 foreach (var taxTotal in invoice.TaxTotals)
                                 {
                                     var taxSubtotalList = taxTotal.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == "0015").ToList();
@@ -282,8 +283,8 @@ namespace selveLin.ErpClasses
                                         {
                                             vergiTutari1 += add.Percent == 0 ? add.TaxAmount.Value : 0;
                                             vergiTutari2 += add.Percent == 1 ? add.TaxAmount.Value : 0;
-                                            özelKdvTutari1 += add.Percent == 8 ? add.TaxAmount.Value : 0;
-                                            özelKdvTutari2 += add.Percent == 18 ? add.TaxAmount.Value : 0;
+                                            özelKdvTutari1 += add.Percent == 8 || add.Percent == 10 ? add.TaxAmount.Value : 0;
+                                            özelKdvTutari2 += add.Percent == 18 || add.Percent == 20 ? add.TaxAmount.Value : 0;
                                         }
                                     }
                                 }
@@ -454,10 +455,11 @@ namespace selveLin.ErpClasses
                                     // same as in the slip total above.
                                     command2.Parameters.Add(new SqlParameter("@VergiTutari", SqlDbType.Decimal)).Value = (decimal)dr["XmlVergiTutari"] == 0 ? vergiTutari1 : dr["XmlVergiTutari"];
                                     // A zero line ÖTV rate falls back to the invoice-level ÖTV
-                                    // percent. A zero line ÖTV amount falls back to the
-                                    // invoice-level ÖTV sum.
+                                    // percent. The first line with a zero ÖTV amount falls back to
+                                    // the invoice-level ÖTV sum; later such lines get 0.
                                     command2.Parameters.Add(new SqlParameter("@OtvOrani", SqlDbType.Decimal)).Value = (decimal)dr["XmlOtvOrani"] == 0 ? otvTutari : dr["XmlOtvOrani"];
                                     command2.Parameters.Add(new SqlParameter("@OtvTutari", SqlDbType.Decimal)).Value = (decimal)dr["XmlOtvTutari"] == 0 ? otvTutari2 : dr["XmlOtvTutari"];
+                                    if ((decimal)dr["XmlOtvTutari"] == 0) otvTutari2 = 0;
                                     command2.Parameters.Add(new SqlParameter("@SatirNotu", SqlDbType.NVarChar)).Value = dr["XmlSatirNot1"];
                                     command2.Parameters.Add(new SqlParameter("@SatirAciklamasi", SqlDbType.NVarChar)).Value = dr["XmlUrunAciklama"];
                                     command2.Parameters.Add("@ErrorMessage", SqlDbType.NVarChar).Direction = ParameterDirection.ReturnValue;
@@ -696,11 +698,17 @@ namespace selveLin.ErpClasses
                             eFinansEnt.SaveChanges();
                             basariliListe.Add(item.Id);
                         }
+                        else
+                        {
+                            myTrans.Rollback();
+                            myTrans.Dispose();
+                        }
                         #endregion
                     }
                     catch (Exception exception)
                     {
-                        myTrans.Rollback();
+                        if (myTrans.Connection != null)
+                            myTrans.Rollback();
                         myTrans.Dispose();
 
                         // The setting only chooses whether the error log also shows a message box.
