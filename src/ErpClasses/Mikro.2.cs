@@ -87,7 +87,7 @@ namespace selveLin.ErpClasses
                             XMLBelgesi.Load(xmlDosyaYolu);
 
                             // A null result skips the invoice silently. The transaction is then
-                            // neither committed nor rolled back here.
+                            // rolled back in the else branch below.
                             Invoice fatura = XmliModeleDonustur.FaturayaDonustur(XMLBelgesi);
 
                             if (fatura != null)
@@ -624,10 +624,11 @@ namespace selveLin.ErpClasses
                                 }
                                 else
                                 {
-                                    // This return leaves the method in the middle of the loop. The
-                                    // remaining selected invoices are not processed in this run.
+                                    // This invoice is rolled back and skipped. The remaining
+                                    // selected invoices are still processed in this run.
                                     MessageBox.Show("İade faturası ve irsaliyesiz faturaların aktarımı yapılamamaktadır. İrsalisiz aktarmayı deneyiniz.", "Uyarı", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                    return;
+                                    trans.Rollback();
+                                    trans.Dispose(); continue;
                                 }
 
                                 // Tax numbers in this comma-separated setting skip the comparison
@@ -739,8 +740,8 @@ namespace selveLin.ErpClasses
                                 }
 
                                 // The ERP work is committed before the local flags are saved. If
-                                // SaveChanges fails, the catch then calls Rollback on a
-                                // transaction that has already finished.
+                                // SaveChanges fails, the catch skips Rollback because the
+                                // transaction has already finished.
                                 trans.Commit();
                                 trans.Dispose();
                                 item.Erpye_Aktarildi_Mi = true;
@@ -751,12 +752,18 @@ namespace selveLin.ErpClasses
                                 lanraVoEnt.SaveChanges();
                                 faturaIdleriTemp.Add(item.Id);
                             }
+                            else
+                            {
+                                trans.Rollback();
+                                trans.Dispose();
+                            }
                         }
                         catch (Exception ex)
                         {
                             // A failing invoice is rolled back and logged, and the loop goes on
                             // with the next invoice.
-                            trans.Rollback();
+                            if (trans.Connection != null)
+                                trans.Rollback();
                             trans.Dispose();
                             // The setting only chooses the first argument passed to the logger.
                             if (Ayarlar.ShowMessageBoxWhileInvoiceSellerSync)
