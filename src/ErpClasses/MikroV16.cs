@@ -546,17 +546,21 @@ namespace selveLin.ErpClasses
                                         // times the invoice unit price. After a unit conversion
                                         // the price is divided by the absolute multiplier.
                                         decimal xmlTotalTutar = Convert.ToDecimal(dr2["ErpUrunMiktari"]) * ((flagCarp ? (decimal)dgv.FirstOrDefault()["XmlBirimFiyat"] / Math.Abs(Convert.ToDecimal(dr2[stoBirimKatsayi])) : (decimal)dgv.FirstOrDefault()["XmlBirimFiyat"]));
-                                        decimal xmlTotalTutar1 = (decimal)rw["XmlIskontoTutari1"];
+                                        // The group's discount amounts are shared among the note
+                                        // lines by their share of the group's gross amount.
+                                        decimal grupTutari = drp.Sum(x => Convert.ToDecimal(x["ErpUrunMiktari"]) * (flagCarp ? (decimal)dgv.FirstOrDefault()["XmlBirimFiyat"] / Math.Abs(Convert.ToDecimal(x[stoBirimKatsayi])) : (decimal)dgv.FirstOrDefault()["XmlBirimFiyat"]));
+                                        decimal pay = grupTutari == 0 ? 1m / drp.Count : xmlTotalTutar / grupTutari;
+                                        decimal xmlTotalTutar1 = dgv.Sum(x => (decimal)x["XmlIskontoTutari1"]) * pay;
                                         xmlTotalTutar -= xmlTotalTutar1;
-                                        decimal xmlTotalTutar2 = (decimal)rw["XmlIskontoTutari2"];
+                                        decimal xmlTotalTutar2 = dgv.Sum(x => (decimal)x["XmlIskontoTutari2"]) * pay;
                                         xmlTotalTutar -= xmlTotalTutar2;
-                                        decimal xmlTotalTutar3 = (decimal)rw["XmlIskontoTutari3"];
+                                        decimal xmlTotalTutar3 = dgv.Sum(x => (decimal)x["XmlIskontoTutari3"]) * pay;
                                         xmlTotalTutar -= xmlTotalTutar3;
-                                        decimal xmlTotalTutar4 = (decimal)rw["XmlIskontoTutari4"];
+                                        decimal xmlTotalTutar4 = dgv.Sum(x => (decimal)x["XmlIskontoTutari4"]) * pay;
                                         xmlTotalTutar -= xmlTotalTutar4;
-                                        decimal xmlTotalTutar5 = (decimal)rw["XmlIskontoTutari5"];
+                                        decimal xmlTotalTutar5 = dgv.Sum(x => (decimal)x["XmlIskontoTutari5"]) * pay;
                                         xmlTotalTutar -= xmlTotalTutar5;
-                                        decimal xmlTotalTutar6 = (decimal)rw["XmlIskontoTutari6"];
+                                        decimal xmlTotalTutar6 = dgv.Sum(x => (decimal)x["XmlIskontoTutari6"]) * pay;
                                         xmlTotalTutar -= xmlTotalTutar6;
                                         // The footer discount is a rate applied to the amount
                                         // already reduced by line discounts. It is stored added
@@ -795,9 +799,8 @@ namespace selveLin.ErpClasses
                                 // own invoice record.
                                 if (filter == (int)FaturaTipleri.Cikmayan && (dtPath == null || dtPath.Rows.Count == 0))
                                 {
-                                    // Zero-quantity lines are skipped. Convert.ToInt32 rounds, so
-                                    // a quantity of 0.4 is also skipped.
-                                    if (Convert.ToInt32(rw["XmlUrunMiktari"]) != 0)
+                                    // Zero-quantity lines are skipped.
+                                    if (Convert.ToDecimal(rw["XmlUrunMiktari"]) != 0)
                                     {
                                         //İşlem kayıtlarının oluşturulması
                                         SqlCommand sqlCommand = cn.CreateCommand();
@@ -1107,13 +1110,19 @@ namespace selveLin.ErpClasses
 
                             silinecekListe.Add(item.Id);
                         }
+                        else
+                        {
+                            transaction.Rollback();
+                            transaction.Dispose();
+                        }
                     }
                     catch (Exception ex)
                     {
                         // An error in one invoice is logged with its ETTN and VKN, and the loop
                         // goes on with the next. The setting decides whether the log also shows a
                         // message box.
-                        transaction.Rollback();
+                        if (transaction.Connection != null)
+                            transaction.Rollback();
                         transaction.Dispose();
 
                         if (Ayarlar.ShowMessageBoxWhileInvoiceSellerSync)
