@@ -530,10 +530,16 @@ namespace selveLin.ErpClasses
                                 faturaIdleri.Add(fatura.Id);
                             }
                         }
+                        else
+                        {
+                            transaction.Rollback();
+                            transaction.Dispose();
+                        }
                     }
                     catch (Exception ex)
                     {
-                        transaction.Rollback();
+                        if (transaction.Connection != null)
+                            transaction.Rollback();
                         transaction.Dispose();
 
                         if (Ayarlar.ShowMessageBoxWhileInvoiceSellerSync == true)
@@ -911,10 +917,16 @@ namespace selveLin.ErpClasses
 
                             faturaIdleri.Add(fatura.Id);
                         }
+                        else
+                        {
+                            transaction.Rollback();
+                            transaction.Dispose();
+                        }
                     }
                     catch (Exception ex)
                     {
-                        transaction.Rollback();
+                        if (transaction.Connection != null)
+                            transaction.Rollback();
                         transaction.Dispose();
 
                         if (Ayarlar.ShowMessageBoxWhileInvoiceSellerSync == true)
