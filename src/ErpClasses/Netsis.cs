@@ -152,7 +152,7 @@ namespace selveLin.ErpClasses
                                             }
 
                                             Dekont dekont = null;
-                                            Dekomas dekomas = null;
+                                            Dekomas dekomas = kernel.yeniDekomas(sirket);
                                             // A voucher series is required before a number can be
                                             // taken.
                                             if (string.IsNullOrEmpty(Ayarlar.EfaturaErpDekontSeriNumarasi)) throw new Exception("Dekont seri numarası boş olamaz!");
@@ -712,12 +712,18 @@ namespace selveLin.ErpClasses
                                         // and saved.
                                         eAktarilansFaturaIdleri.Add(item.Id);
                                     }
+                                    else
+                                    {
+                                        transaction.Rollback();
+                                        transaction.Dispose();
+                                    }
                                 }
                                 catch (Exception ex)
                                 {
                                     // Errors are logged per invoice. Whether a message box is
                                     // shown depends on the setting.
-                                    transaction.Rollback();
+                                    if (transaction.Connection != null)
+                                        transaction.Rollback();
                                     transaction.Dispose();
                                     if (Ayarlar.ShowMessageBoxWhileInvoiceSellerSync)
                                         Logger.WriteLineError(true, "Ettn Numarası : " + item.Ettn_Numarasi + " -- VknTckn : " + vknTckn + "", ex, false);

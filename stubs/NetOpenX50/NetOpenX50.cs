@@ -21,6 +21,8 @@ namespace NetOpenX50
         public Fatura yeniFatura(Sirket sirket, TFaturaTip tip) { return new Fatura(); }
 
         public Doviz yeniDoviz(Sirket sirket) { return new Doviz(); }
+
+        public Dekomas yeniDekomas(Sirket sirket) { return new Dekomas(); }
     }
 
     public class Sirket { }
