@@ -189,7 +189,7 @@ namespace selveLin.ErpClasses
                                     {
                                         foreach (var taxSubTotal in taxsubtotalKDV)
                                         {
-                                            // Amounts are bucketed by exact percent 0, 1, 8 or 18.
+                                            // Amounts are bucketed by exact percent 0, 1, 8, 10, 18 or 20.
                                             // A subtotal at any other percent is not added to any
                                             // bucket, so it is missing from @VergiTutari. For
                                             // example, 8% with 16.00 and 18% with 36.00 give a
@@ -201,6 +201,10 @@ namespace selveLin.ErpClasses
                                             if (taxSubTotal.Percent == 8)
                                                 stF001_KDV018 = stF001_KDV018 + taxSubTotal.TaxAmount.Value;
                                             if (taxSubTotal.Percent == 18)
+                                                stF001_KDV020 = stF001_KDV020 + taxSubTotal.TaxAmount.Value;
+                                            if (taxSubTotal.Percent == 10)
+                                                stF001_KDV018 = stF001_KDV018 + taxSubTotal.TaxAmount.Value;
+                                            if (taxSubTotal.Percent == 20)
                                                 stF001_KDV020 = stF001_KDV020 + taxSubTotal.TaxAmount.Value;
                                         }
                                     }
@@ -343,12 +347,13 @@ namespace selveLin.ErpClasses
                                         // found above.
                                         command.Parameters.Add(new SqlParameter("@OtvOrani", SqlDbType.Decimal)).Value = (decimal)dr["XmlOtvOrani"] == 0 ? (object)otvOran : dr["XmlOtvOrani"];
                                         var otvTutari = (decimal)dr["XmlOtvTutari"];
-                                        // A line with zero ÖTV amount receives the whole invoice
-                                        // ÖTV total. For example, two such lines with an invoice
-                                        // total of 10 each get 10.
+                                        // The first line with zero ÖTV amount receives the whole
+                                        // invoice ÖTV total; later such lines get 0. For example,
+                                        // two such lines with an invoice total of 10 get 10 and 0.
                                         if (otvTutari == 0)
                                         {
                                             otvTutari = totalOTV;
+                                            totalOTV = 0;
                                         }
                                         command.Parameters.Add(new SqlParameter("@OtvTutari", SqlDbType.Decimal)).Value = otvTutari;
 
@@ -420,7 +425,7 @@ namespace selveLin.ErpClasses
                                 {
                                     SqlCommand comm1 = conn.CreateCommand();
                                     comm1.CommandType = CommandType.Text;
-                                    comm1.CommandText = "SELECT isnull((SELECT sum(isnull((STK005_KalemIskontoTutari1+STK005_KalemIskontoTutari2+STK005_KalemIskontoTutari3+STK005_KalemIskontoTutari3+STK005_KalemIskontoTutari4+STK005_KalemIskontoTutari5),0)) FROM #FirmaKodu#.STK005 with (nolock) WHERE STK005_FaturaID = @FaturaID),0)";
+                                    comm1.CommandText = "SELECT isnull((SELECT sum(isnull((STK005_KalemIskontoTutari1+STK005_KalemIskontoTutari2+STK005_KalemIskontoTutari3+STK005_KalemIskontoTutari4+STK005_KalemIskontoTutari5+STK005_KalemIskontoTutari6),0)) FROM #FirmaKodu#.STK005 with (nolock) WHERE STK005_FaturaID = @FaturaID),0)";
                                     comm1.CommandText = comm1.CommandText.Replace("#FirmaKodu#", Ayarlar.EfaturaFirmaKodu);
                                     comm1.Parameters.Add(new SqlParameter("@FaturaID", SqlDbType.NVarChar)).Value = Convert.ToString(XmliFatura.UUID);
                                     comm1.Transaction = transaction;
@@ -518,13 +523,19 @@ namespace selveLin.ErpClasses
                             lanraVoEnt.SaveChanges();
                             aktarilanFaturaIdleri.Add(fatura.Id);
                         }
+                        else
+                        {
+                            transaction.Rollback();
+                            transaction.Dispose();
+                        }
                     }
                     catch (Exception ex)
                     {
                         // Per-invoice errors are logged together with the ETTN and tax number, and
                         // the batch continues. ShowMessageBoxWhileInvoiceSellerSync decides
                         // whether the log call is made with true or false.
-                        transaction.Rollback();
+                        if (transaction.Connection != null)
+                            transaction.Rollback();
                         transaction.Dispose();
 
                         if (Ayarlar.ShowMessageBoxWhileInvoiceSellerSync)
