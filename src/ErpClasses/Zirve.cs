@@ -88,7 +88,7 @@ namespace selveLin.ErpClasses
                             var currentInvoice = XmliModeleDonustur.FaturayaDonustur(xDoc);
                             // A null result commits nothing, marks nothing and logs nothing. The
                             // invoice stays selectable on the next run, and its transaction is
-                            // left undisposed.
+                            // rolled back and disposed.
                             if (currentInvoice != null)
                             {
                                 sellerVknTckn = OrtakMethodlar.VknTcknGetirSupplierParty(currentInvoice);
@@ -188,8 +188,9 @@ namespace selveLin.ErpClasses
                                     cmd.Parameters.Add(new SqlParameter("@VergiOrani", SqlDbType.Decimal)).Value = 0;
                                     foreach (TaxTotal vergiToplam in currentInvoice.TaxTotals)
                                     {
-                                        // Sorts VAT amounts into buckets by exact rate 0, 1, 8 or
-                                        // 18. VAT at any other rate is left out of @VergiTutari.
+                                        // Sorts VAT amounts into buckets by exact rate 0, 1, 8/10
+                                        // or 18/20. VAT at any other rate is left out of
+                                        // @VergiTutari.
                                         // TaxAmount must be non-null here, unlike the checks used
                                         // elsewhere.
                                         List<TaxSubtotal> kdvList = vergiToplam.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == "0015").ToList();
@@ -199,8 +200,8 @@ namespace selveLin.ErpClasses
                                             {
                                                 otv01 += row.Percent == 0 ? row.TaxAmount.Value : 0;
                                                 otv10 += row.Percent == 1 ? row.TaxAmount.Value : 0;
-                                                otv80 += row.Percent == 8 ? row.TaxAmount.Value : 0;
-                                                otv180 += row.Percent == 18 ? row.TaxAmount.Value : 0;
+                                                otv80 += row.Percent == 8 || row.Percent == 10 ? row.TaxAmount.Value : 0;
+                                                otv180 += row.Percent == 18 || row.Percent == 20 ? row.TaxAmount.Value : 0;
                                             }
                                         }
                                     }
@@ -277,6 +278,7 @@ namespace selveLin.ErpClasses
                                 // zero-quantity rows. This leaves gaps, such as 1, 3 when row 2
                                 // has no quantity.
                                 int detaySiraNo = 1;
+                                bool otvMTAtandi = false;
                                 foreach (DataRow itemRow in dtInvoiceDetail.AsEnumerable())
                                 {
                                     // temp is a new empty table and is never filled, so this
@@ -341,9 +343,9 @@ namespace selveLin.ErpClasses
                                             cmd2.Parameters.Add(new SqlParameter("@OtvOrani", SqlDbType.Decimal)).Value = (decimal)itemRow["XmlOtvOrani"] == 0 ? otvM : itemRow["XmlOtvOrani"];
                                             decimal otvMR = (decimal)itemRow["XmlOtvTutari"];
                                             // When the line carries no ÖTV, the invoice total ÖTV
-                                            // is used. For most suppliers every such line receives
-                                            // the full otvMT, so the line totals can exceed the
-                                            // invoice's ÖTV and may fail the total check below.
+                                            // is used. For most suppliers only the first such line
+                                            // receives the full otvMT, so the line totals match the
+                                            // invoice's ÖTV.
                                             if (otvMR == 0)
                                             {
                                                 // For this supplier, the invoice ÖTV is spread over
@@ -357,7 +359,8 @@ namespace selveLin.ErpClasses
                                                 }
                                                 else
                                                 {
-                                                    otvMR = otvMT;
+                                                    otvMR = otvMTAtandi ? 0 : otvMT;
+                                                    otvMTAtandi = true;
                                                 }
                                             }
                                             cmd2.Parameters.Add(new SqlParameter("@OtvTutari", SqlDbType.Decimal)).Value = otvMR;
@@ -518,12 +521,18 @@ namespace selveLin.ErpClasses
                                 // Ids are collected here but never read.
                                 donecekListe.Add(rowG.Id);
                             }
+                            else
+                            {
+                                trans.Rollback();
+                                trans.Dispose();
+                            }
                         }
                         catch (Exception ex)
                         {
                             // Rolls back only this invoice. Whether the error shows a message box
                             // depends on ShowMessageBoxWhileInvoiceSellerSync.
-                            trans.Rollback();
+                            if (trans.Connection != null)
+                                trans.Rollback();
                             trans.Dispose();
                             if (Ayarlar.ShowMessageBoxWhileInvoiceSellerSync)
                                 Logger.WriteLineError(true, "Ettn Numarası : " + rowG.Ettn_Numarasi + " -- VknTckn : " + sellerVknTckn, ex, false);
