@@ -59,10 +59,18 @@ namespace selveLin.Fatura
                     ErpFaturaDurumlariniGuncelle();
                     // The grid is reloaded after the update so the new flags and ERP numbers are
                     // shown.
-                    ucGonderilenFatura.GridiDoldur();
+                    ArayuzdeCalistir(() => ucGonderilenFatura.GridiDoldur());
                     MessageBox.Show("Erp'de fatura durumları güncelleme\nişlemi tamamlandı", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 });
             }
+        }
+
+        private void ArayuzdeCalistir(Action islem)
+        {
+            if (InvokeRequired)
+                Invoke(islem);
+            else
+                islem();
         }
 
         public void ErpDurumGuncelleButonuAktiflestirme(bool IsEnabled)
@@ -92,19 +100,21 @@ namespace selveLin.Fatura
             #region ErpDurumGuncelle
             // This check keeps runs from overlapping: the button is disabled below for the whole
             // run and enabled again only at the end, so a second call during a run does nothing.
-            if (btnErpDurumGuncelle.Enabled)
+            bool butonAktif = false;
+            ArayuzdeCalistir(() => butonAktif = btnErpDurumGuncelle.Enabled);
+            if (butonAktif)
             {
                 try
                 {
                     ErpDurumGuncelleButonuAktiflestirme(false);
                     RadLabel lblBilgilendirme = (ucGonderilenFatura.Controls["lblBilgilendirme"] as RadLabel);
                     ProgressBar pbBilgilendirme = (ucGonderilenFatura.Controls["pbBilgilendirme"] as ProgressBar);
-                    lblBilgilendirme.Text = "İşlem başlıyor";
-                    pbBilgilendirme.Value = 0;
+                    ArayuzdeCalistir(() => { lblBilgilendirme.Text = "İşlem başlıyor"; pbBilgilendirme.Value = 0; });
                     try
                     {
                         // The cast assumes every row's Secili cell holds a bool.
-                        var idListesi = ((ucGonderilenFatura.Controls["gvListe"] as RadGridView).Rows.Where(c => (bool)c.Cells["Secili"].Value).Select(x => (int)x.Cells["Id"].Value)).ToList();
+                        List<int> idListesi = null;
+                        ArayuzdeCalistir(() => idListesi = ((ucGonderilenFatura.Controls["gvListe"] as RadGridView).Rows.Where(c => (bool)c.Cells["Secili"].Value).Select(x => (int)x.Cells["Id"].Value)).ToList());
                         // This context is separate from the form's field, and both loops save
                         // through it.
                         var lanraVoEnt = new Entities(Ayarlar.EntityConnectionString());
@@ -190,8 +200,7 @@ namespace selveLin.Fatura
                                 // outer catch.
                                 lanraVoEnt.SaveChanges();
                                 // Integer percent: with 3 invoices the steps are 33, 66, 100.
-                                lblBilgilendirme.Text = "%" + ((sayac * 100) / efaturaList.Count).ToString();
-                                pbBilgilendirme.Value = ((sayac * 100) / efaturaList.Count);
+                                ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%" + ((sayac * 100) / efaturaList.Count).ToString(); pbBilgilendirme.Value = ((sayac * 100) / efaturaList.Count); });
                             }
                         }
                         #endregion
@@ -201,8 +210,7 @@ namespace selveLin.Fatura
                         if (earsivList != null && earsivList.Count > 0)
                         {
                             // Reset so the e-arşiv phase shows its own progress starting from 0.
-                            lblBilgilendirme.Text = "";
-                            pbBilgilendirme.Value = 0;
+                            ArayuzdeCalistir(() => { lblBilgilendirme.Text = ""; pbBilgilendirme.Value = 0; });
                             dbHelper.baglantiTipi = Ayarlar.EarsivErpBaglantiTipi;
                             dbHelper.connectionString = Ayarlar.ErpEarsivSQLConnectionString();
                             int sayac = 0;
@@ -239,15 +247,13 @@ namespace selveLin.Fatura
                                     }
                                 }
                                 lanraVoEnt.SaveChanges();
-                                lblBilgilendirme.Text = "%" + ((sayac * 100) / earsivList.Count).ToString();
-                                pbBilgilendirme.Value = ((sayac * 100) / earsivList.Count);
+                                ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%" + ((sayac * 100) / earsivList.Count).ToString(); pbBilgilendirme.Value = ((sayac * 100) / earsivList.Count); });
                             }
                         }
                         #endregion
 
                         // This is reached even when both lists were empty.
-                        lblBilgilendirme.Text = "%100 işlem tamamlandı";
-                        pbBilgilendirme.Value = 100;
+                        ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%100 işlem tamamlandı"; pbBilgilendirme.Value = 100; });
                     }
                     catch (Exception ex)
                     {
