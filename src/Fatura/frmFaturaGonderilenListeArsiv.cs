@@ -58,16 +58,28 @@ namespace selveLin.Fatura
 				if (action == null)
 				{
 					action = () => {
-						// The task writes the label, progress bar and grid from a worker thread.
-						// This switch stops WinForms from throwing on those calls.
+						// The task reaches the label, progress bar and grid through Invoke from a worker thread.
+						// This switch stops WinForms from throwing on any other cross-thread call.
 						System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
 						this.ErpFaturaDurumlariniGuncelle();
 						// The grid is reloaded so the new flags show.
-						this.ucEfaturaGonderilenListeArsiv.GridiDoldur();
+						this.ArayuzdeCalistir(() => this.ucEfaturaGonderilenListeArsiv.GridiDoldur());
 						System.Windows.Forms.MessageBox.Show("Erp'de fatura durumları güncelleme\nişlemi tamamlandı", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					};
 				}
 				factory.StartNew(action);
+			}
+		}
+
+		private void ArayuzdeCalistir(Action islem)
+		{
+			if (((Control)this).InvokeRequired)
+			{
+				((Control)this).Invoke(islem);
+			}
+			else
+			{
+				islem();
 			}
 		}
 
@@ -103,12 +115,12 @@ namespace selveLin.Fatura
 					this.ErpDurumGuncelleButonuAktiflestirme(false);
 					RadLabel radLabel = this.ucEfaturaGonderilenListeArsiv.Controls["lblBilgilendirme"] as RadLabel;
 					ProgressBar value = this.ucEfaturaGonderilenListeArsiv.Controls["pbBilgilendirme"] as ProgressBar;
-					((Control)radLabel).Text = "İşlem başlıyor";
-					value.Value = 0;
+					this.ArayuzdeCalistir(() => { ((Control)radLabel).Text = "İşlem başlıyor"; value.Value = 0; });
 					try
 					{
-						List<int> ints = (from x in Enumerable.Where<GridViewRowInfo>(((RadGridView)this.ucEfaturaGonderilenListeArsiv.Controls["gvListe"]).Rows, (GridViewRowInfo c) => (bool)c.Cells["Secili"].Value)
-										  select (int)x.Cells["Id"].Value).ToList<int>();
+						List<int> ints = null;
+						this.ArayuzdeCalistir(() => ints = (from x in Enumerable.Where<GridViewRowInfo>(((RadGridView)this.ucEfaturaGonderilenListeArsiv.Controls["gvListe"]).Rows, (GridViewRowInfo c) => (bool)c.Cells["Secili"].Value)
+										  select (int)x.Cells["Id"].Value).ToList<int>());
 						int num = 0;
 						Tools.Entities entity = new Tools.Entities(Ayarlar.EntityConnectionString("", false));
 						DBHelper dBHelper = new DBHelper()
@@ -174,11 +186,9 @@ namespace selveLin.Fatura
 							// Saving after each invoice keeps the results already written if a
 							// later step ends the loop.
 							entity.SaveChanges();
-							((Control)radLabel).Text = string.Concat("%", (num * 100 / list.Count).ToString());
-							value.Value = num * 100 / list.Count;
+							this.ArayuzdeCalistir(() => { ((Control)radLabel).Text = string.Concat("%", (num * 100 / list.Count).ToString()); value.Value = num * 100 / list.Count; });
 						}
-						((Control)radLabel).Text = "%100 işlem tamamlandı";
-						value.Value = 100;
+						this.ArayuzdeCalistir(() => { ((Control)radLabel).Text = "%100 işlem tamamlandı"; value.Value = 100; });
 					}
 					catch (Exception exception2)
 					{
