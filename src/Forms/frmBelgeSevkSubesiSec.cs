@@ -162,6 +162,7 @@ namespace selveLin.Forms
                         }
                         catch (Exception ex)
                         {
+                            BekleyenDegisiklikleriGeriAl(item);
                             Classes.Logger.WriteLineError(false, "Fatura xmli kopyalanırken hata oluştu - UUID : " + item.Ettn_Numarasi, ex, false);
                         }
                     }
@@ -173,6 +174,23 @@ namespace selveLin.Forms
             };
 
             btnCancel.Click += (s, e) => { DialogResult = DialogResult.Cancel; };
+        }
+
+        // Drops the pending edits of an invoice that could not be saved, so a later save does
+        // not write them.
+        private void BekleyenDegisiklikleriGeriAl(selveLin.Tools.eF_Gelen_Faturalar fatura)
+        {
+            foreach (var entry in lanraVoEnt.ChangeTracker.Entries().Where(x => x.State == System.Data.Entity.EntityState.Added).ToList())
+            {
+                if (entry.Entity is eF_Dosyalar && fatura.eF_Dosyalar1 == entry.Entity)
+                    fatura.eF_Dosyalar1 = null;
+                entry.State = System.Data.Entity.EntityState.Detached;
+            }
+            foreach (var entry in lanraVoEnt.ChangeTracker.Entries().Where(x => x.State == System.Data.Entity.EntityState.Modified).ToList())
+            {
+                entry.CurrentValues.SetValues(entry.OriginalValues);
+                entry.State = System.Data.Entity.EntityState.Unchanged;
+            }
         }
 
         private void InitializeComponent()
