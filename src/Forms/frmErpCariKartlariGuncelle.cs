@@ -20,6 +20,7 @@ namespace selveLin.Forms
         private RadDropDownList drpUrunTipleri;
         private RadGroupBox gbUrunTipleri;
         private RadLabel radLabel2;
+        private bool erpGuncellemeHatasi;
 
         public frmErpCariKartlariGuncelle(int ErpProcessId = 0)
         {
@@ -89,9 +90,8 @@ namespace selveLin.Forms
                     {
                         Task.Factory.StartNew(() =>
                         {
-                            // This turns off the cross-thread check for the whole process, so the
-                            // grid refill and controls touched from this task are not stopped by
-                            // that check.
+                            // This turns off the cross-thread check for the whole process, so
+                            // controls touched from this task are not stopped by that check.
                             Control.CheckForIllegalCrossThreadCalls = false;
 
                             // The start time is saved before the refresh and the finish time after
@@ -106,6 +106,11 @@ namespace selveLin.Forms
 
                             ErpCariKartlariGuncelle();
 
+                            if (erpGuncellemeHatasi)
+                            {
+                                return;
+                            }
+
                             // FirstOrDefault returns null when the setting row is absent, and the
                             // assignment below would then throw inside the task.
                             var eF_Program_Ayarlari1 = lanraVoEnt.eF_Program_Ayarlari.Where(c => c.Ayar_Adi == "MukellefCariKartSyncLastFinishTime").FirstOrDefault();
@@ -115,7 +120,7 @@ namespace selveLin.Forms
 
                             // The grid is refilled only after the finish time is saved, so it
                             // shows the freshly synced accounts.
-                            ucCariKartListesi.GridiDoldur();
+                            this.Invoke(new MethodInvoker(delegate { ucCariKartListesi.GridiDoldur(); }));
 
                             MessageBox.Show("Erp cari kart listesi güncellendi", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                         });
@@ -158,17 +163,18 @@ namespace selveLin.Forms
         /// </summary>
         public void ErpCariKartlariGuncelle()
         {
-            if (btnKayitlariGuncelle.Enabled)
+            if ((bool)this.Invoke(new Func<bool>(() => btnKayitlariGuncelle.Enabled)))
             {
                 try
                 {
+                    erpGuncellemeHatasi = false;
                     KayitlariGuncelleNesneleriniAktiflestirme(false);
 
                     SistemiGuncelle sistemiGuncelle = new SistemiGuncelle();
                     sistemiGuncelle.ucMessage = ucCariKartListesi;
                     sistemiGuncelle.belgeListesiTipi = ucCariKartListesi.BelgeListesiTipi;
 
-                    var urun = Convert.ToInt32(drpUrunTipleri.SelectedValue);
+                    var urun = Convert.ToInt32(this.Invoke(new Func<object>(() => drpUrunTipleri.SelectedValue)));
 
                     // Product 4 is e-waybill; every other value, including 1 and 2, uses the
                     // e-invoice refresh.
@@ -181,13 +187,15 @@ namespace selveLin.Forms
                         sistemiGuncelle.eFaturaErpCariKartlariGuncelle(null);
                     }
 
-                    // This line is not reached when an exception is thrown, so after a logged
-                    // error the button and product list stay disabled.
+                    // This line is not reached when an exception is thrown; the catch logs the
+                    // error and enables the button and product list again.
                     KayitlariGuncelleNesneleriniAktiflestirme(true);
                 }
                 catch (Exception ex)
                 {
+                    erpGuncellemeHatasi = true;
                     Logger.WriteLineError(false, Resource.Get("HaveAnError"), ex, false);
+                    KayitlariGuncelleNesneleriniAktiflestirme(true);
                 }
             }
         }
