@@ -17,6 +17,7 @@ namespace selveLin.Forms
     {
         private RadButton btnKayitlariGuncelle;
         private Tools.ucCommonGrid ucIrsaliyeMukellefListesi;
+        private bool mukellefGuncellemeHatasi;
 
         public frmIrsaliyeMukellefListesiniGuncelle(int ErpProcessId = 0)
         {
@@ -67,9 +68,9 @@ namespace selveLin.Forms
                         // while the provider call runs.
                         Task.Factory.StartNew(() =>
                         {
-                            // Turned off because GridiDoldur and the message box below touch
-                            // controls from this pool thread; only the button toggling is
-                            // marshalled through Invoke.
+                            // Left off for code running on this pool thread; the grid refill,
+                            // the message box and the button toggling are marshalled through
+                            // Invoke.
                             Control.CheckForIllegalCrossThreadCalls = false;
                             // FirstOrDefault returns null when no setting row has this name, and
                             // the assignment then throws inside the task, so the list is never
@@ -78,15 +79,20 @@ namespace selveLin.Forms
                             lanraVoEnt.SaveChanges();
 
                             MukellefListesiniGuncelle();
+                            if (mukellefGuncellemeHatasi)
+                                return;
 
                             // The finish time is read again from the database after the update, so
                             // start and finish bracket the whole refresh in database time.
                             lanraVoEnt.eF_Program_Ayarlari.Where(c => c.Ayar_Adi == "MukellefCariKartSyncLastFinishTime").FirstOrDefault().Ayar_Degeri = Classes.GenelMethodlar.VeritabaniTarihiniGetir().ToString(Ayarlar.KonnektorTarihFormati);
                             lanraVoEnt.SaveChanges();
 
-                            ucIrsaliyeMukellefListesi.GridiDoldur();
+                            this.Invoke(new MethodInvoker(() =>
+                            {
+                                ucIrsaliyeMukellefListesi.GridiDoldur();
 
-                            MessageBox.Show("Mükellef listesi güncellendi", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                MessageBox.Show("Mükellef listesi güncellendi", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            }));
                         });
                     }
                 }
@@ -125,19 +131,22 @@ namespace selveLin.Forms
             {
                 try
                 {
+                    mukellefGuncellemeHatasi = false;
                     KayitlariGuncelleButonuAktiflestirme(false);
 
                     selveLin.Classes.SistemiGuncelle sg = new selveLin.Classes.SistemiGuncelle();
                     sg.ucMessage = ucIrsaliyeMukellefListesi;
                     sg.eIrsaliyeKayitliMükellefleriGuncelle(null);
 
-                    // Reached only on success; if the update throws, the catch logs the error and
-                    // the button stays disabled.
+                    // Reached only on success; if the update throws, the catch logs the error,
+                    // marks the run as failed and enables the button again.
                     KayitlariGuncelleButonuAktiflestirme(true);
                 }
                 catch (Exception fw)
                 {
+                    mukellefGuncellemeHatasi = true;
                     Logger.WriteLineError(false, Resource.Get("HaveAnError"), fw, false);
+                    KayitlariGuncelleButonuAktiflestirme(true);
                 }
             }
         }
