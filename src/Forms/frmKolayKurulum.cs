@@ -943,9 +943,9 @@ namespace selveLin.Forms
                                         ErpBaglantiAyariEkle(entities, frm, kurulumTarihi, "Tarih_Formati", erpTarihFormati);
                                         ErpBaglantiAyariEkle(entities, frm, kurulumTarihi, "Gonderilecek_Fatura_Xml_Klasor_Yolu", null);
                                         // Batch 24 is the ERP number query used by all document
-                                        // products. The value is null when the batch is absent or
-                                        // empty.
-                                        var sorguyuLogaGonder = !string.IsNullOrEmpty(lineArray.Skip(24).Take(1).FirstOrDefault()) ? lineArray.Skip(24).Take(1).FirstOrDefault().Trim() : null;
+                                        // products. The value is an empty string when the batch is
+                                        // absent or empty.
+                                        var sorguyuLogaGonder = !string.IsNullOrEmpty(lineArray.Skip(24).Take(1).FirstOrDefault()) ? lineArray.Skip(24).Take(1).FirstOrDefault().Trim() : "";
 
                                         if (urunId == (int)UrunTipleri.eFatura)
                                         {
