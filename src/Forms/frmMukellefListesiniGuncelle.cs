@@ -19,6 +19,7 @@ namespace selveLin.Forms
     {
         private RadButton btnKayitlariGuncelle;
         private selveLin.Tools.ucCommonGrid ucMukellefListesi;
+        private bool mukellefListesiGuncellendi;
 
         /// <summary>
         /// ErpProcessId is accepted but not used by this form.
@@ -73,8 +74,8 @@ namespace selveLin.Forms
                         Task.Factory.StartNew(() =>
                         {
                             // Set before any control is touched from this worker thread, because
-                            // the later steps read the button state and refill the grid off the UI
-                            // thread.
+                            // the later steps read the button state off the UI thread; the grid
+                            // refill is marshalled through Invoke.
                             Control.CheckForIllegalCrossThreadCalls = false;
 
                             /*İşme baştaki tarih ayarlanıyor*/
@@ -86,6 +87,11 @@ namespace selveLin.Forms
 
                             /*eFatura mükellef listesi servisten çekilip ekranımızda list olarak dolduruyoruz*/
                             MukellefListesiniGuncelle();
+                            if (!this.mukellefListesiGuncellendi)
+                            {
+                                MessageBox.Show(Resource.Get("HaveAnError"), "Uyarı", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                return;
+                            }
 
                             /*İşme sonundaki tarih ayarlanıyor*/
                             eF_Program_Ayarlari yeni = lanraVoEnt.eF_Program_Ayarlari.Where(c => c.Ayar_Adi == "MukellefCariKartSyncLastFinishTime").FirstOrDefault();
@@ -94,7 +100,7 @@ namespace selveLin.Forms
                             yeni.Ayar_Degeri = GenelMethodlar.VeritabaniTarihiniGetir().ToString(Ayarlar.KonnektorTarihFormati);
                             lanraVoEnt.SaveChanges();
 
-                            ucMukellefListesi.GridiDoldur();
+                            this.Invoke(new MethodInvoker(() => ucMukellefListesi.GridiDoldur()));
                             MessageBox.Show("Mükellef listesi güncellendi", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                         });
                     }
@@ -132,6 +138,7 @@ namespace selveLin.Forms
         {
             // Acts only while the button is enabled, and disables it for the duration so a second
             // click cannot start another refresh.
+            this.mukellefListesiGuncellendi = false;
             if (this.btnKayitlariGuncelle.Enabled)
             {
                 try
@@ -140,13 +147,15 @@ namespace selveLin.Forms
                     selveLin.Classes.SistemiGuncelle sistemiGuncelle = new selveLin.Classes.SistemiGuncelle();
                     sistemiGuncelle.ucMessage = this.ucMukellefListesi;
                     sistemiGuncelle.eFaturaKayitliMükellefleriGuncelle(null);
-                    // On an exception this line is skipped, so the button stays disabled; the
-                    // error is only logged.
+                    this.mukellefListesiGuncellendi = true;
+                    // On an exception this line is skipped; the catch logs the error and
+                    // re-enables the button.
                     this.KayitlariGuncelleButonuAktiflestirme(true);
                 }
                 catch (Exception ex)
                 {
                     Logger.WriteLineError(false, Resource.Get("HaveAnError"), ex, false);
+                    this.KayitlariGuncelleButonuAktiflestirme(true);
                 }
             }
         }
