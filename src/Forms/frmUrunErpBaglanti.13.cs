@@ -64,6 +64,25 @@ namespace selveLin.Forms
 				txtEirsaliyeCariMukellefOlmaktanCikmissaErpdeCalisacakSorgu.Text="";
 				txtEirsaliyeGonderildiktenSonraErpdeCalisacakSorgu.Text="";
 				txtEirsaliyeIptalEdildiktenSonraErpdeCalisacakSorgu.Text="";
+				txtEfaturaIhracatVeYolcuBeraberCarilerinineFaturaOlarakIsaretlenmesiSorgusu.Text="";
+				txtEarsivIhracatVeYolcuBeraberCarilerinineFaturaOlarakIsaretlenmesiSorgusu.Text="";
+				txtEmmIhracatVeYolcuBeraberCarilerinineFaturaOlarakIsaretlenmesiSorgusu.Text="";
+				txtEsmmIhracatVeYolcuBeraberCarilerinineFaturaOlarakIsaretlenmesiSorgusu.Text="";
+				txtEfaturaErpCariBilgileriCekmeSorgusu.Text="";
+				txtEarsivErpCariBilgileriCekmeSorgusu.Text="";
+				txtEmmErpCariBilgileriCekmeSorgusu.Text="";
+				txtEsmmErpCariBilgileriCekmeSorgusu.Text="";
+				txtEirsaliyeErpCariBilgileriCekmeSorgusu.Text="";
+				txtEfaturaErpCariKartListesiSorgusu.Text="";
+				txtEarsivErpCariKartListesiSorgusu.Text="";
+				txtEmmErpCariKartListesiSorgusu.Text="";
+				txtEsmmErpCariKartListesiSorgusu.Text="";
+				txtEirsaliyeErpCariKartListesiSorgusu.Text="";
+				txtEfaturaErpFaturaNumarasiCekmeSorgusu.Text="";
+				txtEarsivErpFaturaNumarasiCekmeSorgusu.Text="";
+				txtEmmErpFaturaNumarasiCekmeSorgusu.Text="";
+				txtEsmmErpFaturaNumarasiCekmeSorgusu.Text="";
+				txtEirsaliyeErpIrsaliyeNumarasiCekmeSorgusu.Text="";
 				// Templates are loaded only when a version is ticked; unticking stops after the
 				// clearing above.
 				if((bool)e.NewValue)
