@@ -353,7 +353,7 @@ namespace selveLin.Forms
                 frmGenelDonder.OnEvent += (bTip, secilen) =>
                 {
                     // A rule whose eF_Bankalar reference is set is treated as in use and cannot be
-                    // deleted. The e-Arşiv delete handler below has no such check.
+                    // deleted. The other delete handlers below make the same check.
                     if (((eF_BelgeKurali)secilen).eF_Bankalar != null)
                     {
                         CheckForm.ShowFormMessageBox(ref RadCollapsiblePanel1, "Kullanımda olan kural silinemez!", selveLin.Classes.InfoType.Error, Text);
@@ -422,6 +422,11 @@ namespace selveLin.Forms
                 frmGenelDonder frmGenelDonder = new frmGenelDonder(kurallar, "Silinecek kuralı seçiniz!");
                 frmGenelDonder.OnEvent += (bTip, secilen) =>
                 {
+                    if (((eF_BelgeKurali)secilen).eF_Bankalar != null)
+                    {
+                        CheckForm.ShowFormMessageBox(ref RadCollapsiblePanel1, "Kullanımda olan kural silinemez!", selveLin.Classes.InfoType.Error, Text);
+                        return;
+                    }
                     lanraVoEnt.eF_BelgeKurali.Attach(((eF_BelgeKurali)secilen));
                     lanraVoEnt.eF_BelgeKurali.Remove(((eF_BelgeKurali)secilen));
                     if (lanraVoEnt.SaveChanges() > 0)
@@ -890,7 +895,7 @@ namespace selveLin.Forms
             gvVersion.ValueChanging += delegate (object sender, Telerik.WinControls.UI.ValueChangingEventArgs args)
             {
                 string s = gvVersion.ActiveEditor.ActiveDataItem["Name"].ToString();
-                string s2 = gvVersion.ActiveEditor.ActiveDataItem["Deger"].ToString();
+                string s2 = Convert.ToString(args.NewValue);
                 bool flag = s.ToLower() == "token";
                 if (flag)
                 {
@@ -1160,9 +1165,8 @@ namespace selveLin.Forms
                     }));
                     foreach (DataRow dataRow in array)
                     {
-                        // Taking index [0] of Select throws IndexOutOfRangeException when no row
-                        // matches. It never returns null, so the null check that follows cannot
-                        // catch an empty result.
+                        // FirstOrDefault on the Select result gives null when no row matches, so
+                        // the null check that follows skips such a row.
                         DataRow dataRow2 = this.drpErpTipleri.Tag.To<DataTable>().Select(String.Concat(new string[]
                         {
                             T.KeyFieldName,
@@ -1176,7 +1180,7 @@ namespace selveLin.Forms
                             dataRow[T.Id].ToString(),
                             " AND KeyFieldValue=",
                             dataRow[T.Id].ToString()
-                        }))[0];
+                        })).FirstOrDefault();
                         if (dataRow2 != null)
                         {
                             // The Tag is replaced with an anonymous object that holds the matched
@@ -1212,7 +1216,7 @@ namespace selveLin.Forms
                                     T.MasterRecordID,
                                     "=",
                                     dr[T.Id].ToString()
-                                }))[0];
+                                })).FirstOrDefault();
                                 if (dataRow3 != null)
                                 {
                                     // The first row of the connection set that matches the chosen
