@@ -157,7 +157,10 @@ namespace selveLin.Forms
                         eF_Erp_Baglanti_Ayarlari baglantiAyari = baglanti.eF_Erp_Baglanti_Ayarlari.FirstOrDefault(x => x.Ayar_Adi == "Veritabani_Adi");
 
                         if (baglantiAyari != null && !String.IsNullOrEmpty(baglantiAyari.Ayar_Degeri))
-                            drpDatabases.Items.Where(item => item.Text == baglantiAyari.Ayar_Degeri).FirstOrDefault().Selected = true;
+                        {
+                            var kayitliVeritabani = drpDatabases.Items.Where(item => item.Text == baglantiAyari.Ayar_Degeri).FirstOrDefault();
+                            if (kayitliVeritabani != null) kayitliVeritabani.Selected = true;
+                        }
                     }
                 }
 
