@@ -109,6 +109,10 @@ namespace selveLin.Forms
             {
                 MessageBox.Show("Para birimini seçmelisiniz.", "Uyarı", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
+            else if (drpAraciKurumlar.SelectedIndex == -1)
+            {
+                MessageBox.Show("Aracı kurum bilgisini seçmelisiniz.", "Uyarı", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            }
             else if (string.IsNullOrEmpty(txtAdi.Text) || string.IsNullOrEmpty(txtSehir.Text) || string.IsNullOrEmpty(txtIlce.Text) || string.IsNullOrEmpty(txtPasaportNumarasi.Text) || string.IsNullOrEmpty(dtpPasaportTarihi.Text) || string.IsNullOrEmpty(txtHesapNumarasi.Text) || string.IsNullOrEmpty(txtBankaSubesi.Text) || string.IsNullOrEmpty(txtBankaAdi.Text))
             {
                 MessageBox.Show("Lütfen tüm alanları doldurunuz.", "Uyarı", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
