@@ -178,7 +178,8 @@ namespace selveLin
 
                 foreach (PropertyInfo p in pi)
                 {
-                    values[_ordinalMap[p.Name]] = p.GetValue(instance, null);
+                    if (p.GetIndexParameters().Length == 0)
+                        values[_ordinalMap[p.Name]] = p.GetValue(instance, null);
                 }
                 return values;
             }
