@@ -262,10 +262,12 @@ namespace selveLin.Tools
                     {
                         // The query runs on a thread-pool task, so the method returns while the
                         // provider is still being queried. The surrounding catch only sees errors
-                        // raised while the task is being started. Anything thrown inside the task
-                        // stays with the task.
+                        // raised while the task is being started. Errors thrown inside the task
+                        // are logged and shown by the task's own catch.
                         Task.Factory.StartNew(() =>
                         {
+                          try
+                          {
                             bool? islemSonuc = null;
                             // The status queries report progress on this control's label and bar.
                             SistemiGuncelle sistemiGuncelle = new SistemiGuncelle { ucMessage = this };
@@ -323,6 +325,13 @@ namespace selveLin.Tools
                                 MessageBox.Show(islemTamamlandiMesaji, "Bilgilendirme", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                             this.KayitlariGuncelleButonuAktiflestirme(true);
+                          }
+                          catch (Exception ex)
+                          {
+                            Logger.WriteLineError(false, Resource.Get("HaveAnError"), ex, false);
+                            MessageBox.Show(Resource.Get("HaveAnError") + " " + ex.Message, Resource.Get("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            this.KayitlariGuncelleButonuAktiflestirme(true);
+                          }
                         });
                     }
                     catch (Exception ex)
