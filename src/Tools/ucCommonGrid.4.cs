@@ -1173,21 +1173,28 @@ namespace selveLin.Tools
             // color sets them apart.
             if ((!Ayarlar.EfaturalarAktarildiktanSonraArsiveKaldirilsinMi && (BelgeListesiTipi == ListeTipleri.EfaturaGonderilenListe || BelgeListesiTipi == ListeTipleri.EfaturaGelenListe)) || (!Ayarlar.EarsivlerAktarildiktanSonraArsiveKaldirilsinMi && BelgeListesiTipi == ListeTipleri.EarsivGonderilenListe))
             {
-                // A row counts as exported when the ErpyeAktarildiMi text is exactly "EVET". Rows
-                // whose cell is already green are skipped, so repeated refreshes do not restyle
-                // them.
-                foreach (var r in gvListe.Rows.Where(R => R.Cells["ErpyeAktarildiMi"].Value.ToString() == "EVET" && R.Cells["ErpyeAktarildiMi"].Style.BackColor != Color.Green))
+                MethodInvoker yesilBoya = () =>
                 {
-                    foreach (GridViewCellInfo cell in r.Cells)
+                    // A row counts as exported when the ErpyeAktarildiMi text is exactly "EVET". Rows
+                    // whose cell is already green are skipped, so repeated refreshes do not restyle
+                    // them.
+                    foreach (var r in gvListe.Rows.Where(R => R.Cells["ErpyeAktarildiMi"].Value.ToString() == "EVET" && R.Cells["ErpyeAktarildiMi"].Style.BackColor != Color.Green))
                     {
-                        // The fill has to be both drawn and customized for the BackColor to
-                        // replace the theme's fill. White text keeps the row readable on green.
-                        cell.Style.DrawFill = true;
-                        cell.Style.CustomizeFill = true;
-                        cell.Style.BackColor = Color.Green;
-                        cell.Style.ForeColor = Color.White;
+                        foreach (GridViewCellInfo cell in r.Cells)
+                        {
+                            // The fill has to be both drawn and customized for the BackColor to
+                            // replace the theme's fill. White text keeps the row readable on green.
+                            cell.Style.DrawFill = true;
+                            cell.Style.CustomizeFill = true;
+                            cell.Style.BackColor = Color.Green;
+                            cell.Style.ForeColor = Color.White;
+                        }
                     }
-                }
+                };
+                if (gvListe.InvokeRequired)
+                    gvListe.Invoke(yesilBoya);
+                else
+                    yesilBoya();
             }
         }
     }
