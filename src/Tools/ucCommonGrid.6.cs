@@ -13,7 +13,10 @@ using Telerik.WinControls.UI;
 namespace selveLin.Tools {
 	public partial class ucCommonGrid : UserControl {
 		private void miBelgeyiAc_Click(object sender, EventArgs e) {
-			// Only the first selected row is used. With no selection, SelectedRows[0] throws.
+			// Only the first selected row is used. With no selection, nothing is opened.
+			if (gvListe.SelectedRows.Count == 0) {
+				return;
+			}
 			var list = gvListe.SelectedRows[0];
 
 			if (BelgeListesiTipi == ListeTipleri.EsmmGonderilenListe || BelgeListesiTipi == ListeTipleri.EsmmGonderilenListeArsiv) {
@@ -65,6 +68,10 @@ namespace selveLin.Tools {
 		}
 
 		private void miBelgeYanitiniAc_Click(object sender, EventArgs e) {
+			if (gvListe.SelectedRows.Count == 0) {
+				MessageBox.Show("Belge yanıtı bulunamadı!", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
 			var list = gvListe.SelectedRows[0];
 
 
