@@ -32,7 +32,7 @@ namespace selveLin.Tools
             else if (DialogResult.Yes == MessageBox.Show("Seçtiğiniz makbuzlar yeniden gönderilecek, emin misiniz ?", "Uyarı", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
             {
                 // The resend runs on a pool thread so the UI stays responsive; the task is not
-                // awaited, so an exception inside it is never reported to the user.
+                // awaited, and row errors are collected and shown once the loop ends.
                 Task.Factory.StartNew(() =>
                 {
                     List<eF_Gonderilen_Faturalar> _returnData = new List<eF_Gonderilen_Faturalar>();
@@ -46,10 +46,13 @@ namespace selveLin.Tools
                         xmlDosyaIdleri = kayitlar.Where(c => c.Cells["Xml_Dosya_Id"].Value != null).Select(c => new Tuple<int, string>((int)c.Cells["Xml_Dosya_Id"].Value, (string)c.Cells["EttnNumarasi"].Value)).ToList();
                     }
 
-                    // Rows are processed one by one; a failure on one row ends the task and leaves
-                    // every later row unsent.
+                    // Rows are processed one by one; a failure on one row is recorded and the
+                    // remaining rows are still sent.
+                    List<string> hatalar = new List<string>();
                     foreach (var row in kayitlar)
                     {
+                        try
+                        {
                         int value = (int)row.Cells["TEmmSablonu_Id"].Value;
                         string Ettn = row.Cells["EttnNumarasi"].Value.ToString();
                         string internetSatisXmlDosyaYolu = null, webPosXmlDosyaYolu = null;
@@ -115,6 +118,15 @@ namespace selveLin.Tools
 
                         // The collected records are not read after the loop.
                         _returnData.Add(gidenFatura);
+                        }
+                        catch (Exception ex)
+                        {
+                            hatalar.Add(row.Cells["FaturaNumarasi"].Value + ": " + ex.Message);
+                        }
+                    }
+                    if (hatalar.Count > 0)
+                    {
+                        BeginInvoke(new Action(() => MessageBox.Show(string.Join("\n", hatalar), Classes.Resource.Get("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning)));
                     }
 
 
@@ -153,8 +165,11 @@ namespace selveLin.Tools
                         xmlDosyaIdleri = kayitlar.Where(c => c.Cells["Xml_Dosya_Id"].Value != null).Select(c => new Tuple<int, string>((int)c.Cells["Xml_Dosya_Id"].Value, (string)c.Cells["EttnNumarasi"].Value)).ToList();
                     }
 
+                    List<string> hatalar = new List<string>();
                     foreach (var row in kayitlar)
                     {
+                        try
+                        {
                         int value = (int)row.Cells["TEmmSablonu_Id"].Value;
                         string Ettn = row.Cells["EttnNumarasi"].Value.ToString();
                         string internetSatisXmlDosyaYolu = null, webPosXmlDosyaYolu = null;
@@ -204,6 +219,15 @@ namespace selveLin.Tools
                         idaresi.Gonder(newEttn, ref islemSonucu, false);
 
                         _returnData.Add(gidenFatura);
+                        }
+                        catch (Exception ex)
+                        {
+                            hatalar.Add(row.Cells["FaturaNumarasi"].Value + ": " + ex.Message);
+                        }
+                    }
+                    if (hatalar.Count > 0)
+                    {
+                        BeginInvoke(new Action(() => MessageBox.Show(string.Join("\n", hatalar), Classes.Resource.Get("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning)));
                     }
 
 
