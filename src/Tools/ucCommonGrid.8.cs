@@ -30,8 +30,8 @@ namespace selveLin.Tools
         /// <summary>
         /// Cancels the rows ticked in the grid. Invoices and dispatch notes are checked first, the
         /// user confirms, then each document is handled in its own try block. A failure on one is
-        /// logged and the loop moves on, so a batch can end half done while the final message still
-        /// reports completion.
+        /// logged and the loop moves on, so a batch can end half done; the final message then reports
+        /// how many documents failed.
         /// </summary>
         private void SeciliBelgeleriIptalEt()
         {
@@ -156,6 +156,7 @@ namespace selveLin.Tools
                 try
                 {
                     int fatCount = 0;
+                    int hataCount = 0;
                     bf.SetValues("İptal işlemi başlıyor", 0, true);
                     // This second context is used to find and delete the earlier status-2 record.
                     // It is saved separately from lanraVoEnt, so the deletion and the history row
@@ -212,6 +213,7 @@ namespace selveLin.Tools
                                     var iptalEdilenFaturaInDb = entity.eF_Gonderilen_Faturalar.FirstOrDefault(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id &&
                               x.Fatura_Tarihi.Year == fatura.Fatura_Tarihi.Year &&
                               x.Durum_Kodu == 2 &&
+                              x.Id != fatura.Id &&
                               x.Fatura_Numarasi == fatura.Fatura_Numarasi);
 
 
@@ -221,12 +223,14 @@ namespace selveLin.Tools
                                         iptalEdilenFaturaInDb = entity.eF_Gonderilen_Faturalar.FirstOrDefault(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id &&
                                                    x.Fatura_Tarihi.Year == fatura.Fatura_Tarihi.Year &&
                                                    x.Durum_Kodu == 2 &&
+                                                   x.Id != fatura.Id &&
                                                    x.Erp_Fatura_Numarasi == fatura.Erp_Fatura_Numarasi);
                                         if (iptalEdilenFaturaInDb == null)
                                         {
                                             iptalEdilenFaturaInDb = entity.eF_Gonderilen_Faturalar.FirstOrDefault(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id &&
                                                x.Fatura_Tarihi.Year == fatura.Fatura_Tarihi.Year &&
                                                x.Durum_Kodu == 2 &&
+                                               x.Id != fatura.Id &&
                                                x.Erp_Fatura_Numarasi_Index == fatura.Erp_Fatura_Numarasi_Index);
                                         }
                                     }
@@ -292,8 +296,8 @@ namespace selveLin.Tools
                                 {
                                     // The cancelled flag and date are set before the portal call.
                                     // If the call throws, the exception skips SaveChanges, so
-                                    // these changes stay only in memory. A later save on
-                                    // lanraVoEnt in the same loop would still write them.
+                                    // these changes stay only in memory, and the catch below
+                                    // restores the document's original values before moving on.
                                     fatura.Fatura_Durum_Aciklamasi = "İPTAL EDİLDİ.";
                                     fatura.Iptal_Edildi_Mi = 3;
                                     fatura.Iptal_Edilme_Tarihi = DateTime.Now;
@@ -302,12 +306,16 @@ namespace selveLin.Tools
                                         case 2:
                                             var iptalEarsiv = earsivServis.faturaIptalEt("{\"vkn\":\"" + fatura.eF_Firmalar.Vkn_Tckn+ "\", \"faturaUuid\":\"" + fatura.Ettn_Numarasi+"\"}");
                                             // Only a non-empty resultText selects this product's
-                                            // ERP query. When it is empty, ErpExecuteNonQuery
-                                            // still runs whatever sorgu.sorgu holds from before.
+                                            // ERP query. When it is empty, the document is treated
+                                            // as failed and handled by the catch below.
                                             if (!string.IsNullOrEmpty(iptalEarsiv.resultText))
                                             {
                                                 sorgu.eArsiv = fatura;
                                                 sorgu.sorgu = sorgu.eArsivFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
+                                            }
+                                            else
+                                            {
+                                                throw new Exception("İptal sonucu alınamadı.");
                                             }
                                             break;
                                         case 5:
@@ -317,6 +325,10 @@ namespace selveLin.Tools
                                                 sorgu.eMM = fatura;
                                                 sorgu.sorgu = sorgu.eMMFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
                                             }
+                                            else
+                                            {
+                                                throw new Exception("İptal sonucu alınamadı.");
+                                            }
                                             break;
                                         case 6:
                                             var iptalEsmm = esmmServis.smMakbuzIptalEt("{\"vkn\":\"" + fatura.eF_Firmalar.Vkn_Tckn + "\", \"uuid\":\"" + fatura.Ettn_Numarasi + "\"}");
@@ -324,6 +336,10 @@ namespace selveLin.Tools
                                             {
                                                 sorgu.eSMM = fatura;
                                                 sorgu.sorgu = sorgu.eSMMFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
+                                            }
+                                            else
+                                            {
+                                                throw new Exception("İptal sonucu alınamadı.");
                                             }
                                             break;
 
@@ -342,7 +358,9 @@ namespace selveLin.Tools
                             }
                             catch (Exception ex)
                             {
+                                hataCount++;
                                 Logger.WriteLineError(false, Resource.Get("HaveAnError"), ex, false);
+                                lanraVoEnt.Entry(fatura).CurrentValues.SetValues(lanraVoEnt.Entry(fatura).OriginalValues);
                             }
                         }
                     }
@@ -362,6 +380,7 @@ namespace selveLin.Tools
                                 var iptalEdilenIrsaliyeInDb = entity.eF_Gonderilen_Irsaliyeler.FirstOrDefault(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id &&
                             x.Irsaliye_Tarihi.Year == irsaliye.Irsaliye_Tarihi.Year &&
                             x.Durum_Kodu == 2 &&
+                            x.Id != irsaliye.Id &&
                             x.Irsaliye_Numarasi == irsaliye.Irsaliye_Numarasi);
 
                                 if (iptalEdilenIrsaliyeInDb == null)
@@ -369,6 +388,7 @@ namespace selveLin.Tools
                                     iptalEdilenIrsaliyeInDb = entity.eF_Gonderilen_Irsaliyeler.FirstOrDefault(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id &&
                              x.Irsaliye_Tarihi.Year == irsaliye.Irsaliye_Tarihi.Year &&
                              x.Durum_Kodu == 2 &&
+                             x.Id != irsaliye.Id &&
                              x.Erp_Irsaliye_Numarasi == irsaliye.Erp_Irsaliye_Numarasi);
                                 }
 
@@ -380,6 +400,7 @@ namespace selveLin.Tools
                                     iptalEdilenIrsaliyeInDb = entity.eF_Gonderilen_Irsaliyeler.FirstOrDefault(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id &&
                              x.Irsaliye_Tarihi.Year == irsaliye.Irsaliye_Tarihi.Year &&
                              x.Durum_Kodu == 2 &&
+                             x.Id != irsaliye.Id &&
                              x.Erp_Irsaliye_Numarasi_Index == irsaliye.Erp_Irsaliye_Numarasi_Index);
                                 }
 
@@ -415,6 +436,7 @@ namespace selveLin.Tools
                             }
                             catch (Exception ex)
                             {
+                                hataCount++;
                                 Logger.WriteLineError(false, Resource.Get("HaveAnError"), ex, false);
                             }
                         }
@@ -423,7 +445,14 @@ namespace selveLin.Tools
                     // The progress form is closed before the summary message so that the message
                     // box is not hidden behind it.
                     bf.Dispose();
-                    MessageBox.Show("İptal işlemi tamamlandı", selveLin.Classes.Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    if (hataCount == 0)
+                    {
+                        MessageBox.Show("İptal işlemi tamamlandı", selveLin.Classes.Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }
+                    else
+                    {
+                        MessageBox.Show("İptal işlemi tamamlandı, " + hataCount + " belge iptal edilemedi!", Resource.Get("Warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
                     using (new LutfenBekleyiniz("Sayfa yenileniyor, lütfen bekleyiniz..."))
                     {
 
