@@ -130,15 +130,14 @@ namespace selveLin.eArsiv
             };
             this.btnArsivKalanKontor.Click += (s, e) => { GenelMethodlar.KontorMbBilgisiGetir(this.btnArsivKalanKontor, this); };
             // A tick in the Secili column is written straight into the bound DataTable, looking
-            // the row up by FaturaNumarasi. If two rows share a number, only the first one gets
-            // the tick. The header box is then resynced.
+            // the row up by Id. The header box is then resynced.
             this.gvListe.ValueChanging += (s, e) =>
             {
                 if ((s is RadCheckBoxEditor) && (this.gvListe.MasterTemplate.CurrentColumn.FieldName == "Secili")
                     && (this.gvListe.MasterTemplate.CurrentRow.Index != -1))
                 {
                     EnumerableRowCollection<DataRow> source = ((DataTable)this.gvListe.MasterTemplate.DataSource).AsEnumerable();
-                    source.Where(c => c.Field<string>("FaturaNumarasi") == (string)this.gvListe.MasterTemplate.CurrentRow.Cells["FaturaNumarasi"].Value).FirstOrDefault()["Secili"] = (bool)e.NewValue;
+                    source.Where(c => c.Field<int>("Id") == (int)this.gvListe.MasterTemplate.CurrentRow.Cells["Id"].Value).FirstOrDefault()["Secili"] = (bool)e.NewValue;
                     this.SetCheckBoxCheckedState((bool)e.NewValue);
                 }
             };
@@ -234,7 +233,7 @@ namespace selveLin.eArsiv
             // header box is resynced here only when focus is outside the Secili column.
             this.gvListe.KeyDown += (s, e) =>
             {
-                if ((e.KeyCode == Keys.Space) && (this.gvListe.CurrentRow.Index != -1))
+                if ((e.KeyCode == Keys.Space) && (this.gvListe.CurrentRow.Index != -1) && !(this.gvListe.CurrentRow.Parent is GridViewDataRowInfo))
                 {
                     EnumerableRowCollection<DataRow> source = (this.gvListe.DataSource as DataTable).AsEnumerable();
                     DataRow dr = source.Where(c => c.Field<int>("Id") == (int)this.gvListe.CurrentRow.Cells["Id"].Value).FirstOrDefault();
@@ -271,15 +270,15 @@ namespace selveLin.eArsiv
                     }
                     else if (MessageBox.Show("Faturalar gönderilecek emin misiniz ?", Resource.Get("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        // This runs on a worker task. CheckForIllegalCrossThreadCalls is switched
-                        // off so the form, the labels and the grid can be touched from it. The
+                        // This runs on a worker task. Its changes to the form, the labels and the
+                        // grid are passed to the UI thread through UIdeCalistir; the cross-thread
+                        // check stays off for the progress BelgeIslemleri writes to this form. The
                         // form stays disabled until one of the three exits re-enables it: service
                         // failure, completion, or exception.
                         Action OnGonder = delegate ()
                         {
                             CheckForIllegalCrossThreadCalls = false;
-                            base.Enabled = false;
-                            this.lblBilgilendirme.Text = "Webservice bağlantısı kontrol ediliyor";
+                            this.UIdeCalistir(delegate () { base.Enabled = false; this.lblBilgilendirme.Text = "Webservice bağlantısı kontrol ediliyor"; });
                             EarsivWebService eArsivServis = null;
                             try
                             {
@@ -289,12 +288,11 @@ namespace selveLin.eArsiv
                             }
                             catch (Exception exception)
                             {
-                                base.Enabled = true;
-                                this.lblBilgilendirme.Text = "Webservice bağlantısı sağlanamadı!";
+                                this.UIdeCalistir(delegate () { base.Enabled = true; this.lblBilgilendirme.Text = "Webservice bağlantısı sağlanamadı!"; });
                                 Logger.WriteLineError(true, "Webservice bağlantısı sağlanamadı!", exception, false);
                                 return;
                             }
-                            this.lblBilgilendirme.Text = "İşlem başlıyor";
+                            this.UIdeCalistir(delegate () { this.lblBilgilendirme.Text = "İşlem başlıyor"; });
                             try
                             {
                                 DataTable belgeDetaylari = null;
@@ -343,29 +341,32 @@ namespace selveLin.eArsiv
                                 // The count and payable total are recomputed from the remaining
                                 // rows. For example, three rows of 100, 250.5 and 0 show 3 and
                                 // 350.50, formatted with N2 in the current culture.
-                                GridViewRowCollection satirlar = this.gvListe.Rows;
-                                if ((satirlar != null) && (satirlar.Count<GridViewRowInfo>() > 0))
+                                this.UIdeCalistir(delegate ()
                                 {
-                                    this.pnlKayitBilgisi.Text = string.Concat(new object[]
+                                    GridViewRowCollection satirlar = this.gvListe.Rows;
+                                    if ((satirlar != null) && (satirlar.Count<GridViewRowInfo>() > 0))
                                     {
-                                        satirlar.Count<GridViewRowInfo>(),
-                                        " adet fatura listelendi [ Toplam ödenecek tutar : ",
-                                        satirlar.Sum<GridViewRowInfo>(x => (decimal)x.Cells["OdenecekTutar"].Value).ToString("N2"),
-                                        " ]"
-                                    });
-                                }
-                                else
-                                {
-                                    this.gvListe.TableElement.Text = "Listelenecek fatura bulunamadı!";
-                                    this.pnlKayitBilgisi.Text = "Listelenecek fatura bulunamadı!";
-                                }
-                                this.lblBilgilendirme.Text = "%100 işlem tamamlandı";
+                                        this.pnlKayitBilgisi.Text = string.Concat(new object[]
+                                        {
+                                            satirlar.Count<GridViewRowInfo>(),
+                                            " adet fatura listelendi [ Toplam ödenecek tutar : ",
+                                            satirlar.Sum<GridViewRowInfo>(x => (decimal)x.Cells["OdenecekTutar"].Value).ToString("N2"),
+                                            " ]"
+                                        });
+                                    }
+                                    else
+                                    {
+                                        this.gvListe.TableElement.Text = "Listelenecek fatura bulunamadı!";
+                                        this.pnlKayitBilgisi.Text = "Listelenecek fatura bulunamadı!";
+                                    }
+                                    this.lblBilgilendirme.Text = "%100 işlem tamamlandı";
+                                });
                                 MessageBox.Show("Fatura gönderme işlemi tamamlandı.", "Bilgilendirme", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                                base.Enabled = true;
+                                this.UIdeCalistir(delegate () { base.Enabled = true; });
                             }
                             catch (Exception exception2)
                             {
-                                base.Enabled = true;
+                                this.UIdeCalistir(delegate () { base.Enabled = true; });
                                 Logger.WriteLineError(true, Resource.Get("HaveAnError"), exception2, false);
                             }
                         };
@@ -915,8 +916,7 @@ namespace selveLin.eArsiv
             {
                 bool flag = false;
                 List<GridViewCellInfo> list2 = (from x in source select x.Cells["FaturaTipi"]).Distinct<GridViewCellInfo>().ToList<GridViewCellInfo>();
-                GridViewCellInfo info = list2[0];
-                if (info.Value.ToString() == FaturaTipleri.HKSKOMISYONCU.ToString())
+                if (list2.All(x => x.Value.ToString() == FaturaTipleri.HKSKOMISYONCU.ToString()))
                 {
                     flag = true;
                 }
@@ -995,12 +995,12 @@ namespace selveLin.eArsiv
             }
             else
             {
-                // The customer values come from the grid's highlighted row. After OK, the e-mail
+                // The customer values come from the ticked row. After OK, the e-mail
                 // goes to every listed row with the same VknTckn and MusteriKodu, not only to the
                 // marked one.
-                string vknTckn = this.gvListe.SelectedRows[0].Cells["VknTckn"].Value.ToString();
-                string cariKodu = this.gvListe.SelectedRows[0].Cells["MusteriKodu"].Value.ToString();
-                string eposta = this.gvListe.SelectedRows[0].Cells["Eposta"].Value.ToString();
+                string vknTckn = source[0].Cells["VknTckn"].Value.ToString();
+                string cariKodu = source[0].Cells["MusteriKodu"].Value.ToString();
+                string eposta = source[0].Cells["Eposta"].Value.ToString();
                 frmCariEpostaGir frm = new frmCariEpostaGir(vknTckn, cariKodu, eposta);
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
@@ -1010,6 +1010,14 @@ namespace selveLin.eArsiv
                 }
                 frm.Dispose();
             }
+        }
+
+        private void UIdeCalistir(Action islem)
+        {
+            if (this.InvokeRequired)
+                this.Invoke(islem);
+            else
+                islem();
         }
 
         private void TakvimleriAyarla()
@@ -1168,6 +1176,8 @@ namespace selveLin.eArsiv
             // which writes into its DataTable.
             if (string.IsNullOrEmpty(selveLin.Classes.Ayarlar.EarsivGonderilecekFaturaXmlKlasorYolu))
             {
+                this.gvListe.Relations.Clear();
+                this.gvListe.MasterTemplate.Templates.Clear();
                 GridViewTemplate child = new GridViewTemplate
                 {
                     DataSource = Result.Item2
