@@ -177,13 +177,13 @@ namespace selveLin.eArsiv
         {
             if (MessageBox.Show("Erp'de fatura durumları güncellenecek\nemin misiniz?", "Uyarı", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
-                // The update runs on a task so the form stays responsive. The grid refill and the
-                // completion message run on that same task.
+                // The update runs on a task so the form stays responsive. The grid refill is
+                // passed to the UI thread, and the completion message runs on that same task.
                 Task.Factory.StartNew(new Action(() =>
                 {
                     Control.CheckForIllegalCrossThreadCalls = false;
                     ErpFaturaDurumlariniGuncelle();
-                    ucGonderilenFatura.GridiDoldur();
+                    this.Invoke(new MethodInvoker(() => ucGonderilenFatura.GridiDoldur()));
                     MessageBox.Show("Erp'de fatura durumları güncelleme\nişlemi tamamlandı", Resource.Get("Info"),
                         MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }));
@@ -212,6 +212,16 @@ namespace selveLin.eArsiv
                 }
             }
         }
+        private void BilgilendirmeGuncelle(RadLabel lbl, ProgressBar pb, string text, int value)
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new MethodInvoker(() => BilgilendirmeGuncelle(lbl, pb, text, value)));
+                return;
+            }
+            lbl.Text = text;
+            pb.Value = value;
+        }
         public void ErpFaturaDurumlariniGuncelle()
         {
             // Enabled works as the guard against a second run while one is in progress. It is
@@ -223,8 +233,7 @@ namespace selveLin.eArsiv
                     ErpDurumGuncelleButonuAktiflestirme(false);
                     RadLabel lblBilgilendirme = ucGonderilenFatura.Controls["lblBilgilendirme"] as RadLabel;
                     ProgressBar pbBilgilendirme = ucGonderilenFatura.Controls["pbBilgilendirme"] as ProgressBar;
-                    lblBilgilendirme.Text = "İşlem başlıyor";
-                    pbBilgilendirme.Value = 0;
+                    BilgilendirmeGuncelle(lblBilgilendirme, pbBilgilendirme, "İşlem başlıyor", 0);
                     try
                     {
                         int islemsayisi = 0;
@@ -295,11 +304,9 @@ namespace selveLin.eArsiv
                             lanraVoEnt.SaveChanges();
 
                             // Integer percentage, for example 3 of 7 done gives 300 / 7 = 42.
-                            lblBilgilendirme.Text = "%" + ((islemsayisi * 100) / belgeler.Count).ToString();
-                            pbBilgilendirme.Value = (islemsayisi * 100) / belgeler.Count;
+                            BilgilendirmeGuncelle(lblBilgilendirme, pbBilgilendirme, "%" + ((islemsayisi * 100) / belgeler.Count).ToString(), (islemsayisi * 100) / belgeler.Count);
                         }
-                        lblBilgilendirme.Text = "%100 işlem tamamlandı";
-                        pbBilgilendirme.Value = 100;
+                        BilgilendirmeGuncelle(lblBilgilendirme, pbBilgilendirme, "%100 işlem tamamlandı", 100);
                     }
                     catch (Exception ex)
                     {
