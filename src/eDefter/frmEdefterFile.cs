@@ -160,6 +160,28 @@ namespace selveLin.eDefter
 
                                 if (dt != null && dt.Rows.Count > 0)
                                 {
+                                    // ENTERED_DATE holds text formatted with
+                                    // DateTimeGIBFormatShort. Convert.ToDateTime must be able to
+                                    // read that text back in the current culture.
+                                    var startTime = dt.AsEnumerable().Min(x => Convert.ToDateTime(x["ENTERED_DATE"]));
+                                    var endTime = dt.AsEnumerable().Max(x => Convert.ToDateTime(x["ENTERED_DATE"]));
+                                    // Both dates must fall in the same month of the same year. The
+                                    // year is compared first because the month test alone would
+                                    // pass, for example, month 5 of one year against month 5 of
+                                    // the next.
+                                    var control_yil = (endTime.Year - startTime.Year);
+                                    var control_ay = (endTime.Month - startTime.Month);
+                                    if (control_yil != 0)
+                                    {
+                                        throw new Exception("Başlangıç ve bitiş yılı aynı olmalıdır!");
+                                    }
+                                    if (control_ay != 0)
+                                    {
+                                        throw new Exception("Başlangıç ve bitiş ayı aynı olmalıdır!");
+                                    }
+                                    enteredDateStartTime = startTime;
+                                    enteredDateEndTime = endTime;
+
                                     bekle.SetValues("Hata kontrolü yapılıyor, lütfen bekleyiniz...");
                                     // A null or empty result means no errors were found and the
                                     // ledger may be sent.
@@ -179,26 +201,6 @@ namespace selveLin.eDefter
                                         btnDefterHatalariniGoster.Visible = false;
                                         btnDefterGonder.Visible = true;
                                         btnDefterGonder.Location = new System.Drawing.Point(btnDosyaSec.Width + btnDosyaSec.Location.X + 5, btnDosyaSec.Location.Y);
-                                    }
-
-                                    // ENTERED_DATE holds text formatted with
-                                    // DateTimeGIBFormatShort. Convert.ToDateTime must be able to
-                                    // read that text back in the current culture.
-                                    enteredDateStartTime = dt.AsEnumerable().Min(x => Convert.ToDateTime(x["ENTERED_DATE"]));
-                                    enteredDateEndTime = dt.AsEnumerable().Max(x => Convert.ToDateTime(x["ENTERED_DATE"]));
-                                    // Both dates must fall in the same month of the same year. The
-                                    // year is compared first because the month test alone would
-                                    // pass, for example, month 5 of one year against month 5 of
-                                    // the next.
-                                    var control_yil = (enteredDateEndTime.Value.Year - enteredDateStartTime.Value.Year);
-                                    var control_ay = (enteredDateEndTime.Value.Month - enteredDateStartTime.Value.Month);
-                                    if (control_yil != 0)
-                                    {
-                                        throw new Exception("Başlangıç ve bitiş yılı aynı olmalıdır!");
-                                    }
-                                    if (control_ay != 0)
-                                    {
-                                        throw new Exception("Başlangıç ve bitiş ayı aynı olmalıdır!");
                                     }
 
                                     gvListe.DataSource = dt;
@@ -258,8 +260,8 @@ namespace selveLin.eDefter
                                     // Totals are summed over the whole table by code, "C" for
                                     // credit and "D" for debit. Rows with any other code are
                                     // counted in neither.
-                                    lblCreditTotal.Text = "Alacak Toplamı : " + dt.AsEnumerable().Where(x => x["DEBIT_CREDIT_CODE"].ToString() == "C").Sum(x => decimal.Parse(x["AMOUNT"].ToString(), new CultureInfo("en-US"))).ToString("N2");
-                                    lblDebitTotal.Text = "Borç Toplamı : " + dt.AsEnumerable().Where(x => x["DEBIT_CREDIT_CODE"].ToString() == "D").Sum(x => decimal.Parse(x["AMOUNT"].ToString(), new CultureInfo("en-US"))).ToString("N2");
+                                    lblCreditTotal.Text = "Alacak Toplamı : " + dt.AsEnumerable().Where(x => x["DEBIT_CREDIT_CODE"].ToString() == "C").Sum(x => (decimal)x["AMOUNT"]).ToString("N2");
+                                    lblDebitTotal.Text = "Borç Toplamı : " + dt.AsEnumerable().Where(x => x["DEBIT_CREDIT_CODE"].ToString() == "D").Sum(x => (decimal)x["AMOUNT"]).ToString("N2");
                                     lblSatirSayisi.Text = dt.Rows.Count + " kayıt listelendi.";
                                 }
                                 else
@@ -399,7 +401,7 @@ namespace selveLin.eDefter
                 // Starts two rows past the header, so the row right after each header is never
                 // read as an account line. Testing r == Count first keeps Rows[r] in range. On a
                 // break, i points at the next header.
-                for (int r = (i + 2); r <= (excelDataTable.Rows.Count); r++)
+                for (int r = Math.Min(i + 2, excelDataTable.Rows.Count); r <= (excelDataTable.Rows.Count); r++)
                 {
                     if (r == excelDataTable.Rows.Count || excelDataTable.Rows[r]["HESAPKODU"].ToString().Contains("Fiş Tipi/ No"))
                     {
@@ -491,12 +493,15 @@ namespace selveLin.eDefter
             // mixed-type columns as text. Needs the ACE OLE DB 12.0 provider installed.
             var con_string = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + fileName + @";Extended Properties=""Excel 12.0;IMEX=1;HDR=NO;TypeGuessRows=0;ImportMixedTypes=Text""";
             var excelConnection = new System.Data.OleDb.OleDbConnection(con_string);
-            excelConnection.Open();
-            var cmd = excelConnection.CreateCommand();
-            cmd.CommandText = "SELECT * FROM [" + workSheetName + "$] ";
-            var oda = new System.Data.OleDb.OleDbDataAdapter(cmd);
             DataTable data = new DataTable();
-            oda.Fill(data);
+            using (excelConnection)
+            {
+                excelConnection.Open();
+                var cmd = excelConnection.CreateCommand();
+                cmd.CommandText = "SELECT * FROM [" + workSheetName + "$] ";
+                var oda = new System.Data.OleDb.OleDbDataAdapter(cmd);
+                oda.Fill(data);
+            }
 
             // ANOMALİ TESPİTİ : BÜTÜN SÜTUNU NULL Veya BOŞ OLAN SATIRLARI SİLME İŞLEMİ
             var deletedRows = data.Rows.Cast<DataRow>().Where(O => O.ItemArray.All(x => x == null || (x != null && string.IsNullOrWhiteSpace(x.ToString())))).ToList();
