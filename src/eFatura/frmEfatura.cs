@@ -257,9 +257,9 @@ namespace selveLin.eFatura
                                          if (s is RadCheckBoxEditor && gvListe.MasterTemplate.CurrentColumn.FieldName == "Secili" && gvListe.MasterTemplate.CurrentRow.Index != -1)
                                          {
                                              var sender = gvListe.MasterTemplate.DataSource as DataTable;
-                                             // The row is matched by FaturaNumarasi here, while
-                                             // the Space key handler matches by Id.
-                                             var dr = sender.AsEnumerable().Where(c => c.Field<string>("FaturaNumarasi") == (string)gvListe.MasterTemplate.CurrentRow.Cells["FaturaNumarasi"].Value).FirstOrDefault();
+                                             // The row is matched by Id, as in the Space key
+                                             // handler.
+                                             var dr = sender.AsEnumerable().Where(c => c.Field<int>("Id") == (int)gvListe.MasterTemplate.CurrentRow.Cells["Id"].Value).FirstOrDefault();
                                              dr["Secili"] = (bool)e.NewValue;
                                              // The new value is passed in because the grid cell
                                              // still holds the old one at this point.
@@ -492,6 +492,7 @@ namespace selveLin.eFatura
             {
                 if (e.KeyCode == Keys.Space
                     && gvListe.CurrentRow.Index != -1
+                    && !(gvListe.CurrentRow.Parent is GridViewDataRowInfo)
                     )
                 {
                     // The row is found by Id in the DataTable, and its Secili value is flipped
@@ -554,11 +555,14 @@ namespace selveLin.eFatura
                     // exit must do the same.
                     Task.Factory.StartNew(() =>
                     {
-                        // Turns off the WinForms cross-thread check, so this task can write to
-                        // labels and Enabled directly.
+                        // Turns off the WinForms cross-thread check for code called from this
+                        // task. Form writes below run on the UI thread through UIdaCalistir.
                         CheckForIllegalCrossThreadCalls = false;
-                        Enabled = false;
-                        lblBilgilendirme.Text = "Webservice bağlantısı kontrol ediliyor";
+                        UIdaCalistir(() =>
+                        {
+                            Enabled = false;
+                            lblBilgilendirme.Text = "Webservice bağlantısı kontrol ediliyor";
+                        });
 
                         connectorService eFaturaService = null;
                         eArsivService.EarsivWebService eArsivService = null;
@@ -572,12 +576,16 @@ namespace selveLin.eFatura
                         }
                         catch (Exception ex)
                         {
-                            Enabled = true;
-                            lblBilgilendirme.Text = "Webservice bağlantısı sağlanamadı!"; Logger.WriteLineError(true, "Webservice bağlantısı sağlanamadı!", ex);
+                            UIdaCalistir(() =>
+                            {
+                                Enabled = true;
+                                lblBilgilendirme.Text = "Webservice bağlantısı sağlanamadı!";
+                            });
+                            Logger.WriteLineError(true, "Webservice bağlantısı sağlanamadı!", ex);
                             return;
                         }
 
-                        lblBilgilendirme.Text = "İşlem başlıyor";
+                        UIdaCalistir(() => lblBilgilendirme.Text = "İşlem başlıyor");
                         try
                         {
                             DataTable invoiceDetails = null;
@@ -638,21 +646,24 @@ namespace selveLin.eFatura
 
                             // The total casts every OdenecekTutar to decimal, so each of those
                             // cells must hold a decimal value.
-                            if (gvListe.Rows != null && gvListe.Rows.Count() > 0)
-                                pnlKayitBilgisi.Text = gvListe.Rows.Count() + " adet fatura listelendi [ Toplam ödenecek tutar : " + gvListe.Rows.Sum(x => (decimal)x.Cells["OdenecekTutar"].Value).ToString("N2") + " ]";
-                            else
+                            UIdaCalistir(() =>
                             {
-                                ((RadItem)gvListe.TableElement).Text = "Listelenecek fatura bulunamadı!";
-                                pnlKayitBilgisi.Text = "Listelenecek fatura bulunamadı!";
-                            }
+                                if (gvListe.Rows != null && gvListe.Rows.Count() > 0)
+                                    pnlKayitBilgisi.Text = gvListe.Rows.Count() + " adet fatura listelendi [ Toplam ödenecek tutar : " + gvListe.Rows.Sum(x => (decimal)x.Cells["OdenecekTutar"].Value).ToString("N2") + " ]";
+                                else
+                                {
+                                    ((RadItem)gvListe.TableElement).Text = "Listelenecek fatura bulunamadı!";
+                                    pnlKayitBilgisi.Text = "Listelenecek fatura bulunamadı!";
+                                }
 
-                            lblBilgilendirme.Text = "%100 işlem tamamlandı";
+                                lblBilgilendirme.Text = "%100 işlem tamamlandı";
+                            });
                             MessageBox.Show("Fatura gönderme işlemi tamamlandı.", "Bilgilendirme", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                            Enabled = true;
+                            UIdaCalistir(() => Enabled = true);
                         }
                         catch (Exception ex)
                         {
-                            Enabled = true;
+                            UIdaCalistir(() => Enabled = true);
                             Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex);
                         }
                     });
@@ -725,6 +736,14 @@ namespace selveLin.eFatura
                     fireCheckBox = true;
                 }
             }
+        }
+
+        private void UIdaCalistir(Action islem)
+        {
+            if (InvokeRequired)
+                Invoke(islem);
+            else
+                islem();
         }
 
         private void HataliSatirlariBoya()
@@ -827,7 +846,7 @@ namespace selveLin.eFatura
 
                         // When a recorded exception exists, it replaces the generic one in the
                         // log.
-                        if (belgeIslemleri.exception != null)
+                        if (belgeIslemleri != null && belgeIslemleri.exception != null)
                             ex = belgeIslemleri.exception;
 
                         Logger.WriteLineError(true, "FaturaNumarası : " + kayit.Cells["FaturaNumarasi"].Value.ToString(), ex);
@@ -850,8 +869,8 @@ namespace selveLin.eFatura
             }
             else
             {
-                var vknTckn = gvListe.SelectedRows[0].Cells["VknTckn"].Value.ToString();
-                var erpCariKodu = gvListe.SelectedRows[0].Cells["MusteriKodu"].Value.ToString();
+                var vknTckn = selectedRows[0].Cells["VknTckn"].Value.ToString();
+                var erpCariKodu = selectedRows[0].Cells["MusteriKodu"].Value.ToString();
 
                 var frm = new frmErpEtiketSec(erpCariKodu, vknTckn, belgeListesiTipi);
 
@@ -1048,7 +1067,7 @@ namespace selveLin.eFatura
                             }
                             else if (vknTckn.Length == 11)
                             {
-                                adi = row.Cells["MusteriAdi"].Value.ToString().Substring(0, soyaditSbtsiKonum);
+                                adi = soyaditSbtsiKonum < 0 ? "" : row.Cells["MusteriAdi"].Value.ToString().Substring(0, soyaditSbtsiKonum);
                                 soyadi = row.Cells["MusteriAdi"].Value.ToString().Substring(soyaditSbtsiKonum + 1);
                             }
                             // BankaAdi packs three values as
@@ -1056,7 +1075,7 @@ namespace selveLin.eFatura
                             // gives the bank and the rest, and the second split gives the vkn and
                             // the note.
                             var aracKurumBilgileri = !string.IsNullOrEmpty(row.Cells["BankaAdi"].Value.ToString()) ? row.Cells["BankaAdi"].Value.ToString().Split(new string[] { "#AraciKurumVknTckn#" }, StringSplitOptions.RemoveEmptyEntries) : null;
-                            var odemeBilgileri = aracKurumBilgileri != null ? aracKurumBilgileri.Skip(1).Take(1).FirstOrDefault().Split(new string[] { "#OdemeNotu#" }, StringSplitOptions.RemoveEmptyEntries) : null;
+                            var odemeBilgileri = aracKurumBilgileri != null && aracKurumBilgileri.Length > 1 ? aracKurumBilgileri[1].Split(new string[] { "#OdemeNotu#" }, StringSplitOptions.RemoveEmptyEntries) : null;
 
                             frmTaxFree.adi = adi == "" ? tck : adi;
                             frmTaxFree.soyadi = (soyadi == "") ? "" : soyadi;
@@ -1876,6 +1895,8 @@ namespace selveLin.eFatura
             // relies on this.
             if (String.IsNullOrEmpty(Ayarlar.EfaturaGonderilecekFaturaXmlKlasorYolu))
             {
+                gvListe.Relations.Clear();
+                gvListe.MasterTemplate.Templates.Clear();
                 var gvTemplate = new GridViewTemplate { DataSource = Result.Item2 };
                 gvListe.MasterTemplate.Templates.Add(gvTemplate);
 
