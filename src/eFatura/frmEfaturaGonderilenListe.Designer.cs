@@ -23,6 +23,7 @@ namespace selveLin.eFatura
         RadButton btnErpDurumGuncelle;
         private ucCommonGrid ucGonderilenFatura;
         private IContainer components = null;
+        private volatile bool erpDurumGuncelleniyor = false;
         #endregion
         #region Methods
 
@@ -79,16 +80,33 @@ namespace selveLin.eFatura
 
         private void ErpDurumGuncelle()
         {
+            if (erpDurumGuncelleniyor)
+                return;
             if (MessageBox.Show("Erp'de fatura durumları güncellenecek\nemin misiniz?", "Uyarı", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
+                erpDurumGuncelleniyor = true;
                 Task.Factory.StartNew(() =>
                 {
-                    Control.CheckForIllegalCrossThreadCalls = false;
-                    ErpFaturaDurumlariniGuncelle();
-                    ucGonderilenFatura.GridiDoldur();
-                    MessageBox.Show("Erp'de fatura durumları güncelleme\nişlemi tamamlandı", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    try
+                    {
+                        Control.CheckForIllegalCrossThreadCalls = false;
+                        ErpFaturaDurumlariniGuncelle();
+                        UiIsle(() => ucGonderilenFatura.GridiDoldur());
+                        MessageBox.Show("Erp'de fatura durumları güncelleme\nişlemi tamamlandı", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }
+                    finally
+                    {
+                        erpDurumGuncelleniyor = false;
+                    }
                 });
             }
+        }
+        private void UiIsle(Action islem)
+        {
+            if (this.InvokeRequired)
+                this.Invoke(islem);
+            else
+                islem();
         }
         public void ErpDurumGuncelleButonuAktiflestirme(bool IsEnabled)
         {
@@ -117,11 +135,15 @@ namespace selveLin.eFatura
                     ErpDurumGuncelleButonuAktiflestirme(false);
                     var lblBilgilendirme = ucGonderilenFatura.Controls["lblBilgilendirme"] as RadLabel;
                     var pbBilgilendirme = ucGonderilenFatura.Controls["pbBilgilendirme"] as ProgressBar;
-                    lblBilgilendirme.Text = "İşlem başlıyor";
-                    pbBilgilendirme.Value = 0;
+                    UiIsle(() =>
+                    {
+                        lblBilgilendirme.Text = "İşlem başlıyor";
+                        pbBilgilendirme.Value = 0;
+                    });
                     try
                     {
-                        var idListesi = (ucGonderilenFatura.Controls["gvListe"] as RadGridView).Rows.Where(c => (bool)c.Cells["Secili"].Value).Select(x => (int)x.Cells["Id"].Value).ToList();
+                        List<int> idListesi = null;
+                        UiIsle(() => idListesi = (ucGonderilenFatura.Controls["gvListe"] as RadGridView).Rows.Where(c => (bool)c.Cells["Secili"].Value).Select(x => (int)x.Cells["Id"].Value).ToList());
                         List<eF_Gonderilen_Faturalar> eFaturalar = null;
                         int sayac = 0;
                         Entities lanraVoEnt = new Entities(Ayarlar.EntityConnectionString(""));
@@ -177,11 +199,17 @@ namespace selveLin.eFatura
                                 }
                             }
                             lanraVoEnt.SaveChanges();
-                            lblBilgilendirme.Text = "%" + (sayac * 100 / eFaturalar.Count).ToString();
-                            pbBilgilendirme.Value = sayac * 100 / eFaturalar.Count;
+                            UiIsle(() =>
+                            {
+                                lblBilgilendirme.Text = "%" + (sayac * 100 / eFaturalar.Count).ToString();
+                                pbBilgilendirme.Value = sayac * 100 / eFaturalar.Count;
+                            });
                         }
-                        lblBilgilendirme.Text = "%100 işlem tamamlandı";
-                        pbBilgilendirme.Value = 100;
+                        UiIsle(() =>
+                        {
+                            lblBilgilendirme.Text = "%100 işlem tamamlandı";
+                            pbBilgilendirme.Value = 100;
+                        });
                     }
                     catch (Exception ex)
                     {
