@@ -104,8 +104,10 @@ namespace selveLin.eFatura
                     Control.CheckForIllegalCrossThreadCalls = false;
                     this.ErpFaturaDurumlariniGuncelle();
                     // Reloaded afterwards so the grid shows the flags saved during the run.
-                    this.ucEfaturaGonderilenListeArsiv.GridiDoldur();
-                    MessageBox.Show("Erp'de fatura durumları güncelleme\nişlemi tamamlandı", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    this.ArayuzdeCalistir(delegate {
+                        this.ucEfaturaGonderilenListeArsiv.GridiDoldur();
+                        MessageBox.Show("Erp'de fatura durumları güncelleme\nişlemi tamamlandı", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    });
                 });
             }
         }
@@ -129,6 +131,18 @@ namespace selveLin.eFatura
             }
         }
 
+        private void ArayuzdeCalistir(MethodInvoker islem)
+        {
+            if (base.InvokeRequired)
+            {
+                base.Invoke(islem);
+            }
+            else
+            {
+                islem();
+            }
+        }
+
         public void ErpFaturaDurumlariniGuncelle()
         {
             // Acts as a re-entry guard. The button is disabled for the run and re-enabled at the
@@ -140,8 +154,10 @@ namespace selveLin.eFatura
                     this.ErpDurumGuncelleButonuAktiflestirme(false);
                     RadLabel lblBilgilendirme = this.ucEfaturaGonderilenListeArsiv.Controls["lblBilgilendirme"] as RadLabel;
                     ProgressBar pbBilgilendirme = this.ucEfaturaGonderilenListeArsiv.Controls["pbBilgilendirme"] as ProgressBar;
-                    lblBilgilendirme.Text = "İşlem başlıyor";
-                    pbBilgilendirme.Value = 0;
+                    this.ArayuzdeCalistir(delegate {
+                        lblBilgilendirme.Text = "İşlem başlıyor";
+                        pbBilgilendirme.Value = 0;
+                    });
                     try
                     {
                         int gonderilenFaturalarIndex = 0;
@@ -227,11 +243,15 @@ namespace selveLin.eFatura
                             // Multiplication comes before the integer division. For example, 1 of
                             // 3 gives 33 and 3 of 3 gives 100. Count is at least 1 inside the
                             // loop.
-                            lblBilgilendirme.Text = "%" + (gonderilenFaturalarIndex * 100 / gonderilenFaturalar.Count()).ToString();
-                            pbBilgilendirme.Value = gonderilenFaturalarIndex * 100 / gonderilenFaturalar.Count();
+                            this.ArayuzdeCalistir(delegate {
+                                lblBilgilendirme.Text = "%" + (gonderilenFaturalarIndex * 100 / gonderilenFaturalar.Count()).ToString();
+                                pbBilgilendirme.Value = gonderilenFaturalarIndex * 100 / gonderilenFaturalar.Count();
+                            });
                         }
-                        lblBilgilendirme.Text = "%100 işlem tamamlandı";
-                        pbBilgilendirme.Value = 100;
+                        this.ArayuzdeCalistir(delegate {
+                            lblBilgilendirme.Text = "%100 işlem tamamlandı";
+                            pbBilgilendirme.Value = 100;
+                        });
                     }
                     catch (Exception errx)
                     {
