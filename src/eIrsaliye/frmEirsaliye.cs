@@ -110,12 +110,11 @@ namespace selveLin.eIrsaliye
             gvListe.ValueChanging += (s, e) =>
             {
                 // ValueChanging fires before the grid commits the edit. The new value is written
-                // straight into the DataTable row with the same IrsaliyeNumarasi, the first match
-                // only.
+                // straight into the DataTable row with the same Id.
                 if (s is RadCheckBoxEditor && gvListe.MasterTemplate.CurrentColumn.FieldName == "Secili" && gvListe.MasterTemplate.CurrentRow.Index != -1)
                 {
                     var ds = (gvListe.MasterTemplate.DataSource as DataTable).AsEnumerable();
-                    ds.Where(c => c.Field<string>("IrsaliyeNumarasi") == (string)gvListe.MasterTemplate.CurrentRow.Cells["IrsaliyeNumarasi"].Value).FirstOrDefault()["Secili"] = (bool)e.NewValue;
+                    ds.Where(c => c.Field<int>("Id") == (int)gvListe.MasterTemplate.CurrentRow.Cells["Id"].Value).FirstOrDefault()["Secili"] = (bool)e.NewValue;
                     // Passes the new value because the cell still holds the old one at this point.
                     SetCheckBoxCheckedState((bool)e.NewValue);
                 }
@@ -226,7 +225,7 @@ namespace selveLin.eIrsaliye
             gvListe.KeyDown += (s, e) =>
               {
                   // Space toggles Secili by Id and does not re-evaluate the select-all box.
-                  if (e.KeyCode == Keys.Space && gvListe.CurrentRow.Index != -1)
+                  if (e.KeyCode == Keys.Space && gvListe.CurrentRow.Index != -1 && !(gvListe.CurrentRow.Parent is GridViewDataRowInfo))
                   {
                       var ds = (gvListe.DataSource as DataTable).AsEnumerable();
                       DataRow dr = ds.Where(c => c.Field<int>("Id") == (int)gvListe.CurrentRow.Cells["Id"].Value).FirstOrDefault();
@@ -557,7 +556,7 @@ namespace selveLin.eIrsaliye
                     catch (Exception ex)
                     {
                         frmMessage.Dispose();
-                        if (belgeIslemleri.exception != null)
+                        if (belgeIslemleri != null && belgeIslemleri.exception != null)
                             ex = belgeIslemleri.exception;
                         Logger.WriteLineError(true, "IrsaliyeNumarası : " + kayit.Cells["IrsaliyeNumarasi"].Value.ToString(), ex);
                     }
@@ -664,6 +663,8 @@ namespace selveLin.eIrsaliye
 
             // Master and detail tables are related on IrsaliyeNumarasi, so each note shows the
             // detail lines with the same number.
+            gvListe.Relations.Clear();
+            gvListe.MasterTemplate.Templates.Clear();
             gvListe.MasterTemplate.Templates.Add(child);
 
             GridViewRelation relation = new GridViewRelation(gvListe.MasterTemplate);
