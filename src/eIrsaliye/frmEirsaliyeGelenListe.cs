@@ -193,7 +193,7 @@ namespace selveLin.eIrsaliye
             RadGridView gvListe = ucEirsaliyeGelenListe.Controls["gvListe"] as RadGridView;
             if (e.CellElement.ColumnInfo is GridViewImageColumn)
             {
-                if(e.CellElement.Image == null)
+                if(e.CellElement.Image == null || e.CellElement.Image == readMail || e.CellElement.Image == newMail)
                 {
                     // Only the Photo column's data rows get an icon; negative row indexes are not
                     // data rows. OkunduMu must hold a non-null bool.
