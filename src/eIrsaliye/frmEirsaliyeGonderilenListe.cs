@@ -55,15 +55,15 @@ namespace selveLin.eIrsaliye
         }
         void ErpDurumGuncelle()
         {
-            // Runs only after confirmation. The update, the grid refill and the closing message
-            // all run on a task rather than the UI thread.
+            // Runs only after confirmation. The update and the closing message run on a task;
+            // control changes and the grid refill are passed to the UI thread.
             if (System.Windows.Forms.MessageBox.Show("Erp'de irsaliye durumları güncellenecek\nemin misiniz?", "Uyarı", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 Task.Factory.StartNew(() =>
                       {
                           System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
                           ErpIrsaliyeDurumlariniGuncelle();
-                          ucGonderilenIrsaliye.GridiDoldur();
+                          Invoke(new Action(() => ucGonderilenIrsaliye.GridiDoldur()));
 
                           MessageBox.Show("Erp'de irsaliye durumları güncelleme\nişlemi tamamlandı"
                           , Resource.Get("Info")
@@ -79,17 +79,15 @@ namespace selveLin.eIrsaliye
             {
                 try
                 {
-                    var ucCommonGrid = new ucCommonGrid();
-                    ucCommonGrid.KayitlariGuncelleButonuAktiflestirme(false);
+                    Invoke(new Action(() => btnErpDurumGuncelle.Enabled = false));
                     Telerik.WinControls.UI.RadLabel lblBilgilendirme = ucGonderilenIrsaliye.Controls["lblBilgilendirme"] as Telerik.WinControls.UI.RadLabel;
                     System.Windows.Forms.ProgressBar pbBilgilendirme = ucGonderilenIrsaliye.Controls["pbBilgilendirme"] as System.Windows.Forms.ProgressBar;
-                    lblBilgilendirme.Text = "İşlem başlıyor";
-                    pbBilgilendirme.Value = 0;
+                    Invoke(new Action(() => { lblBilgilendirme.Text = "İşlem başlıyor"; pbBilgilendirme.Value = 0; }));
                     try
                     {
                         var grid = (ucGonderilenIrsaliye.Controls["gvListe"] as RadGridView);
                         var secilenler = grid.Rows.Where(c => (bool)c.Cells["Secili"].Value);
-                        var idListesi = secilenler.Select(x => (int)x.Cells["Id"].Value).ToList();
+                        var idListesi = (List<int>)Invoke(new Func<List<int>>(() => secilenler.Select(x => (int)x.Cells["Id"].Value).ToList()));
                         int sira = 0;
                         Entities lanraVoEnt = new Entities(Ayarlar.EntityConnectionString());
 
@@ -159,19 +157,17 @@ namespace selveLin.eIrsaliye
                             // Integer percentage of records done. With 3 records it reads 33, 66,
                             // then 100. The list holds at least one item inside the loop, so the
                             // division never meets zero.
-                            lblBilgilendirme.Text = "%" + (sira * 100 / list.Count()).ToString();
-                            pbBilgilendirme.Value = (sira * 100 / list.Count());
+                            Invoke(new Action(() => { lblBilgilendirme.Text = "%" + (sira * 100 / list.Count()).ToString(); pbBilgilendirme.Value = (sira * 100 / list.Count()); }));
                         }
 
-                        lblBilgilendirme.Text = "%100 işlem tamamlandı";
-                        pbBilgilendirme.Value = 100;
+                        Invoke(new Action(() => { lblBilgilendirme.Text = "%100 işlem tamamlandı"; pbBilgilendirme.Value = 100; }));
                     }
                     catch (Exception ex)
                     {
                         Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex, false);
                     }
                     // Reached even when the inner block threw, because that catch only logs.
-                    ucCommonGrid.KayitlariGuncelleButonuAktiflestirme(true);
+                    Invoke(new Action(() => btnErpDurumGuncelle.Enabled = true));
                 }
                 catch (Exception ex)
                 {
