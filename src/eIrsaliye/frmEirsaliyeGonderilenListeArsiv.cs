@@ -69,14 +69,20 @@ namespace selveLin.eIrsaliye
             {
                 Task.Factory.StartNew(() =>
                     {
-                        // This lets the worker task below update the grid, label and progress bar
-                        // directly from its own thread.
-                        CheckForIllegalCrossThreadCalls = false;
+                        // The grid, label and progress bar are updated on the UI thread.
                         ErpIrsaliyeDurumlariniGuncelle();
-                        ucGonderilenIrsaliyeArsiv.GridiDoldur();
+                        UiThreadCalistir(() => ucGonderilenIrsaliyeArsiv.GridiDoldur());
                         MessageBox.Show("Erp'de irsaliye durumları güncelleme\nişlemi tamamlandı", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     });
             }
+        }
+
+        private void UiThreadCalistir(Action islem)
+        {
+            if (this.InvokeRequired)
+                this.Invoke(islem);
+            else
+                islem();
         }
 
         public void ErpDurumGuncelleButonuAktiflestirme(bool IsEnabled)
@@ -112,14 +118,18 @@ namespace selveLin.eIrsaliye
 
                     var lblBilgilendirme = ucGonderilenIrsaliyeArsiv.Controls["lblBilgilendirme"] as RadLabel;
                     var pbBilgilendirme = ucGonderilenIrsaliyeArsiv.Controls["pbBilgilendirme"] as ProgressBar;
-                    lblBilgilendirme.Text = "İşlem başlıyor";
-                    pbBilgilendirme.Value = 0;
+                    UiThreadCalistir(() =>
+                    {
+                        lblBilgilendirme.Text = "İşlem başlıyor";
+                        pbBilgilendirme.Value = 0;
+                    });
 
                     try
                     {
                         // Only rows with Secili ticked are taken. With none ticked, the else
                         // branch falls back to an automatic selection.
-                        var idListesi = (ucGonderilenIrsaliyeArsiv.Controls["gvListe"] as RadGridView).Rows.Where(c=> (bool)c.Cells["Secili"].Value == true).Select(x => (int)x.Cells["Id"].Value).ToList();
+                        List<int> idListesi = null;
+                        UiThreadCalistir(() => idListesi = (ucGonderilenIrsaliyeArsiv.Controls["gvListe"] as RadGridView).Rows.Where(c=> (bool)c.Cells["Secili"].Value == true).Select(x => (int)x.Cells["Id"].Value).ToList());
 
                         int sayac = 0;
                         Entities lanraVoEnt = new Entities(Ayarlar.EntityConnectionString(""));
@@ -192,12 +202,19 @@ namespace selveLin.eIrsaliye
 
                                 // Integer percent of items done: 3 of 8 gives 37. The loop body
                                 // only runs on a non-empty list, so the count is never zero here.
-                                lblBilgilendirme.Text = "%" + (sayac * 100 / eIrsaliyeListesi.Count()).ToString();
-                                pbBilgilendirme.Value = (sayac * 100 / eIrsaliyeListesi.Count());
+                                var yuzde = (sayac * 100 / eIrsaliyeListesi.Count());
+                                UiThreadCalistir(() =>
+                                {
+                                    lblBilgilendirme.Text = "%" + yuzde.ToString();
+                                    pbBilgilendirme.Value = yuzde;
+                                });
                         }
 
-                        lblBilgilendirme.Text = "%100 işlem tamamlandı";
-                        pbBilgilendirme.Value = 100;
+                        UiThreadCalistir(() =>
+                        {
+                            lblBilgilendirme.Text = "%100 işlem tamamlandı";
+                            pbBilgilendirme.Value = 100;
+                        });
                     }
                     catch (Exception ex)
                     {
