@@ -171,11 +171,21 @@ namespace selveLin.eMM
                 // record has been processed.
                 Task.Factory.StartNew(() =>
                 {
-                    Control.CheckForIllegalCrossThreadCalls = false;
                     ErpFaturaDurumlariniGuncelle();
-                    ucGonderilenFatura.GridiDoldur();
+                    ArayuzdeCalistir(() => ucGonderilenFatura.GridiDoldur());
                     MessageBox.Show("Erp'de fatura durumları güncelleme\nişlemi tamamlandı", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 });
+            }
+        }
+        private void ArayuzdeCalistir(MethodInvoker islem)
+        {
+            if (InvokeRequired)
+            {
+                Invoke(islem);
+            }
+            else
+            {
+                islem();
             }
         }
         #endregion
@@ -211,8 +221,11 @@ namespace selveLin.eMM
                     ErpDurumGuncelleButonuAktiflestirme(false);
                     var lblBilgilendirme = ucGonderilenFatura.Controls["lblBilgilendirme"] as RadLabel;
                     var progressBar = ucGonderilenFatura.Controls["pbBilgilendirme"] as ProgressBar;
-                    lblBilgilendirme.Text = "İşlem başlıyor";
-                    progressBar.Value = 0;
+                    ArayuzdeCalistir(() =>
+                    {
+                        lblBilgilendirme.Text = "İşlem başlıyor";
+                        progressBar.Value = 0;
+                    });
                     try
                     {
                         var gvListe = ucGonderilenFatura.Controls["gvListe"] as RadGridView;
@@ -222,7 +235,8 @@ namespace selveLin.eMM
                         Entities lanraVoEnt = new Entities(Classes.Ayarlar.EntityConnectionString());
                         // Rows ticked in the grid's Secili column decide the records. With none
                         // ticked, the else branch picks the records automatically.
-                        var idListesi = gvListe.Rows.Where(c => (bool)c.Cells["Secili"].Value).Select(x => (int)x.Cells["Id"].Value).ToList();
+                        List<int> idListesi = null;
+                        ArayuzdeCalistir(() => { idListesi = gvListe.Rows.Where(c => (bool)c.Cells["Secili"].Value).Select(x => (int)x.Cells["Id"].Value).ToList(); });
                         List<eF_Gonderilen_Faturalar> gonFaturalar = null;
                         if (idListesi != null && idListesi.Count() > 0)
                         {
@@ -292,11 +306,17 @@ namespace selveLin.eMM
                             lanraVoEnt.SaveChanges();
                             // Integer percentage, e.g. record 3 of 8 gives 300 / 8 = 37. The count
                             // is at least 1 here because the loop is running.
-                            lblBilgilendirme.Text = "%" + (i * 100 / gonFaturalar.Count).ToString();
-                            progressBar.Value = (i * 100 / gonFaturalar.Count);
+                            ArayuzdeCalistir(() =>
+                            {
+                                lblBilgilendirme.Text = "%" + (i * 100 / gonFaturalar.Count).ToString();
+                                progressBar.Value = (i * 100 / gonFaturalar.Count);
+                            });
                         }
-                        lblBilgilendirme.Text = "%100 işlem tamamlandı";
-                        progressBar.Value = 100;
+                        ArayuzdeCalistir(() =>
+                        {
+                            lblBilgilendirme.Text = "%100 işlem tamamlandı";
+                            progressBar.Value = 100;
+                        });
                     }
                     catch (Exception ex)
                     {
