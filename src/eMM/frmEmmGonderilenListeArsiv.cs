@@ -106,7 +106,7 @@ namespace selveLin.eMM
                 {
                     System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
                     ErpFaturaDurumlariniGuncelle();
-                    ucGonderilenFaturaArsiv.GridiDoldur();
+                    this.Invoke((MethodInvoker)(() => ucGonderilenFaturaArsiv.GridiDoldur()));
                     MessageBox.Show("Erp'de fatura durumları güncelleme\nişlemi tamamlandı", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }));
             }
@@ -132,15 +132,18 @@ namespace selveLin.eMM
         {
             // The Enabled state doubles as a busy flag: it is cleared at the start and restored at
             // the end, so a second run is skipped while one is in progress.
-            if (btnErpDurumGuncelle.Enabled)
+            if ((bool)this.Invoke((Func<bool>)(() => btnErpDurumGuncelle.Enabled)))
             {
                 try
                 {
                     ErpDurumGuncelleButonuAktiflestirme(false);
                     RadLabel lblBilgilendirme = ucGonderilenFaturaArsiv.Controls["lblBilgilendirme"] as RadLabel;
                     ProgressBar pbBilgilendirme = ucGonderilenFaturaArsiv.Controls["pbBilgilendirme"] as ProgressBar;
-                    lblBilgilendirme.Text = "İşlem başlıyor";
-                    pbBilgilendirme.Value = 0;
+                    this.Invoke((MethodInvoker)(() =>
+                    {
+                        lblBilgilendirme.Text = "İşlem başlıyor";
+                        pbBilgilendirme.Value = 0;
+                    }));
                     try
                     {
                         int sira = 0;
@@ -150,7 +153,7 @@ namespace selveLin.eMM
 
                         // Only rows with the Secili cell checked are processed. If none are
                         // checked, the query below picks the records instead.
-                        var idListesi = (from c in (ucGonderilenFaturaArsiv.Controls["gvListe"] as RadGridView).Rows where (bool)c.Cells["Secili"].Value select (int)c.Cells["Id"].Value).ToList();
+                        var idListesi = (List<int>)this.Invoke((Func<List<int>>)(() => (from c in (ucGonderilenFaturaArsiv.Controls["gvListe"] as RadGridView).Rows where (bool)c.Cells["Secili"].Value select (int)c.Cells["Id"].Value).ToList()));
 
                         List<eF_Gonderilen_Faturalar> ParaSebepListesi = null;
                         if (idListesi != null && idListesi.Count() > 0)
@@ -225,12 +228,18 @@ namespace selveLin.eMM
                             lanraVoEnt.SaveChanges();
                             // Integer percentage. For example, record 3 of 7 gives 300 / 7 = 42.
                             // Count is at least 1 whenever the loop body runs.
-                            lblBilgilendirme.Text = "%" + ((sira * 100) / ParaSebepListesi.Count);
-                            pbBilgilendirme.Value = ((sira * 100) / ParaSebepListesi.Count);
+                            this.Invoke((MethodInvoker)(() =>
+                            {
+                                lblBilgilendirme.Text = "%" + ((sira * 100) / ParaSebepListesi.Count);
+                                pbBilgilendirme.Value = ((sira * 100) / ParaSebepListesi.Count);
+                            }));
                         }
 
-                        lblBilgilendirme.Text = "%100 işlem tamamlandı";
-                        pbBilgilendirme.Value = 100;
+                        this.Invoke((MethodInvoker)(() =>
+                        {
+                            lblBilgilendirme.Text = "%100 işlem tamamlandı";
+                            pbBilgilendirme.Value = 100;
+                        }));
 
                     }
                     catch (Exception ex)
