@@ -189,7 +189,7 @@ namespace selveLin.eSMM
                 {
                     Control.CheckForIllegalCrossThreadCalls = false;
                     ErpFaturaDurumlariniGuncelle();
-                    ucGonderilenFatura.GridiDoldur();
+                    ArayuzdeCalistir(() => ucGonderilenFatura.GridiDoldur());
                     MessageBox.Show("Erp'de fatura durumları güncelleme\nişlemi tamamlandı", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 });
             }
@@ -212,6 +212,14 @@ namespace selveLin.eSMM
             }
         }
 
+        private void ArayuzdeCalistir(Action islem)
+        {
+            if (InvokeRequired)
+                Invoke(islem);
+            else
+                islem();
+        }
+
         public void ErpFaturaDurumlariniGuncelle()
         {
             // The disabled button marks a run in progress, so a second call during a run does
@@ -225,15 +233,18 @@ namespace selveLin.eSMM
                     ErpDurumGuncelleButonuAktiflestirme(false);
                     RadLabel lblBilgilendirme = ucGonderilenFatura.Controls["lblBilgilendirme"] as RadLabel;
                     ProgressBar pbBilgilendirme = (ucGonderilenFatura.Controls["pbBilgilendirme"] as ProgressBar);
-                    lblBilgilendirme.Text = "İşlem başlıyor";
-                    pbBilgilendirme.Value = 0;
+                    ArayuzdeCalistir(() =>
+                    {
+                        lblBilgilendirme.Text = "İşlem başlıyor";
+                        pbBilgilendirme.Value = 0;
+                    });
                     try
                     {
                         List<int> idListesi = new List<int>();
                         // Only rows whose Secili cell is true are taken. Secili must hold a bool
                         // and Id an int, or the cast throws and the whole run ends in the catch
                         // below with nothing updated.
-                        idListesi = (ucGonderilenFatura.Controls["gvListe"] as RadGridView).Rows.Where(c => (bool)c.Cells["Secili"].Value).Select(x => (int)x.Cells["Id"].Value).ToList();
+                        ArayuzdeCalistir(() => idListesi = (ucGonderilenFatura.Controls["gvListe"] as RadGridView).Rows.Where(c => (bool)c.Cells["Secili"].Value).Select(x => (int)x.Cells["Id"].Value).ToList());
                         int sayi = 0;
                         Entities lanraVoEnt = new Entities(Ayarlar.EntityConnectionString(""));
                         List<eF_Gonderilen_Faturalar> faturalar = null;
@@ -302,11 +313,17 @@ namespace selveLin.eSMM
                             // Integer percentage of receipts done so far; for example, 3 of 8
                             // gives 300 / 8 = 37. The divisor is never zero here because the loop
                             // body only runs when the list has items.
-                            lblBilgilendirme.Text = "%" + (sayi * 100 / faturalar.Count).ToString();
-                            pbBilgilendirme.Value = (sayi * 100) / faturalar.Count;
+                            ArayuzdeCalistir(() =>
+                            {
+                                lblBilgilendirme.Text = "%" + (sayi * 100 / faturalar.Count).ToString();
+                                pbBilgilendirme.Value = (sayi * 100) / faturalar.Count;
+                            });
                         }
-                        lblBilgilendirme.Text = "%100 işlem tamamlandı";
-                        pbBilgilendirme.Value = 100;
+                        ArayuzdeCalistir(() =>
+                        {
+                            lblBilgilendirme.Text = "%100 işlem tamamlandı";
+                            pbBilgilendirme.Value = 100;
+                        });
                     }
                     catch (Exception ex)
                     {
