@@ -104,7 +104,7 @@ namespace selveLin.eSMM
                 {
                     CheckForIllegalCrossThreadCalls = false;
                     ErpFaturaDurumlariniGuncelle();
-                    ucGonderilenFaturaArsiv.GridiDoldur();
+                    Invoke(new MethodInvoker(() => { ucGonderilenFaturaArsiv.GridiDoldur(); }));
                     MessageBox.Show("Erp'de fatura durumları güncelleme\nişlemi tamamlandı", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 });
             }
@@ -140,15 +140,18 @@ namespace selveLin.eSMM
         {
             // The button is disabled for the whole run and re-enabled at the end, even after a
             // failure, so a second click while a run is going does nothing.
-            if (btnErpDurumGuncelle.Enabled == true)
+            if ((bool)Invoke(new Func<bool>(() => btnErpDurumGuncelle.Enabled)))
             {
                 try
                 {
                     ErpDurumGuncelleButonuAktiflestirme(false);
                     RadLabel lblBilgilendirme = ucGonderilenFaturaArsiv.Controls["lblBilgilendirme"] as RadLabel;
                     ProgressBar pbBilgilendirme = ucGonderilenFaturaArsiv.Controls["pbBilgilendirme"] as ProgressBar;
-                    lblBilgilendirme.Text = "İşlem başlıyor";
-                    pbBilgilendirme.Value = 0;
+                    Invoke(new MethodInvoker(() =>
+                    {
+                        lblBilgilendirme.Text = "İşlem başlıyor";
+                        pbBilgilendirme.Value = 0;
+                    }));
                     try
                     {
                         int sira = 0;
@@ -157,7 +160,7 @@ namespace selveLin.eSMM
                         Entities lanraVoEnt = new Entities(Ayarlar.EntityConnectionString("", false));
                         // Ticked rows take priority. With none ticked, the fallback query below
                         // picks the records instead.
-                        List<int> idListesi = (ucGonderilenFaturaArsiv.Controls["gvListe"] as RadGridView).Rows.Where(c => (bool)c.Cells["Secili"].Value).Select(x => (int)x.Cells["Id"].Value).ToList();
+                        List<int> idListesi = (List<int>)Invoke(new Func<List<int>>(() => (ucGonderilenFaturaArsiv.Controls["gvListe"] as RadGridView).Rows.Where(c => (bool)c.Cells["Secili"].Value).Select(x => (int)x.Cells["Id"].Value).ToList()));
                         List<eF_Gonderilen_Faturalar> belgeler = null;
                         if (idListesi != null && idListesi.Count() > 0)
                         {
@@ -217,12 +220,18 @@ namespace selveLin.eSMM
                             // goes on.
                             lanraVoEnt.SaveChanges();
                             // Integer percent: with 3 records, progress shows 33, 66, then 100.
-                            lblBilgilendirme.Text = "%" + ((sira * 100) / belgeler.Count).ToString();
-                            pbBilgilendirme.Value = (sira * 100) / belgeler.Count;
+                            Invoke(new MethodInvoker(() =>
+                            {
+                                lblBilgilendirme.Text = "%" + ((sira * 100) / belgeler.Count).ToString();
+                                pbBilgilendirme.Value = (sira * 100) / belgeler.Count;
+                            }));
                         }
 
-                        lblBilgilendirme.Text = "%100 işlem tamamlandı";
-                        pbBilgilendirme.Value = 100;
+                        Invoke(new MethodInvoker(() =>
+                        {
+                            lblBilgilendirme.Text = "%100 işlem tamamlandı";
+                            pbBilgilendirme.Value = 100;
+                        }));
                     }
                     catch (Exception ex)
                     {
