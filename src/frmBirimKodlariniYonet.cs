@@ -153,8 +153,8 @@ namespace selveLin
         private void gvBirimKodlari_CommandCellClick(object sender, Telerik.WinControls.UI.GridViewCellEventArgs e)
         {
             // Cells[0] is the hidden Id column because the projection in PopulateGridView lists Id
-            // first. The row comes from the grid's selection, not from e.
-            var BirimKodId = Convert.ToInt32(gvBirimKodlari.SelectedRows[0].Cells[0].Value);
+            // first. The row is the one whose command cell was clicked, taken from e.
+            var BirimKodId = Convert.ToInt32(e.Row.Cells[0].Value);
 
             GridCommandCellElement element = (GridCommandCellElement)sender;
             if (element.ColumnInfo.Name == "EditColumn")
@@ -166,7 +166,7 @@ namespace selveLin
             }
             else if (element.ColumnInfo.Name == "DeleteColumn")
             {
-                if (MessageBox.Show(gvBirimKodlari.SelectedRows[0].Cells["Birim_Adi"].Value + " birim'i silinecek, emin misiniz?", Classes.Resource.Get("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                if (MessageBox.Show(e.Row.Cells["Birim_Adi"].Value + " birim'i silinecek, emin misiniz?", Classes.Resource.Get("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     var birimKod = eFinansEnt.eF_Firma_Birim_Kodlari.FirstOrDefault(x => x.Id == BirimKodId);
                     // A unit already gone from the database is skipped, but the grid is still
@@ -180,6 +180,7 @@ namespace selveLin
                         }
                         catch (Exception ex)
                         {
+                            eFinansEnt.eF_Firma_Birim_Kodlari.Attach(birimKod);
                             Classes.Logger.WriteLineError(true, Classes.Resource.Get("HaveAnError"), ex, false);
                         }
                     }
