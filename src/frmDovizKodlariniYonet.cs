@@ -109,12 +109,13 @@ namespace selveLin {
             // The grid is then reloaded so the dialog's changes appear.
             frm.Dispose();
             PopulateGridView();
+            ArrangeColumnWidth();
         }
 
         private void gvDovizKodlari_CommandCellClick(object s, GridViewCellEventArgs e) {
             // The Id is read by position: Cells[0] is the hidden "Id" column only because Id is
             // the first member of the projection in PopulateGridView.
-            var dovizKodId = Convert.ToInt32(gvDovizKodlari.SelectedRows[0].Cells[0].Value);
+            var dovizKodId = Convert.ToInt32(e.Row.Cells[0].Value);
             var btn = (GridCommandCellElement)s;
             if (btn.ColumnInfo.Name == "EditColumn") {
                 frmDovizKodu frm = new frmDovizKodu(dovizKodId);
@@ -122,7 +123,7 @@ namespace selveLin {
                 frm.Dispose();
                 PopulateGridView();
             } else if (btn.ColumnInfo.Name == "DeleteColumn") {
-                if (MessageBox.Show(gvDovizKodlari.SelectedRows[0].Cells["Doviz_Adi"].Value + " birim'i silinecek, emin misiniz?", Classes.Resource.Get("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
+                if (MessageBox.Show(e.Row.Cells["Doviz_Adi"].Value + " birim'i silinecek, emin misiniz?", Classes.Resource.Get("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
                     // The record is fetched again by Id. If it is already gone, nothing is removed
                     // and the grid is simply reloaded.
                     var dovizKoduSil = eFinansEnt.ef_Firma_Doviz_Kodlari.FirstOrDefault(x => x.Id == dovizKodId);
@@ -131,8 +132,9 @@ namespace selveLin {
                             eFinansEnt.ef_Firma_Doviz_Kodlari.Remove(dovizKoduSil);
                             eFinansEnt.SaveChanges();
                         } catch (Exception ex) {
-                            // A failed delete is logged and not rethrown, and the grid is still
-                            // reloaded.
+                            // A failed delete is undone in the context, logged and not rethrown,
+                            // and the grid is still reloaded.
+                            eFinansEnt.ef_Firma_Doviz_Kodlari.Attach(dovizKoduSil);
                             Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex, false);
                         }
                     }
