@@ -30,6 +30,8 @@ namespace selveLin
             // Must run before SetLanguage, which reads dovizKodu.Doviz_Adi in edit mode. dovizKodu
             // stays null when no row has this Id, and the save path treats null as a new record.
             dovizKodu = eFinansEnt.ef_Firma_Doviz_Kodlari.Where(x => x.Id == this.DovizKodId).FirstOrDefault();
+            if (dovizKodu == null)
+                this.DovizKodId = 0;
 
 
             if (this.DovizKodId > 0)
