@@ -229,7 +229,7 @@ namespace selveLin
         {
             // Checked rows are gathered into a list first, because removing from Rows while
             // enumerating it would break the enumeration.
-            var row = gvMasraf.Rows.Where(x => (bool)x.Cells["Secili"].Value).ToList();
+            var row = gvMasraf.Rows.Where(x => Convert.ToBoolean(x.Cells["Secili"].Value)).ToList();
             if (row == null || row.Count == 0)
             {
                 MessageBox.Show("Seçili Masraf satırı bulunamadı!", "Uyarı", MessageBoxButtons.OK, MessageBoxIcon.Warning);
