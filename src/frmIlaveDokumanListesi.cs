@@ -209,9 +209,9 @@ namespace selveLin
                     // Skip and FirstOrDefault give null for a missing field instead of throwing
                     // when an entry has fewer than four fields.
                     dataRow["BelgeNo"] = columnData.FirstOrDefault();
-                    dataRow["BelgeTarihi"] = columnData.Skip(1).FirstOrDefault();
-                    dataRow["BelgeTipi"] = columnData.Skip(2).FirstOrDefault();
-                    dataRow["BelgeYolu"] = columnData.Skip(3).FirstOrDefault();
+                    dataRow["BelgeTarihi"] = (object)columnData.Skip(1).FirstOrDefault() ?? DBNull.Value;
+                    dataRow["BelgeTipi"] = (object)columnData.Skip(2).FirstOrDefault() ?? DBNull.Value;
+                    dataRow["BelgeYolu"] = (object)columnData.Skip(3).FirstOrDefault() ?? DBNull.Value;
                     dt.Rows.Add(dataRow);
                     id++;
                 }
