@@ -140,7 +140,7 @@ namespace selveLin
 
 		private void gvUlkeKodlari_CommandCellClick(object s, GridViewCellEventArgs e)
 		{
-			int ulkeKodId = Convert.ToInt32(this.gvUlkeKodlari.SelectedRows[0].Cells[0].Value);
+			int ulkeKodId = Convert.ToInt32(e.Row.Cells[0].Value);
 
 			GridCommandCellElement cell = (GridCommandCellElement)s;
 			if (cell.ColumnInfo.Name == "EditColumn")
@@ -153,7 +153,7 @@ namespace selveLin
 			}
 			else if(cell.ColumnInfo.Name == "DeleteColumn")
 			{
-				if (MessageBox.Show(this.gvUlkeKodlari.SelectedRows[0].Cells["Ulke_Adi"].Value + " ülkesi silinecek, emin misiniz?", Classes.Resource.Get("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+				if (MessageBox.Show(e.Row.Cells["Ulke_Adi"].Value + " ülkesi silinecek, emin misiniz?", Classes.Resource.Get("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
 					selveLin.Tools.eF_Firma_Ulke_Kodlari ulkeKod = lanraVoEnt.eF_Firma_Ulke_Kodlari.FirstOrDefault(x => x.Id == ulkeKodId);
 					if (ulkeKod != null)
@@ -167,6 +167,7 @@ namespace selveLin
                         catch (Exception ex)
                         {
 							Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex, false);
+							lanraVoEnt.Entry(ulkeKod).State = System.Data.Entity.EntityState.Unchanged;
 						}
 					}
 
