@@ -80,9 +80,9 @@ namespace selveLin
             };
             gvUrunDizaynlari.CommandCellClick += delegate (object s, GridViewCellEventArgs e)
             {
-                // The id comes from the first selected row, not from the clicked cell's row.
+                // The id comes from the clicked cell's row.
                 // Cells[0] is the hidden Id column because the projected table puts Id first.
-                var urunDizaynId = Convert.ToInt32(this.gvUrunDizaynlari.SelectedRows[0].Cells[0].Value);
+                var urunDizaynId = Convert.ToInt32(e.Row.Cells[0].Value);
                 GridCommandCellElement gridCommandCellElement = (GridCommandCellElement)s;
                 if (gridCommandCellElement.ColumnInfo.Name == "EditColumn")
                 {
@@ -112,7 +112,7 @@ namespace selveLin
                         MessageBox.Show("Yönetici rolüne sahip değilsiniz!", "Uyarı", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         return;
                     }
-                    if (MessageBox.Show(this.gvUrunDizaynlari.SelectedRows[0].Cells["UrunDizaynDosyaAdi"].Value + " dizaynı silinecek, emin misiniz?", Resource.Get("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    if (MessageBox.Show(e.Row.Cells["UrunDizaynDosyaAdi"].Value + " dizaynı silinecek, emin misiniz?", Resource.Get("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         // The entity is looked up again by id. If it no longer exists, nothing is
                         // removed, but the grid is still refreshed.
@@ -126,9 +126,10 @@ namespace selveLin
                             }
                             catch (Exception error)
                             {
-                                // A failed delete is only logged, and the grid is refreshed
-                                // anyway.
+                                // A failed delete is logged and its pending removal is undone,
+                                // and the grid is refreshed anyway.
                                 Logger.WriteLineError(true, Resource.Get("HaveAnError"), error, false);
+                                lanraVoEnt.Entry(urunDizayn).State = System.Data.Entity.EntityState.Unchanged;
                             }
                         }
                         PopulateGridView();
