@@ -30,6 +30,8 @@ namespace selveLin
             // before AyarlariGetir and SayfaDiliniAyarla, which read it.
             this.urunSeriId = urunSeriId;
             urunSeri = lanraVoEnt.eF_Urun_Serileri.FirstOrDefault(x => x.Id == urunSeriId);
+            if (urunSeri == null)
+                this.urunSeriId = urunSeriId = 0;
 
             // formLoad is still false here, so selecting the saved product does not fire
             // GridleriAyarla through SelectedIndexChanged. AyarlariGetir builds the grids itself
@@ -327,8 +329,12 @@ namespace selveLin
             else
             {
                 // After a failed insert, the next attempt must start from a fresh entity. The
-                // failed attempt may have filled fields on an object that was never added to the
-                // context.
+                // failed attempt may have filled fields on an object, or added it to the context,
+                // so an added one is detached here.
+                if (urunSeri != null && lanraVoEnt.Entry(urunSeri).State == EntityState.Added)
+                {
+                    lanraVoEnt.Entry(urunSeri).State = EntityState.Detached;
+                }
                 urunSeri = null;
             }
         }
