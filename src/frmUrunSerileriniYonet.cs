@@ -142,9 +142,10 @@ namespace selveLin
                             }
                             catch (Exception ex)
                             {
-                                // A failed delete is only logged. The grid reloads afterwards
-                                // either way.
+                                // A failed delete is logged and undone in the context. The grid
+                                // reloads afterwards either way.
                                 Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex);
+                                this.lanraVoEnt.Entry(urunSeri).State = System.Data.Entity.EntityState.Unchanged;
                             }
                         }
 
