@@ -41,6 +41,29 @@ namespace selveLin.Tests
         }
 
         [Fact]
+        public void AStoredConnectionWhoseDatabaseIsNoLongerOnTheServerStillOpensConnected()
+        {
+            var baglanti = Baglanti(0, ("Veritabani_Adi", "KaldirilanDB"));
+            int pencere = 0;
+            var cevaplayici = Ortam.Cevaplayici(f => { pencere++; return DialogResult.OK; });
+            try
+            {
+                using (var form = new frmUrunErpBaglanti(baglanti.Id, (int)YoneticiTipleri.Yonetici))
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    // The server's databases are listed with none of them chosen, and no error window comes up.
+                    Assert.True(Ortam.Alan<RadRadioButton>(form, "rbSqlServerAuth").IsChecked);
+                    Assert.Equal(0, pencere);
+                }
+            }
+            finally
+            {
+                cevaplayici.Stop();
+            }
+        }
+
+        [Fact]
         public void TheAutomaticSendingModeListsHoldTheirModesAndShowTheStoredOne()
         {
             var baglanti = Baglanti(0, ("Faturalari_Otomatik_Gonderme_Aktif_Mi", "True"), ("Otomatik_Gonderme_Sekli", "Zamanlanmis"), ("Otomatik_Gonderme_Timer_In_Seconds", "600"));
