@@ -339,7 +339,7 @@ namespace selveLin.eFatura
         private void gvDocumentList_CellFormatting(object sender, CellFormattingEventArgs e)
         {
             RadGridView gvListe = ucEfaturaGelenListe.Controls["gvListe"] as RadGridView;
-            if (e.CellElement.ColumnInfo is GridViewImageColumn && e.CellElement.Image == null)
+            if (e.CellElement.ColumnInfo is GridViewImageColumn && (e.CellElement.Image == null || e.CellElement.Image == readMail || e.CellElement.Image == newMail))
             {
                 // Only the Photo column's data rows get the read/unread icon.
                 if ((e.CellElement.ColumnInfo as GridViewImageColumn).FieldName == "Photo" && e.RowIndex > -1)
