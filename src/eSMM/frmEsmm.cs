@@ -105,15 +105,14 @@ namespace selveLin.eSMM
             // to every control in the process, not just this form.
             this.Load += (s, e) => { Task.Factory.StartNew(() => { CheckForIllegalCrossThreadCalls = false; GenelMethodlar.KontorMbBilgisiGetir(btnEsmmKalanKontor, this); }); };
             btnEsmmKalanKontor.Click += (s, e) => { GenelMethodlar.KontorMbBilgisiGetir(btnEsmmKalanKontor, this); };
-            // A checkbox edit is written straight to the DataTable row with the same
-            // FaturaNumarasi, using the first match. The header checkbox is then brought into
-            // line.
+            // A checkbox edit is written straight to the DataTable row with the same Id. The
+            // header checkbox is then brought into line.
             gvListe.ValueChanging += (s, e) =>
             {
                 if ((s is RadCheckBoxEditor) && gvListe.MasterTemplate.CurrentColumn.FieldName == "Secili" && gvListe.MasterTemplate.CurrentRow.Index != -1)
                 {
                     var rowCopy = (gvListe.MasterTemplate.DataSource as DataTable).AsEnumerable()
-                                                                               .Where(c => c.Field<string>("FaturaNumarasi") == (string)gvListe.MasterTemplate.CurrentRow.Cells["FaturaNumarasi"].Value)
+                                                                               .Where(c => c.Field<int>("Id") == (int)gvListe.MasterTemplate.CurrentRow.Cells["Id"].Value)
                                                                                .FirstOrDefault();
                     rowCopy["Secili"] = (bool)e.NewValue;
                     SetCheckBoxCheckedState((bool)e.NewValue);
@@ -181,7 +180,7 @@ namespace selveLin.eSMM
                 DataRow rowCopy;
                 // Space toggles Secili on the DataTable row with the current row's Id. Unlike a
                 // checkbox edit, this path does not update cbTumunuSec.
-                if (e.KeyCode == Keys.Space && gvListe.CurrentRow.Index != -1)
+                if (e.KeyCode == Keys.Space && gvListe.CurrentRow.Index != -1 && !(gvListe.CurrentRow.Parent is GridViewDataRowInfo))
                 {
                     rowCopy = (gvListe.DataSource as DataTable).AsEnumerable()
                                                                .Where(c => c.Field<int>("Id") == (int)gvListe.CurrentRow.Cells["Id"].Value)
@@ -216,8 +215,7 @@ namespace selveLin.eSMM
                     Task.Factory.StartNew(() =>
                     {
                         CheckForIllegalCrossThreadCalls = false;
-                        Enabled = false;
-                        lblBilgilendirme.Text = "Webservice bağlantısı kontrol ediliyor";
+                        Invoke(new MethodInvoker(delegate { Enabled = false; lblBilgilendirme.Text = "Webservice bağlantısı kontrol ediliyor"; }));
                         Classes.BelgeIslemleri belgeIslemleri = null;
                         eSMMService.SerbestMeslekWebService eSMMService = null;
                         try
@@ -226,12 +224,11 @@ namespace selveLin.eSMM
                         }
                         catch (Exception ex)
                         {
-                            Enabled = true;
-                            lblBilgilendirme.Text = "Webservice bağlantısı sağlanamadı!";
+                            Invoke(new MethodInvoker(delegate { Enabled = true; lblBilgilendirme.Text = "Webservice bağlantısı sağlanamadı!"; }));
                             Logger.WriteLineError(true, "Webservice bağlantısı sağlanamadı!", ex);
                             return;
                         }
-                        lblBilgilendirme.Text = "İşlem başlıyor";
+                        Invoke(new MethodInvoker(delegate { lblBilgilendirme.Text = "İşlem başlıyor"; }));
                         try
                         {
                             DataTable belgeDetaylari = null;
@@ -275,21 +272,24 @@ namespace selveLin.eSMM
                             // The footer is recomputed from the rows left after removal. For
                             // example, two rows with OdenecekTutar 100.50 and 49.50 give a total
                             // of 150.00, with N2 following the current culture's separators.
-                            var rows = gvListe.Rows;
-                            if (rows != null && rows.Count() > 0)
-                                pnlKayitBilgisi.Text = rows.Count() + " adet fatura listelendi [ Toplam ödenecek tutar : " + rows.Sum(x => (decimal)x.Cells["OdenecekTutar"].Value).ToString("N2") + " ]";
-                            else
+                            gvListe.Invoke(new MethodInvoker(delegate
                             {
-                                this.gvListe.TableElement.Text = "Listelenecek fatura bulunamadı!";
-                                pnlKayitBilgisi.Text = "Listelenecek fatura bulunamadı!";
-                            }
-                            lblBilgilendirme.Text = "%100 işlem tamamlandı";
+                                var rows = gvListe.Rows;
+                                if (rows != null && rows.Count() > 0)
+                                    pnlKayitBilgisi.Text = rows.Count() + " adet fatura listelendi [ Toplam ödenecek tutar : " + rows.Sum(x => (decimal)x.Cells["OdenecekTutar"].Value).ToString("N2") + " ]";
+                                else
+                                {
+                                    this.gvListe.TableElement.Text = "Listelenecek fatura bulunamadı!";
+                                    pnlKayitBilgisi.Text = "Listelenecek fatura bulunamadı!";
+                                }
+                                lblBilgilendirme.Text = "%100 işlem tamamlandı";
+                            }));
                             MessageBox.Show("Fatura gönderme işlemi tamamlandı.", "Bilgilendirme", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                            Enabled = true;
+                            Invoke(new MethodInvoker(delegate { Enabled = true; }));
                         }
                         catch (Exception ex)
                         {
-                            Enabled = true;
+                            Invoke(new MethodInvoker(delegate { Enabled = true; }));
                             Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex);
                         }
                     });
@@ -396,7 +396,7 @@ namespace selveLin.eSMM
                     catch (Exception ex)
                     {
                         pleaseWait.Dispose();
-                        if (belgeIslemleri.exception != null)
+                        if (belgeIslemleri != null && belgeIslemleri.exception != null)
                             ex = belgeIslemleri.exception;
                         Logger.WriteLineError(true, "FaturaNumarası : " + kayit.Cells["FaturaNumarasi"].Value.ToString(), ex);
                     }
@@ -629,6 +629,8 @@ namespace selveLin.eSMM
             // Best-fit sizes Secili to its empty header, so its width is set afterwards.
             gvListe.MasterTemplate.Columns["Secili"].Width = 80;
             {
+                gvListe.Relations.Clear();
+                gvListe.MasterTemplate.Templates.Clear();
                 var childRowFaturaKalemleri = new GridViewTemplate() { DataSource = Result.Item2 };
                 gvListe.MasterTemplate.Templates.Add(childRowFaturaKalemleri);
                 GridViewRelation gridViewRelation = new GridViewRelation(gvListe.MasterTemplate);
