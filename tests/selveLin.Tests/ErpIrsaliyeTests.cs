@@ -3,8 +3,11 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using selveLin.Classes;
+using selveLin.eIrsaliye;
 using selveLin.Tools;
+using Telerik.WinControls.UI;
 using Xunit;
 
 namespace selveLin.Tests
@@ -47,6 +50,40 @@ namespace selveLin.Tests
                     Assert.Contains("<cbc:IssueTime>10:00:00</cbc:IssueTime>", xml);
                     Assert.Contains("<cbc:ActualDespatchDate>" + DateTime.Today.ToString("yyyy-MM-dd") + "</cbc:ActualDespatchDate>", xml);
                     Assert.Equal(new[] { "IR0000002" }, belgeIslemleri.ErpdenIrsaliyeleriAl().Item1.Rows.Cast<DataRow>().Select(x => x["IrsaliyeNumarasi"].ToString()));
+                }
+            }
+            finally
+            {
+                Ortam.ErpBaglantisiniKaldir(UrunTipleri.eIrsaliye);
+            }
+        }
+
+        [Fact]
+        public void SpaceOnADespatchLineInTheListTicksNoDespatch()
+        {
+            Ortam.LogoVeritabaniniKur("LOGOIRSALIYELISTE");
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var baglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eIrsaliye, 0);
+                baglanti.eF_Dosyalar = Ortam.Dizayn("eirsaliye.xslt");
+                Ortam.LogoBaglantisi(baglanti, "LOGOIRSALIYELISTE", ("eBelge_Sorgusu", Ortam.LogoSorgulari[5]), ("Irsaliye_Gonderildikten_Sonra_Erpde_Calisacak_Sorgu", Ortam.LogoSorgulari[18]));
+                db.SaveChanges();
+            }
+            try
+            {
+                Ayarlar.UrunErpAyarlariniYukle();
+                using (var liste = new frmEirsaliye())
+                {
+                    liste.Show();
+                    var grid = liste.Controls.Find("gvListe", true).OfType<RadGridView>().Single();
+                    var izgara = (DataGridView)grid;
+                    // IR0000001 expanded to its lines, the second line clicked, then Space.
+                    Ortam.Tikla(izgara, izgara.Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).First().Index, 0);
+                    var satirlar = izgara.Controls.OfType<DataGridView>().Single();
+                    Ortam.Tikla(satirlar, satirlar.Columns["MalHizmetAdi"].Index, 1);
+                    Ortam.Mesaj(izgara, 0x100, (IntPtr)Keys.Space, IntPtr.Zero);
+                    Ortam.Mesaj(izgara, 0x101, (IntPtr)Keys.Space, IntPtr.Zero);
+                    Assert.Equal(new object[] { false, false }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(r => r["Secili"]));
                 }
             }
             finally
