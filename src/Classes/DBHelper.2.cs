@@ -225,7 +225,7 @@ namespace selveLin.Classes
                 // matching format mask. The configured erpTarihFormati is ignored for it.
                 if (erpAdi == ErpTipleri.Uyumsoft.ToString())
                 {
-                    etiketOlusturulmaTarihi = "TO_TIMESTAMP('" + ((DateTime)mukellef["Etiket_Olusturulma_Tarihi"]).ToString("dd.MM.yyyy HH:mm:ss") + "', 'dd.MM.yyyy hh:mi:ss')";
+                    etiketOlusturulmaTarihi = "TO_TIMESTAMP('" + ((DateTime)mukellef["Etiket_Olusturulma_Tarihi"]).ToString("dd.MM.yyyy HH:mm:ss") + "', 'dd.MM.yyyy hh24:mi:ss')";
                 }
                 else
                 {
@@ -266,7 +266,7 @@ namespace selveLin.Classes
             {
                 if (erpAdi == ErpTipleri.Uyumsoft.ToString())
                 {
-                    kayitTarihi = "TO_TIMESTAMP('" + ((DateTime)mukellef["Kayit_Tarihi"]).ToString("dd.MM.yyyy HH:mm:ss") + "', 'dd.MM.yyyy hh:mi:ss')";
+                    kayitTarihi = "TO_TIMESTAMP('" + ((DateTime)mukellef["Kayit_Tarihi"]).ToString("dd.MM.yyyy HH:mm:ss") + "', 'dd.MM.yyyy hh24:mi:ss')";
                 }
                 else
                 {
