@@ -134,13 +134,11 @@ namespace selveLin.Classes
                     strSQL += "inner join eF_eFatura_Kayitli_Kullanicilar_Temp T2 on T1.Vkn_Tckn = T2.Vkn_Tckn and T1.Etiket = T2.Etiket ";
                     strSQL += "where ";
                     // Rows whose compared columns are all equal are left alone, so
-                    // Guncellenme_Tarihi changes only on a real difference. With SQL <> a NULL on
-                    // either side does not count as a difference, so a change to or from NULL is
-                    // not updated here.
-                    strSQL += "T1.Unvan <> T2.Unvan or ";
-                    strSQL += "T1.Kullanici_Tipi <> T2.Kullanici_Tipi or ";
-                    strSQL += "T1.Kayit_Tarihi <> T2.Kayit_Tarihi or ";
-                    strSQL += "T1.Etiket_Olusturulma_Tarihi <> T2.Etiket_Olusturulma_Tarihi";
+                    // Guncellenme_Tarihi changes only on a real difference. The except compares
+                    // NULLs as equal, so a change to or from NULL counts as a difference.
+                    strSQL += "exists (select T1.Unvan, T1.Kullanici_Tipi, T1.Kayit_Tarihi, T1.Etiket_Olusturulma_Tarihi ";
+                    strSQL += "except ";
+                    strSQL += "select T2.Unvan, T2.Kullanici_Tipi, T2.Kayit_Tarihi, T2.Etiket_Olusturulma_Tarihi)";
                     guncellenenKullanici = GenelMethodlar.ExecuteNonQuery(strSQL);
                     if (guncellenenKullanici < 0) guncellenenKullanici = 0;
 
