@@ -485,10 +485,9 @@ namespace selveLin.Forms
                     irsaliye.Cevap_Belge_Numarasi = yanitModeli.ID;
 
                     // Acceptance status is decided from the sums over all lines. For example,
-                    // received 10 and rejected 0 gives code 2; received 10 and rejected 4 gives
-                    // code 5; received 5 and rejected 5 gives code 3. Both sums zero also give
-                    // code 3. When rejected exceeds received, no branch matches, Cevap_Kodu keeps
-                    // its previous value and Cevap_Notu becomes null.
+                    // received 10 and rejected 0 gives code 2; received 10 and rejected 4, or 5
+                    // and 5, or 2 and 8 give code 5; received 0 and rejected 5 gives code 3. Both
+                    // sums zero also give code 3.
                     var tam_mi = 0.00M;
                     var red_mi = 0.00M;
                     foreach (var item in yanitModeli.ReceiptLines)
@@ -502,12 +501,12 @@ namespace selveLin.Forms
                         durum = "Tüm kalemler kabul edildi.";
                         irsaliye.Cevap_Kodu = 2;
                     }
-                    else if (tam_mi == red_mi)
+                    else if (tam_mi == 0)
                     {
                         durum = "Tüm kalemler red edildi.";
                         irsaliye.Cevap_Kodu = 3;
                     }
-                    else if (tam_mi > red_mi && red_mi > 0)
+                    else if (tam_mi > 0 && red_mi > 0)
                     {
                         durum = "Kalemler kısmen kabul edildi.";
                         irsaliye.Cevap_Kodu = 5;
