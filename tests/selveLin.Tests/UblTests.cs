@@ -46,6 +46,16 @@ namespace selveLin.Tests
         }
 
         [Fact]
+        public void AnEArchiveHalSaleInvoiceWithTagNumbersIsWritten()
+        {
+            string xml = Belgeler.Fatura("ARS2026000000001", Guid.NewGuid().ToString(), "EARSIVFATURA").Replace(">SATIS<", ">HKSSATIS<")
+                .Replace("<cbc:Name>Vida</cbc:Name>", "<cbc:Name>Vida</cbc:Name><cac:AdditionalItemIdentification><cbc:ID schemeID=\"KUNYENO\">1234567890123456789</cbc:ID></cac:AdditionalItemIdentification>");
+            Invoice model = XmliModeleDonustur.FaturayaDonustur(Belge(xml));
+
+            Assert.Contains("1234567890123456789", new FaturaDonusturucu().ModeliXmleCevir(UrunTipleri.eArsiv, model));
+        }
+
+        [Fact]
         public void ADespatchAdviceAndItsReceiptAdviceKeepTheirValuesThroughTheModel()
         {
             string ettn = Guid.NewGuid().ToString();
