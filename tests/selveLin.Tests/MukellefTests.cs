@@ -36,6 +36,20 @@ namespace selveLin.Tests
         }
 
         [Fact]
+        public void ADispatchLabelCreationDateMissingLocallyIsFilledInByTheNextListUpdate()
+        {
+            // What frmIrsaliyeMukellefListesiniGuncelle runs: once to store the list, once more after the stored date went missing.
+            new SistemiGuncelle().eIrsaliyeKayitliMükellefleriGuncelle(null);
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+                db.Database.ExecuteSqlCommand("update eF_eIrsaliye_Kayitli_Kullanicilar set Etiket_Olusturulma_Tarihi = NULL where Vkn_Tckn = '1111111111'");
+            new SistemiGuncelle().eIrsaliyeKayitliMükellefleriGuncelle(null);
+
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+                Assert.Equal(new DateTime(2021, 3, 1, 9, 0, 0), db.Database.SqlQuery<DateTime?>(
+                    "select Etiket_Olusturulma_Tarihi from eF_eIrsaliye_Kayitli_Kullanicilar where Vkn_Tckn = '1111111111'").Single());
+        }
+
+        [Fact]
         public void TheErpCustomerCardsOfRegisteredTaxpayersGetTheirLabel()
         {
             // A small ERP database with two customer cards, one of them a registered taxpayer.
