@@ -507,7 +507,7 @@ namespace selveLin.Classes
             // database name must not be null here, or ToLower throws.
             if (Path.GetExtension(Ayarlar.EfaturaVeritabaniAdi).ToLower() == ".gdb")
             {
-                connstring.Append("character set=ISO8859_1;");
+                connstring.Append((connstring[connstring.Length - 1] == ';' ? "" : ";") + "character set=ISO8859_1;");
             }
             Ayarlar.EfaturaErpSQLConnectionString = connstring.ToString();
         }
@@ -655,7 +655,7 @@ namespace selveLin.Classes
             }
             if (Path.GetExtension(Ayarlar.EarsivVeritabaniAdi).ToLower() == ".gdb")
             {
-                connstring.Append("character set=ISO8859_1;");
+                connstring.Append((connstring[connstring.Length - 1] == ';' ? "" : ";") + "character set=ISO8859_1;");
             }
             Ayarlar.EarsivErpSQLConnectionString = connstring.ToString();
         }
