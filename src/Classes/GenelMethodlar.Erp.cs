@@ -55,7 +55,7 @@ namespace selveLin.Classes
             if (!odbc)
                 connstring.Append("Application Name=selveLin;");
             if (veritabaniDahil && !string.IsNullOrEmpty(veritabani) && Path.GetExtension(veritabani).ToLower() == ".gdb")
-                connstring.Append("character set=ISO8859_1;");
+                connstring.Append((connstring[connstring.Length - 1] == ';' ? "" : ";") + "character set=ISO8859_1;");
             return connstring.ToString();
         }
 
