@@ -257,11 +257,11 @@ namespace selveLin.Classes
                     else if (vknTckn.Length == 11)
                     {
                         // The seller name is split in the same way, but without the space check. A
-                        // single-word Unvan makes Substring(0, -1) throw.
+                        // single-word Unvan gives an empty first name.
                         int ad = firma.Unvan.LastIndexOf(' ');
                         model.AccountingSupplierParty.Party.Person = new Person()
                         {
-                            FirstName = firma.Unvan.Substring(0, ad),
+                            FirstName = ad < 0 ? String.Empty : firma.Unvan.Substring(0, ad),
                             FamilyName = firma.Unvan.Substring(ad + 1)
                         };
                     }
@@ -1075,7 +1075,7 @@ namespace selveLin.Classes
 
                         // Without document-level rates the total discount is shown as one plain
                         // amount. With rates, each non-zero rate lists the sum of the matching
-                        // line discount column across all lines.
+                        // invoice-level discount column across all lines.
                         if (iskontoOrani1 == 0 && iskontoOrani2 == 0 && iskontoOrani3 == 0 && iskontoOrani4 == 0 && iskontoOrani5 == 0 && iskontoOrani6 == 0)
                         {
                             model.AllowanceCharges.Add(new AllowanceCharge()
@@ -1098,7 +1098,7 @@ namespace selveLin.Classes
                                     MultiplierFactorNumeric = iskontoOrani1.ToString().Replace(",", "."),
                                     Amount = new BaseCurrency()
                                     {
-                                        Value = faturaDetaylari.Sum(x => (decimal)x["IskontoTutari1"]),
+                                        Value = faturaDetaylari.Sum(x => (decimal)x["FaturaAltiIskontoTutari1"]),
                                         CurrencyID = faturaParaBirimi
                                     }
                                 });
@@ -1111,7 +1111,7 @@ namespace selveLin.Classes
                                     MultiplierFactorNumeric = iskontoOrani2.ToString().Replace(",", "."),
                                     Amount = new BaseCurrency()
                                     {
-                                        Value = faturaDetaylari.Sum(x => (decimal)x["IskontoTutari2"]),
+                                        Value = faturaDetaylari.Sum(x => (decimal)x["FaturaAltiIskontoTutari2"]),
                                         CurrencyID = faturaParaBirimi
                                     }
                                 });
@@ -1124,7 +1124,7 @@ namespace selveLin.Classes
                                     MultiplierFactorNumeric = iskontoOrani3.ToString().Replace(",", "."),
                                     Amount = new BaseCurrency()
                                     {
-                                        Value = faturaDetaylari.Sum(x => (decimal)x["IskontoTutari3"]),
+                                        Value = faturaDetaylari.Sum(x => (decimal)x["FaturaAltiIskontoTutari3"]),
                                         CurrencyID = faturaParaBirimi
                                     }
                                 });
@@ -1137,7 +1137,7 @@ namespace selveLin.Classes
                                     MultiplierFactorNumeric = iskontoOrani4.ToString().Replace(",", "."),
                                     Amount = new BaseCurrency()
                                     {
-                                        Value = faturaDetaylari.Sum(x => (decimal)x["IskontoTutari4"]),
+                                        Value = faturaDetaylari.Sum(x => (decimal)x["FaturaAltiIskontoTutari4"]),
                                         CurrencyID = faturaParaBirimi
                                     }
                                 });
@@ -1150,7 +1150,7 @@ namespace selveLin.Classes
                                     MultiplierFactorNumeric = iskontoOrani5.ToString().Replace(",", "."),
                                     Amount = new BaseCurrency()
                                     {
-                                        Value = faturaDetaylari.Sum(x => (decimal)x["IskontoTutari5"]),
+                                        Value = faturaDetaylari.Sum(x => (decimal)x["FaturaAltiIskontoTutari5"]),
                                         CurrencyID = faturaParaBirimi
                                     }
                                 });
@@ -1163,7 +1163,7 @@ namespace selveLin.Classes
                                     MultiplierFactorNumeric = iskontoOrani6.ToString().Replace(",", "."),
                                     Amount = new BaseCurrency()
                                     {
-                                        Value = faturaDetaylari.Sum(x => (decimal)x["IskontoTutari6"]),
+                                        Value = faturaDetaylari.Sum(x => (decimal)x["FaturaAltiIskontoTutari6"]),
                                         CurrencyID = faturaParaBirimi
                                     }
                                 });
