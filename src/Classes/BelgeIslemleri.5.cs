@@ -224,7 +224,7 @@ namespace selveLin.Classes
                         gonderilenBelge.Onaylanma_Tarihi = DateTime.Now;
                         // If the rows come from more than one ERP id, they are stored
                         // comma-joined, for example "12,15". A single id is stored as it is.
-                        List<string> erpFaturaIdleri = satirlar.Select(x => (string)x["ErpFaturaId"]).Distinct().ToList();
+                        List<string> erpFaturaIdleri = satirlar.Select(x => Convert.ToString(x["ErpFaturaId"])).Distinct().ToList();
                         if (erpFaturaIdleri != null && erpFaturaIdleri.Count > 1)
                             gonderilenBelge.Erp_Fatura_Id = string.Join(",", erpFaturaIdleri);
                         else
