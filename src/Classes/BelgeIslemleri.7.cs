@@ -48,7 +48,7 @@ namespace selveLin.Classes
                     eF_Urun_Serileri urunSeri = null;
                     eF_Gonderilen_Faturalar faturaTakibi = null;
 
-                    EnumerableRowCollection<DataRow> fatura = belgeDetaylari.AsEnumerable().Where(x => (string)x["ErpFaturaId"] == (string)belge["ErpFaturaId"]);
+                    EnumerableRowCollection<DataRow> fatura = belgeDetaylari.AsEnumerable().Where(x => Convert.ToString(x["ErpFaturaId"]) == Convert.ToString(belge["ErpFaturaId"]));
                     List<DataRow> belgeDetay = fatura.ToList();
                     // All detail rows of a document must carry the same ErpFaturaKalemSayisi, and
                     // their count must equal it. For example, three rows each saying 3 pass, while
@@ -132,7 +132,7 @@ namespace selveLin.Classes
                         faturaTakibi.Onaylanma_Tarihi = DateTime.Now;
                         // Detail rows are filtered by the document's ErpFaturaId, so this list
                         // normally holds one id. Several ids are stored comma-joined.
-                        List<string> erpFaturaIdleri = belgeDetay.Select(x => (string)x["ErpFaturaId"]).Distinct().ToList();
+                        List<string> erpFaturaIdleri = belgeDetay.Select(x => Convert.ToString(x["ErpFaturaId"])).Distinct().ToList();
                         if (erpFaturaIdleri != null && erpFaturaIdleri.Count > 1)
                             faturaTakibi.Erp_Fatura_Id = String.Join(",", erpFaturaIdleri);
                         else
