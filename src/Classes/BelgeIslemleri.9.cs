@@ -158,7 +158,7 @@ namespace selveLin.Classes
 
                         // A waybill built from several ERP documents stores their ids
                         // comma-joined, for example "12,15"; with a single id it is stored as is.
-                        var erpIrsaliyeIds = irsaliyeDetaylari.Select(x => (string)x["ErpIrsaliyeId"]).Distinct().ToList();
+                        var erpIrsaliyeIds = irsaliyeDetaylari.Select(x => Convert.ToString(x["ErpIrsaliyeId"])).Distinct().ToList();
                         if (erpIrsaliyeIds != null && erpIrsaliyeIds.Count > 1)
                             aktifIrsaliye.Erp_Irsaliye_Id = string.Join(",", erpIrsaliyeIds);
                         else
