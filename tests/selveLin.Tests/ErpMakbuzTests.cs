@@ -25,6 +25,25 @@ namespace selveLin.Tests
         }
 
         [Fact]
+        public void AProducerReceiptWhosePayableIsWorkedOutHereHasItsWithholdingDeducted()
+        {
+            // MM0000001: 1500 TL of wheat with 2 % withholding (30 TL), so 1470 TL is paid; the payable is not taken from Logo.
+            Ortam.LogoVeritabaniniKur("LOGOODENECEK");
+            EmmBaglantisiyla("LOGOODENECEK", () =>
+            {
+                using (var db = new Entities(Ayarlar.EntityConnectionString()))
+                {
+                    db.eF_Erp_Baglanti_Ayarlari.Single(x => x.eF_Erp_Baglantilari.Urun_Id == (int)UrunTipleri.eMM && x.eF_Erp_Baglantilari.Durum_Kodu == 1 && x.Ayar_Adi == "Odenecek_Tutar_Erpden_Alinsin").Ayar_Degeri = "False";
+                    db.SaveChanges();
+                    Ayarlar.UrunErpAyarlariniYukle();
+                    var liste = new BelgeIslemleri { lanraVoEnt = db, firma = db.eF_Firmalar.First(x => x.Id == Ayarlar.SessionUser.Firma_Id), urunTipi = UrunTipleri.eMM,
+                        baslangicZamani = DateTime.Today, bitisZamani = DateTime.Today.AddDays(1).AddMilliseconds(-1) }.ErpdenFaturalariAl();
+                    Assert.Equal(1470m, (decimal)liste.Item1.Rows.Cast<DataRow>().Single(r => r["ErpBelgeNumarasi"].ToString() == "MM0000001")["OdenecekTutar"]);
+                }
+            });
+        }
+
+        [Fact]
         public void InTheReceiptListAnExpandedRowIsTickedByItsBoxClickThenSpaceLeavesABoxUntickedAndTheLastRowIsSent()
         {
             Ortam.LogoVeritabaniniKur("LOGOLISTE");
