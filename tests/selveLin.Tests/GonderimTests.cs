@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 using selveLin.Classes;
 using selveLin.Tools;
+using Telerik.WinControls.UI;
 using Xunit;
 
 namespace selveLin.Tests
@@ -107,6 +109,48 @@ namespace selveLin.Tests
             {
                 var makbuz = db.eF_Gonderilen_Faturalar.Single(x => x.Id == id);
                 Assert.Equal((64, "Belge başarıyla oluşturuldu"), (makbuz.Gonderilme_Durum_Kodu, makbuz.Fatura_Durum_Aciklamasi));
+            }
+        }
+
+        [Fact]
+        public void AnArchiveInvoiceTheIntegratorCannotCancelIsNotStoredAsCancelledWhenTheNextOneIsCancelled()
+        {
+            // The cancel confirmation and closing message are answered as a user would.
+            var cevaplayici = Ortam.Cevaplayici(f => f.GetType().Name == "MessageBoxForm" ? DialogResult.Yes : DialogResult.OK);
+            try
+            {
+                string ettn = Guid.NewGuid().ToString().ToUpper();
+                int bilinmeyenId, id;
+                using (var db = new Entities(Ayarlar.EntityConnectionString()))
+                {
+                    // Marked done, but the integrator never got it, so its cancel call fails.
+                    bilinmeyenId = Ortam.GidenFatura(db, "IPT2026000000001", Guid.NewGuid().ToString().ToUpper(), 64, UrunTipleri.eArsiv).Id;
+                    id = Ortam.GidenFatura(db, "IPT2026000000002", ettn, 4, UrunTipleri.eArsiv).Id;
+                }
+                using (var db = new Entities(Ayarlar.EntityConnectionString()))
+                {
+                    byte[] xml = Encoding.UTF8.GetBytes(new FaturaDonusturucu().ModeliXmleCevir(UrunTipleri.eArsiv,
+                        XmliModeleDonustur.FaturayaDonustur(UblTests.Belge(Belgeler.Fatura("IPT2026000000002", ettn, "EARSIVFATURA")))));
+                    BelgeleriGonder.eArsivFaturaGonder(db, GenelMethodlar.eArsivServisGetir(), db.eF_Gonderilen_Faturalar.Single(x => x.Id == id), xml);
+                }
+                // Gonderilen e-Arsiv Faturalar: both invoices are ticked and Cancel Document chosen once from the list's menu.
+                using (var liste = new eArsiv.frmEarsivGonderilenListe())
+                {
+                    var uc = liste.Controls.Find("ucGonderilenFatura", true).OfType<ucCommonGrid>().Single();
+                    uc.GridiDoldur();
+                    foreach (var x in ((RadGridView)uc.Controls["gvListe"]).Rows.Where(x => new[] { id, bilinmeyenId }.Contains((int)x.Cells["Id"].Value)))
+                        x.Cells["Secili"].Value = true;
+                    Ortam.Alan<RadMenuItem>(uc, "rmiCancelDocument").PerformClick();
+                }
+                using (var db = new Entities(Ayarlar.EntityConnectionString()))
+                {
+                    Assert.Equal(3, db.eF_Gonderilen_Faturalar.Single(x => x.Id == id).Iptal_Edildi_Mi);
+                    Assert.NotEqual(3, db.eF_Gonderilen_Faturalar.Single(x => x.Id == bilinmeyenId).Iptal_Edildi_Mi);
+                }
+            }
+            finally
+            {
+                cevaplayici.Stop();
             }
         }
     }
