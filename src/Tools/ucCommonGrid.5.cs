@@ -43,9 +43,11 @@ namespace selveLin.Tools
                 }
                 else
                 {
-                    int sayfaNo = Convert.ToInt32(bnPositionItem.Text);
-                    // Page numbers run from 1 to the binding source's Count. Zero or a value past
-                    // the end puts back the current page, which is Position + 1.
+                    int sayfaNo;
+                    int.TryParse(bnPositionItem.Text, out sayfaNo);
+                    // Page numbers run from 1 to the binding source's Count. Zero, text that is not
+                    // a number, or a value past the end puts back the current page, which is
+                    // Position + 1.
                     if (sayfaNo == 0 || sayfaNo > bsDocumentList.Count)
                     {
                         bnPositionItem.Text = (bsDocumentList.Position + 1).ToString();
