@@ -489,11 +489,12 @@ namespace selveLin.ErpClasses
                             }
                             else
                             {
-                                // return ends the whole batch, not just this invoice. Invoices
-                                // after this one in the list are not processed. The finally block
-                                // still re-enables the form and refreshes the grid.
+                                // This invoice is rolled back and skipped. Invoices after this
+                                // one in the list are still processed.
                                 MessageBox.Show("İade faturası ve irsaliyesiz faturaların aktarımı yapılamamaktadır. İrsalisiz aktarmayı deneyiniz.", "Uyarı", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                return;
+                                tran.Rollback();
+                                tran.Dispose();
+                                continue;
                             }
 
                             // Tax numbers listed in this setting are posted without any total
@@ -649,13 +650,19 @@ namespace selveLin.ErpClasses
                             lanraVoEnt.SaveChanges();
                             ids.Add(row.Id);
                         }
+                        else
+                        {
+                            tran.Rollback();
+                            tran.Dispose();
+                        }
                     }
                     catch (Exception exc)
                     {
                         // A failure for one invoice is logged with its ETTN and tax number, and
                         // the loop goes on with the next invoice. The setting decides whether the
                         // user sees a message box.
-                        tran.Rollback();
+                        if (tran.Connection != null)
+                            tran.Rollback();
                         tran.Dispose();
                         if (Ayarlar.ShowMessageBoxWhileInvoiceSellerSync)
                             Logger.WriteLineError(true, "Ettn Numarası : " + row.Ettn_Numarasi + " -- VknTckn : " + vknTckn, exc); else
