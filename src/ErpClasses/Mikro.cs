@@ -495,9 +495,9 @@ namespace selveLin.ErpClasses
 
                                     #region [ Irsaliye satırlarını fatura fiyatlarıyla güncelle ]
 
-                                    // Rewrites each delivery row with the invoice price. Discount
-                                    // amounts come from the group's first XML line and are applied
-                                    // to every delivery row as they are. Example: price 10,
+                                    // Rewrites each delivery row with the invoice price. The
+                                    // group's discount amounts are shared among the delivery rows
+                                    // by their share of the group's gross amount. Example: price 10,
                                     // quantity 5, discounts 2 and 3 give 45; a 10% footer discount
                                     // removes 4.5, leaving 40.5; VAT at 18% is 7.29. sth_tutar
                                     // stores the gross 50, and the footer discount is added to
@@ -510,17 +510,19 @@ namespace selveLin.ErpClasses
                                         // delivery quantity stays in the invoice unit.
                                         var birimFiyat = birimKatsayiIleBolunecek ? (decimal)rw["XmlBirimFiyat"] / Math.Abs(Convert.ToDecimal(irsaliyeSatir[stoBirimKatsayi])) : (decimal)rw["XmlBirimFiyat"];
                                         var tutar = Convert.ToDecimal(irsaliyeSatir["ErpUrunMiktari"]) * birimFiyat;
-                                        var iskonto1 = (decimal)rw["XmlIskontoTutari1"];
+                                        var grupTutari = irsaliyeSatirlari.Sum(x => Convert.ToDecimal(x["ErpUrunMiktari"]) * (birimKatsayiIleBolunecek ? (decimal)rw["XmlBirimFiyat"] / Math.Abs(Convert.ToDecimal(x[stoBirimKatsayi])) : (decimal)rw["XmlBirimFiyat"]));
+                                        var pay = grupTutari == 0 ? 1m / irsaliyeSatirlari.Count : tutar / grupTutari;
+                                        var iskonto1 = irsKntrlEnt.Sum(x => (decimal)x["XmlIskontoTutari1"]) * pay;
                                         tutar -= iskonto1;
-                                        var iskonto2 = (decimal)rw["XmlIskontoTutari2"];
+                                        var iskonto2 = irsKntrlEnt.Sum(x => (decimal)x["XmlIskontoTutari2"]) * pay;
                                         tutar -= iskonto2;
-                                        var iskonto3 = (decimal)rw["XmlIskontoTutari3"];
+                                        var iskonto3 = irsKntrlEnt.Sum(x => (decimal)x["XmlIskontoTutari3"]) * pay;
                                         tutar -= iskonto3;
-                                        var iskonto4 = (decimal)rw["XmlIskontoTutari4"];
+                                        var iskonto4 = irsKntrlEnt.Sum(x => (decimal)x["XmlIskontoTutari4"]) * pay;
                                         tutar -= iskonto4;
-                                        var iskonto5 = (decimal)rw["XmlIskontoTutari5"];
+                                        var iskonto5 = irsKntrlEnt.Sum(x => (decimal)x["XmlIskontoTutari5"]) * pay;
                                         tutar -= iskonto5;
-                                        var iskonto6 = (decimal)rw["XmlIskontoTutari6"];
+                                        var iskonto6 = irsKntrlEnt.Sum(x => (decimal)x["XmlIskontoTutari6"]) * pay;
                                         tutar -= iskonto6;
                                         var faturaAltiIskonto = tutar * faturaAltiIskontoOrani / 100;
                                         tutar -= faturaAltiIskonto;
@@ -1031,6 +1033,11 @@ namespace selveLin.ErpClasses
                             #endregion
 
                         }
+                        else
+                        {
+                            trans.Rollback();
+                            trans.Dispose();
+                        }
 
                     }
                     catch (Exception ex)
@@ -1038,7 +1045,8 @@ namespace selveLin.ErpClasses
                         // A failure rolls back only this invoice and logs it with its ETTN and
                         // VKN. The setting decides whether the log also shows a message box, and
                         // the loop then continues.
-                        trans.Rollback();
+                        if (trans.Connection != null)
+                            trans.Rollback();
                         trans.Dispose();
                         if (Ayarlar.ShowMessageBoxWhileInvoiceSellerSync) Logger.WriteLineError(true, $"Ettn Numarası : {item.Ettn_Numarasi} -- VknTckn : {vergiTcKimlikNo}", ex);
                         else Logger.WriteLineError(false, $"Ettn Numarası : {item.Ettn_Numarasi} -- VknTckn : {vergiTcKimlikNo}", ex);
