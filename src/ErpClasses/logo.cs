@@ -100,7 +100,7 @@ namespace selveLin.ErpClasses
                         input.Load(faturaijson);
 
                         // A null model skips the invoice silently. It is neither counted nor
-                        // marked, and the transaction is still committed or left to the catch.
+                        // marked, and its transaction is rolled back.
                         Invoice model = XmliModeleDonustur.FaturayaDonustur(input);
                         if (model != null)
                         {
@@ -527,12 +527,18 @@ namespace selveLin.ErpClasses
                             lanraVoEnt.SaveChanges();
                             gonderilenFaturaIds.Add(eFatura.Id);
                         }
+                        else
+                        {
+                            tran.Rollback();
+                            tran.Dispose();
+                        }
                     }
                     catch (Exception ex)
                     {
                         // Any failure rolls back this invoice and is logged with its ETTN and tax
                         // number. The loop then moves on to the next invoice.
-                        tran.Rollback();
+                        if (tran.Connection != null)
+                            tran.Rollback();
                         tran.Dispose();
                         // The setting only decides whether the logged error is also shown to the
                         // user.
@@ -1167,10 +1173,16 @@ namespace selveLin.ErpClasses
                                     throw new Exception(strErr);
                                 }
                             }
+                            else
+                            {
+                                tran.Rollback();
+                                tran.Dispose();
+                            }
                         }
                         catch (Exception ex)
                         {
-                            tran.Rollback();
+                            if (tran.Connection != null)
+                                tran.Rollback();
                             tran.Dispose();
                             if (Ayarlar.ShowMessageBoxWhileInvoiceSellerSync)
                                 Logger.WriteLineError(true, "Ettn Numarası : " + eFatura.Ettn_Numarasi + " -- VknTckn : " + VknTckn, ex, false);
@@ -1380,6 +1392,9 @@ namespace selveLin.ErpClasses
                         }
                         catch (Exception ex)
                         {
+                            if (tran.Connection != null)
+                                tran.Rollback();
+                            tran.Dispose();
                             if (Ayarlar.ShowMessageBoxWhileInvoiceSellerSync)
                                 Logger.WriteLineError(true, "Ettn Numarası : " + eFatura.Ettn_Numarasi + " -- VknTckn : " + VknTckn, ex, false);
                             else
