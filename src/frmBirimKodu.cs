@@ -24,6 +24,8 @@ namespace selveLin
             // With no row for this Id, birimKodu stays null and the save path adds a new entry
             // instead of updating one.
             birimKodu = eFinansEnt.eF_Firma_Birim_Kodlari.Where(x => x.Id == this.BirimKodId).FirstOrDefault();
+            if (birimKodu == null)
+                this.BirimKodId = BirimKodId = 0;
             // BirimKodunuGetir reads birimKodu, so it runs only for a positive Id.
             if (BirimKodId > 0)
             {
