@@ -38,6 +38,8 @@ namespace selveLin
 
             //Ülke kodu bilgisi getirilce Id'lerden birine veri set et
             ulkeKodu = eFinansEnt.eF_Firma_Ulke_Kodlari.Where(x => x.Id == UlkeKodId).FirstOrDefault();
+            if (ulkeKodu == null)
+                this.UlkeKodId = UlkeKodId = 0;
             // The lookup runs even for Id 0. The fields are filled only for a positive Id,
             // otherwise the form stays in add mode.
             if (UlkeKodId > 0)
