@@ -113,12 +113,12 @@ namespace selveLin
 
             gvSeriNolari.CommandCellClick += (s, e) =>
             {
-                // Edit and delete both act on the first selected row, found again by its Id.
-                int seriId = Convert.ToInt32(gvSeriNolari.SelectedRows[0].Cells["Id"].Value);
+                // Edit and delete both act on the clicked row, found again by its Id.
+                int seriId = Convert.ToInt32(e.Row.Cells["Id"].Value);
                 GridCommandCellElement btn = (GridCommandCellElement)s;
                 if (btn.ColumnInfo.Name == "EditColumn")
                 {
-                    frmStokSeri frm = new frmStokSeri(seriId, gvSeriNolari.SelectedRows[0].Cells["SeriNo"].Value.ToString(), (int)gvSeriNolari.SelectedRows[0].Cells["Miktar"].Value);
+                    frmStokSeri frm = new frmStokSeri(seriId, e.Row.Cells["SeriNo"].Value.ToString(), (int)e.Row.Cells["Miktar"].Value);
                     if (frm.ShowDialog() == DialogResult.OK)
                     {
                         var gvRw = gvSeriNolari.Rows.FirstOrDefault(x => (int)x.Cells["Id"].Value == seriId);
@@ -129,7 +129,7 @@ namespace selveLin
                 }
                 else if (btn.ColumnInfo.Name == "DeleteColumn")
                 {
-                    if (MessageBox.Show(gvSeriNolari.SelectedRows[0].Cells["SeriNo"].Value + " seri numarası silinecek, emin misiniz?", Classes.Resource.Get("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    if (MessageBox.Show(e.Row.Cells["SeriNo"].Value + " seri numarası silinecek, emin misiniz?", Classes.Resource.Get("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         var gvRw = gvSeriNolari.Rows.FirstOrDefault(x => (int)x.Cells["Id"].Value == seriId);
                         gvSeriNolari.Rows.Remove(gvRw);
