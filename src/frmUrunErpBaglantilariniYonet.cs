@@ -140,8 +140,10 @@ namespace selveLin
                             }
                             catch (Exception ex)
                             {
-                                // A failed delete is only logged, and the grid is reloaded anyway.
+                                // A failed delete is logged and undone in the context, and the grid
+                                // is reloaded anyway.
                                 Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex, false);
+                                lanraVoEnt.Entry(DeletingBaglanti).State = System.Data.Entity.EntityState.Unchanged;
                             }
                         }
                         PopulateGridView();
