@@ -164,6 +164,8 @@ namespace selveLin
             catch (Exception ex)
             {
                 Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex, false);
+                foreach (var kayit in lanraVoEnt.ChangeTracker.Entries<eF_Erp_Malzeme_Kodu_Eslestirme>().Where(x => x.State == System.Data.Entity.EntityState.Deleted).ToList())
+                    kayit.State = System.Data.Entity.EntityState.Unchanged;
             }
         }
     }
