@@ -238,9 +238,10 @@ namespace selveLin.Forms
                         }
                         catch (Exception ex)
                         {
-                            // A failed save is logged and not rethrown, so the handler goes on to
-                            // reload the grid.
+                            // A failed save is logged, undone in the context and not rethrown, so
+                            // the handler goes on to reload the grid.
                             Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex, false);
+                            this.lanraVoEnt.Entry(Urn).State = System.Data.Entity.EntityState.Unchanged;
                         }
                     }
 
@@ -348,6 +349,7 @@ namespace selveLin.Forms
                             // The error is logged the same way as in the e-invoice grid. The grid
                             // reload below still runs.
                             Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex, false);
+                            this.lanraVoEnt.Entry(Urn).State = System.Data.Entity.EntityState.Unchanged;
                         }
                     }
 
@@ -448,8 +450,10 @@ namespace selveLin.Forms
                         }
                         catch (Exception ex)
                         {
-                            // A failed e-waybill delete is logged and the grid is reloaded anyway.
+                            // A failed e-waybill delete is logged and undone in the context, and
+                            // the grid is reloaded anyway.
                             Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex, false);
+                            this.lanraVoEnt.Entry(Urn).State = System.Data.Entity.EntityState.Unchanged;
                         }
                     }
 
