@@ -54,8 +54,8 @@ namespace selveLin.Forms
                     eF_Urun_Serileri s = lanraVoEnt.eF_Urun_Serileri.FirstOrDefault(x => x.Id == tId);
                     if (s != null)
                     {
-                        // A failed save is only logged. The grid is reloaded either way, so it
-                        // shows what the database holds.
+                        // A failed save is logged and undone in the context. The grid is
+                        // reloaded either way, so it shows what the database holds.
                         try
                         {
                             lanraVoEnt.eF_Urun_Serileri.Remove(s);
@@ -64,6 +64,7 @@ namespace selveLin.Forms
                         catch (Exception ex)
                         {
                             Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex);
+                            lanraVoEnt.Entry(s).State = System.Data.Entity.EntityState.Unchanged;
                         }
                     }
                     // The grid is reloaded only when the user answers Yes.
@@ -122,6 +123,7 @@ namespace selveLin.Forms
                         catch (Exception ex)
                         {
                             Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex);
+                            lanraVoEnt.Entry(s).State = System.Data.Entity.EntityState.Unchanged;
                         }
                     }
                     PopulateSeriGridView(gvEsmmSerileri, UrunTipleri.eSMM);
