@@ -88,6 +88,28 @@ namespace selveLin.Tests
             });
         }
 
+        [Fact]
+        public void InTheReceiptListSpaceOnALineOfAnExpandedReceiptTicksNoReceipt()
+        {
+            Ortam.LogoVeritabaniniKur("LOGOKALEM");
+            EmmBaglantisiyla("LOGOKALEM", () =>
+            {
+                using (var liste = new frmEmm())
+                {
+                    liste.Show();
+                    var grid = liste.Controls.Find("gvListe", true).OfType<RadGridView>().Single();
+                    var izgara = (DataGridView)grid;
+                    // MM0000001 expanded to its lines, a click on a cell of its first line, then Space.
+                    Ortam.Tikla(izgara, izgara.Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).First().Index, 0);
+                    var kalemler = izgara.Controls.OfType<DataGridView>().Single();
+                    Ortam.Tikla(kalemler, kalemler.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index, 0);
+                    Ortam.Mesaj(izgara, 0x100, (IntPtr)Keys.Space, IntPtr.Zero);
+                    Ortam.Mesaj(izgara, 0x101, (IntPtr)Keys.Space, IntPtr.Zero);
+                    Assert.Equal(new object[] { false, false }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(r => r["Secili"]));
+                }
+            });
+        }
+
         static void ListeyiKullan()
         {
             using (var liste = new frmEmm())
