@@ -2,7 +2,7 @@ namespace selveLin.Classes
 {
     /// <summary>
     /// Holder of shared query members, imported with "using static selveLin.Classes.DBQueries" by
-    /// ucCommonGrid.8.cs; that file calls none of its members, so it has none.
+    /// ucCommonGrid.SeciliBelgeleriIptalEt.cs; that file calls none of its members, so it has none.
     /// </summary>
     public static class DBQueries
     {

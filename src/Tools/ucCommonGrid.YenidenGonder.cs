@@ -12,8 +12,8 @@ namespace selveLin.Tools
     /// <summary>
     /// Resending of the checked rows of the sent and failed lists through this program's own
     /// services (BelgeleriGonder), the XML path lookups they need, and the grid's cell formatting.
-    /// ucCommonGrid.7.cs, which did the e-MM, e-SMM and e-İrsaliye resends through another
-    /// product's libraries, stays out of the build.
+    /// ucCommonGrid.SeciliMakbuzVeIrsaliyeleriYenidenGonder.cs, which did the e-MM, e-SMM and
+    /// e-İrsaliye resends through another product's libraries, stays out of the build.
     /// </summary>
     public partial class ucCommonGrid
     {
