@@ -5,9 +5,9 @@ using System.Collections.Generic;
 /// constructor, equal when all properties are equal, so they can serve as grouping and join keys
 /// and as data-bound items.
 /// </summary>
-public sealed class hl<TId, TName>
+public sealed class IdAdCifti<TId, TName>
 {
-    public hl(TId Id, TName Name)
+    public IdAdCifti(TId Id, TName Name)
     {
         this.Id = Id;
         this.Name = Name;
@@ -18,7 +18,7 @@ public sealed class hl<TId, TName>
 
     public override bool Equals(object obj)
     {
-        hl<TId, TName> diger = obj as hl<TId, TName>;
+        IdAdCifti<TId, TName> diger = obj as IdAdCifti<TId, TName>;
         return diger != null && EqualityComparer<TId>.Default.Equals(Id, diger.Id) && EqualityComparer<TName>.Default.Equals(Name, diger.Name);
     }
 
@@ -33,9 +33,9 @@ public sealed class hl<TId, TName>
     }
 }
 
-public sealed class ye<TIrsaliyeNumarasi>
+public sealed class IrsaliyeNumarasiAnahtari<TIrsaliyeNumarasi>
 {
-    public ye(TIrsaliyeNumarasi IrsaliyeNumarasi)
+    public IrsaliyeNumarasiAnahtari(TIrsaliyeNumarasi IrsaliyeNumarasi)
     {
         this.IrsaliyeNumarasi = IrsaliyeNumarasi;
     }
@@ -44,7 +44,7 @@ public sealed class ye<TIrsaliyeNumarasi>
 
     public override bool Equals(object obj)
     {
-        ye<TIrsaliyeNumarasi> diger = obj as ye<TIrsaliyeNumarasi>;
+        IrsaliyeNumarasiAnahtari<TIrsaliyeNumarasi> diger = obj as IrsaliyeNumarasiAnahtari<TIrsaliyeNumarasi>;
         return diger != null && EqualityComparer<TIrsaliyeNumarasi>.Default.Equals(IrsaliyeNumarasi, diger.IrsaliyeNumarasi);
     }
 
@@ -59,9 +59,9 @@ public sealed class ye<TIrsaliyeNumarasi>
     }
 }
 
-public sealed class yi<TVknTckn, TMusteriKodu>
+public sealed class VknTcknMusteriKoduAnahtari<TVknTckn, TMusteriKodu>
 {
-    public yi(TVknTckn VknTckn, TMusteriKodu MusteriKodu)
+    public VknTcknMusteriKoduAnahtari(TVknTckn VknTckn, TMusteriKodu MusteriKodu)
     {
         this.VknTckn = VknTckn;
         this.MusteriKodu = MusteriKodu;
@@ -72,7 +72,7 @@ public sealed class yi<TVknTckn, TMusteriKodu>
 
     public override bool Equals(object obj)
     {
-        yi<TVknTckn, TMusteriKodu> diger = obj as yi<TVknTckn, TMusteriKodu>;
+        VknTcknMusteriKoduAnahtari<TVknTckn, TMusteriKodu> diger = obj as VknTcknMusteriKoduAnahtari<TVknTckn, TMusteriKodu>;
         return diger != null && EqualityComparer<TVknTckn>.Default.Equals(VknTckn, diger.VknTckn) && EqualityComparer<TMusteriKodu>.Default.Equals(MusteriKodu, diger.MusteriKodu);
     }
 
@@ -87,9 +87,9 @@ public sealed class yi<TVknTckn, TMusteriKodu>
     }
 }
 
-public sealed class yj<TVkn_Tckn, TEtiket, TEtiket_Olusturulma_Tarihi, TKayit_Tarihi>
+public sealed class MukellefEtiketKaydi<TVkn_Tckn, TEtiket, TEtiket_Olusturulma_Tarihi, TKayit_Tarihi>
 {
-    public yj(TVkn_Tckn Vkn_Tckn, TEtiket Etiket, TEtiket_Olusturulma_Tarihi Etiket_Olusturulma_Tarihi, TKayit_Tarihi Kayit_Tarihi)
+    public MukellefEtiketKaydi(TVkn_Tckn Vkn_Tckn, TEtiket Etiket, TEtiket_Olusturulma_Tarihi Etiket_Olusturulma_Tarihi, TKayit_Tarihi Kayit_Tarihi)
     {
         this.Vkn_Tckn = Vkn_Tckn;
         this.Etiket = Etiket;
@@ -104,7 +104,7 @@ public sealed class yj<TVkn_Tckn, TEtiket, TEtiket_Olusturulma_Tarihi, TKayit_Ta
 
     public override bool Equals(object obj)
     {
-        yj<TVkn_Tckn, TEtiket, TEtiket_Olusturulma_Tarihi, TKayit_Tarihi> diger = obj as yj<TVkn_Tckn, TEtiket, TEtiket_Olusturulma_Tarihi, TKayit_Tarihi>;
+        MukellefEtiketKaydi<TVkn_Tckn, TEtiket, TEtiket_Olusturulma_Tarihi, TKayit_Tarihi> diger = obj as MukellefEtiketKaydi<TVkn_Tckn, TEtiket, TEtiket_Olusturulma_Tarihi, TKayit_Tarihi>;
         return diger != null
             && EqualityComparer<TVkn_Tckn>.Default.Equals(Vkn_Tckn, diger.Vkn_Tckn)
             && EqualityComparer<TEtiket>.Default.Equals(Etiket, diger.Etiket)

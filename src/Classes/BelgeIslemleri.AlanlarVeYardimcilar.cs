@@ -259,8 +259,8 @@ namespace selveLin.Classes {
 		/// The cast throws when IrsaliyeNumarasi is DBNull, so rows should be filtered with
 		/// IrsaliyeNumarasiVar first.
 		/// </summary>
-		static ye<string> IrsaliyeGrubuOlustur(DataRow c) => new ye<string>((string)c["IrsaliyeNumarasi"]);
-		static string GrupIrsaliyeNumarasi(IGrouping<ye<string>, DataRow> c) => c.Key.IrsaliyeNumarasi;
+		static IrsaliyeNumarasiAnahtari<string> IrsaliyeGrubuOlustur(DataRow c) => new IrsaliyeNumarasiAnahtari<string>((string)c["IrsaliyeNumarasi"]);
+		static string GrupIrsaliyeNumarasi(IGrouping<IrsaliyeNumarasiAnahtari<string>, DataRow> c) => c.Key.IrsaliyeNumarasi;
 
 		/// <summary>
 		/// Both bounds are inclusive. With the default MinValue fields, only files whose write time
@@ -279,7 +279,7 @@ namespace selveLin.Classes {
 		/// Customers are keyed by tax number plus customer code, so one tax number with two codes
 		/// gives two keys.
 		/// </summary>
-		static yi<string, string> MusteriAnahtariOlustur(DataRow x) => new yi<string, string>(x["VknTckn"].ToString(), x["MusteriKodu"].ToString());
+		static VknTcknMusteriKoduAnahtari<string, string> MusteriAnahtariOlustur(DataRow x) => new VknTcknMusteriKoduAnahtari<string, string>(x["VknTckn"].ToString(), x["MusteriKodu"].ToString());
 		static string VknTcknSec(DataRow x) => x["VknTckn"].ToString();
 		static string KayitliVknTcknSec_1(eF_eFatura_Kayitli_Kullanicilar x) => x.Vkn_Tckn;
 		/// <summary>
@@ -289,7 +289,7 @@ namespace selveLin.Classes {
 		static string GrupAnahtari(IGrouping<string, eF_eFatura_Kayitli_Kullanicilar> x) => x.Key;
 		static object KayitliVknTcknAnahtari(eF_eFatura_Kayitli_Kullanicilar R1) => R1.Vkn_Tckn;
 		static object BelgeVknTcknAnahtari(DataRow R2) => R2["VknTckn"];
-		static yj<string, string, DateTime?, DateTime> EtiketBilgisiOlustur(eF_eFatura_Kayitli_Kullanicilar R1, DataRow R2) => new yj<string, string, DateTime?, DateTime>(R1.Vkn_Tckn, R1.Etiket, R1.Etiket_Olusturulma_Tarihi, R1.Kayit_Tarihi);
+		static MukellefEtiketKaydi<string, string, DateTime?, DateTime> EtiketBilgisiOlustur(eF_eFatura_Kayitli_Kullanicilar R1, DataRow R2) => new MukellefEtiketKaydi<string, string, DateTime?, DateTime>(R1.Vkn_Tckn, R1.Etiket, R1.Etiket_Olusturulma_Tarihi, R1.Kayit_Tarihi);
 		static string KayitliVknTcknSec_2(eF_eFatura_Kayitli_Kullanicilar x) => x.Vkn_Tckn;
 		static bool TurkiyeMi(Ulke x) => x.kodu == "TR";
 

@@ -61,7 +61,7 @@ namespace selveLin.Classes
                         // the last known receipt is not fetched again. For example, a stored time
                         // of 14:30:59 gives a start of 14:31:00. If nothing is stored yet, the
                         // start is the first day of the current month, using the database clock.
-                        var sonEklenenGidenFatura = entEntities.eF_Gonderilen_Faturalar.Where(x => x.Gonderilme_Tarihi != null && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Urun_Id == (int)URun.EBelge).OrderByDescending(x => x.Gonderilme_Tarihi).FirstOrDefault();
+                        var sonEklenenGidenFatura = entEntities.eF_Gonderilen_Faturalar.Where(x => x.Gonderilme_Tarihi != null && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Urun_Id == (int)UrunTipleri.eMM).OrderByDescending(x => x.Gonderilme_Tarihi).FirstOrDefault();
                         DateTime EFatGelenSorguBaslangic;
                         if (sonEklenenGidenFatura == null)
                         {
@@ -158,7 +158,7 @@ namespace selveLin.Classes
                                     DateTime kayitEdilmeZamani = DateTime.Now;
                                     var gonderilenFatura = new eF_Gonderilen_Faturalar();
                                     gonderilenFatura.Firma_Id = MyAlinanFatura.Id;
-                                    gonderilenFatura.Urun_Id = (int)URun.EBelge;
+                                    gonderilenFatura.Urun_Id = (int)UrunTipleri.eMM;
                                     gonderilenFatura.Durum_Kodu = (int)DurumKodu.Aktif;
                                     gonderilenFatura.Gonderilme_Sayisi = 0;
                                     gonderilenFatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.Gonderildi;
@@ -210,7 +210,7 @@ namespace selveLin.Classes
                         // Up to 100 active rows with no XML path or file are taken, skipping rows
                         // with five or more save attempts. The attempt counter is what eventually
                         // removes a receipt that keeps failing from this list.
-                        var gonderilenFaturaListesi = entEntities.eF_Gonderilen_Faturalar.Where(c => c.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && c.Urun_Id == (int)URun.EBelge && c.Durum_Kodu == (int)DurumKodu.Aktif && (c.Faturayi_Kaydetme_Deneme_Sayisi == null || c.Faturayi_Kaydetme_Deneme_Sayisi < 5) && string.IsNullOrEmpty(c.Xml_Dosya_Yolu) && c.Xml_Dosya_Id == null).Take(100).ToList();
+                        var gonderilenFaturaListesi = entEntities.eF_Gonderilen_Faturalar.Where(c => c.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && c.Urun_Id == (int)UrunTipleri.eMM && c.Durum_Kodu == (int)DurumKodu.Aktif && (c.Faturayi_Kaydetme_Deneme_Sayisi == null || c.Faturayi_Kaydetme_Deneme_Sayisi < 5) && string.IsNullOrEmpty(c.Xml_Dosya_Yolu) && c.Xml_Dosya_Id == null).Take(100).ToList();
 
                         if (gonderilenFaturaListesi != null && gonderilenFaturaListesi.Count > 0)
                         {
@@ -415,7 +415,7 @@ namespace selveLin.Classes
                             // fewer than five status queries, and with a status of sent
                             // successfully or send error.
                             var TwoMonth = GenelMethodlar.VeritabaniTarihiniGetir().AddDays(-60);
-                            gFaturalar = entEntities.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == (int)URun.EBelge && (c.Entegratorden_Sorgulanma_Sayisi == null || c.Entegratorden_Sorgulanma_Sayisi < 5) && c.Eklenme_Tarihi >= TwoMonth && c.Durum_Kodu == (int)DurumKodu.Aktif && (c.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili || c.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.GonderimHatasi)).ToList();
+                            gFaturalar = entEntities.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == (int)UrunTipleri.eMM && (c.Entegratorden_Sorgulanma_Sayisi == null || c.Entegratorden_Sorgulanma_Sayisi < 5) && c.Eklenme_Tarihi >= TwoMonth && c.Durum_Kodu == (int)DurumKodu.Aktif && (c.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili || c.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.GonderimHatasi)).ToList();
                         }
 
                         if (gFaturalar != null && gFaturalar.Count > 0)

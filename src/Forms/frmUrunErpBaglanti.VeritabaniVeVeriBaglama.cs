@@ -171,19 +171,19 @@ namespace selveLin.Forms
         /// connection-type comparisons depend on, so renaming an enum member changes which branch
         /// runs.
         /// </summary>
-        private static hl<int, string> ToUrunTipiItem(UrunTipleri x)
+        private static IdAdCifti<int, string> ToUrunTipiItem(UrunTipleri x)
         {
-            return new hl<int, string>((int)x, x.ToString());
+            return new IdAdCifti<int, string>((int)x, x.ToString());
         }
 
-        private static hl<int, string> ToErpTipiItem(ErpTipleri x)
+        private static IdAdCifti<int, string> ToErpTipiItem(ErpTipleri x)
         {
-            return new hl<int, string>((int)x, x.ToString());
+            return new IdAdCifti<int, string>((int)x, x.ToString());
         }
 
-        private static hl<int, string> ToBaglantiTipiItem(BaglantiTipleri x)
+        private static IdAdCifti<int, string> ToBaglantiTipiItem(BaglantiTipleri x)
         {
-            return new hl<int, string>((int)x, x.ToString());
+            return new IdAdCifti<int, string>((int)x, x.ToString());
         }
 
         /// <summary>
