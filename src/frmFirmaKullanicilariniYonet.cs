@@ -67,15 +67,15 @@ namespace selveLin
                 // PrepareForm.
                 if (e.CellElement is GridCommandCellElement)
                 {
-                    (((GridCommandCellElement)e.CellElement).CommandButton as RadButtonItem).DisplayStyle = DisplayStyle.Image;
+                    ((GridCommandCellElement)e.CellElement).CommandButton.DisplayStyle = DisplayStyle.Image;
 
                     if (e.CellElement.ColumnInfo.Name == "EditColumn")
                     {
-                        (((GridCommandCellElement)e.CellElement).CommandButton as RadButtonItem).Image = Properties.Resources.Edit;
+                        ((GridCommandCellElement)e.CellElement).CommandButton.Image = Properties.Resources.Edit;
                     }
                     if (e.CellElement.ColumnInfo.Name == "DeleteColumn")
                     {
-                        (((GridCommandCellElement)e.CellElement).CommandButton as RadButtonItem).Image = Properties.Resources.Delete;
+                        ((GridCommandCellElement)e.CellElement).CommandButton.Image = Properties.Resources.Delete;
                     }
                 }
             };

@@ -230,7 +230,7 @@ namespace selveLin
             // columns read-only. Changes go through the edit dialog instead.
             foreach (var item in gvListe.Columns)
             {
-                (item as GridViewDataColumn).ReadOnly = true;
+                item.ReadOnly = true;
             }
 
             GridViewCommandColumn editColumn = new GridViewCommandColumn();

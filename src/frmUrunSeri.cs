@@ -58,8 +58,8 @@ namespace selveLin
             formLoad = true;
 
             this.FormElement.TitleBar.Font = new Font("Arial", 10, FontStyle.Bold);
-            ((RadTitleBarElement)this.FormElement.TitleBar).TitlePrimitive.StretchHorizontally = true;
-            ((RadTitleBarElement)this.FormElement.TitleBar).TitlePrimitive.TextAlignment = ContentAlignment.MiddleCenter;
+            FormElement.TitleBar.TitlePrimitive.StretchHorizontally = true;
+            FormElement.TitleBar.TitlePrimitive.TextAlignment = ContentAlignment.MiddleCenter;
             this.lblUrunSeciniz.Select();
         }
         void EventleriOlustur()

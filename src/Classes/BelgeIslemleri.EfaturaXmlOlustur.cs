@@ -271,7 +271,7 @@ namespace selveLin.Classes
                             // match.
                             if (type == 0) throw new Exception("Tanımsız dosya uzantısı : " + Path.GetExtension(belgeYolu));
 
-                            var mimeCode = ((Enum)type).GetAttributeValue<DosyaUzantilariAttribute, string>(c => c.MimeCode);
+                            var mimeCode = type.GetAttributeValue<DosyaUzantilariAttribute, string>(c => c.MimeCode);
                             var kisayollar = item.Split('#');
                             model.AdditionalDocumentReferences.Add(new DocumentReference()
                             {
@@ -1887,10 +1887,10 @@ namespace selveLin.Classes
                 foreach (var detay in faturaDetaylari.Where(c => c["VergiIstisnaMuafiyetKodu"].ToString().Length > 0))
                 {
                     InvoiceLine fLine = model.InvoiceLines.FirstOrDefault(c =>
-                        (decimal)c.LineExtensionAmount.Value == (decimal)detay["MalHizmetTutari"]
+                        c.LineExtensionAmount.Value == (decimal)detay["MalHizmetTutari"]
                         && c.Item.Name == detay["MalHizmetAdi"].ToString()
-                        && ((decimal)c.Price.PriceAmount.Value == (decimal)detay["BirimFiyat"] &&
-                           ((decimal)c.InvoicedQuantity.Value == (decimal)detay["MalHizmetMiktar"])));
+                        && (c.Price.PriceAmount.Value == (decimal)detay["BirimFiyat"] &&
+                           (c.InvoicedQuantity.Value == (decimal)detay["MalHizmetMiktar"])));
 
                     SatirVergiIstisnaMuafiyetKoduEkle(fLine, detay["VergiIstisnaMuafiyetKodu"].ToString());
                 }

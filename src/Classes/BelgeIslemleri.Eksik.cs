@@ -86,7 +86,7 @@ namespace selveLin.Classes
                         if (string.IsNullOrEmpty(dr["Etiket"].ToString()) && etiketler.TryGetValue(dr["VknTckn"].ToString(), out kayit))
                         {
                             dr["Etiket"] = kayit.Etiket;
-                            dr["EtiketOlusturulmaTarihi"] = kayit.Etiket_Olusturulma_Tarihi.HasValue ? (object)kayit.Etiket_Olusturulma_Tarihi.Value : DBNull.Value;
+                            dr["EtiketOlusturulmaTarihi"] = kayit.Etiket_Olusturulma_Tarihi.HasValue ? kayit.Etiket_Olusturulma_Tarihi.Value : DBNull.Value;
                         }
                         if (pbBilgilendirme != null)
                             pbBilgilendirme.Value = sayac * 100 / ftTable.Rows.Count;

@@ -571,7 +571,7 @@ namespace selveLin.Classes
                                     }
                                 }
 
-                                var belgeDurumBilgisi = (gelenBelgeDurum)cs.gelenBelgeDurumSorgula(eIrsaliyeGelen.eF_Firmalar.Vkn_Tckn, eIrsaliyeGelen.Ettn_Numarasi, "IRSALIYE");
+                                var belgeDurumBilgisi = cs.gelenBelgeDurumSorgula(eIrsaliyeGelen.eF_Firmalar.Vkn_Tckn, eIrsaliyeGelen.Ettn_Numarasi, "IRSALIYE");
 
                                 // An external reply turns a pending response into accepted. It
                                 // never overrides a response that has already been set, and the

@@ -324,7 +324,7 @@ namespace selveLin.Classes
             using (Entities lanraVoEnt = new Entities(Ayarlar.EntityConnectionString()))
             {
                 List<eF_eFatura_Kayitli_Kullanicilar> kayitlar = lanraVoEnt.eF_eFatura_Kayitli_Kullanicilar.Where(x => x.Vkn_Tckn == vknTckn).ToList();
-                return kayitlar.Count == 0 ? DateTime.MaxValue : kayitlar.Min(x => (DateTime)x.Kayit_Tarihi);
+                return kayitlar.Count == 0 ? DateTime.MaxValue : kayitlar.Min(x => x.Kayit_Tarihi);
             }
         }
 

@@ -206,7 +206,7 @@ namespace selveLin.Classes
                         // Only rows with no stored XML path and no file id are picked, at most 100
                         // per run. Rows that have failed 5 save attempts drop out of the query, so
                         // a broken invoice cannot block the batch forever.
-                        List<eF_Gonderilen_Faturalar> gonderilenler = context.eF_Gonderilen_Faturalar.Where(x => x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Urun_Id == 2 && x.Durum_Kodu == 1 && (x.Faturayi_Kaydetme_Deneme_Sayisi == null || x.Faturayi_Kaydetme_Deneme_Sayisi < (int?)5) && (string.IsNullOrEmpty(x.Xml_Dosya_Yolu) && x.Xml_Dosya_Id == null)).Take(100).ToList();
+                        List<eF_Gonderilen_Faturalar> gonderilenler = context.eF_Gonderilen_Faturalar.Where(x => x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Urun_Id == 2 && x.Durum_Kodu == 1 && (x.Faturayi_Kaydetme_Deneme_Sayisi == null || x.Faturayi_Kaydetme_Deneme_Sayisi < 5) && (string.IsNullOrEmpty(x.Xml_Dosya_Yolu) && x.Xml_Dosya_Id == null)).Take(100).ToList();
                         if (((gonderilenler != null) && (gonderilenler.Count > 0)))
                         {
                             if ((lblBilgilendirme != null))
@@ -395,7 +395,7 @@ namespace selveLin.Classes
                         else
                         {
                             var TwoMonth = GenelMethodlar.VeritabaniTarihiniGetir().AddDays(-60);
-                            gonderilenler = context.eF_Gonderilen_Faturalar.Where(x => (int?)x.Firma_Id == Ayarlar.SessionUser.Firma_Id && x.Urun_Id == 2 && (x.Entegratorden_Sorgulanma_Sayisi == null || x.Entegratorden_Sorgulanma_Sayisi < (int?)5) && x.Durum_Kodu == 1 && x.Eklenme_Tarihi >= TwoMonth && (x.Gonderilme_Durum_Kodu == 16 || x.Gonderilme_Durum_Kodu == 32)).ToList();
+                            gonderilenler = context.eF_Gonderilen_Faturalar.Where(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id && x.Urun_Id == 2 && (x.Entegratorden_Sorgulanma_Sayisi == null || x.Entegratorden_Sorgulanma_Sayisi < 5) && x.Durum_Kodu == 1 && x.Eklenme_Tarihi >= TwoMonth && (x.Gonderilme_Durum_Kodu == 16 || x.Gonderilme_Durum_Kodu == 32)).ToList();
                         }
 
                         if (((gonderilenler != null) && (gonderilenler.Count > 0)))

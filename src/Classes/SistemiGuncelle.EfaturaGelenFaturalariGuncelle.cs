@@ -519,7 +519,7 @@ namespace selveLin.Classes
                                 {
 
                                 }
-                                var gonderilen = (eFaturaService.gelenBelgeDurum)cs.gelenBelgeDurumSorgula(item.eF_Firmalar.Vkn_Tckn, item.Ettn_Numarasi, "FATURA");
+                                var gonderilen = cs.gelenBelgeDurumSorgula(item.eF_Firmalar.Vkn_Tckn, item.Ettn_Numarasi, "FATURA");
                                 // Reply status 2 is stored as answer code 2 and status 1 as answer
                                 // code 4; any other reply status leaves the answer unchanged.
                                 if (gonderilen.yanitDurumu == 2 || gonderilen.yanitDurumu == 1)

@@ -518,7 +518,7 @@ namespace selveLin.Classes
                                                     // null or blank actual export date is stored as
                                                     // null, otherwise it is parsed with the current
                                                     // culture.
-                                                    fatura.Gtb_Fiili_Ihtacat_Tarihi = String.IsNullOrWhiteSpace(ihracatDurumu.gtbFiiliIhracatTarihi) ? (DateTime?)null : Convert.ToDateTime(ihracatDurumu.gtbFiiliIhracatTarihi);
+                                                    fatura.Gtb_Fiili_Ihtacat_Tarihi = String.IsNullOrWhiteSpace(ihracatDurumu.gtbFiiliIhracatTarihi) ? null : Convert.ToDateTime(ihracatDurumu.gtbFiiliIhracatTarihi);
                                                     fatura.Gtb_Gcb_Tescil_No = ihracatDurumu.gtbGcbTescilNo;
                                                     fatura.Gtb_Ref_No = ihracatDurumu.gtbRefNo;
                                                 }

@@ -143,15 +143,15 @@ namespace selveLin.ErpClasses
                                     }
                                 }
                                 PaymentMeans pm = UBLFatura.PaymentMeans.Where(c => !string.IsNullOrEmpty(c.PaymentDueDate)).FirstOrDefault();
-                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@ErpCariKodu", SqlDbType.NVarChar)).Value = ErpTedarikciKodu == null ? System.DBNull.Value : (object)ErpTedarikciKodu;
-                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@EttnNumarasi", SqlDbType.NVarChar)).Value = UBLFatura.UUID == null ? System.DBNull.Value : (object)UBLFatura.UUID;
-                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@VknTckn", SqlDbType.NVarChar)).Value = xVKN == null ? System.DBNull.Value : (object)xVKN;
-                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@FaturaProfili", SqlDbType.NVarChar)).Value = UBLFatura.ProfileID == null ? System.DBNull.Value : (object)UBLFatura.ProfileID;
-                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@FaturaTipi", SqlDbType.NVarChar)).Value = UBLFatura.InvoiceTypeCode == null ? System.DBNull.Value : (object)UBLFatura.InvoiceTypeCode;
-                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@FaturaNumarasi", SqlDbType.NVarChar)).Value = UBLFatura.ID == null ? System.DBNull.Value : (object)UBLFatura.ID;
-                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@FaturaTarihi", SqlDbType.DateTime)).Value = UBLFatura.IssueDate == null ? System.DBNull.Value : (object)UBLFatura.IssueDate;
-                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@VadeTarihi", SqlDbType.DateTime)).Value = pm == null ? System.DBNull.Value : (object)pm.PaymentDueDate;
-                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", SqlDbType.Decimal)).Value = UBLFatura.LegalMonetaryTotal != null && UBLFatura.LegalMonetaryTotal.LineExtensionAmount != null ? (object)UBLFatura.LegalMonetaryTotal.LineExtensionAmount.Value : System.DBNull.Value;
+                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@ErpCariKodu", SqlDbType.NVarChar)).Value = ErpTedarikciKodu == null ? System.DBNull.Value : ErpTedarikciKodu;
+                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@EttnNumarasi", SqlDbType.NVarChar)).Value = UBLFatura.UUID == null ? System.DBNull.Value : UBLFatura.UUID;
+                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@VknTckn", SqlDbType.NVarChar)).Value = xVKN == null ? System.DBNull.Value : xVKN;
+                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@FaturaProfili", SqlDbType.NVarChar)).Value = UBLFatura.ProfileID == null ? System.DBNull.Value : UBLFatura.ProfileID;
+                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@FaturaTipi", SqlDbType.NVarChar)).Value = UBLFatura.InvoiceTypeCode == null ? System.DBNull.Value : UBLFatura.InvoiceTypeCode;
+                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@FaturaNumarasi", SqlDbType.NVarChar)).Value = UBLFatura.ID == null ? System.DBNull.Value : UBLFatura.ID;
+                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@FaturaTarihi", SqlDbType.DateTime)).Value = UBLFatura.IssueDate == null ? System.DBNull.Value : UBLFatura.IssueDate;
+                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@VadeTarihi", SqlDbType.DateTime)).Value = pm == null ? System.DBNull.Value : pm.PaymentDueDate;
+                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", SqlDbType.Decimal)).Value = UBLFatura.LegalMonetaryTotal != null && UBLFatura.LegalMonetaryTotal.LineExtensionAmount != null ? UBLFatura.LegalMonetaryTotal.LineExtensionAmount.Value : System.DBNull.Value;
                                 decimal tutar = 0;
                                 // The header discount adds the first six allowance charges of
                                 // every line. For example, line A with charges 10 and 5 and line B
@@ -215,12 +215,12 @@ namespace selveLin.ErpClasses
                                 cmdFaturaKayit.Parameters.Add(new SqlParameter("@TevkifatTutar", SqlDbType.Decimal)).Value = tevkifatTutar;
                                 cmdFaturaKayit.Parameters.Add(new SqlParameter("@DovizKuru", SqlDbType.Decimal)).Value = UBLFatura.PricingExchangeRate != null ? UBLFatura.PricingExchangeRate.CalculationRate : 0;
                                 cmdFaturaKayit.Parameters.Add(new SqlParameter("@VergiTutari", SqlDbType.Decimal)).Value = Vergi_Tutari_0 + Vergi_Tutari_1 + Vergi_Tutari_8 + Vergi_Tutari_18;
-                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = UBLFatura.LegalMonetaryTotal != null && UBLFatura.LegalMonetaryTotal.PayableAmount != null ? (object)UBLFatura.LegalMonetaryTotal.PayableAmount.Value : System.DBNull.Value;
-                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = UBLFatura.DocumentCurrencyCode.Name == null ? System.DBNull.Value : (object)UBLFatura.DocumentCurrencyCode.Name;
-                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@Not1", SqlDbType.NVarChar)).Value = UBLFatura.Notes == null || UBLFatura.Notes.Count <= 0 || UBLFatura.Notes.ElementAtOrDefault(0) == null ? System.DBNull.Value : (object)UBLFatura.Notes[0];
-                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@Not2", SqlDbType.NVarChar)).Value = UBLFatura.Notes == null || UBLFatura.Notes.Count <= 0 || UBLFatura.Notes.ElementAtOrDefault(1) == null ? System.DBNull.Value : (object)UBLFatura.Notes[1];
-                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@Not3", SqlDbType.NVarChar)).Value = UBLFatura.Notes == null || UBLFatura.Notes.Count <= 0 || UBLFatura.Notes.ElementAtOrDefault(2) == null ? System.DBNull.Value : (object)UBLFatura.Notes[2];
-                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@VergiIstisnaMuafiyetSebebi", SqlDbType.NVarChar)).Value = vatExemptionReason == null ? System.DBNull.Value : (object)vatExemptionReason;
+                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = UBLFatura.LegalMonetaryTotal != null && UBLFatura.LegalMonetaryTotal.PayableAmount != null ? UBLFatura.LegalMonetaryTotal.PayableAmount.Value : System.DBNull.Value;
+                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = UBLFatura.DocumentCurrencyCode.Name == null ? System.DBNull.Value : UBLFatura.DocumentCurrencyCode.Name;
+                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@Not1", SqlDbType.NVarChar)).Value = UBLFatura.Notes == null || UBLFatura.Notes.Count <= 0 || UBLFatura.Notes.ElementAtOrDefault(0) == null ? System.DBNull.Value : UBLFatura.Notes[0];
+                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@Not2", SqlDbType.NVarChar)).Value = UBLFatura.Notes == null || UBLFatura.Notes.Count <= 0 || UBLFatura.Notes.ElementAtOrDefault(1) == null ? System.DBNull.Value : UBLFatura.Notes[1];
+                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@Not3", SqlDbType.NVarChar)).Value = UBLFatura.Notes == null || UBLFatura.Notes.Count <= 0 || UBLFatura.Notes.ElementAtOrDefault(2) == null ? System.DBNull.Value : UBLFatura.Notes[2];
+                                cmdFaturaKayit.Parameters.Add(new SqlParameter("@VergiIstisnaMuafiyetSebebi", SqlDbType.NVarChar)).Value = vatExemptionReason == null ? System.DBNull.Value : vatExemptionReason;
                                 // This is declared as the procedure return value and is never read
                                 // back. Only @DonusDegeri is used afterwards.
                                 cmdFaturaKayit.Parameters.Add("@ErrorMessage", SqlDbType.NVarChar).Direction = ParameterDirection.ReturnValue;
@@ -254,13 +254,13 @@ namespace selveLin.ErpClasses
                                         // Links the line to the header just created inside the
                                         // same transaction.
                                         cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@Rsayac", SqlDbType.Int)).Value = Rsayac;
-                                        cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@EttnNumarasi", SqlDbType.NVarChar)).Value = UBLFatura.UUID == null ? System.DBNull.Value : (object)UBLFatura.UUID;
-                                        cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@FaturaTipi", SqlDbType.NVarChar)).Value = UBLFatura.InvoiceTypeCode == null ? System.DBNull.Value : (object)UBLFatura.InvoiceTypeCode;
-                                        cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@FaturaNumarasi", SqlDbType.NVarChar)).Value = UBLFatura.ID == null ? System.DBNull.Value : (object)UBLFatura.ID;
-                                        cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@FaturaTarihi", SqlDbType.DateTime)).Value = UBLFatura.IssueDate == null ? System.DBNull.Value : (object)UBLFatura.IssueDate;
+                                        cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@EttnNumarasi", SqlDbType.NVarChar)).Value = UBLFatura.UUID == null ? System.DBNull.Value : UBLFatura.UUID;
+                                        cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@FaturaTipi", SqlDbType.NVarChar)).Value = UBLFatura.InvoiceTypeCode == null ? System.DBNull.Value : UBLFatura.InvoiceTypeCode;
+                                        cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@FaturaNumarasi", SqlDbType.NVarChar)).Value = UBLFatura.ID == null ? System.DBNull.Value : UBLFatura.ID;
+                                        cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@FaturaTarihi", SqlDbType.DateTime)).Value = UBLFatura.IssueDate == null ? System.DBNull.Value : UBLFatura.IssueDate;
                                         cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@SiraNumarasi", SqlDbType.Int)).Value = Sira_No;
                                         cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@FaturaTuru", SqlDbType.Int)).Value = (int)row["FaturaTuru"];
-                                        cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@ErpCariKodu", SqlDbType.NVarChar)).Value = ErpTedarikciKodu == null ? System.DBNull.Value : (object)ErpTedarikciKodu;
+                                        cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@ErpCariKodu", SqlDbType.NVarChar)).Value = ErpTedarikciKodu == null ? System.DBNull.Value : ErpTedarikciKodu;
                                         cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@ErpUrunKodu", SqlDbType.NVarChar)).Value = row["ErpUrunKodu"];
                                         cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@MalHizmetMiktar", SqlDbType.Decimal)).Value = row["XmlUrunMiktari"];
                                         cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@BirimKodu", SqlDbType.NVarChar)).Value = row["ErpBirimKod"];
@@ -296,13 +296,13 @@ namespace selveLin.ErpClasses
                                         if (xVKN == "1790617537")
                                             cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@VergiTutari", SqlDbType.Decimal)).Value = Vergi_Tutari_0;
                                         else
-                                            cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@VergiTutari", SqlDbType.Decimal)).Value = row["XmlVergiTutari"] == null ? (object)Vergi_Tutari_0 : row["XmlVergiTutari"];
+                                            cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@VergiTutari", SqlDbType.Decimal)).Value = row["XmlVergiTutari"] == null ? Vergi_Tutari_0 : row["XmlVergiTutari"];
                                         // Withholding is sent only at header level. Lines always
                                         // carry zero rate, empty code and zero amount.
                                         cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@SatirTevkifatOrani", SqlDbType.Decimal)).Value = 0;
                                         cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@SatirTevkifatKodu", SqlDbType.NVarChar)).Value = "";
                                         cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@SatirTevkifatTutar", SqlDbType.Decimal)).Value = 0;
-                                        cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = UBLFatura.DocumentCurrencyCode.Name == null ? System.DBNull.Value : (object)UBLFatura.DocumentCurrencyCode.Name;
+                                        cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = UBLFatura.DocumentCurrencyCode.Name == null ? System.DBNull.Value : UBLFatura.DocumentCurrencyCode.Name;
                                         cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@DovizKuru", SqlDbType.Decimal)).Value = UBLFatura.PricingExchangeRate != null ? UBLFatura.PricingExchangeRate.CalculationRate : 0;
                                         cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@SatirNotu", SqlDbType.NVarChar)).Value = row["XmlSatirNot1"];
                                         cmdFaturaDetayKayit.Parameters.Add(new SqlParameter("@SatirAciklamasi", SqlDbType.NVarChar)).Value = row["XmlUrunAciklama"];

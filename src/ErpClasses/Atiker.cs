@@ -29,7 +29,7 @@ namespace selveLin.ErpClasses
             // Rows with CevapKodu 4 are left out unless
             // Ayarlar.EfaturaRedEdilenFaturalarErpyeAlinsin is set. The casts throw if any of
             // these cells hold null or another type.
-            List<int> faturaIdleri = gvDocumentList.Rows.Where(c => (Ayarlar.EfaturaRedEdilenFaturalarErpyeAlinsin || ((int)c.Cells["CevapKodu"].Value != 4)) && (bool)c.Cells["Secili"].Value && ((object)c.Cells["ErpyeAktarildiMi"].Value).ToString() != "EVET").Select(c => (int)c.Cells["Id"].Value).ToList();
+            List<int> faturaIdleri = gvDocumentList.Rows.Where(c => (Ayarlar.EfaturaRedEdilenFaturalarErpyeAlinsin || ((int)c.Cells["CevapKodu"].Value != 4)) && (bool)c.Cells["Secili"].Value && c.Cells["ErpyeAktarildiMi"].Value.ToString() != "EVET").Select(c => (int)c.Cells["Id"].Value).ToList();
             if (faturaIdleri == null || faturaIdleri.Count == 0)
             {
                 MessageBox.Show("Erp'ye aktarılacak kayıt bulunamadı!", "Uyarı!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -168,11 +168,11 @@ namespace selveLin.ErpClasses
                                     (object)invoice.IssueDate ?? DBNull.Value;
                                 cmd.Parameters.Add(new SqlParameter("@VadeTarihi", SqlDbType.DateTime)).Value =
                                     paymentInfo != null ?
-                                    (object)paymentInfo.PaymentDueDate : DBNull.Value;
+                                    paymentInfo.PaymentDueDate : DBNull.Value;
 
                                 cmd.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", SqlDbType.Decimal)).Value =
                                   invoice.LegalMonetaryTotal != null && invoice.LegalMonetaryTotal.LineExtensionAmount != null ?
-                                  (object)invoice.LegalMonetaryTotal.LineExtensionAmount.Value
+                                  invoice.LegalMonetaryTotal.LineExtensionAmount.Value
                                   : DBNull.Value;
                                 decimal ToplamIskonto = 0;
 
@@ -180,22 +180,22 @@ namespace selveLin.ErpClasses
                                 // across all lines. Positions beyond the sixth are ignored. For
                                 // example, two lines with allowances of 10 and 5 at position 0
                                 // give 15.
-                                ToplamIskonto += (decimal)(invoice.InvoiceLines.Where(Lines => Lines.AllowanceCharges != null && Lines.AllowanceCharges.Count > 0 && Lines.AllowanceCharges.ElementAtOrDefault(0) != null && Lines.AllowanceCharges[0].Amount != null).Sum(Line1 => Line1.AllowanceCharges[0].Amount.Value));
-                                ToplamIskonto += (decimal)(invoice.InvoiceLines.Where(Lines => Lines.AllowanceCharges != null && Lines.AllowanceCharges.Count > 0 && Lines.AllowanceCharges.ElementAtOrDefault(1) != null && Lines.AllowanceCharges[1].Amount != null).Sum(Line1 => Line1.AllowanceCharges[1].Amount.Value));
-                                ToplamIskonto += (decimal)(invoice.InvoiceLines.Where(Lines => Lines.AllowanceCharges != null && Lines.AllowanceCharges.Count > 0 && Lines.AllowanceCharges.ElementAtOrDefault(2) != null && Lines.AllowanceCharges[2].Amount != null).Sum(Line1 => Line1.AllowanceCharges[2].Amount.Value));
-                                ToplamIskonto += (decimal)(invoice.InvoiceLines.Where(Lines => Lines.AllowanceCharges != null && Lines.AllowanceCharges.Count > 0 && Lines.AllowanceCharges.ElementAtOrDefault(3) != null && Lines.AllowanceCharges[3].Amount != null).Sum(Line1 => Line1.AllowanceCharges[3].Amount.Value));
-                                ToplamIskonto += (decimal)(invoice.InvoiceLines.Where(Lines => Lines.AllowanceCharges != null && Lines.AllowanceCharges.Count > 0 && Lines.AllowanceCharges.ElementAtOrDefault(4) != null && Lines.AllowanceCharges[4].Amount != null).Sum(Line1 => Line1.AllowanceCharges[4].Amount.Value));
-                                ToplamIskonto += (decimal)(invoice.InvoiceLines.Where(Lines => Lines.AllowanceCharges != null && Lines.AllowanceCharges.Count > 0 && Lines.AllowanceCharges.ElementAtOrDefault(5) != null && Lines.AllowanceCharges[5].Amount != null).Sum(Line1 => Line1.AllowanceCharges[5].Amount.Value));
+                                ToplamIskonto += invoice.InvoiceLines.Where(Lines => Lines.AllowanceCharges != null && Lines.AllowanceCharges.Count > 0 && Lines.AllowanceCharges.ElementAtOrDefault(0) != null && Lines.AllowanceCharges[0].Amount != null).Sum(Line1 => Line1.AllowanceCharges[0].Amount.Value);
+                                ToplamIskonto += invoice.InvoiceLines.Where(Lines => Lines.AllowanceCharges != null && Lines.AllowanceCharges.Count > 0 && Lines.AllowanceCharges.ElementAtOrDefault(1) != null && Lines.AllowanceCharges[1].Amount != null).Sum(Line1 => Line1.AllowanceCharges[1].Amount.Value);
+                                ToplamIskonto += invoice.InvoiceLines.Where(Lines => Lines.AllowanceCharges != null && Lines.AllowanceCharges.Count > 0 && Lines.AllowanceCharges.ElementAtOrDefault(2) != null && Lines.AllowanceCharges[2].Amount != null).Sum(Line1 => Line1.AllowanceCharges[2].Amount.Value);
+                                ToplamIskonto += invoice.InvoiceLines.Where(Lines => Lines.AllowanceCharges != null && Lines.AllowanceCharges.Count > 0 && Lines.AllowanceCharges.ElementAtOrDefault(3) != null && Lines.AllowanceCharges[3].Amount != null).Sum(Line1 => Line1.AllowanceCharges[3].Amount.Value);
+                                ToplamIskonto += invoice.InvoiceLines.Where(Lines => Lines.AllowanceCharges != null && Lines.AllowanceCharges.Count > 0 && Lines.AllowanceCharges.ElementAtOrDefault(4) != null && Lines.AllowanceCharges[4].Amount != null).Sum(Line1 => Line1.AllowanceCharges[4].Amount.Value);
+                                ToplamIskonto += invoice.InvoiceLines.Where(Lines => Lines.AllowanceCharges != null && Lines.AllowanceCharges.Count > 0 && Lines.AllowanceCharges.ElementAtOrDefault(5) != null && Lines.AllowanceCharges[5].Amount != null).Sum(Line1 => Line1.AllowanceCharges[5].Amount.Value);
                                 // The document-level allowance total is used only when no
                                 // line-level allowance was found, so the two are never added
                                 // together.
                                 if (ToplamIskonto == 0)
                                     ToplamIskonto = invoice.LegalMonetaryTotal != null && invoice.LegalMonetaryTotal.AllowanceTotalAmount != null && invoice.LegalMonetaryTotal.AllowanceTotalAmount.Value > 0 ? invoice.LegalMonetaryTotal.AllowanceTotalAmount.Value : 0;
 
-                                cmd.Parameters.Add(new SqlParameter("@ToplamIskonto", SqlDbType.Decimal)).Value = (object)ToplamIskonto;
+                                cmd.Parameters.Add(new SqlParameter("@ToplamIskonto", SqlDbType.Decimal)).Value = ToplamIskonto;
                                 // The header tax rate is always sent as 0. Rates are carried on
                                 // the lines.
-                                cmd.Parameters.Add(new SqlParameter("@VergiOrani", SqlDbType.Decimal)).Value = (object)0;
+                                cmd.Parameters.Add(new SqlParameter("@VergiOrani", SqlDbType.Decimal)).Value = 0;
                                 // The VAT subtotals are bucketed by percent into four variables
                                 // whose names do not match the rates they hold. Percent 0 goes to
                                 // Kdv1, 1 to Kdv8, 8 to Kdv10 and 10, 18 and 20 to Kdv18. Any
@@ -250,25 +250,25 @@ namespace selveLin.ErpClasses
                                     }
                                 }
                                 #endregion
-                                cmd.Parameters.Add(new SqlParameter("@TevkifatKodu", SqlDbType.NVarChar)).Value = (object)tevkifatKodu;
-                                cmd.Parameters.Add(new SqlParameter("@TevkifatOrani", SqlDbType.Decimal)).Value = (object)tevkifatOrani;
-                                cmd.Parameters.Add(new SqlParameter("@TevkifatTutar", SqlDbType.Decimal)).Value = (object)tevkifatTutar;
+                                cmd.Parameters.Add(new SqlParameter("@TevkifatKodu", SqlDbType.NVarChar)).Value = tevkifatKodu;
+                                cmd.Parameters.Add(new SqlParameter("@TevkifatOrani", SqlDbType.Decimal)).Value = tevkifatOrani;
+                                cmd.Parameters.Add(new SqlParameter("@TevkifatTutar", SqlDbType.Decimal)).Value = tevkifatTutar;
                                 // The pricing exchange rate wins over the payment exchange rate.
                                 // If neither is present, 0 is sent. The same rule is repeated for
                                 // every line.
-                                cmd.Parameters.Add(new SqlParameter("@DovizKuru", SqlDbType.Decimal)).Value = (object)(invoice.PricingExchangeRate != null ? invoice.PricingExchangeRate.CalculationRate : invoice.PaymentExchangeRate != null ? invoice.PaymentExchangeRate.CalculationRate : 0);
-                                cmd.Parameters.Add(new SqlParameter("@VergiTutari", SqlDbType.Decimal)).Value = (object)(Kdv1 + Kdv8 + Kdv10 + Kdv18);                                                                         //Toplam Vergi
+                                cmd.Parameters.Add(new SqlParameter("@DovizKuru", SqlDbType.Decimal)).Value = invoice.PricingExchangeRate != null ? invoice.PricingExchangeRate.CalculationRate : invoice.PaymentExchangeRate != null ? invoice.PaymentExchangeRate.CalculationRate : 0;
+                                cmd.Parameters.Add(new SqlParameter("@VergiTutari", SqlDbType.Decimal)).Value = Kdv1 + Kdv8 + Kdv10 + Kdv18;                                                                         //Toplam Vergi
                                 cmd.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value =
                                    invoice.LegalMonetaryTotal != null && invoice.LegalMonetaryTotal.PayableAmount != null ?
-                                   (object)invoice.LegalMonetaryTotal.PayableAmount.Value
+                                   invoice.LegalMonetaryTotal.PayableAmount.Value
                                    : DBNull.Value;
                                 cmd.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = (object)invoice.DocumentCurrencyCode.Name ?? DBNull.Value;
                                 cmd.Parameters.Add(new SqlParameter("@Not1", SqlDbType.NVarChar)).Value =
-                                  invoice.Notes != null && invoice.Notes.Count > 0 && invoice.Notes.ElementAtOrDefault(0) != null ? (object)invoice.Notes[0] : DBNull.Value;
+                                  invoice.Notes != null && invoice.Notes.Count > 0 && invoice.Notes.ElementAtOrDefault(0) != null ? invoice.Notes[0] : DBNull.Value;
                                 cmd.Parameters.Add(new SqlParameter("@Not2", SqlDbType.NVarChar)).Value =
-                                  invoice.Notes != null && invoice.Notes.Count > 0 && invoice.Notes.ElementAtOrDefault(1) != null ? (object)invoice.Notes[1] : DBNull.Value;
+                                  invoice.Notes != null && invoice.Notes.Count > 0 && invoice.Notes.ElementAtOrDefault(1) != null ? invoice.Notes[1] : DBNull.Value;
                                 cmd.Parameters.Add(new SqlParameter("@Not3", SqlDbType.NVarChar)).Value =
-                                 invoice.Notes != null && invoice.Notes.Count > 0 && invoice.Notes.ElementAtOrDefault(2) != null ? (object)invoice.Notes[2] : DBNull.Value;
+                                 invoice.Notes != null && invoice.Notes.Count > 0 && invoice.Notes.ElementAtOrDefault(2) != null ? invoice.Notes[2] : DBNull.Value;
 
                                 cmd.Parameters.Add(new SqlParameter("@VergiIstisnaMuafiyetSebebi", SqlDbType.NVarChar)).Value = (object)vergiMuafiyetSebebi ?? DBNull.Value;
                                 // The stored procedure's return value is bound under the name
@@ -311,54 +311,54 @@ namespace selveLin.ErpClasses
                                     cmdDetay.CommandText = "sp_Fatura_Detay_Kayit";
                                     cmdDetay.Transaction = myTrans;
 
-                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaRecNo", SqlDbType.Int)).Value = (object)donenID;
-                                    cmdDetay.Parameters.Add(new SqlParameter("@ErpKullaniciAdi", SqlDbType.VarChar)).Value = (object)Ayarlar.EfaturaErpKullaniciAdi;
-                                    cmdDetay.Parameters.Add(new SqlParameter("@SiraNumarasi", SqlDbType.Int)).Value = (object)sayac;
-                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaTuru", SqlDbType.Int)).Value = (object)(int)row["FaturaTuru"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaRecNo", SqlDbType.Int)).Value = donenID;
+                                    cmdDetay.Parameters.Add(new SqlParameter("@ErpKullaniciAdi", SqlDbType.VarChar)).Value = Ayarlar.EfaturaErpKullaniciAdi;
+                                    cmdDetay.Parameters.Add(new SqlParameter("@SiraNumarasi", SqlDbType.Int)).Value = sayac;
+                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaTuru", SqlDbType.Int)).Value = (int)row["FaturaTuru"];
                                     cmdDetay.Parameters.Add(new SqlParameter("@FaturaNumarasi", SqlDbType.NVarChar)).Value = (object)invoice.ID ?? DBNull.Value;
                                     cmdDetay.Parameters.Add(new SqlParameter("@FaturaTarihi", SqlDbType.DateTime)).Value = (object)invoice.IssueDate ?? DBNull.Value;
                                     cmdDetay.Parameters.Add(new SqlParameter("@ErpCariKodu", SqlDbType.NVarChar)).Value = (object)karttipi ?? DBNull.Value;
-                                    cmdDetay.Parameters.Add(new SqlParameter("@ErpUrunKodu", SqlDbType.NVarChar)).Value = (object)row["ErpUrunKodu"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@MalHizmetMiktar", SqlDbType.Decimal)).Value = (object)row["XmlUrunMiktari"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@BirimKodu", SqlDbType.NVarChar)).Value = (object)row["ErpBirimKod"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@BirimFiyat", SqlDbType.Decimal)).Value = (object)row["XmlBirimFiyat"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoOrani1", SqlDbType.Decimal)).Value = (object)row["XmlIskontoOrani1"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoOrani2", SqlDbType.Decimal)).Value = (object)row["XmlIskontoOrani2"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoOrani3", SqlDbType.Decimal)).Value = (object)row["XmlIskontoOrani3"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoOrani4", SqlDbType.Decimal)).Value = (object)row["XmlIskontoOrani4"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoOrani5", SqlDbType.Decimal)).Value = (object)row["XmlIskontoOrani5"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoOrani6", SqlDbType.Decimal)).Value = (object)row["XmlIskontoOrani6"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoTutari1", SqlDbType.Decimal)).Value = (object)row["XmlIskontoTutari1"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoTutari2", SqlDbType.Decimal)).Value = (object)row["XmlIskontoTutari2"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoTutari3", SqlDbType.Decimal)).Value = (object)row["XmlIskontoTutari3"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoTutari4", SqlDbType.Decimal)).Value = (object)row["XmlIskontoTutari4"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoTutari5", SqlDbType.Decimal)).Value = (object)row["XmlIskontoTutari5"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoTutari6", SqlDbType.Decimal)).Value = (object)row["XmlIskontoTutari6"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoOrani1", SqlDbType.Decimal)).Value = (object)row["XmlFaturaAltiIskontoOrani1"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoOrani2", SqlDbType.Decimal)).Value = (object)row["XmlFaturaAltiIskontoOrani2"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoOrani3", SqlDbType.Decimal)).Value = (object)row["XmlFaturaAltiIskontoOrani3"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoOrani4", SqlDbType.Decimal)).Value = (object)row["XmlFaturaAltiIskontoOrani4"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoOrani5", SqlDbType.Decimal)).Value = (object)row["XmlFaturaAltiIskontoOrani5"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoOrani6", SqlDbType.Decimal)).Value = (object)row["XmlFaturaAltiIskontoOrani6"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoTutari1", SqlDbType.Decimal)).Value = (object)row["XmlFaturaAltiIskontoTutari1"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoTutari2", SqlDbType.Decimal)).Value = (object)row["XmlFaturaAltiIskontoTutari2"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoTutari3", SqlDbType.Decimal)).Value = (object)row["XmlFaturaAltiIskontoTutari3"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoTutari4", SqlDbType.Decimal)).Value = (object)row["XmlFaturaAltiIskontoTutari4"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoTutari5", SqlDbType.Decimal)).Value = (object)row["XmlFaturaAltiIskontoTutari5"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoTutari6", SqlDbType.Decimal)).Value = (object)row["XmlFaturaAltiIskontoTutari6"];
-                                    cmdDetay.Parameters.Add(new SqlParameter("@VergiOrani", SqlDbType.Decimal)).Value = (object)row["XmlVergiOrani"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@ErpUrunKodu", SqlDbType.NVarChar)).Value = row["ErpUrunKodu"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@MalHizmetMiktar", SqlDbType.Decimal)).Value = row["XmlUrunMiktari"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@BirimKodu", SqlDbType.NVarChar)).Value = row["ErpBirimKod"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@BirimFiyat", SqlDbType.Decimal)).Value = row["XmlBirimFiyat"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoOrani1", SqlDbType.Decimal)).Value = row["XmlIskontoOrani1"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoOrani2", SqlDbType.Decimal)).Value = row["XmlIskontoOrani2"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoOrani3", SqlDbType.Decimal)).Value = row["XmlIskontoOrani3"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoOrani4", SqlDbType.Decimal)).Value = row["XmlIskontoOrani4"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoOrani5", SqlDbType.Decimal)).Value = row["XmlIskontoOrani5"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoOrani6", SqlDbType.Decimal)).Value = row["XmlIskontoOrani6"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoTutari1", SqlDbType.Decimal)).Value = row["XmlIskontoTutari1"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoTutari2", SqlDbType.Decimal)).Value = row["XmlIskontoTutari2"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoTutari3", SqlDbType.Decimal)).Value = row["XmlIskontoTutari3"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoTutari4", SqlDbType.Decimal)).Value = row["XmlIskontoTutari4"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoTutari5", SqlDbType.Decimal)).Value = row["XmlIskontoTutari5"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@IskontoTutari6", SqlDbType.Decimal)).Value = row["XmlIskontoTutari6"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoOrani1", SqlDbType.Decimal)).Value = row["XmlFaturaAltiIskontoOrani1"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoOrani2", SqlDbType.Decimal)).Value = row["XmlFaturaAltiIskontoOrani2"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoOrani3", SqlDbType.Decimal)).Value = row["XmlFaturaAltiIskontoOrani3"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoOrani4", SqlDbType.Decimal)).Value = row["XmlFaturaAltiIskontoOrani4"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoOrani5", SqlDbType.Decimal)).Value = row["XmlFaturaAltiIskontoOrani5"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoOrani6", SqlDbType.Decimal)).Value = row["XmlFaturaAltiIskontoOrani6"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoTutari1", SqlDbType.Decimal)).Value = row["XmlFaturaAltiIskontoTutari1"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoTutari2", SqlDbType.Decimal)).Value = row["XmlFaturaAltiIskontoTutari2"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoTutari3", SqlDbType.Decimal)).Value = row["XmlFaturaAltiIskontoTutari3"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoTutari4", SqlDbType.Decimal)).Value = row["XmlFaturaAltiIskontoTutari4"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoTutari5", SqlDbType.Decimal)).Value = row["XmlFaturaAltiIskontoTutari5"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@FaturaAltiIskontoTutari6", SqlDbType.Decimal)).Value = row["XmlFaturaAltiIskontoTutari6"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@VergiOrani", SqlDbType.Decimal)).Value = row["XmlVergiOrani"];
                                     // The cast to object binds before the ==, and a DataRow never
                                     // returns null for DBNull, so the Kdv1 fallback is never
                                     // taken.
-                                    cmdDetay.Parameters.Add(new SqlParameter("@VergiTutari", SqlDbType.Decimal)).Value = (object)row["XmlVergiTutari"] == null ? Kdv1 : row["XmlVergiTutari"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@VergiTutari", SqlDbType.Decimal)).Value = row["XmlVergiTutari"] == null ? Kdv1 : row["XmlVergiTutari"];
                                     // Withholding is carried only on the header, so every line
                                     // sends a zero rate, an empty code and a zero amount.
-                                    cmdDetay.Parameters.Add(new SqlParameter("@SatirTevkifatOrani", SqlDbType.Decimal)).Value = (object)0; //tevkifat burada gönderilmiyor
-                                    cmdDetay.Parameters.Add(new SqlParameter("@SatirTevkifatKodu", SqlDbType.NVarChar)).Value = (object)""; //tevkifat burada gönderilmiyor
-                                    cmdDetay.Parameters.Add(new SqlParameter("@SatirTevkifatTutar", SqlDbType.Decimal)).Value = (object)0; //tevkifat burada gönderilmiyor
+                                    cmdDetay.Parameters.Add(new SqlParameter("@SatirTevkifatOrani", SqlDbType.Decimal)).Value = 0; //tevkifat burada gönderilmiyor
+                                    cmdDetay.Parameters.Add(new SqlParameter("@SatirTevkifatKodu", SqlDbType.NVarChar)).Value = ""; //tevkifat burada gönderilmiyor
+                                    cmdDetay.Parameters.Add(new SqlParameter("@SatirTevkifatTutar", SqlDbType.Decimal)).Value = 0; //tevkifat burada gönderilmiyor
                                     cmdDetay.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = (object)invoice.DocumentCurrencyCode.Name ?? DBNull.Value;
-                                    cmdDetay.Parameters.Add(new SqlParameter("@DovizKuru", SqlDbType.Decimal)).Value = (object)(invoice.PricingExchangeRate != null ? invoice.PricingExchangeRate.CalculationRate : invoice.PaymentExchangeRate != null ? invoice.PaymentExchangeRate.CalculationRate : 0);
-                                    cmdDetay.Parameters.Add(new SqlParameter("@SatirNotu", SqlDbType.NVarChar)).Value = (object)row["XmlSatirNot1"];
+                                    cmdDetay.Parameters.Add(new SqlParameter("@DovizKuru", SqlDbType.Decimal)).Value = invoice.PricingExchangeRate != null ? invoice.PricingExchangeRate.CalculationRate : invoice.PaymentExchangeRate != null ? invoice.PaymentExchangeRate.CalculationRate : 0;
+                                    cmdDetay.Parameters.Add(new SqlParameter("@SatirNotu", SqlDbType.NVarChar)).Value = row["XmlSatirNot1"];
                                     cmdDetay.Parameters.Add(new SqlParameter("@SatirAciklamasi", SqlDbType.NVarChar)).Value = row["XmlUrunAciklama"];
 
                                     cmdDetay.Parameters.Add("@ErrorMessage", SqlDbType.NVarChar).Direction = ParameterDirection.ReturnValue;

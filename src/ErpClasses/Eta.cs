@@ -186,7 +186,7 @@ namespace selveLin.ErpClasses
                                 // The due date is taken from the first payment means that carries
                                 // one. Without one, DBNull is sent.
                                 var paymentMess = invoice.PaymentMeans.Where(c => !string.IsNullOrEmpty(c.PaymentDueDate)).FirstOrDefault();
-                                object vadeTarihi = paymentMess == null ? (object)DBNull.Value : paymentMess.PaymentDueDate;
+                                object vadeTarihi = paymentMess == null ? DBNull.Value : paymentMess.PaymentDueDate;
 
                                 #region carilere göre özelliklere müdahale
                                 // For this VKN, a note starting with "#ODE_ME " overrides the due
@@ -337,11 +337,11 @@ namespace selveLin.ErpClasses
 
                                 command.Parameters.Add(new SqlParameter("@VergiTutari", SqlDbType.Decimal)).Value = vergiTutari1 + vergiTutari2 + özelKdvTutari1 + özelKdvTutari2;
 
-                                command.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = invoice.LegalMonetaryTotal != null && invoice.LegalMonetaryTotal.PayableAmount != null ? (object)invoice.LegalMonetaryTotal.PayableAmount.Value : DBNull.Value;
+                                command.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = invoice.LegalMonetaryTotal != null && invoice.LegalMonetaryTotal.PayableAmount != null ? invoice.LegalMonetaryTotal.PayableAmount.Value : DBNull.Value;
                                 command.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = invoice.DocumentCurrencyCode.Name ?? (object)DBNull.Value;
-                                command.Parameters.Add(new SqlParameter("@Not1", SqlDbType.NVarChar)).Value = invoice.Notes != null && invoice.Notes.Count > 0 && invoice.Notes.ElementAtOrDefault(0) != null ? invoice.Notes[0] : (object)DBNull.Value;
-                                command.Parameters.Add(new SqlParameter("@Not2", SqlDbType.NVarChar)).Value = invoice.Notes != null && invoice.Notes.Count > 0 && invoice.Notes.ElementAtOrDefault(1) != null ? invoice.Notes[1] : (object)DBNull.Value;
-                                command.Parameters.Add(new SqlParameter("@Not3", SqlDbType.NVarChar)).Value = invoice.Notes != null && invoice.Notes.Count > 0 && invoice.Notes.ElementAtOrDefault(2) != null ? invoice.Notes[2] : (object)DBNull.Value;
+                                command.Parameters.Add(new SqlParameter("@Not1", SqlDbType.NVarChar)).Value = invoice.Notes != null && invoice.Notes.Count > 0 && invoice.Notes.ElementAtOrDefault(0) != null ? invoice.Notes[0] : DBNull.Value;
+                                command.Parameters.Add(new SqlParameter("@Not2", SqlDbType.NVarChar)).Value = invoice.Notes != null && invoice.Notes.Count > 0 && invoice.Notes.ElementAtOrDefault(1) != null ? invoice.Notes[1] : DBNull.Value;
+                                command.Parameters.Add(new SqlParameter("@Not3", SqlDbType.NVarChar)).Value = invoice.Notes != null && invoice.Notes.Count > 0 && invoice.Notes.ElementAtOrDefault(2) != null ? invoice.Notes[2] : DBNull.Value;
                                 #region XML alanları birleştiriliyor
                                 command.Parameters.Add(new SqlParameter("@VergiIstisnaMuafiyetSebebi", SqlDbType.NVarChar)).Value = vergiMuafiyetSebebi ?? (object)DBNull.Value;
                                 #endregion

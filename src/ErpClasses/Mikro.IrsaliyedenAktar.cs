@@ -489,7 +489,7 @@ namespace selveLin.ErpClasses
                                     // Duplicate movement record numbers are removed before joining
                                     // with commas.
                                     cmd.Parameters.Add(new SqlParameter("@SthRecNumaralari", SqlDbType.NVarChar)).Value = string.Join(",", sip == null || sip.Rows.Count == 0 ? new List<string>() : sip.AsEnumerable().Select(x => x["SthRecNo"].ToString()).Distinct().ToList());
-                                    cmd.Parameters.Add(new SqlParameter("@VadeTarihi", SqlDbType.DateTime)).Value = vadeTarihi == null ? (object)DBNull.Value : vadeTarihi.PaymentDueDate;
+                                    cmd.Parameters.Add(new SqlParameter("@VadeTarihi", SqlDbType.DateTime)).Value = vadeTarihi == null ? DBNull.Value : vadeTarihi.PaymentDueDate;
                                     cmd.Parameters.Add(new SqlParameter("@MalHizmetMiktar", SqlDbType.Decimal)).Value = 0;
                                     decimal malHizmetTutari = 0;
                                     decimal iskTutari = 0;
@@ -517,7 +517,7 @@ namespace selveLin.ErpClasses
                                     }
                                     else
                                     {
-                                        cmd.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", SqlDbType.Decimal)).Value = (fatura.LegalMonetaryTotal != null && fatura.LegalMonetaryTotal.LineExtensionAmount != null) ? (object)fatura.LegalMonetaryTotal.LineExtensionAmount.Value : DBNull.Value;
+                                        cmd.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", SqlDbType.Decimal)).Value = (fatura.LegalMonetaryTotal != null && fatura.LegalMonetaryTotal.LineExtensionAmount != null) ? fatura.LegalMonetaryTotal.LineExtensionAmount.Value : DBNull.Value;
                                         // Discount slot N is the sum of each invoice line's Nth
                                         // allowance. A line with fewer allowances adds nothing to
                                         // the higher slots.
@@ -584,13 +584,13 @@ namespace selveLin.ErpClasses
                                     if (RowVar2.Count() > 0)
                                         cmd.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = (malHizmetTutari - iskTutari) + RowVar1.Sum(x => (decimal)x["XmlVergiTutari"]);
                                     else
-                                        cmd.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = (fatura.LegalMonetaryTotal != null && fatura.LegalMonetaryTotal.PayableAmount != null) ? (object)fatura.LegalMonetaryTotal.PayableAmount.Value : DBNull.Value;
+                                        cmd.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = (fatura.LegalMonetaryTotal != null && fatura.LegalMonetaryTotal.PayableAmount != null) ? fatura.LegalMonetaryTotal.PayableAmount.Value : DBNull.Value;
                                     // DocumentCurrencyCode must not be null. Only its Name being
                                     // null becomes DBNull.
                                     cmd.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = (object)fatura.DocumentCurrencyCode.Name ?? DBNull.Value;
-                                    cmd.Parameters.Add(new SqlParameter("@Not1", SqlDbType.NVarChar)).Value = fatura.Notes == null || fatura.Notes.Count <= 0 || fatura.Notes.ElementAtOrDefault(0) == null ? (object)DBNull.Value : fatura.Notes[0];
-                                    cmd.Parameters.Add(new SqlParameter("@Not2", SqlDbType.NVarChar)).Value = fatura.Notes == null || fatura.Notes.Count <= 0 || fatura.Notes.ElementAtOrDefault(1) == null ? (object)DBNull.Value : fatura.Notes[1];
-                                    cmd.Parameters.Add(new SqlParameter("@Not3", SqlDbType.NVarChar)).Value = fatura.Notes == null || fatura.Notes.Count <= 0 || fatura.Notes.ElementAtOrDefault(2) == null ? (object)DBNull.Value : fatura.Notes[2];
+                                    cmd.Parameters.Add(new SqlParameter("@Not1", SqlDbType.NVarChar)).Value = fatura.Notes == null || fatura.Notes.Count <= 0 || fatura.Notes.ElementAtOrDefault(0) == null ? DBNull.Value : fatura.Notes[0];
+                                    cmd.Parameters.Add(new SqlParameter("@Not2", SqlDbType.NVarChar)).Value = fatura.Notes == null || fatura.Notes.Count <= 0 || fatura.Notes.ElementAtOrDefault(1) == null ? DBNull.Value : fatura.Notes[1];
+                                    cmd.Parameters.Add(new SqlParameter("@Not3", SqlDbType.NVarChar)).Value = fatura.Notes == null || fatura.Notes.Count <= 0 || fatura.Notes.ElementAtOrDefault(2) == null ? DBNull.Value : fatura.Notes[2];
                                     cmd.Parameters.Add(new SqlParameter("@VergiIstisnaMuafiyetSebebi", SqlDbType.NVarChar)).Value = (object)vRGUİSTİSNAMUAFİYETSEBEBİ ?? DBNull.Value;
                                     // This parameter is registered as the procedure's return
                                     // value, and its value is not read afterwards.

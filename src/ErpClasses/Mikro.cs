@@ -437,7 +437,7 @@ namespace selveLin.ErpClasses
                                         var birimCommand = conn.CreateCommand();
                                         birimCommand.CommandType = CommandType.Text;
                                         birimCommand.CommandText = "select top 1 sto_birim1_ad, sto_birim1_katsayi, sto_birim2_ad, sto_birim2_katsayi, sto_birim3_ad, sto_birim3_katsayi, sto_birim4_ad, sto_birim4_katsayi from STOKLAR with (nolock) where sto_kod = @StoKod";
-                                        birimCommand.Parameters.Add(new SqlParameter("@StoKod", SqlDbType.NVarChar)).Value = irsKntrlEnt.Key.ErpUrunKodu ?? (object)DBNull.Value;
+                                        birimCommand.Parameters.Add(new SqlParameter("@StoKod", SqlDbType.NVarChar)).Value = irsKntrlEnt.Key.ErpUrunKodu ?? DBNull.Value;
                                         birimCommand.Transaction = trans;
                                         var birimDa = new SqlDataAdapter(birimCommand);
                                         birimDa.Fill(birimCarpan);
@@ -616,7 +616,7 @@ namespace selveLin.ErpClasses
                                 // those movements to the new header. The list is empty when no
                                 // delivery was matched.
                                 msCommand.Parameters.Add(new SqlParameter("@SthRecNumaralari", SqlDbType.NVarChar)).Value = string.Join(",", dtt == null || dtt.Rows.Count == 0 ? new List<string>() : dtt.AsEnumerable().Select(x => x["SthRecNo"].ToString()).Distinct().ToList());
-                                msCommand.Parameters.Add(new SqlParameter("@VadeTarihi", SqlDbType.DateTime)).Value = paymentMeans == null ? (object)DBNull.Value : paymentMeans.PaymentDueDate;
+                                msCommand.Parameters.Add(new SqlParameter("@VadeTarihi", SqlDbType.DateTime)).Value = paymentMeans == null ? DBNull.Value : paymentMeans.PaymentDueDate;
                                 msCommand.Parameters.Add(new SqlParameter("@MalHizmetMiktar", SqlDbType.Decimal)).Value = 0;
 
                                 var MalHizmetToplamTutari = new decimal(0);
@@ -644,7 +644,7 @@ namespace selveLin.ErpClasses
                                 else
                                 {
                                     #region [Vergi, İskonto ve Mal/Hizmet Tutarı Yoksa]
-                                    msCommand.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", SqlDbType.Decimal)).Value = dr.LegalMonetaryTotal != null && dr.LegalMonetaryTotal.LineExtensionAmount != null ? dr.LegalMonetaryTotal.LineExtensionAmount.Value : (object)DBNull.Value;
+                                    msCommand.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", SqlDbType.Decimal)).Value = dr.LegalMonetaryTotal != null && dr.LegalMonetaryTotal.LineExtensionAmount != null ? dr.LegalMonetaryTotal.LineExtensionAmount.Value : DBNull.Value;
 
                                     // Each discount slot sums the n-th allowance of every XML
                                     // line. Lines with fewer allowances add nothing to that slot.
@@ -725,11 +725,11 @@ namespace selveLin.ErpClasses
                                 if (courses2.Count() > 0)
                                     msCommand.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = (MalHizmetToplamTutari - IskontoTutari) + courses.Sum(x => (decimal)x["XmlVergiTutari"]);
                                 else
-                                    msCommand.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = dr.LegalMonetaryTotal != null && dr.LegalMonetaryTotal.PayableAmount != null ? dr.LegalMonetaryTotal.PayableAmount.Value : (object)DBNull.Value;
+                                    msCommand.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = dr.LegalMonetaryTotal != null && dr.LegalMonetaryTotal.PayableAmount != null ? dr.LegalMonetaryTotal.PayableAmount.Value : DBNull.Value;
                                 msCommand.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = dr.DocumentCurrencyCode.Name ?? (object)DBNull.Value;
-                                msCommand.Parameters.Add(new SqlParameter("@Not1", SqlDbType.NVarChar)).Value = dr.Notes != null && dr.Notes.Count > 0 && dr.Notes.ElementAtOrDefault(0) != null ? dr.Notes[0] : (object)DBNull.Value;
-                                msCommand.Parameters.Add(new SqlParameter("@Not2", SqlDbType.NVarChar)).Value = dr.Notes != null && dr.Notes.Count > 0 && dr.Notes.ElementAtOrDefault(1) != null ? dr.Notes[1] : (object)DBNull.Value;
-                                msCommand.Parameters.Add(new SqlParameter("@Not3", SqlDbType.NVarChar)).Value = dr.Notes != null && dr.Notes.Count > 0 && dr.Notes.ElementAtOrDefault(2) != null ? dr.Notes[2] : (object)DBNull.Value;
+                                msCommand.Parameters.Add(new SqlParameter("@Not1", SqlDbType.NVarChar)).Value = dr.Notes != null && dr.Notes.Count > 0 && dr.Notes.ElementAtOrDefault(0) != null ? dr.Notes[0] : DBNull.Value;
+                                msCommand.Parameters.Add(new SqlParameter("@Not2", SqlDbType.NVarChar)).Value = dr.Notes != null && dr.Notes.Count > 0 && dr.Notes.ElementAtOrDefault(1) != null ? dr.Notes[1] : DBNull.Value;
+                                msCommand.Parameters.Add(new SqlParameter("@Not3", SqlDbType.NVarChar)).Value = dr.Notes != null && dr.Notes.Count > 0 && dr.Notes.ElementAtOrDefault(2) != null ? dr.Notes[2] : DBNull.Value;
                                 msCommand.Parameters.Add(new SqlParameter("@VergiIstisnaMuafiyetSebebi", SqlDbType.NVarChar)).Value = stopFilterRecno ?? (object)DBNull.Value;
                                 // The procedure's return value is bound to @ErrorMessage, and the
                                 // new header id comes back in the @DonusDegeri output.
@@ -853,7 +853,7 @@ namespace selveLin.ErpClasses
                                     msCommand.Parameters.Add(new SqlParameter("@FaturaNumarasi", SqlDbType.NVarChar)).Value = dr.ID ?? (object)DBNull.Value;
                                     msCommand.Parameters.Add(new SqlParameter("@FaturaTarihi", SqlDbType.DateTime)).Value = dr.IssueDate ?? (object)DBNull.Value;
                                     msCommand.Parameters.Add(new SqlParameter("@SthRecNumaralari", SqlDbType.NVarChar)).Value = "";
-                                    msCommand.Parameters.Add(new SqlParameter("@VadeTarihi", SqlDbType.DateTime)).Value = paymentMeans == null ? (object)DBNull.Value : paymentMeans.PaymentDueDate;
+                                    msCommand.Parameters.Add(new SqlParameter("@VadeTarihi", SqlDbType.DateTime)).Value = paymentMeans == null ? DBNull.Value : paymentMeans.PaymentDueDate;
                                     msCommand.Parameters.Add(new SqlParameter("@MalHizmetMiktar", SqlDbType.Decimal)).Value = ciroMiktar;
                                     msCommand.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", SqlDbType.Decimal)).Value = MalHizmetToplamTutari;
                                     msCommand.Parameters.Add(new SqlParameter("@IskontoTutari1", SqlDbType.Decimal)).Value = iskonto1 = Convert.ToDecimal(drx["XmlIskontoTutari1"]);
@@ -876,9 +876,9 @@ namespace selveLin.ErpClasses
                                     msCommand.Parameters.Add(new SqlParameter("@VergiTutari4", SqlDbType.Decimal)).Value = (decimal)drx["XmlVergiOrani"] == 18 ? (decimal)drx["XmlVergiTutari"] : 0;
                                     msCommand.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = (MalHizmetToplamTutari - IskontoTutari) + Convert.ToDecimal(drx["XmlVergiTutari"]);
                                     msCommand.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = dr.DocumentCurrencyCode.Name ?? (object)DBNull.Value;
-                                    msCommand.Parameters.Add(new SqlParameter("@Not1", SqlDbType.NVarChar)).Value = dr.Notes != null && dr.Notes.Count > 0 && dr.Notes.ElementAtOrDefault(0) != null ? dr.Notes[0] : (object)DBNull.Value;
-                                    msCommand.Parameters.Add(new SqlParameter("@Not2", SqlDbType.NVarChar)).Value = dr.Notes != null && dr.Notes.Count > 0 && dr.Notes.ElementAtOrDefault(1) != null ? dr.Notes[1] : (object)DBNull.Value;
-                                    msCommand.Parameters.Add(new SqlParameter("@Not3", SqlDbType.NVarChar)).Value = dr.Notes != null && dr.Notes.Count > 0 && dr.Notes.ElementAtOrDefault(2) != null ? dr.Notes[2] : (object)DBNull.Value;
+                                    msCommand.Parameters.Add(new SqlParameter("@Not1", SqlDbType.NVarChar)).Value = dr.Notes != null && dr.Notes.Count > 0 && dr.Notes.ElementAtOrDefault(0) != null ? dr.Notes[0] : DBNull.Value;
+                                    msCommand.Parameters.Add(new SqlParameter("@Not2", SqlDbType.NVarChar)).Value = dr.Notes != null && dr.Notes.Count > 0 && dr.Notes.ElementAtOrDefault(1) != null ? dr.Notes[1] : DBNull.Value;
+                                    msCommand.Parameters.Add(new SqlParameter("@Not3", SqlDbType.NVarChar)).Value = dr.Notes != null && dr.Notes.Count > 0 && dr.Notes.ElementAtOrDefault(2) != null ? dr.Notes[2] : DBNull.Value;
                                     msCommand.Parameters.Add(new SqlParameter("@VergiIstisnaMuafiyetSebebi", SqlDbType.NVarChar)).Value = stopFilterRecno ?? (object)DBNull.Value;
                                     msCommand.Parameters.Add("@ErrorMessage", SqlDbType.NVarChar).Direction = ParameterDirection.ReturnValue;
                                     var retval = new SqlParameter("@DonusDegeri", SqlDbType.Int);

@@ -380,16 +380,16 @@ namespace selveLin.ErpClasses
                                 cmd.Parameters.Add(new SqlParameter("@ErpCariKodu", System.Data.SqlDbType.NVarChar)).Value = cariKodu ?? (object) DBNull.Value;
                                 cmd.Parameters.Add(new SqlParameter("@EttnNumarasi", System.Data.SqlDbType.NVarChar)).Value = model.UUID ?? (object)DBNull.Value;
                                 cmd.Parameters.Add(new SqlParameter("@VknTckn", System.Data.SqlDbType.NVarChar)).Value = vknTckn ?? (object)DBNull.Value;
-                                cmd.Parameters.Add(new SqlParameter("@FaturaProfili", System.Data.SqlDbType.NVarChar)).Value = (object)model.ProfileID ?? (object)DBNull.Value;
-                                cmd.Parameters.Add(new SqlParameter("@FaturaTipi", System.Data.SqlDbType.NVarChar)).Value = (object)model.InvoiceTypeCode ?? (object)DBNull.Value;
-                                cmd.Parameters.Add(new SqlParameter("@FaturaNumarasi", System.Data.SqlDbType.NVarChar)).Value = (object)model.ID ?? (object)DBNull.Value;
-                                cmd.Parameters.Add(new SqlParameter("@FaturaTarihi", System.Data.SqlDbType.DateTime)).Value = (object)model.IssueDate ?? (object)DBNull.Value;
+                                cmd.Parameters.Add(new SqlParameter("@FaturaProfili", System.Data.SqlDbType.NVarChar)).Value = (object)model.ProfileID ?? DBNull.Value;
+                                cmd.Parameters.Add(new SqlParameter("@FaturaTipi", System.Data.SqlDbType.NVarChar)).Value = (object)model.InvoiceTypeCode ?? DBNull.Value;
+                                cmd.Parameters.Add(new SqlParameter("@FaturaNumarasi", System.Data.SqlDbType.NVarChar)).Value = (object)model.ID ?? DBNull.Value;
+                                cmd.Parameters.Add(new SqlParameter("@FaturaTarihi", System.Data.SqlDbType.DateTime)).Value = (object)model.IssueDate ?? DBNull.Value;
                                 // A distinct, comma-separated list of the quoted movement GUIDs is
                                 // passed to the procedure.
                                 cmd.Parameters.Add(new SqlParameter("@SthRecNumaralari", System.Data.SqlDbType.NVarChar)).Value = string.Join(",", dt == null || dt.Rows.Count <= 0 ? new List<string>() : dt.AsEnumerable().Select(x => x["SthRecNo"].ToString()).Distinct().ToList());
-                                cmd.Parameters.Add(new SqlParameter("@VadeTarihi", System.Data.SqlDbType.DateTime)).Value = temp == null ? (object)DBNull.Value : temp.PaymentDueDate;
+                                cmd.Parameters.Add(new SqlParameter("@VadeTarihi", System.Data.SqlDbType.DateTime)).Value = temp == null ? DBNull.Value : temp.PaymentDueDate;
                                 cmd.Parameters.Add(new SqlParameter("@MalHizmetMiktar", System.Data.SqlDbType.Decimal)).Value = 0;
-                                cmd.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", System.Data.SqlDbType.Decimal)).Value = model.LegalMonetaryTotal != null && model.LegalMonetaryTotal.LineExtensionAmount != null ? (object)model.LegalMonetaryTotal.LineExtensionAmount.Value : DBNull.Value;
+                                cmd.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", System.Data.SqlDbType.Decimal)).Value = model.LegalMonetaryTotal != null && model.LegalMonetaryTotal.LineExtensionAmount != null ? model.LegalMonetaryTotal.LineExtensionAmount.Value : DBNull.Value;
                                 // Each discount slot n is the sum, over all invoice lines, of that
                                 // line's n-th allowance amount. Lines with fewer allowances add
                                 // nothing to the higher slots.
@@ -399,15 +399,15 @@ namespace selveLin.ErpClasses
                                 cmd.Parameters.Add(new SqlParameter("@IskontoTutari4", System.Data.SqlDbType.Decimal)).Value = d4 = model.InvoiceLines.Where(Lines => Lines.AllowanceCharges != null && Lines.AllowanceCharges.Count > 0 && Lines.AllowanceCharges.ElementAtOrDefault(3) != null && Lines.AllowanceCharges[3].Amount != null).Sum(Line1 => Line1.AllowanceCharges[3].Amount.Value);
                                 cmd.Parameters.Add(new SqlParameter("@IskontoTutari5", System.Data.SqlDbType.Decimal)).Value = d5 = model.InvoiceLines.Where(Lines => Lines.AllowanceCharges != null && Lines.AllowanceCharges.Count > 0 && Lines.AllowanceCharges.ElementAtOrDefault(4) != null && Lines.AllowanceCharges[4].Amount != null).Sum(Line1 => Line1.AllowanceCharges[4].Amount.Value);
                                 cmd.Parameters.Add(new SqlParameter("@IskontoTutari6", System.Data.SqlDbType.Decimal)).Value = d6 = model.InvoiceLines.Where(Lines => Lines.AllowanceCharges != null && Lines.AllowanceCharges.Count > 0 && Lines.AllowanceCharges.ElementAtOrDefault(5) != null && Lines.AllowanceCharges[5].Amount != null).Sum(Line1 => Line1.AllowanceCharges[5].Amount.Value);
-                                cmd.Parameters.Add(new SqlParameter("@EttNumarasiniKontrolEt", System.Data.SqlDbType.Bit)).Value = (object)ettKontrol;
-                                cmd.Parameters.Add(new SqlParameter("@KasaHizKodu", System.Data.SqlDbType.NVarChar)).Value = (object)"";
-                                cmd.Parameters.Add(new SqlParameter("@KasaHizmet", System.Data.SqlDbType.TinyInt)).Value = (object)0;
-                                cmd.Parameters.Add(new SqlParameter("@FaturaTuru", System.Data.SqlDbType.TinyInt)).Value = (object)6;
-                                cmd.Parameters.Add(new SqlParameter("@SatirNumarasi", System.Data.SqlDbType.Int)).Value = (object)0;
+                                cmd.Parameters.Add(new SqlParameter("@EttNumarasiniKontrolEt", System.Data.SqlDbType.Bit)).Value = ettKontrol;
+                                cmd.Parameters.Add(new SqlParameter("@KasaHizKodu", System.Data.SqlDbType.NVarChar)).Value = "";
+                                cmd.Parameters.Add(new SqlParameter("@KasaHizmet", System.Data.SqlDbType.TinyInt)).Value = 0;
+                                cmd.Parameters.Add(new SqlParameter("@FaturaTuru", System.Data.SqlDbType.TinyInt)).Value = 6;
+                                cmd.Parameters.Add(new SqlParameter("@SatirNumarasi", System.Data.SqlDbType.Int)).Value = 0;
                                 // When no line carries an allowance, the document-level allowance
                                 // total is put in the first discount slot, so a header-only
                                 // discount is still posted.
-                                if (d1 == 0 && d2 == 0 && d3 == 0 && d4 == 0 && d5 == 0 && d6 == 0) cmd.Parameters["@IskontoTutari1"].Value = (object)(model.LegalMonetaryTotal != null && model.LegalMonetaryTotal.AllowanceTotalAmount != null && model.LegalMonetaryTotal.AllowanceTotalAmount.Value > 0 ? model.LegalMonetaryTotal.AllowanceTotalAmount.Value :  0);
+                                if (d1 == 0 && d2 == 0 && d3 == 0 && d4 == 0 && d5 == 0 && d6 == 0) cmd.Parameters["@IskontoTutari1"].Value = model.LegalMonetaryTotal != null && model.LegalMonetaryTotal.AllowanceTotalAmount != null && model.LegalMonetaryTotal.AllowanceTotalAmount.Value > 0 ? model.LegalMonetaryTotal.AllowanceTotalAmount.Value : 0;
                                 cmd.Parameters.Add(new SqlParameter("@VergiOrani", System.Data.SqlDbType.Decimal)).Value = 0;
 
                                 decimal vt1 = 0;
@@ -439,12 +439,12 @@ namespace selveLin.ErpClasses
                                 cmd.Parameters.Add(new SqlParameter("@VergiTutari3", System.Data.SqlDbType.Decimal)).Value = vt3;
                                 cmd.Parameters.Add(new SqlParameter("@VergiTutari4", System.Data.SqlDbType.Decimal)).Value = vt4;
 
-                                cmd.Parameters.Add(new SqlParameter("@OdenecekTutar", System.Data.SqlDbType.Decimal)).Value = model.LegalMonetaryTotal != null && model.LegalMonetaryTotal.PayableAmount != null ? (object)model.LegalMonetaryTotal.PayableAmount.Value : DBNull.Value;
-                                cmd.Parameters.Add(new SqlParameter("@ParaBirimi", System.Data.SqlDbType.NVarChar)).Value = (object)model.DocumentCurrencyCode.Name ?? (object)DBNull.Value;
-                                cmd.Parameters.Add(new SqlParameter("@Not1", System.Data.SqlDbType.NVarChar)).Value = (object)(model.Notes == null || model.Notes.Count <= 0 || model.Notes.ElementAtOrDefault(0) == null ? DBNull.Value : (object)model.Notes[0]);
-                                cmd.Parameters.Add(new SqlParameter("@Not2", System.Data.SqlDbType.NVarChar)).Value = (object)(model.Notes == null || model.Notes.Count <= 0 || model.Notes.ElementAtOrDefault(1) == null ? DBNull.Value : (object)model.Notes[1]);
-                                cmd.Parameters.Add(new SqlParameter("@Not3", System.Data.SqlDbType.NVarChar)).Value = (object)(model.Notes == null || model.Notes.Count <= 0 || model.Notes.ElementAtOrDefault(2) == null ? DBNull.Value : (object)model.Notes[2]);
-                                cmd.Parameters.Add(new SqlParameter("@VergiIstisnaMuafiyetSebebi", System.Data.SqlDbType.NVarChar)).Value = (object)VergiIstisnaKodu ?? (object)DBNull.Value;
+                                cmd.Parameters.Add(new SqlParameter("@OdenecekTutar", System.Data.SqlDbType.Decimal)).Value = model.LegalMonetaryTotal != null && model.LegalMonetaryTotal.PayableAmount != null ? model.LegalMonetaryTotal.PayableAmount.Value : DBNull.Value;
+                                cmd.Parameters.Add(new SqlParameter("@ParaBirimi", System.Data.SqlDbType.NVarChar)).Value = (object)model.DocumentCurrencyCode.Name ?? DBNull.Value;
+                                cmd.Parameters.Add(new SqlParameter("@Not1", System.Data.SqlDbType.NVarChar)).Value = model.Notes == null || model.Notes.Count <= 0 || model.Notes.ElementAtOrDefault(0) == null ? DBNull.Value : model.Notes[0];
+                                cmd.Parameters.Add(new SqlParameter("@Not2", System.Data.SqlDbType.NVarChar)).Value = model.Notes == null || model.Notes.Count <= 0 || model.Notes.ElementAtOrDefault(1) == null ? DBNull.Value : model.Notes[1];
+                                cmd.Parameters.Add(new SqlParameter("@Not3", System.Data.SqlDbType.NVarChar)).Value = model.Notes == null || model.Notes.Count <= 0 || model.Notes.ElementAtOrDefault(2) == null ? DBNull.Value : model.Notes[2];
+                                cmd.Parameters.Add(new SqlParameter("@VergiIstisnaMuafiyetSebebi", System.Data.SqlDbType.NVarChar)).Value = (object)VergiIstisnaKodu ?? DBNull.Value;
 
                                 // The procedure's integer return value lands in this parameter.
                                 // Its value is not read afterwards.

@@ -659,15 +659,15 @@ namespace selveLin.ErpClasses
                                 decimal iskontoTutari5 = 0;
                                 decimal iskontoTutari6 = 0;
 
-                                sqlCommand.Parameters.Add(new SqlParameter("@ErpCariKodu", SqlDbType.NVarChar)).Value = qFaturaErpKod == null ? (object)DBNull.Value : qFaturaErpKod;
-                                sqlCommand.Parameters.Add(new SqlParameter("@EttnNumarasi", SqlDbType.NVarChar)).Value = tasiyici.UUID == null ? (object)DBNull.Value : tasiyici.UUID;
-                                sqlCommand.Parameters.Add(new SqlParameter("@VknTckn", SqlDbType.NVarChar)).Value = vknTckn == null ? (object)DBNull.Value : vknTckn;
-                                sqlCommand.Parameters.Add(new SqlParameter("@FaturaProfili", SqlDbType.NVarChar)).Value = tasiyici.ProfileID == null ? (object)DBNull.Value : tasiyici.ProfileID;
-                                sqlCommand.Parameters.Add(new SqlParameter("@FaturaTipi", SqlDbType.NVarChar)).Value = tasiyici.InvoiceTypeCode == null ? (object)DBNull.Value : tasiyici.InvoiceTypeCode;
-                                sqlCommand.Parameters.Add(new SqlParameter("@FaturaNumarasi", SqlDbType.NVarChar)).Value = tasiyici.ID == null ? (object)DBNull.Value : tasiyici.ID;
-                                sqlCommand.Parameters.Add(new SqlParameter("@FaturaTarihi", SqlDbType.DateTime)).Value = tasiyici.IssueDate == null ? (object)DBNull.Value : tasiyici.IssueDate;
+                                sqlCommand.Parameters.Add(new SqlParameter("@ErpCariKodu", SqlDbType.NVarChar)).Value = qFaturaErpKod == null ? DBNull.Value : qFaturaErpKod;
+                                sqlCommand.Parameters.Add(new SqlParameter("@EttnNumarasi", SqlDbType.NVarChar)).Value = tasiyici.UUID == null ? DBNull.Value : tasiyici.UUID;
+                                sqlCommand.Parameters.Add(new SqlParameter("@VknTckn", SqlDbType.NVarChar)).Value = vknTckn == null ? DBNull.Value : vknTckn;
+                                sqlCommand.Parameters.Add(new SqlParameter("@FaturaProfili", SqlDbType.NVarChar)).Value = tasiyici.ProfileID == null ? DBNull.Value : tasiyici.ProfileID;
+                                sqlCommand.Parameters.Add(new SqlParameter("@FaturaTipi", SqlDbType.NVarChar)).Value = tasiyici.InvoiceTypeCode == null ? DBNull.Value : tasiyici.InvoiceTypeCode;
+                                sqlCommand.Parameters.Add(new SqlParameter("@FaturaNumarasi", SqlDbType.NVarChar)).Value = tasiyici.ID == null ? DBNull.Value : tasiyici.ID;
+                                sqlCommand.Parameters.Add(new SqlParameter("@FaturaTarihi", SqlDbType.DateTime)).Value = tasiyici.IssueDate == null ? DBNull.Value : tasiyici.IssueDate;
                                 sqlCommand.Parameters.Add(new SqlParameter("@SthRecNumaralari", SqlDbType.NVarChar)).Value = string.Join(",", dtPath != null && dtPath.Rows.Count > 0 ? dtPath.AsEnumerable().Select(x => x["SthRecNo"].ToString()).Distinct().ToList() : new List<string>());
-                                sqlCommand.Parameters.Add(new SqlParameter("@VadeTarihi", SqlDbType.DateTime)).Value = odeme == null ? (object)DBNull.Value : odeme.PaymentDueDate;
+                                sqlCommand.Parameters.Add(new SqlParameter("@VadeTarihi", SqlDbType.DateTime)).Value = odeme == null ? DBNull.Value : odeme.PaymentDueDate;
                                 sqlCommand.Parameters.Add(new SqlParameter("@MalHizmetMiktar", SqlDbType.Decimal)).Value = 0; //fatura detayından aktarılacaktır.
                                 decimal invoiceTotal = 0;
                                 decimal allowanceTotal = 0;
@@ -691,7 +691,7 @@ namespace selveLin.ErpClasses
                                 }
                                 else
                                 {
-                                    sqlCommand.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", SqlDbType.Decimal)).Value = (tasiyici.LegalMonetaryTotal != null && tasiyici.LegalMonetaryTotal.LineExtensionAmount != null ? tasiyici.LegalMonetaryTotal.LineExtensionAmount.Value : (object)DBNull.Value);
+                                    sqlCommand.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", SqlDbType.Decimal)).Value = (tasiyici.LegalMonetaryTotal != null && tasiyici.LegalMonetaryTotal.LineExtensionAmount != null ? tasiyici.LegalMonetaryTotal.LineExtensionAmount.Value : DBNull.Value);
 
                                     // The per-line discount totals are summed by position. Lines
                                     // with fewer allowance entries, or with null amounts, add
@@ -759,13 +759,13 @@ namespace selveLin.ErpClasses
                                 if (dtEslestirme.Select("FaturaTuru <> " + (int)FaturaTipleri.Cikmayan).Count() > 0)
                                     sqlCommand.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = invoiceTotal - allowanceTotal + dtEslestirme.Select("FaturaTuru = " + (int)FaturaTipleri.Cikmayan).Sum(x => (decimal)x["XmlVergiTutari"]);
                                 else
-                                    sqlCommand.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = tasiyici.LegalMonetaryTotal != null && tasiyici.LegalMonetaryTotal.PayableAmount != null ? tasiyici.LegalMonetaryTotal.PayableAmount.Value : (object)DBNull.Value;
+                                    sqlCommand.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = tasiyici.LegalMonetaryTotal != null && tasiyici.LegalMonetaryTotal.PayableAmount != null ? tasiyici.LegalMonetaryTotal.PayableAmount.Value : DBNull.Value;
 
-                                sqlCommand.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = tasiyici.DocumentCurrencyCode.Name == null ? (object)DBNull.Value : tasiyici.DocumentCurrencyCode.Name;
-                                sqlCommand.Parameters.Add(new SqlParameter("@Not1", SqlDbType.NVarChar)).Value = tasiyici.Notes != null && tasiyici.Notes.Count > 0 && tasiyici.Notes.ElementAtOrDefault(0) != null ? tasiyici.Notes[0] : (object)DBNull.Value;
-                                sqlCommand.Parameters.Add(new SqlParameter("@Not2", SqlDbType.NVarChar)).Value = tasiyici.Notes != null && tasiyici.Notes.Count > 0 && tasiyici.Notes.ElementAtOrDefault(1) != null ? tasiyici.Notes[1] : (object)DBNull.Value;
-                                sqlCommand.Parameters.Add(new SqlParameter("@Not3", SqlDbType.NVarChar)).Value = tasiyici.Notes != null && tasiyici.Notes.Count > 0 && tasiyici.Notes.ElementAtOrDefault(2) != null ? tasiyici.Notes[2] : (object)DBNull.Value;
-                                sqlCommand.Parameters.Add(new SqlParameter("@VergiIstisnaMuafiyetSebebi", SqlDbType.NVarChar)).Value = vergiIstisnaSebebi == null ? (object)DBNull.Value : vergiIstisnaSebebi;
+                                sqlCommand.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = tasiyici.DocumentCurrencyCode.Name == null ? DBNull.Value : tasiyici.DocumentCurrencyCode.Name;
+                                sqlCommand.Parameters.Add(new SqlParameter("@Not1", SqlDbType.NVarChar)).Value = tasiyici.Notes != null && tasiyici.Notes.Count > 0 && tasiyici.Notes.ElementAtOrDefault(0) != null ? tasiyici.Notes[0] : DBNull.Value;
+                                sqlCommand.Parameters.Add(new SqlParameter("@Not2", SqlDbType.NVarChar)).Value = tasiyici.Notes != null && tasiyici.Notes.Count > 0 && tasiyici.Notes.ElementAtOrDefault(1) != null ? tasiyici.Notes[1] : DBNull.Value;
+                                sqlCommand.Parameters.Add(new SqlParameter("@Not3", SqlDbType.NVarChar)).Value = tasiyici.Notes != null && tasiyici.Notes.Count > 0 && tasiyici.Notes.ElementAtOrDefault(2) != null ? tasiyici.Notes[2] : DBNull.Value;
+                                sqlCommand.Parameters.Add(new SqlParameter("@VergiIstisnaMuafiyetSebebi", SqlDbType.NVarChar)).Value = vergiIstisnaSebebi == null ? DBNull.Value : vergiIstisnaSebebi;
 
                                 // The procedure's return value is bound here. @DonusDegeri brings
                                 // back the new record's GUID, up to 36 characters.
@@ -811,15 +811,15 @@ namespace selveLin.ErpClasses
                                         // then empty and is not a GUID.
                                         sqlCommand.Parameters.Add(new SqlParameter("@FaturaId", SqlDbType.UniqueIdentifier)).Value = new Guid(invoiceNo.Trim('\''));
                                         sqlCommand.Parameters.Add(new SqlParameter("@IrsaliyeAra", SqlDbType.Bit)).Value = IrsliyeAransinMi;
-                                        sqlCommand.Parameters.Add(new SqlParameter("@FaturaTipi", SqlDbType.NVarChar)).Value = tasiyici.InvoiceTypeCode == null ? (object)DBNull.Value : tasiyici.InvoiceTypeCode;
-                                        sqlCommand.Parameters.Add(new SqlParameter("@FaturaNumarasi", SqlDbType.NVarChar)).Value = tasiyici.ID == null ? (object)DBNull.Value : tasiyici.ID;
-                                        sqlCommand.Parameters.Add(new SqlParameter("@FaturaTarihi", SqlDbType.DateTime)).Value = tasiyici.IssueDate == null ? (object)DBNull.Value : tasiyici.IssueDate;
-                                        sqlCommand.Parameters.Add(new SqlParameter("@ErpCariKodu", SqlDbType.NVarChar)).Value = qFaturaErpKod == null ? (object)DBNull.Value : qFaturaErpKod;
+                                        sqlCommand.Parameters.Add(new SqlParameter("@FaturaTipi", SqlDbType.NVarChar)).Value = tasiyici.InvoiceTypeCode == null ? DBNull.Value : tasiyici.InvoiceTypeCode;
+                                        sqlCommand.Parameters.Add(new SqlParameter("@FaturaNumarasi", SqlDbType.NVarChar)).Value = tasiyici.ID == null ? DBNull.Value : tasiyici.ID;
+                                        sqlCommand.Parameters.Add(new SqlParameter("@FaturaTarihi", SqlDbType.DateTime)).Value = tasiyici.IssueDate == null ? DBNull.Value : tasiyici.IssueDate;
+                                        sqlCommand.Parameters.Add(new SqlParameter("@ErpCariKodu", SqlDbType.NVarChar)).Value = qFaturaErpKod == null ? DBNull.Value : qFaturaErpKod;
                                         // The warehouse code is sent only when the
                                         // warehouse-search setting is on. Otherwise the procedure
                                         // gets no such parameter.
                                         if (Classes.Ayarlar.EfaturaErpyeAktarilirkenDepoAranacakMi)
-                                            sqlCommand.Parameters.Add(new SqlParameter("@ErpDepoKodu", SqlDbType.NVarChar)).Value = qErpDepoKodu == null ? (object)DBNull.Value : qErpDepoKodu;
+                                            sqlCommand.Parameters.Add(new SqlParameter("@ErpDepoKodu", SqlDbType.NVarChar)).Value = qErpDepoKodu == null ? DBNull.Value : qErpDepoKodu;
                                         sqlCommand.Parameters.Add(new SqlParameter("@ErpUrunKodu", SqlDbType.NVarChar)).Value = rw["ErpUrunKodu"]; //sth_stok_kod
                                         sqlCommand.Parameters.Add(new SqlParameter("@MalHizmetMiktar", SqlDbType.Decimal)).Value = rw["XmlUrunMiktari"];
                                         sqlCommand.Parameters.Add(new SqlParameter("@BirimKodu", SqlDbType.NVarChar)).Value = rw["ErpBirimKod"];
@@ -900,15 +900,15 @@ namespace selveLin.ErpClasses
                                     decimal iskontotutari = (decimal)rw["XmlIskontoTutari1"] + (decimal)rw["XmlIskontoTutari2"] + (decimal)rw["XmlIskontoTutari3"] + (decimal)rw["XmlIskontoTutari4"] + (decimal)rw["XmlIskontoTutari5"] + (decimal)rw["XmlIskontoTutari6"];
                                     decimal totaltutar = (decimal)rw["XmlBirimFiyat"] * urunMiktari;
 
-                                    sqlCommand.Parameters.Add(new SqlParameter("@ErpCariKodu", SqlDbType.NVarChar)).Value = qFaturaErpKod == null ? (object)DBNull.Value : qFaturaErpKod;
-                                    sqlCommand.Parameters.Add(new SqlParameter("@EttnNumarasi", SqlDbType.NVarChar)).Value = tasiyici.UUID == null ? (object)DBNull.Value : tasiyici.UUID;
-                                    sqlCommand.Parameters.Add(new SqlParameter("@VknTckn", SqlDbType.NVarChar)).Value = vknTckn == null ? (object)DBNull.Value : vknTckn;
-                                    sqlCommand.Parameters.Add(new SqlParameter("@FaturaProfili", SqlDbType.NVarChar)).Value = tasiyici.ProfileID == null ? (object)DBNull.Value : tasiyici.ProfileID;
-                                    sqlCommand.Parameters.Add(new SqlParameter("@FaturaTipi", SqlDbType.NVarChar)).Value = tasiyici.InvoiceTypeCode == null ? (object)DBNull.Value : tasiyici.InvoiceTypeCode;
-                                    sqlCommand.Parameters.Add(new SqlParameter("@FaturaNumarasi", SqlDbType.NVarChar)).Value = tasiyici.ID == null ? (object)DBNull.Value : tasiyici.ID;
-                                    sqlCommand.Parameters.Add(new SqlParameter("@FaturaTarihi", SqlDbType.DateTime)).Value = tasiyici.IssueDate == null ? (object)DBNull.Value : tasiyici.IssueDate;
+                                    sqlCommand.Parameters.Add(new SqlParameter("@ErpCariKodu", SqlDbType.NVarChar)).Value = qFaturaErpKod == null ? DBNull.Value : qFaturaErpKod;
+                                    sqlCommand.Parameters.Add(new SqlParameter("@EttnNumarasi", SqlDbType.NVarChar)).Value = tasiyici.UUID == null ? DBNull.Value : tasiyici.UUID;
+                                    sqlCommand.Parameters.Add(new SqlParameter("@VknTckn", SqlDbType.NVarChar)).Value = vknTckn == null ? DBNull.Value : vknTckn;
+                                    sqlCommand.Parameters.Add(new SqlParameter("@FaturaProfili", SqlDbType.NVarChar)).Value = tasiyici.ProfileID == null ? DBNull.Value : tasiyici.ProfileID;
+                                    sqlCommand.Parameters.Add(new SqlParameter("@FaturaTipi", SqlDbType.NVarChar)).Value = tasiyici.InvoiceTypeCode == null ? DBNull.Value : tasiyici.InvoiceTypeCode;
+                                    sqlCommand.Parameters.Add(new SqlParameter("@FaturaNumarasi", SqlDbType.NVarChar)).Value = tasiyici.ID == null ? DBNull.Value : tasiyici.ID;
+                                    sqlCommand.Parameters.Add(new SqlParameter("@FaturaTarihi", SqlDbType.DateTime)).Value = tasiyici.IssueDate == null ? DBNull.Value : tasiyici.IssueDate;
                                     sqlCommand.Parameters.Add(new SqlParameter("@SthRecNumaralari", SqlDbType.NVarChar)).Value = "";
-                                    sqlCommand.Parameters.Add(new SqlParameter("@VadeTarihi", SqlDbType.DateTime)).Value = odeme == null ? (object)DBNull.Value : odeme.PaymentDueDate;
+                                    sqlCommand.Parameters.Add(new SqlParameter("@VadeTarihi", SqlDbType.DateTime)).Value = odeme == null ? DBNull.Value : odeme.PaymentDueDate;
                                     sqlCommand.Parameters.Add(new SqlParameter("@MalHizmetMiktar", SqlDbType.Decimal)).Value = urunMiktari;
                                     sqlCommand.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", SqlDbType.Decimal)).Value = totaltutar;
                                     sqlCommand.Parameters.Add(new SqlParameter("@IskontoTutari1", SqlDbType.Decimal)).Value = iskontoTutari1 = (decimal)rw["XmlIskontoTutari1"];
@@ -943,11 +943,11 @@ namespace selveLin.ErpClasses
                                     sqlCommand.Parameters.Add(new SqlParameter("@VergiTutari3", SqlDbType.Decimal)).Value = (decimal)rw["XmlVergiOrani"] == 8 ? (decimal)rw["XmlVergiTutari"] : 0;
                                     sqlCommand.Parameters.Add(new SqlParameter("@VergiTutari4", SqlDbType.Decimal)).Value = (decimal)rw["XmlVergiOrani"] == 18 ? (decimal)rw["XmlVergiTutari"] : 0;
                                     sqlCommand.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = (totaltutar - iskontotutari + (decimal)rw["XmlVergiTutari"]);
-                                    sqlCommand.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = tasiyici.DocumentCurrencyCode.Name == null ? (object)DBNull.Value : tasiyici.DocumentCurrencyCode.Name;
-                                    sqlCommand.Parameters.Add(new SqlParameter("@Not1", SqlDbType.NVarChar)).Value = tasiyici.Notes != null && tasiyici.Notes.Count > 0 && tasiyici.Notes.ElementAtOrDefault(0) != null ? tasiyici.Notes[0] : (object)DBNull.Value;
-                                    sqlCommand.Parameters.Add(new SqlParameter("@Not2", SqlDbType.NVarChar)).Value = tasiyici.Notes != null && tasiyici.Notes.Count > 0 && tasiyici.Notes.ElementAtOrDefault(1) != null ? tasiyici.Notes[1] : (object)DBNull.Value;
-                                    sqlCommand.Parameters.Add(new SqlParameter("@Not3", SqlDbType.NVarChar)).Value = tasiyici.Notes != null && tasiyici.Notes.Count > 0 && tasiyici.Notes.ElementAtOrDefault(2) != null ? tasiyici.Notes[2] : (object)DBNull.Value;
-                                    sqlCommand.Parameters.Add(new SqlParameter("@VergiIstisnaMuafiyetSebebi", SqlDbType.NVarChar)).Value = vergiIstisnaSebebi == null ? (object)DBNull.Value : vergiIstisnaSebebi;
+                                    sqlCommand.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = tasiyici.DocumentCurrencyCode.Name == null ? DBNull.Value : tasiyici.DocumentCurrencyCode.Name;
+                                    sqlCommand.Parameters.Add(new SqlParameter("@Not1", SqlDbType.NVarChar)).Value = tasiyici.Notes != null && tasiyici.Notes.Count > 0 && tasiyici.Notes.ElementAtOrDefault(0) != null ? tasiyici.Notes[0] : DBNull.Value;
+                                    sqlCommand.Parameters.Add(new SqlParameter("@Not2", SqlDbType.NVarChar)).Value = tasiyici.Notes != null && tasiyici.Notes.Count > 0 && tasiyici.Notes.ElementAtOrDefault(1) != null ? tasiyici.Notes[1] : DBNull.Value;
+                                    sqlCommand.Parameters.Add(new SqlParameter("@Not3", SqlDbType.NVarChar)).Value = tasiyici.Notes != null && tasiyici.Notes.Count > 0 && tasiyici.Notes.ElementAtOrDefault(2) != null ? tasiyici.Notes[2] : DBNull.Value;
+                                    sqlCommand.Parameters.Add(new SqlParameter("@VergiIstisnaMuafiyetSebebi", SqlDbType.NVarChar)).Value = vergiIstisnaSebebi == null ? DBNull.Value : vergiIstisnaSebebi;
 
                                     sqlCommand.Parameters.Add("@ErrorMessage", SqlDbType.NVarChar).Direction = ParameterDirection.ReturnValue;
                                     SqlParameter parameter = new SqlParameter("@DonusDegeri", SqlDbType.NVarChar);

@@ -388,7 +388,7 @@ namespace selveLin.ErpClasses
                                 // Convert.ToDecimal on DBNull throws InvalidCastException, so an
                                 // invoice without a PayableAmount fails and is rolled back instead
                                 // of being posted with 0.
-                                decimal odenecekTutar = Convert.ToDecimal(faturaModel.LegalMonetaryTotal == null || faturaModel.LegalMonetaryTotal.PayableAmount == null ? DBNull.Value : (object)faturaModel.LegalMonetaryTotal.PayableAmount.Value);
+                                decimal odenecekTutar = Convert.ToDecimal(faturaModel.LegalMonetaryTotal == null || faturaModel.LegalMonetaryTotal.PayableAmount == null ? DBNull.Value : faturaModel.LegalMonetaryTotal.PayableAmount.Value);
                                 // The closing row carries only the payable amount, with no base,
                                 // tax or accounts. It reuses the current sequence number and is
                                 // not followed by an increment.
@@ -843,7 +843,7 @@ namespace selveLin.ErpClasses
                                 }
                             }
 
-                            decimal odenecekTutar = Convert.ToDecimal(faturaModel.LegalMonetaryTotal == null || faturaModel.LegalMonetaryTotal.PayableAmount == null ? DBNull.Value : (object)faturaModel.LegalMonetaryTotal.PayableAmount.Value);
+                            decimal odenecekTutar = Convert.ToDecimal(faturaModel.LegalMonetaryTotal == null || faturaModel.LegalMonetaryTotal.PayableAmount == null ? DBNull.Value : faturaModel.LegalMonetaryTotal.PayableAmount.Value);
                             MatrahVeVergileriDByeKaydet(connection, transaction, faturaModel, erpCariKodu, erpCariAdi, frm.vknTckn, faturaTuru, siraNumarasi, "GONDERILEN", 0, 0, 0, "", "", odenecekTutar);
 
 
@@ -985,9 +985,9 @@ namespace selveLin.ErpClasses
             command.Parameters.Add(new SqlParameter("@FaturaTipi", SqlDbType.NVarChar)).Value = (object)model.InvoiceTypeCode ?? DBNull.Value;
             command.Parameters.Add(new SqlParameter("@FaturaNumarasi", SqlDbType.NVarChar)).Value = (object)model.ID ?? DBNull.Value;
             command.Parameters.Add(new SqlParameter("@FaturaTarihi", SqlDbType.DateTime)).Value = (object)model.IssueDate ?? DBNull.Value;
-            command.Parameters.Add(new SqlParameter("@ErpCariKodu", SqlDbType.NVarChar)).Value = (erpCariKodu == null) ? DBNull.Value : (object)erpCariKodu;
-            command.Parameters.Add(new SqlParameter("@erpCariAdi", SqlDbType.NVarChar)).Value = (erpCariAdi == null) ? DBNull.Value : (object)erpCariAdi;
-            command.Parameters.Add(new SqlParameter("@VknTckn", SqlDbType.NVarChar)).Value = (vknTckn == null) ? DBNull.Value : (object)vknTckn;
+            command.Parameters.Add(new SqlParameter("@ErpCariKodu", SqlDbType.NVarChar)).Value = (erpCariKodu == null) ? DBNull.Value : erpCariKodu;
+            command.Parameters.Add(new SqlParameter("@erpCariAdi", SqlDbType.NVarChar)).Value = (erpCariAdi == null) ? DBNull.Value : erpCariAdi;
+            command.Parameters.Add(new SqlParameter("@VknTckn", SqlDbType.NVarChar)).Value = (vknTckn == null) ? DBNull.Value : vknTckn;
             command.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = (object)model.DocumentCurrencyCode.Name ?? DBNull.Value;
             // With no pricing exchange rate the rate is sent as 0.
             command.Parameters.Add(new SqlParameter("@DovizKuru", SqlDbType.Decimal)).Value = model.PricingExchangeRate != null ? model.PricingExchangeRate.CalculationRate : 0d;

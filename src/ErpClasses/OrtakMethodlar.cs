@@ -616,7 +616,7 @@ namespace selveLin.ErpClasses
                                         // the rate is derived from the current running subtotal.
                                         // For example, an amount of 50 on a subtotal of 1000 gives
                                         // 5.
-                                        ind1 = (double)(ind1_tutar * 100 / (decimal)subytl);
+                                        ind1 = (double)(ind1_tutar * 100 / subytl);
                                     }
                                     // A rate below 1 is read as a fraction and scaled to a
                                     // percent, so 0.05 becomes 5. Zero stays zero.
@@ -627,7 +627,7 @@ namespace selveLin.ErpClasses
                                     // reduced. Each later step therefore cascades on what remains.
                                     // For example, 1000 with 10% then 5% gives 100, leaving 900,
                                     // then 45, leaving 855.
-                                    subytl = subytl - (ind1_tutar = (((decimal)subytl * Convert.ToDecimal(ind1)) / 100));
+                                    subytl = subytl - (ind1_tutar = ((subytl * Convert.ToDecimal(ind1)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(1) != null)
                                 {
@@ -639,11 +639,11 @@ namespace selveLin.ErpClasses
                                     ind2_tutar = decimal.Parse(iskListesi[1].ToString().Substring((first3)).Replace('.', ','));
                                     if (ind2 == 0 && ind2_tutar > 0)
                                     {
-                                        ind2 = (double)(ind2_tutar * 100 / (decimal)subytl);
+                                        ind2 = (double)(ind2_tutar * 100 / subytl);
                                     }
                                     if (ind2 < 1)
                                         ind2 = ind2 * 100;
-                                    subytl = subytl - (ind2_tutar = (((decimal)subytl * Convert.ToDecimal(ind2)) / 100));
+                                    subytl = subytl - (ind2_tutar = ((subytl * Convert.ToDecimal(ind2)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(2) != null)
                                 {
@@ -655,11 +655,11 @@ namespace selveLin.ErpClasses
                                     ind3_tutar = decimal.Parse(iskListesi[2].ToString().Substring((first3)).Replace('.', ','));
                                     if (ind3 == 0 && ind3_tutar > 0)
                                     {
-                                        ind3 = (double)(ind3_tutar * 100 / (decimal)subytl);
+                                        ind3 = (double)(ind3_tutar * 100 / subytl);
                                     }
                                     if (ind3 < 1)
                                         ind3 = ind3 * 100;
-                                    subytl = subytl - (ind3_tutar = (((decimal)subytl * Convert.ToDecimal(ind3)) / 100));
+                                    subytl = subytl - (ind3_tutar = ((subytl * Convert.ToDecimal(ind3)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(3) != null)
                                 {
@@ -671,11 +671,11 @@ namespace selveLin.ErpClasses
                                     ind4_tutar = decimal.Parse(iskListesi[3].ToString().Substring((first3)).Replace('.', ','));
                                     if (ind4 == 0 && ind4_tutar > 0)
                                     {
-                                        ind4 = (double)(ind4_tutar * 100 / (decimal)subytl);
+                                        ind4 = (double)(ind4_tutar * 100 / subytl);
                                     }
                                     if (ind4 < 1)
                                         ind4 = ind4 * 100;
-                                    subytl = subytl - (ind4_tutar = (((decimal)subytl * Convert.ToDecimal(ind4)) / 100));
+                                    subytl = subytl - (ind4_tutar = ((subytl * Convert.ToDecimal(ind4)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(4) != null)
                                 {
@@ -687,11 +687,11 @@ namespace selveLin.ErpClasses
                                     ind5_tutar = decimal.Parse(iskListesi[4].ToString().Substring((first3)).Replace('.', ','));
                                     if (ind5 == 0 && ind5_tutar > 0)
                                     {
-                                        ind5 = (double)(ind5_tutar * 100 / (decimal)subytl);
+                                        ind5 = (double)(ind5_tutar * 100 / subytl);
                                     }
                                     if (ind5 < 1)
                                         ind5 = ind5 * 100;
-                                    subytl = subytl - (ind5_tutar = (((decimal)subytl * Convert.ToDecimal(ind5)) / 100));
+                                    subytl = subytl - (ind5_tutar = ((subytl * Convert.ToDecimal(ind5)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(5) != null)
                                 {
@@ -703,11 +703,11 @@ namespace selveLin.ErpClasses
                                     ind6_tutar = decimal.Parse(iskListesi[5].ToString().Substring((first3)).Replace('.', ','));
                                     if (ind6 == 0 && ind6_tutar > 0)
                                     {
-                                        ind6 = (double)(ind6_tutar * 100 / (decimal)subytl);
+                                        ind6 = (double)(ind6_tutar * 100 / subytl);
                                     }
                                     if (ind6 < 1)
                                         ind6 = ind6 * 100;
-                                    subytl = subytl - (ind6_tutar = (((decimal)subytl * Convert.ToDecimal(ind6)) / 100));
+                                    subytl = subytl - (ind6_tutar = ((subytl * Convert.ToDecimal(ind6)) / 100));
                                 }
                             }
                             else if (Ayarlar.IndirimleriNotAlaninaYazanVknler.Contains(vknTckn) && line.AllowanceCharges.ElementAtOrDefault(0) != null) //isk: ondalak "ile ! ve # işaretleri var aralarında.
@@ -741,7 +741,7 @@ namespace selveLin.ErpClasses
                                     // As in the other branches, the amount is always recomputed
                                     // from the rate on the running subtotal. Any amount stated in
                                     // the reason is not used.
-                                    subytl = subytl - (ind1_tutar = (((decimal)subytl * Convert.ToDecimal(ind1)) / 100));
+                                    subytl = subytl - (ind1_tutar = ((subytl * Convert.ToDecimal(ind1)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(1) != null)
                                 {
@@ -756,7 +756,7 @@ namespace selveLin.ErpClasses
                                     }
                                     if (ind2 < 1)
                                         ind2 = ind2 * 100;
-                                    subytl = subytl - (ind2_tutar = (((decimal)subytl * Convert.ToDecimal(ind2)) / 100));
+                                    subytl = subytl - (ind2_tutar = ((subytl * Convert.ToDecimal(ind2)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(2) != null)
                                 {
@@ -771,7 +771,7 @@ namespace selveLin.ErpClasses
                                     }
                                     if (ind3 < 1)
                                         ind3 = ind3 * 100;
-                                    subytl = subytl - (ind3_tutar = (((decimal)subytl * Convert.ToDecimal(ind3)) / 100));
+                                    subytl = subytl - (ind3_tutar = ((subytl * Convert.ToDecimal(ind3)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(3) != null)
                                 {
@@ -786,7 +786,7 @@ namespace selveLin.ErpClasses
                                     }
                                     if (ind4 < 1)
                                         ind4 = ind4 * 100;
-                                    subytl = subytl - (ind4_tutar = (((decimal)subytl * Convert.ToDecimal(ind4)) / 100));
+                                    subytl = subytl - (ind4_tutar = ((subytl * Convert.ToDecimal(ind4)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(4) != null)
                                 {
@@ -801,7 +801,7 @@ namespace selveLin.ErpClasses
                                     }
                                     if (ind5 < 1)
                                         ind5 = ind5 * 100;
-                                    subytl = subytl - (ind5_tutar = (((decimal)subytl * Convert.ToDecimal(ind5)) / 100));
+                                    subytl = subytl - (ind5_tutar = ((subytl * Convert.ToDecimal(ind5)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(5) != null)
                                 {
@@ -816,7 +816,7 @@ namespace selveLin.ErpClasses
                                     }
                                     if (ind6 < 1)
                                         ind6 = ind6 * 100;
-                                    subytl = subytl - (ind6_tutar = (((decimal)subytl * Convert.ToDecimal(ind6)) / 100));
+                                    subytl = subytl - (ind6_tutar = ((subytl * Convert.ToDecimal(ind6)) / 100));
                                 }
                             }
                             else if (!Ayarlar.IndirimleriNotAlaninaYazanVknler.Contains(vknTckn)) //asil isk tutari geldigi icin sadece bunlari uyguluyoruz.
@@ -833,7 +833,7 @@ namespace selveLin.ErpClasses
                                     // below 1 are scaled.
                                     if (ind1 <= 1)
                                         ind1 = ind1 * 100;
-                                    subytl = subytl - (ind1_tutar = (((decimal)subytl * Convert.ToDecimal(ind1)) / 100));
+                                    subytl = subytl - (ind1_tutar = ((subytl * Convert.ToDecimal(ind1)) / 100));
                                 }
                                 if (line.AllowanceCharges.ElementAtOrDefault(1) != null)
                                 {
@@ -844,7 +844,7 @@ namespace selveLin.ErpClasses
 
                                     if (ind2 <= 1)
                                         ind2 = ind2 * 100;
-                                    subytl = subytl - (ind2_tutar = (((decimal)subytl * Convert.ToDecimal(ind2)) / 100));
+                                    subytl = subytl - (ind2_tutar = ((subytl * Convert.ToDecimal(ind2)) / 100));
                                 }
                                 if (line.AllowanceCharges.ElementAtOrDefault(2) != null)
                                 {
@@ -855,7 +855,7 @@ namespace selveLin.ErpClasses
 
                                     if (ind3 <= 1)
                                         ind3 = ind3 * 100;
-                                    subytl = subytl - (ind3_tutar = (((decimal)subytl * Convert.ToDecimal(ind3)) / 100));
+                                    subytl = subytl - (ind3_tutar = ((subytl * Convert.ToDecimal(ind3)) / 100));
                                 }
                                 if (line.AllowanceCharges.ElementAtOrDefault(3) != null)
                                 {
@@ -866,7 +866,7 @@ namespace selveLin.ErpClasses
 
                                     if (ind4 <= 1)
                                         ind4 = ind4 * 100;
-                                    subytl = subytl - (ind4_tutar = (((decimal)subytl * Convert.ToDecimal(ind4)) / 100));
+                                    subytl = subytl - (ind4_tutar = ((subytl * Convert.ToDecimal(ind4)) / 100));
                                 }
                                 if (line.AllowanceCharges.ElementAtOrDefault(4) != null)
                                 {
@@ -877,7 +877,7 @@ namespace selveLin.ErpClasses
 
                                     if (ind5 <= 1)
                                         ind5 = ind5 * 100;
-                                    subytl = subytl - (ind5_tutar = (((decimal)subytl * Convert.ToDecimal(ind5)) / 100));
+                                    subytl = subytl - (ind5_tutar = ((subytl * Convert.ToDecimal(ind5)) / 100));
                                 }
                                 if (line.AllowanceCharges.ElementAtOrDefault(5) != null)
                                 {
@@ -888,7 +888,7 @@ namespace selveLin.ErpClasses
 
                                     if (ind6 <= 1)
                                         ind6 = ind6 * 100;
-                                    subytl = subytl - (ind6_tutar = (((decimal)subytl * Convert.ToDecimal(ind6)) / 100));
+                                    subytl = subytl - (ind6_tutar = ((subytl * Convert.ToDecimal(ind6)) / 100));
                                 }
                             }
                         }
@@ -915,7 +915,7 @@ namespace selveLin.ErpClasses
                                 // nothing.
                                 if (fatura_alti_ind1 < 1)
                                     fatura_alti_ind1 = fatura_alti_ind1 * 100;
-                                subytl = subytl - (fatura_alti_ind1_tutar = (((decimal)subytl * Convert.ToDecimal(fatura_alti_ind1)) / 100));
+                                subytl = subytl - (fatura_alti_ind1_tutar = ((subytl * Convert.ToDecimal(fatura_alti_ind1)) / 100));
                             }
                             if (eFaturaIskontolari.ElementAtOrDefault(1) != null)
                             {
@@ -926,7 +926,7 @@ namespace selveLin.ErpClasses
 
                                 if (fatura_alti_ind2 < 1)
                                     fatura_alti_ind2 = fatura_alti_ind2 * 100;
-                                subytl = subytl - (fatura_alti_ind2_tutar = (((decimal)subytl * Convert.ToDecimal(fatura_alti_ind2)) / 100));
+                                subytl = subytl - (fatura_alti_ind2_tutar = ((subytl * Convert.ToDecimal(fatura_alti_ind2)) / 100));
                             }
                             if (eFaturaIskontolari.ElementAtOrDefault(2) != null)
                             {
@@ -937,7 +937,7 @@ namespace selveLin.ErpClasses
 
                                 if (fatura_alti_ind3 < 1)
                                     fatura_alti_ind3 = fatura_alti_ind3 * 100;
-                                subytl = subytl - (fatura_alti_ind3_tutar = (((decimal)subytl * Convert.ToDecimal(fatura_alti_ind3)) / 100));
+                                subytl = subytl - (fatura_alti_ind3_tutar = ((subytl * Convert.ToDecimal(fatura_alti_ind3)) / 100));
                             }
                             if (eFaturaIskontolari.ElementAtOrDefault(3) != null)
                             {
@@ -948,7 +948,7 @@ namespace selveLin.ErpClasses
 
                                 if (fatura_alti_ind4 < 1)
                                     fatura_alti_ind4 = fatura_alti_ind4 * 100;
-                                subytl = subytl - (fatura_alti_ind4_tutar = (((decimal)subytl * Convert.ToDecimal(fatura_alti_ind4)) / 100));
+                                subytl = subytl - (fatura_alti_ind4_tutar = ((subytl * Convert.ToDecimal(fatura_alti_ind4)) / 100));
                             }
                             if (eFaturaIskontolari.ElementAtOrDefault(4) != null)
                             {
@@ -959,7 +959,7 @@ namespace selveLin.ErpClasses
 
                                 if (fatura_alti_ind5 < 1)
                                     fatura_alti_ind5 = fatura_alti_ind5 * 100;
-                                subytl = subytl - (fatura_alti_ind5_tutar = (((decimal)subytl * Convert.ToDecimal(fatura_alti_ind5)) / 100));
+                                subytl = subytl - (fatura_alti_ind5_tutar = ((subytl * Convert.ToDecimal(fatura_alti_ind5)) / 100));
                             }
                             if (eFaturaIskontolari.ElementAtOrDefault(5) != null)
                             {
@@ -970,7 +970,7 @@ namespace selveLin.ErpClasses
 
                                 if (fatura_alti_ind6 < 1)
                                     fatura_alti_ind6 = fatura_alti_ind6 * 100;
-                                subytl = subytl - (fatura_alti_ind6_tutar = (((decimal)subytl * Convert.ToDecimal(fatura_alti_ind6)) / 100));
+                                subytl = subytl - (fatura_alti_ind6_tutar = ((subytl * Convert.ToDecimal(fatura_alti_ind6)) / 100));
                             }
                         }
                     }

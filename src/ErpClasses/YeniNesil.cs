@@ -149,8 +149,8 @@ namespace selveLin.ErpClasses
                                 command.Parameters.Add(new SqlParameter("@VknTckn", SqlDbType.NVarChar)).Value = vknTckn ?? (object)DBNull.Value;
                                 command.Parameters.Add(new SqlParameter("@FaturaNumarasi", SqlDbType.NVarChar)).Value = XmliFatura.ID ?? (object)DBNull.Value;
                                 command.Parameters.Add(new SqlParameter("@FaturaTarihi", SqlDbType.DateTime)).Value = XmliFatura.IssueDate ?? (object)DBNull.Value;
-                                command.Parameters.Add(new SqlParameter("@VadeTarihi", SqlDbType.DateTime)).Value = paymentMeans == null ? DBNull.Value : (object)paymentMeans.PaymentDueDate;
-                                command.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", SqlDbType.Decimal)).Value = XmliFatura.LegalMonetaryTotal != null && XmliFatura.LegalMonetaryTotal.LineExtensionAmount != null ? (object)XmliFatura.LegalMonetaryTotal.LineExtensionAmount.Value : DBNull.Value;
+                                command.Parameters.Add(new SqlParameter("@VadeTarihi", SqlDbType.DateTime)).Value = paymentMeans == null ? DBNull.Value : paymentMeans.PaymentDueDate;
+                                command.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", SqlDbType.Decimal)).Value = XmliFatura.LegalMonetaryTotal != null && XmliFatura.LegalMonetaryTotal.LineExtensionAmount != null ? XmliFatura.LegalMonetaryTotal.LineExtensionAmount.Value : DBNull.Value;
 
                                 decimal kalemIskonto = 0.00M;
 
@@ -270,7 +270,7 @@ namespace selveLin.ErpClasses
 
                                 command.Parameters.Add(new SqlParameter("@DovizKuru", SqlDbType.Decimal)).Value = XmliFatura.PricingExchangeRate != null ? XmliFatura.PricingExchangeRate.CalculationRate : 0;
                                 command.Parameters.Add(new SqlParameter("@VergiTutari", SqlDbType.Decimal)).Value = stF001_KDV002 + stF001_KDV010 + stF001_KDV018 + stF001_KDV020;
-                                command.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = XmliFatura.LegalMonetaryTotal != null && XmliFatura.LegalMonetaryTotal.PayableAmount != null ? (object)XmliFatura.LegalMonetaryTotal.PayableAmount.Value : DBNull.Value;
+                                command.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = XmliFatura.LegalMonetaryTotal != null && XmliFatura.LegalMonetaryTotal.PayableAmount != null ? XmliFatura.LegalMonetaryTotal.PayableAmount.Value : DBNull.Value;
                                 command.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = XmliFatura.DocumentCurrencyCode.Name ?? (object)DBNull.Value;
 
                                 command.Parameters.Add("@ErrorMessage", SqlDbType.NVarChar).Direction = ParameterDirection.ReturnValue;
@@ -342,10 +342,10 @@ namespace selveLin.ErpClasses
                                         // The header-level fallback applies only if the cell holds
                                         // a C# null. A database null in a DataRow is DBNull.Value,
                                         // so that value is passed through as is.
-                                        command.Parameters.Add(new SqlParameter("@VergiTutari", SqlDbType.Decimal)).Value = dr["XmlVergiTutari"] == null ? (object)stF001_KDV002 : dr["XmlVergiTutari"];
+                                        command.Parameters.Add(new SqlParameter("@VergiTutari", SqlDbType.Decimal)).Value = dr["XmlVergiTutari"] == null ? stF001_KDV002 : dr["XmlVergiTutari"];
                                         // A line with a zero ÖTV rate takes the invoice-level rate
                                         // found above.
-                                        command.Parameters.Add(new SqlParameter("@OtvOrani", SqlDbType.Decimal)).Value = (decimal)dr["XmlOtvOrani"] == 0 ? (object)otvOran : dr["XmlOtvOrani"];
+                                        command.Parameters.Add(new SqlParameter("@OtvOrani", SqlDbType.Decimal)).Value = (decimal)dr["XmlOtvOrani"] == 0 ? otvOran : dr["XmlOtvOrani"];
                                         var otvTutari = (decimal)dr["XmlOtvTutari"];
                                         // The first line with zero ÖTV amount receives the whole
                                         // invoice ÖTV total; later such lines get 0. For example,

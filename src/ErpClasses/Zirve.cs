@@ -166,8 +166,8 @@ namespace selveLin.ErpClasses
                                     cmd.Parameters.Add(new SqlParameter("@FaturaTipi", SqlDbType.NVarChar)).Value = currentInvoice.InvoiceTypeCode ?? (object)DBNull.Value;
                                     cmd.Parameters.Add(new SqlParameter("@FaturaNumarasi", SqlDbType.NVarChar)).Value = currentInvoice.ID ?? (object)DBNull.Value;
                                     cmd.Parameters.Add(new SqlParameter("@FaturaTarihi", SqlDbType.DateTime)).Value = currentInvoice.IssueDate ?? (object)DBNull.Value; ;
-                                    cmd.Parameters.Add(new SqlParameter("@VadeTarihi", SqlDbType.DateTime)).Value = pm != null ? (object)pm.PaymentDueDate : DBNull.Value;
-                                    cmd.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", SqlDbType.Decimal)).Value = currentInvoice.LegalMonetaryTotal != null && currentInvoice.LegalMonetaryTotal.LineExtensionAmount != null ? (object)currentInvoice.LegalMonetaryTotal.LineExtensionAmount.Value : DBNull.Value;
+                                    cmd.Parameters.Add(new SqlParameter("@VadeTarihi", SqlDbType.DateTime)).Value = pm != null ? pm.PaymentDueDate : DBNull.Value;
+                                    cmd.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", SqlDbType.Decimal)).Value = currentInvoice.LegalMonetaryTotal != null && currentInvoice.LegalMonetaryTotal.LineExtensionAmount != null ? currentInvoice.LegalMonetaryTotal.LineExtensionAmount.Value : DBNull.Value;
                                     decimal iskonto = 0;
                                     // Adds up the line-level allowance amounts in slots 0 to 5,
                                     // one slot per statement. Slots beyond the sixth are ignored.
@@ -251,13 +251,13 @@ namespace selveLin.ErpClasses
                                     // invoices.
                                     cmd.Parameters.Add(new SqlParameter("@DovizKuru", SqlDbType.Decimal)).Value = currentInvoice.PricingExchangeRate != null ? currentInvoice.PricingExchangeRate.CalculationRate : 0;
                                     cmd.Parameters.Add(new SqlParameter("@VergiTutari", SqlDbType.Decimal)).Value = otv01 + otv10 + otv80 + otv180;
-                                    cmd.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = currentInvoice.LegalMonetaryTotal != null && currentInvoice.LegalMonetaryTotal.PayableAmount != null ? (object)currentInvoice.LegalMonetaryTotal.PayableAmount.Value : DBNull.Value;
+                                    cmd.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = currentInvoice.LegalMonetaryTotal != null && currentInvoice.LegalMonetaryTotal.PayableAmount != null ? currentInvoice.LegalMonetaryTotal.PayableAmount.Value : DBNull.Value;
                                     // DocumentCurrencyCode is dereferenced without a null check.
                                     // An invoice without it throws and is rolled back.
                                     cmd.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = currentInvoice.DocumentCurrencyCode.Name ?? (object)DBNull.Value; ;
-                                    cmd.Parameters.Add(new SqlParameter("@Not1", SqlDbType.NVarChar)).Value = (currentInvoice.Notes != null && currentInvoice.Notes.Count > 0 && currentInvoice.Notes.ElementAtOrDefault(0) != null) ? currentInvoice.Notes[0] : (object)DBNull.Value;
-                                    cmd.Parameters.Add(new SqlParameter("@Not2", SqlDbType.NVarChar)).Value = (currentInvoice.Notes != null && currentInvoice.Notes.Count > 0 && currentInvoice.Notes.ElementAtOrDefault(1) != null) ? currentInvoice.Notes[1] : (object)DBNull.Value;
-                                    cmd.Parameters.Add(new SqlParameter("@Not3", SqlDbType.NVarChar)).Value = (currentInvoice.Notes != null && currentInvoice.Notes.Count > 0 && currentInvoice.Notes.ElementAtOrDefault(2) != null) ? currentInvoice.Notes[2] : (object)DBNull.Value;
+                                    cmd.Parameters.Add(new SqlParameter("@Not1", SqlDbType.NVarChar)).Value = (currentInvoice.Notes != null && currentInvoice.Notes.Count > 0 && currentInvoice.Notes.ElementAtOrDefault(0) != null) ? currentInvoice.Notes[0] : DBNull.Value;
+                                    cmd.Parameters.Add(new SqlParameter("@Not2", SqlDbType.NVarChar)).Value = (currentInvoice.Notes != null && currentInvoice.Notes.Count > 0 && currentInvoice.Notes.ElementAtOrDefault(1) != null) ? currentInvoice.Notes[1] : DBNull.Value;
+                                    cmd.Parameters.Add(new SqlParameter("@Not3", SqlDbType.NVarChar)).Value = (currentInvoice.Notes != null && currentInvoice.Notes.Count > 0 && currentInvoice.Notes.ElementAtOrDefault(2) != null) ? currentInvoice.Notes[2] : DBNull.Value;
                                     cmd.Parameters.Add(new SqlParameter("@VergiIstisnaMuafiyetSebebi", SqlDbType.NVarChar)).Value = iskonto0015Kodu ?? (object)DBNull.Value;
                                     // The stored procedure's integer return value lands in this
                                     // parameter, despite its name. It is never read afterwards.

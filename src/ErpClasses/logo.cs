@@ -786,7 +786,7 @@ namespace selveLin.ErpClasses
                                 // EINVOICE is 0 on this path, whereas the XML path writes 1 when
                                 // there are no service lines.
                                 data.DataFields.FieldByName("EINVOICE").Value = 0;
-                                data.DataFields.FieldByName("PROFILE_ID").Value =(object)model.ProfileID;
+                                data.DataFields.FieldByName("PROFILE_ID").Value = model.ProfileID;
                                 data.DataFields.FieldByName("PAYMENT_CODE").Value = "";
                                 data.DataFields.FieldByName("SINGLE_PAYMENT").Value = 1;
                                 data.DataFields.FieldByName("AUXIL_CODE").Value = "";

@@ -37,16 +37,16 @@ namespace selveLin.Fatura
 			// Existing shortcuts are cleared first, so only Ctrl+N opens the PDF and only Ctrl+P
 			// prints.
 			RadSplitButton item1 = this.ucEfaturaGonderilenListeArsiv.Controls["pnlProcessMain"].Controls["btnIslemler"] as RadSplitButton;
-			((RadItemCollection)item1.Items)["rmiDownloadPdf"].Shortcuts.Clear();
-			RadShortcutCollection shortcuts = ((RadItemCollection)item1.Items)["rmiDownloadPdf"].Shortcuts;
+            item1.Items["rmiDownloadPdf"].Shortcuts.Clear();
+			RadShortcutCollection shortcuts = item1.Items["rmiDownloadPdf"].Shortcuts;
 			Keys[] nKeys = new Keys[] { Keys.N };
 			shortcuts.Add(new RadShortcut(Keys.Control, nKeys));
-			((RadItemCollection)item1.Items)["rmiPrint"].Shortcuts.Clear();
-			RadShortcutCollection radShortcutCollections = ((RadItemCollection)item1.Items)["rmiPrint"].Shortcuts;
+            item1.Items["rmiPrint"].Shortcuts.Clear();
+			RadShortcutCollection radShortcutCollections = item1.Items["rmiPrint"].Shortcuts;
 			Keys[] pKeys = new Keys[] { Keys.P };
 			radShortcutCollections.Add(new RadShortcut(Keys.Control, pKeys));
 			this.btnErpDurumGuncelleArsiv = this.ucEfaturaGonderilenListeArsiv.Controls["pnlProcessMain"].Controls["btnErpDurumGuncelle"] as RadButton;
-			((Control)this.btnErpDurumGuncelleArsiv).Click += (object s, EventArgs e) => this.ErpDurumGuncelle();
+            btnErpDurumGuncelleArsiv.Click += (object s, EventArgs e) => this.ErpDurumGuncelle();
 		}
 
 		private void ErpDurumGuncelle()
@@ -73,9 +73,9 @@ namespace selveLin.Fatura
 
 		private void ArayuzdeCalistir(Action islem)
 		{
-			if (((Control)this).InvokeRequired)
+			if (this.InvokeRequired)
 			{
-				((Control)this).Invoke(islem);
+                this.Invoke(islem);
 			}
 			else
 			{
@@ -86,20 +86,20 @@ namespace selveLin.Fatura
 		public void ErpDurumGuncelleButonuAktiflestirme(bool IsEnabled)
 		{
 			MethodInvoker methodInvoker = null;
-			if (!((Control)this.btnErpDurumGuncelleArsiv).IsDisposed)
+			if (!btnErpDurumGuncelleArsiv.IsDisposed)
 			{
 				// The update runs on a task, so the button change is marshalled to the UI thread.
-				if (((Control)this).InvokeRequired)
+				if (this.InvokeRequired)
 				{
 					if (methodInvoker == null)
 					{
 						methodInvoker = () => this.ErpDurumGuncelleButonuAktiflestirme(IsEnabled);
 					}
-					((Control)this).Invoke(methodInvoker);
+                    this.Invoke(methodInvoker);
 				}
 				else
 				{
-					((Control)this.btnErpDurumGuncelleArsiv).Enabled = IsEnabled;
+                    btnErpDurumGuncelleArsiv.Enabled = IsEnabled;
 				}
 			}
 		}
@@ -108,14 +108,14 @@ namespace selveLin.Fatura
 		{
 			// A running update has already disabled the button, so a second start finds it off and
 			// returns without doing anything.
-			if (((Control)this.btnErpDurumGuncelleArsiv).Enabled)
+			if (btnErpDurumGuncelleArsiv.Enabled)
 			{
 				try
 				{
 					this.ErpDurumGuncelleButonuAktiflestirme(false);
 					RadLabel radLabel = this.ucEfaturaGonderilenListeArsiv.Controls["lblBilgilendirme"] as RadLabel;
 					ProgressBar value = this.ucEfaturaGonderilenListeArsiv.Controls["pbBilgilendirme"] as ProgressBar;
-					this.ArayuzdeCalistir(() => { ((Control)radLabel).Text = "İşlem başlıyor"; value.Value = 0; });
+					this.ArayuzdeCalistir(() => { radLabel.Text = "İşlem başlıyor"; value.Value = 0; });
 					try
 					{
 						List<int> ints = null;
@@ -186,9 +186,9 @@ namespace selveLin.Fatura
 							// Saving after each invoice keeps the results already written if a
 							// later step ends the loop.
 							entity.SaveChanges();
-							this.ArayuzdeCalistir(() => { ((Control)radLabel).Text = string.Concat("%", (num * 100 / list.Count).ToString()); value.Value = num * 100 / list.Count; });
+							this.ArayuzdeCalistir(() => { radLabel.Text = string.Concat("%", (num * 100 / list.Count).ToString()); value.Value = num * 100 / list.Count; });
 						}
-						this.ArayuzdeCalistir(() => { ((Control)radLabel).Text = "%100 işlem tamamlandı"; value.Value = 100; });
+						this.ArayuzdeCalistir(() => { radLabel.Text = "%100 işlem tamamlandı"; value.Value = 100; });
 					}
 					catch (Exception exception2)
 					{
@@ -218,13 +218,13 @@ namespace selveLin.Fatura
 		private void InitializeComponent()
 		{
 			((ISupportInitialize)this).BeginInit();
-			((Control)this).SuspendLayout();
+            this.SuspendLayout();
 			this.ucEfaturaGonderilenListeArsiv = new Tools.ucCommonGrid();
 			this.ucEfaturaGonderilenListeArsiv.BelgeListesiTipi = ListeTipleri.FaturaGonderilenListeArsiv;
 			this.ucEfaturaGonderilenListeArsiv.Dock = DockStyle.Fill;
-			((Control)this.ucEfaturaGonderilenListeArsiv).Location = new Point(0, 0);
-			((Control)this.ucEfaturaGonderilenListeArsiv).Margin = new Padding(2);
-			((Control)this.ucEfaturaGonderilenListeArsiv).Name = "ucEfaturaGonderilenListeArsiv";
+            ucEfaturaGonderilenListeArsiv.Location = new Point(0, 0);
+            ucEfaturaGonderilenListeArsiv.Margin = new Padding(2);
+            ucEfaturaGonderilenListeArsiv.Name = "ucEfaturaGonderilenListeArsiv";
 			this.ucEfaturaGonderilenListeArsiv.ShowApplicationResponseSplitButtonItem = ElementVisibility.Hidden;
 			this.ucEfaturaGonderilenListeArsiv.ShowCancelDocumentContextMenuItem = ElementVisibility.Hidden;
 			this.ucEfaturaGonderilenListeArsiv.ShowCancelDocumentSplitButtonItem = ElementVisibility.Hidden;
@@ -245,21 +245,21 @@ namespace selveLin.Fatura
 			this.ucEfaturaGonderilenListeArsiv.ShowSendToErpSplitButtonItem = ElementVisibility.Hidden;
 			this.ucEfaturaGonderilenListeArsiv.ShowSilApplicationResponseSplitButtonItem = ElementVisibility.Hidden;
 			this.ucEfaturaGonderilenListeArsiv.ShowYenidenGonderButton = false;
-			((Control)this.ucEfaturaGonderilenListeArsiv).Size = new Size(1120, 570);
-			((Control)this.ucEfaturaGonderilenListeArsiv).TabIndex = 0;
-			((ContainerControl)this).AutoScaleDimensions = new SizeF(6f, 13f);
-			((ContainerControl)this).AutoScaleMode = AutoScaleMode.Font;
+            ucEfaturaGonderilenListeArsiv.Size = new Size(1120, 570);
+            ucEfaturaGonderilenListeArsiv.TabIndex = 0;
+            this.AutoScaleDimensions = new SizeF(6f, 13f);
+            this.AutoScaleMode = AutoScaleMode.Font;
 			((Control)this).ClientSize = new Size(1120, 570);
-			((Control)this).Controls.Add(this.ucEfaturaGonderilenListeArsiv);
-			((Form)this).KeyPreview = true;
-			((Control)this).Name = "frmFaturaGonderilenListeArsiv";
+            this.Controls.Add(this.ucEfaturaGonderilenListeArsiv);
+            this.KeyPreview = true;
+            this.Name = "frmFaturaGonderilenListeArsiv";
 			base.RootElement.ApplyShapeToControl = true;
 			base.ShowIcon = false;
-			((Form)this).ShowInTaskbar = false;
-			((Control)this).Text = "Gönderilen Faturalar Arşiv";
+            this.ShowInTaskbar = false;
+            this.Text = "Gönderilen Faturalar Arşiv";
 			base.ThemeName = "ControlDefault";
 			((ISupportInitialize)this).EndInit();
-			((Control)this).ResumeLayout(false);
+            this.ResumeLayout(false);
 		}
 	}
 }

@@ -269,7 +269,7 @@ namespace selveLin.Forms
             {
                 foreach (DockWindow W in e.Transaction.AssociatedWindows.Where(x => x.DockTabStrip != null))
                 {
-                    ((TabStripPanel)W.DockTabStrip).TabStripElement.BackColor = Color.FromArgb(136, 23, 96);
+                    W.DockTabStrip.TabStripElement.BackColor = Color.FromArgb(136, 23, 96);
                 }
             };
 

@@ -111,7 +111,7 @@ namespace selveLin.Forms
             // Matches the designer BackColor of every button, so MouseLeave restores the original
             // look.
             Color leave = Color.FromArgb(0, 27, 88);
-            Color move = Color.FromArgb((int)136, (int)23, (int)96);
+            Color move = Color.FromArgb(136, 23, 96);
             #endregion
             #region Mouse Event
 
@@ -423,7 +423,7 @@ namespace selveLin.Forms
                     // With a null fallback, only the preloaded stylesheet file can be resolved.
                     // document() references to the stylesheet itself work, while any other URI
                     // fails.
-                    var xsltCozumleyici = new XmlPreloadedResolver((XmlResolver)null);
+                    var xsltCozumleyici = new XmlPreloadedResolver(null);
                     xsltCozumleyici.Add(new Uri(xsltTempDosyaAdi), File.ReadAllBytes(xsltTempDosyaAdi));
                     myXslTrans = new XslCompiledTransform();
                     // document() is enabled and embedded script is disabled.

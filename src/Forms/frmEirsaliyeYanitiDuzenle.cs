@@ -690,7 +690,7 @@ namespace selveLin.Forms
             this.dtpYanitTarihi.Size = new System.Drawing.Size(175, 24);
             this.dtpYanitTarihi.TabIndex = 92;
             this.dtpYanitTarihi.TabStop = false;
-            this.dtpYanitTarihi.Value = new System.DateTime(((long)(0)));
+            this.dtpYanitTarihi.Value = new System.DateTime(0);
             // 
             // dtpTeslimTarihi
             // 
@@ -702,7 +702,7 @@ namespace selveLin.Forms
             this.dtpTeslimTarihi.Size = new System.Drawing.Size(175, 24);
             this.dtpTeslimTarihi.TabIndex = 93;
             this.dtpTeslimTarihi.TabStop = false;
-            this.dtpTeslimTarihi.Value = new System.DateTime(((long)(0)));
+            this.dtpTeslimTarihi.Value = new System.DateTime(0);
             // 
             // gvListe
             // 

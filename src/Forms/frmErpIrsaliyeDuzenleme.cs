@@ -542,7 +542,7 @@ namespace selveLin.Forms
             // 
             // btnSaveDespatch
             // 
-            this.btnSaveDespatch.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Right));
+            this.btnSaveDespatch.Anchor = AnchorStyles.Right;
             this.btnSaveDespatch.Location = new System.Drawing.Point(1137, 16);
             this.btnSaveDespatch.Name = "btnSaveDespatch";
             this.btnSaveDespatch.Size = new System.Drawing.Size(111, 42);
@@ -610,7 +610,7 @@ namespace selveLin.Forms
             // 
             // txtMalHizmetToplamTutari
             // 
-            this.txtMalHizmetToplamTutari.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Right));
+            this.txtMalHizmetToplamTutari.Anchor = AnchorStyles.Right;
             this.txtMalHizmetToplamTutari.Location = new System.Drawing.Point(1173, 6);
             this.txtMalHizmetToplamTutari.Name = "txtMalHizmetToplamTutari";
             this.txtMalHizmetToplamTutari.ReadOnly = true;
@@ -621,7 +621,7 @@ namespace selveLin.Forms
             // 
             // txtOdenecekTutar
             // 
-            this.txtOdenecekTutar.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Right));
+            this.txtOdenecekTutar.Anchor = AnchorStyles.Right;
             this.txtOdenecekTutar.Location = new System.Drawing.Point(1173, 114);
             this.txtOdenecekTutar.Name = "txtOdenecekTutar";
             this.txtOdenecekTutar.ReadOnly = true;
@@ -632,7 +632,7 @@ namespace selveLin.Forms
             // 
             // lblMalHizmetToplamTutari
             // 
-            this.lblMalHizmetToplamTutari.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Right));
+            this.lblMalHizmetToplamTutari.Anchor = AnchorStyles.Right;
             this.lblMalHizmetToplamTutari.Location = new System.Drawing.Point(1000, 8);
             this.lblMalHizmetToplamTutari.Name = "lblMalHizmetToplamTutari";
             this.lblMalHizmetToplamTutari.Size = new System.Drawing.Size(136, 18);
@@ -641,7 +641,7 @@ namespace selveLin.Forms
             // 
             // lblOdenecekTutar
             // 
-            this.lblOdenecekTutar.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Right));
+            this.lblOdenecekTutar.Anchor = AnchorStyles.Right;
             this.lblOdenecekTutar.Location = new System.Drawing.Point(1000, 114);
             this.lblOdenecekTutar.Name = "lblOdenecekTutar";
             this.lblOdenecekTutar.Size = new System.Drawing.Size(85, 18);
@@ -650,7 +650,7 @@ namespace selveLin.Forms
             // 
             // txtVergiTutariIncludeTax
             // 
-            this.txtVergiTutariIncludeTax.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Right));
+            this.txtVergiTutariIncludeTax.Anchor = AnchorStyles.Right;
             this.txtVergiTutariIncludeTax.Location = new System.Drawing.Point(1173, 88);
             this.txtVergiTutariIncludeTax.Name = "txtVergiTutariIncludeTax";
             this.txtVergiTutariIncludeTax.ReadOnly = true;
@@ -661,7 +661,7 @@ namespace selveLin.Forms
             // 
             // lblVatTotal
             // 
-            this.lblVatTotal.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Right));
+            this.lblVatTotal.Anchor = AnchorStyles.Right;
             this.lblVatTotal.Location = new System.Drawing.Point(1000, 88);
             this.lblVatTotal.Name = "lblVatTotal";
             this.lblVatTotal.Size = new System.Drawing.Size(143, 18);
@@ -670,7 +670,7 @@ namespace selveLin.Forms
             // 
             // lblToplamIskonto
             // 
-            this.lblToplamIskonto.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Right));
+            this.lblToplamIskonto.Anchor = AnchorStyles.Right;
             this.lblToplamIskonto.Location = new System.Drawing.Point(1000, 32);
             this.lblToplamIskonto.Name = "lblToplamIskonto";
             this.lblToplamIskonto.Size = new System.Drawing.Size(84, 18);
@@ -679,7 +679,7 @@ namespace selveLin.Forms
             // 
             // txtToplamIskonto
             // 
-            this.txtToplamIskonto.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Right));
+            this.txtToplamIskonto.Anchor = AnchorStyles.Right;
             this.txtToplamIskonto.Location = new System.Drawing.Point(1173, 34);
             this.txtToplamIskonto.Name = "txtToplamIskonto";
             this.txtToplamIskonto.ReadOnly = true;
@@ -690,7 +690,7 @@ namespace selveLin.Forms
             // 
             // txtToplamVergi
             // 
-            this.txtToplamVergi.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Right));
+            this.txtToplamVergi.Anchor = AnchorStyles.Right;
             this.txtToplamVergi.Location = new System.Drawing.Point(1173, 62);
             this.txtToplamVergi.Name = "txtToplamVergi";
             this.txtToplamVergi.ReadOnly = true;
@@ -701,7 +701,7 @@ namespace selveLin.Forms
             // 
             // lblToplamVergi
             // 
-            this.lblToplamVergi.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Right));
+            this.lblToplamVergi.Anchor = AnchorStyles.Right;
             this.lblToplamVergi.Location = new System.Drawing.Point(1000, 62);
             this.lblToplamVergi.Name = "lblToplamVergi";
             this.lblToplamVergi.Size = new System.Drawing.Size(65, 18);

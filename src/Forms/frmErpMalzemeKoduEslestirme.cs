@@ -93,8 +93,8 @@ namespace selveLin.Forms
                 if (gridData.AsEnumerable().Any(x => (string)x["XmlUrunKodu"] == xmlUrunKodu))
                     continue;
                 gridData.Rows.Add(
-                    stoklar != null ? (object)stoklar.Id : DBNull.Value,
-                    stoklar != null ? (object)stoklar.Sira_Numarasi : DBNull.Value,
+                    stoklar != null ? stoklar.Id : DBNull.Value,
+                    stoklar != null ? stoklar.Sira_Numarasi : DBNull.Value,
                     "", "",
                     xmlUrunKodu,
                     line.Item != null && line.Item.Name != null ? line.Item.Name : "",

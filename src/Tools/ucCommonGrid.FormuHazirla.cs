@@ -112,7 +112,7 @@ namespace selveLin.Tools
                 // them is not added to the other two automatically.
                 case ListeTipleri.FaturaGonderilenListe:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     // The cast line above works on MasterTemplate.Columns, which is the same
                     // collection gvListe.Columns returns. Secili is therefore the only column
                     // whose read-only lock from the earlier loop is undone. Hiding a column keeps
@@ -182,7 +182,7 @@ namespace selveLin.Tools
                 // since neither block refers to the other.
                 case ListeTipleri.FaturaHataliListe:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
                     gvListe.Columns["CevapKodu"].IsVisible = false;
@@ -233,7 +233,7 @@ namespace selveLin.Tools
                 // the non-archive Fatura lists.
                 case ListeTipleri.FaturaGonderilenListeArsiv:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
 
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
@@ -284,7 +284,7 @@ namespace selveLin.Tools
                 // that column stays visible with its generated header if the field exists.
                 case ListeTipleri.EfaturaGonderilenListe:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
                     gvListe.Columns["CevapKodu"].IsVisible = false;
@@ -353,7 +353,7 @@ namespace selveLin.Tools
                 // set.
                 case ListeTipleri.EfaturaHataliListe:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
                     gvListe.Columns["CevapKodu"].IsVisible = false;
@@ -413,7 +413,7 @@ namespace selveLin.Tools
                 // generated headers.
                 case ListeTipleri.EfaturaGonderilenListeArsiv:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
                     gvListe.Columns["CevapKodu"].IsVisible = false;
@@ -467,7 +467,7 @@ namespace selveLin.Tools
                 // Only this case and EirsaliyeGelenListe get that image column.
                 case ListeTipleri.EfaturaGelenListe:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     // OkunduMu is hidden here and in the incoming archive lists. However, the
                     // "Okunma Durumu" image column is only added for the two non-archive incoming
@@ -537,7 +537,7 @@ namespace selveLin.Tools
                 // CevapEttnNumarasi is shown instead.
                 case ListeTipleri.EfaturaUygulamaYanitlariGidenListe:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Secili"].HeaderText = "Tümünü Seç";
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
@@ -565,7 +565,7 @@ namespace selveLin.Tools
                 // not hidden here, and no image column is added after the switch.
                 case ListeTipleri.EfaturaGelenListeArsiv:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["OkunduMu"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
@@ -617,7 +617,7 @@ namespace selveLin.Tools
                 // hidden at the end.
                 case ListeTipleri.EarsivGonderilenListe:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
 
@@ -667,7 +667,7 @@ namespace selveLin.Tools
                 // Identical to EarsivGonderilenListe.
                 case ListeTipleri.EarsivHataliListe:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
 
@@ -714,7 +714,7 @@ namespace selveLin.Tools
                 // IptalEdildiMi; otherwise it matches the e-archive sent list.
                 case ListeTipleri.EarsivGonderilenListeArsiv:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
 
@@ -761,7 +761,7 @@ namespace selveLin.Tools
                 // one is not reflected in the other.
                 case ListeTipleri.EmmGonderilenListe:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
 
@@ -807,7 +807,7 @@ namespace selveLin.Tools
                 // The Emm failed list is identical to the Emm sent list.
                 case ListeTipleri.EmmHataliListe:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
 
@@ -854,7 +854,7 @@ namespace selveLin.Tools
                 // keeps its generated header if the field exists.
                 case ListeTipleri.EmmGonderilenListeArsiv:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
 
@@ -899,7 +899,7 @@ namespace selveLin.Tools
                 // The Esmm sent list repeats the e-archive and Emm sent blocks without changes.
                 case ListeTipleri.EsmmGonderilenListe:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
 
@@ -945,7 +945,7 @@ namespace selveLin.Tools
                 // The Esmm failed list is identical to the Esmm sent list.
                 case ListeTipleri.EsmmHataliListe:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
 
@@ -992,7 +992,7 @@ namespace selveLin.Tools
                 // BelgeDurumAciklamasi caption.
                 case ListeTipleri.EsmmGonderilenListeArsiv:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
 
@@ -1037,7 +1037,7 @@ namespace selveLin.Tools
                 // discount, tax or payable amount columns.
                 case ListeTipleri.EirsaliyeGonderilenListe:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
                     gvListe.Columns["CevapXmlDosyaYolu"].IsVisible = false;
@@ -1086,7 +1086,7 @@ namespace selveLin.Tools
                 // Identical to EirsaliyeGonderilenListe.
                 case ListeTipleri.EirsaliyeHataliListe:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
                     gvListe.Columns["CevapXmlDosyaYolu"].IsVisible = false;
@@ -1130,7 +1130,7 @@ namespace selveLin.Tools
                 // or GonderilmeDurumKodu.
                 case ListeTipleri.EirsaliyeGonderilenListeArsiv:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
                     gvListe.Columns["CevapXmlDosyaYolu"].IsVisible = false;
@@ -1175,7 +1175,7 @@ namespace selveLin.Tools
                 // after the switch.
                 case ListeTipleri.EirsaliyeGelenListe:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["OkunduMu"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
@@ -1224,7 +1224,7 @@ namespace selveLin.Tools
                 // whereas the e-invoice response list shows CevapEttnNumarasi.
                 case ListeTipleri.EirsaliyeUygulamaYanitlariGidenListe:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Secili"].HeaderText = "Tümünü Seç";
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;
@@ -1249,7 +1249,7 @@ namespace selveLin.Tools
                 // column is added.
                 case ListeTipleri.EirsaliyeGelenListeArsiv:
 
-                    ((GridViewTemplate)gvListe.MasterTemplate).Columns["Secili"].ReadOnly = false;
+                    gvListe.MasterTemplate.Columns["Secili"].ReadOnly = false;
                     gvListe.Columns["Id"].IsVisible = false;
                     gvListe.Columns["OkunduMu"].IsVisible = false;
                     gvListe.Columns["XmlDosyaYolu"].IsVisible = false;

@@ -40,8 +40,8 @@ namespace selveLin.eArsiv
         {
             // The child controls of ucCommonGrid are found by name. If one is renamed there, these
             // casts yield null and the lines that use them throw.
-            RadGridView gvDocumentList = ((ucCommonGrid)ucGonderilenFaturaArsiv).Controls["gvListe"] as RadGridView;
-            RadDropDownButton rddbtnIslemler = ((ucCommonGrid)ucGonderilenFaturaArsiv).Controls["pnlProcessMain"].Controls["btnIslemler"] as RadDropDownButton;
+            RadGridView gvDocumentList = ucGonderilenFaturaArsiv.Controls["gvListe"] as RadGridView;
+            RadDropDownButton rddbtnIslemler = ucGonderilenFaturaArsiv.Controls["pnlProcessMain"].Controls["btnIslemler"] as RadDropDownButton;
 
             // Clears each item's shortcuts before adding a new one, so the item keeps only the
             // shortcut set here.
@@ -50,7 +50,7 @@ namespace selveLin.eArsiv
             rddbtnIslemler.Items["rmiPrint"].Shortcuts.Clear();
             rddbtnIslemler.Items["rmiPrint"].Shortcuts.Add(new RadShortcut(Keys.Control, Keys.P));
 
-            btnErpDurumGuncelle = ((ucCommonGrid)ucGonderilenFaturaArsiv).Controls["pnlProcessMain"]
+            btnErpDurumGuncelle = ucGonderilenFaturaArsiv.Controls["pnlProcessMain"]
                 .Controls["btnErpDurumGuncelle"] as RadButton;
             btnErpDurumGuncelle.Click += (s, e) => ErpDurumGuncelle();
 
@@ -64,7 +64,7 @@ namespace selveLin.eArsiv
                     MessageBox.Show("Erpye aktarılma ayarı kapalı!", "Uyarı", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 else if (Ayarlar.EarsivErpAdi == ErpTipleri.Luca.ToString())
                 {
-                    RadDropDownList drpDonem = ((ucCommonGrid)ucGonderilenFaturaArsiv).Controls["pnlProcessMain"]
+                    RadDropDownList drpDonem = ucGonderilenFaturaArsiv.Controls["pnlProcessMain"]
                                             .Controls["pnlDonem"].Controls["drpDonem"] as RadDropDownList;
                     // An empty list or index 0 both count as no period chosen.
                     if (drpDonem.DataSource == null || drpDonem.Items == null || drpDonem.Items.Count == 0 || drpDonem.SelectedIndex == 0)
@@ -88,9 +88,9 @@ namespace selveLin.eArsiv
             };
 
             // The progress bar and label stay visible on this screen for the status update.
-            ProgressBar pb = ((ucCommonGrid)ucGonderilenFaturaArsiv).Controls["pbBilgilendirme"] as ProgressBar;
+            ProgressBar pb = ucGonderilenFaturaArsiv.Controls["pbBilgilendirme"] as ProgressBar;
             pb.Visible = true;
-            RadLabel lbl = ((ucCommonGrid)ucGonderilenFaturaArsiv).Controls["lblBilgilendirme"] as RadLabel;
+            RadLabel lbl = ucGonderilenFaturaArsiv.Controls["lblBilgilendirme"] as RadLabel;
             lbl.Visible = true;
         }
 
@@ -148,8 +148,8 @@ namespace selveLin.eArsiv
             try
             {
                 ErpDurumGuncelleButonuAktiflestirme(false);
-                RadLabel lbl = ((ucCommonGrid)ucGonderilenFaturaArsiv).Controls["lblBilgilendirme"] as RadLabel;
-                ProgressBar pb = ((ucCommonGrid)ucGonderilenFaturaArsiv).Controls["pbBilgilendirme"] as ProgressBar;
+                RadLabel lbl = ucGonderilenFaturaArsiv.Controls["lblBilgilendirme"] as RadLabel;
+                ProgressBar pb = ucGonderilenFaturaArsiv.Controls["pbBilgilendirme"] as ProgressBar;
                 UIde(() => { lbl.Text = "İşlem başlıyor"; pb.Value = 0; });
                 try
                 {
@@ -159,8 +159,8 @@ namespace selveLin.eArsiv
                     Entities lanraVoEnt = new Entities(Ayarlar.EntityConnectionString());
                     // Collects the Ids of rows whose Secili cell is true. If no grid is found the
                     // list is null, and the code takes the fallback branch below.
-                    List<int> idListesi = ((ucCommonGrid)ucGonderilenFaturaArsiv).Controls["gvListe"] as RadGridView == null ? null : (from Telerik.WinControls.UI.GridViewRowInfo c in
-                                                                                                                                        (((ucCommonGrid)ucGonderilenFaturaArsiv).Controls["gvListe"] as RadGridView).Rows
+                    List<int> idListesi = ucGonderilenFaturaArsiv.Controls["gvListe"] as RadGridView == null ? null : (from Telerik.WinControls.UI.GridViewRowInfo c in
+                                                                                                                                        (ucGonderilenFaturaArsiv.Controls["gvListe"] as RadGridView).Rows
                                                                                                                                      where (c.Cells["Secili"].Value as bool?) == true
                                                                                                                                      select int.Parse(c.Cells["Id"].Value.ToString())).ToList();
                     List<eF_Gonderilen_Faturalar> gonderilenFaturalar = null;

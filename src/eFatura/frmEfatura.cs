@@ -652,7 +652,7 @@ namespace selveLin.eFatura
                                     pnlKayitBilgisi.Text = gvListe.Rows.Count() + " adet fatura listelendi [ Toplam ödenecek tutar : " + gvListe.Rows.Sum(x => (decimal)x.Cells["OdenecekTutar"].Value).ToString("N2") + " ]";
                                 else
                                 {
-                                    ((RadItem)gvListe.TableElement).Text = "Listelenecek fatura bulunamadı!";
+                                    gvListe.TableElement.Text = "Listelenecek fatura bulunamadı!";
                                     pnlKayitBilgisi.Text = "Listelenecek fatura bulunamadı!";
                                 }
 
@@ -1765,7 +1765,7 @@ namespace selveLin.eFatura
                     // With no rows, the currency list is emptied so the total handler has nothing
                     // to filter.
                     drpParaBirimi.DataSource = null;
-                    ((RadItem)gvListe.TableElement).Text = "Listelenecek fatura bulunamadı!";
+                    gvListe.TableElement.Text = "Listelenecek fatura bulunamadı!";
                     pnlKayitBilgisiText.Text = "Listelenecek fatura bulunamadı!";
                 }
 

@@ -132,7 +132,7 @@ namespace selveLin.eMM
         {
             // The Enabled state doubles as a busy flag: it is cleared at the start and restored at
             // the end, so a second run is skipped while one is in progress.
-            if ((bool)this.Invoke((Func<bool>)(() => btnErpDurumGuncelle.Enabled)))
+            if ((bool)this.Invoke(() => btnErpDurumGuncelle.Enabled))
             {
                 try
                 {
@@ -153,7 +153,7 @@ namespace selveLin.eMM
 
                         // Only rows with the Secili cell checked are processed. If none are
                         // checked, the query below picks the records instead.
-                        var idListesi = (List<int>)this.Invoke((Func<List<int>>)(() => (from c in (ucGonderilenFaturaArsiv.Controls["gvListe"] as RadGridView).Rows where (bool)c.Cells["Secili"].Value select (int)c.Cells["Id"].Value).ToList()));
+                        var idListesi = (List<int>)this.Invoke(() => (from c in (ucGonderilenFaturaArsiv.Controls["gvListe"] as RadGridView).Rows where (bool)c.Cells["Secili"].Value select (int)c.Cells["Id"].Value).ToList());
 
                         List<eF_Gonderilen_Faturalar> ParaSebepListesi = null;
                         if (idListesi != null && idListesi.Count() > 0)

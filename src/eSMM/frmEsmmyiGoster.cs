@@ -158,7 +158,7 @@ namespace selveLin.eSMM
             btnXmlIndir.Text = "Xml İndir";
             ((Telerik.WinControls.UI.RadButtonElement)(btnXmlIndir.GetChildAt(0))).Image = Resources.Xml;
             ((Telerik.WinControls.RadItem)(btnXmlIndir.GetChildAt(0))).Text = "Xml İndir";
-            ((Telerik.WinControls.RadElement)(btnXmlIndir.GetChildAt(0))).Padding = new System.Windows.Forms.Padding(10, 0, 0, 0);
+            btnXmlIndir.GetChildAt(0).Padding = new System.Windows.Forms.Padding(10, 0, 0, 0);
             // 
             // btnKapat
             // 

@@ -142,8 +142,8 @@ namespace selveLin.ErpClasses.Akinsoft
                                     cmd.Parameters.Add(new SqlParameter("@FaturaTipi", SqlDbType.NVarChar)).Value = (object)xml.InvoiceTypeCode ?? DBNull.Value;
                                     cmd.Parameters.Add(new SqlParameter("@FaturaNumarasi", SqlDbType.NVarChar)).Value = (object)xml.ID ?? DBNull.Value;
                                     cmd.Parameters.Add(new SqlParameter("@FaturaTarihi", SqlDbType.DateTime)).Value = (object)xml.IssueDate ?? DBNull.Value;
-                                    cmd.Parameters.Add(new SqlParameter("@VadeTarihi", SqlDbType.DateTime)).Value = pym == null ? DBNull.Value : (object)pym.PaymentDueDate;
-                                    cmd.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", SqlDbType.Decimal)).Value = (object)xml.LegalMonetaryTotal == null || xml.LegalMonetaryTotal.LineExtensionAmount == null ? DBNull.Value : (object)xml.LegalMonetaryTotal.LineExtensionAmount.Value;
+                                    cmd.Parameters.Add(new SqlParameter("@VadeTarihi", SqlDbType.DateTime)).Value = pym == null ? DBNull.Value : pym.PaymentDueDate;
+                                    cmd.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", SqlDbType.Decimal)).Value = xml.LegalMonetaryTotal == null || xml.LegalMonetaryTotal.LineExtensionAmount == null ? DBNull.Value : xml.LegalMonetaryTotal.LineExtensionAmount.Value;
 
                                     #region AllowanceCharges decimal toplamI
 
@@ -164,7 +164,7 @@ namespace selveLin.ErpClasses.Akinsoft
                                     if (toplamIskonto == 0) toplamIskonto = xml.LegalMonetaryTotal == null || xml.LegalMonetaryTotal.AllowanceTotalAmount == null || xml.LegalMonetaryTotal.AllowanceTotalAmount.Value <= 0 ? 0 : xml.LegalMonetaryTotal.AllowanceTotalAmount.Value;
                                     #endregion
 
-                                    cmd.Parameters.Add(new SqlParameter("@ToplamIskonto", SqlDbType.Decimal)).Value = (object)toplamIskonto;
+                                    cmd.Parameters.Add(new SqlParameter("@ToplamIskonto", SqlDbType.Decimal)).Value = toplamIskonto;
                                     cmd.Parameters.Add(new SqlParameter("@VergiOrani", SqlDbType.Decimal)).Value = 0;
                                     #region KDV Tutarları
                                     // VAT amounts are bucketed by percent: 0, 1, 8/10 and 18/20. A
@@ -215,20 +215,20 @@ namespace selveLin.ErpClasses.Akinsoft
                                             TevkifatTutar = taxSubTotalList.Sum(x => x.TaxAmount == null ? 0 : x.TaxAmount.Value);
                                         }
                                     }
-                                    cmd.Parameters.Add(new SqlParameter("@TevkifatKodu", SqlDbType.NVarChar)).Value = (object)TevkifatKodu;
-                                    cmd.Parameters.Add(new SqlParameter("@TevkifatOrani", SqlDbType.Decimal)).Value = (object)TevkifatOran;
-                                    cmd.Parameters.Add(new SqlParameter("@TevkifatTutar", SqlDbType.Decimal)).Value = (object)TevkifatTutar;
+                                    cmd.Parameters.Add(new SqlParameter("@TevkifatKodu", SqlDbType.NVarChar)).Value = TevkifatKodu;
+                                    cmd.Parameters.Add(new SqlParameter("@TevkifatOrani", SqlDbType.Decimal)).Value = TevkifatOran;
+                                    cmd.Parameters.Add(new SqlParameter("@TevkifatTutar", SqlDbType.Decimal)).Value = TevkifatTutar;
                                     #endregion
 
                                     // The pricing exchange rate is preferred, then the payment
                                     // exchange rate. 0 is sent when the file has neither.
-                                    cmd.Parameters.Add(new SqlParameter("@DovizKuru", SqlDbType.Decimal)).Value = (object)(xml.PricingExchangeRate != null ? xml.PricingExchangeRate.CalculationRate : (xml.PaymentExchangeRate != null ? xml.PaymentExchangeRate.CalculationRate : 0));
-                                    cmd.Parameters.Add(new SqlParameter("@VergiTutari", SqlDbType.Decimal)).Value = (object)(VergiIntegration9015KDVTutari + VergiIntegration9016KDVTutari + VergiIntegration9017KDVTutari + VergiIntegration9021KDVTutari);
-                                    cmd.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = xml.LegalMonetaryTotal == null || xml.LegalMonetaryTotal.PayableAmount == null ? DBNull.Value : (object)xml.LegalMonetaryTotal.PayableAmount.Value;
+                                    cmd.Parameters.Add(new SqlParameter("@DovizKuru", SqlDbType.Decimal)).Value = xml.PricingExchangeRate != null ? xml.PricingExchangeRate.CalculationRate : (xml.PaymentExchangeRate != null ? xml.PaymentExchangeRate.CalculationRate : 0);
+                                    cmd.Parameters.Add(new SqlParameter("@VergiTutari", SqlDbType.Decimal)).Value = VergiIntegration9015KDVTutari + VergiIntegration9016KDVTutari + VergiIntegration9017KDVTutari + VergiIntegration9021KDVTutari;
+                                    cmd.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = xml.LegalMonetaryTotal == null || xml.LegalMonetaryTotal.PayableAmount == null ? DBNull.Value : xml.LegalMonetaryTotal.PayableAmount.Value;
                                     cmd.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = (object)xml.DocumentCurrencyCode.Name ?? DBNull.Value;
-                                    cmd.Parameters.Add(new SqlParameter("@Not1", SqlDbType.NVarChar)).Value = xml.Notes == null || xml.Notes.Count <= 0 || xml.Notes.ElementAtOrDefault(0) == null ? DBNull.Value : (object)xml.Notes[0];
-                                    cmd.Parameters.Add(new SqlParameter("@Not2", SqlDbType.NVarChar)).Value = xml.Notes == null || xml.Notes.Count <= 0 || xml.Notes.ElementAtOrDefault(1) == null ? DBNull.Value : (object)xml.Notes[1];
-                                    cmd.Parameters.Add(new SqlParameter("@Not3", SqlDbType.NVarChar)).Value = xml.Notes == null || xml.Notes.Count <= 0 || xml.Notes.ElementAtOrDefault(2) == null ? DBNull.Value : (object)xml.Notes[2];
+                                    cmd.Parameters.Add(new SqlParameter("@Not1", SqlDbType.NVarChar)).Value = xml.Notes == null || xml.Notes.Count <= 0 || xml.Notes.ElementAtOrDefault(0) == null ? DBNull.Value : xml.Notes[0];
+                                    cmd.Parameters.Add(new SqlParameter("@Not2", SqlDbType.NVarChar)).Value = xml.Notes == null || xml.Notes.Count <= 0 || xml.Notes.ElementAtOrDefault(1) == null ? DBNull.Value : xml.Notes[1];
+                                    cmd.Parameters.Add(new SqlParameter("@Not3", SqlDbType.NVarChar)).Value = xml.Notes == null || xml.Notes.Count <= 0 || xml.Notes.ElementAtOrDefault(2) == null ? DBNull.Value : xml.Notes[2];
                                     cmd.Parameters.Add(new SqlParameter("@VergiIstisnaMuafiyetSebebi", SqlDbType.NVarChar)).Value = (object)hariçKod ?? DBNull.Value;
 
                                     // The procedure's return value is bound here but never read.
@@ -311,11 +311,11 @@ namespace selveLin.ErpClasses.Akinsoft
                                             // Withholding is carried only on the header, so each
                                             // line sends a zero rate, an empty code and a zero
                                             // amount.
-                                            cmdd.Parameters.Add(new SqlParameter("@SatirTevkifatOrani", SqlDbType.Decimal)).Value = (object)0;
-                                            cmdd.Parameters.Add(new SqlParameter("@SatirTevkifatKodu", SqlDbType.NVarChar)).Value = (object)"";
-                                            cmdd.Parameters.Add(new SqlParameter("@SatirTevkifatTutar", SqlDbType.Decimal)).Value = (object)0;
+                                            cmdd.Parameters.Add(new SqlParameter("@SatirTevkifatOrani", SqlDbType.Decimal)).Value = 0;
+                                            cmdd.Parameters.Add(new SqlParameter("@SatirTevkifatKodu", SqlDbType.NVarChar)).Value = "";
+                                            cmdd.Parameters.Add(new SqlParameter("@SatirTevkifatTutar", SqlDbType.Decimal)).Value = 0;
                                             cmdd.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = (object)xml.DocumentCurrencyCode.Name ?? DBNull.Value;
-                                            cmdd.Parameters.Add(new SqlParameter("@DovizKuru", SqlDbType.Decimal)).Value = (object)(xml.PricingExchangeRate != null ? xml.PricingExchangeRate.CalculationRate : (xml.PaymentExchangeRate != null ? xml.PaymentExchangeRate.CalculationRate : 0));
+                                            cmdd.Parameters.Add(new SqlParameter("@DovizKuru", SqlDbType.Decimal)).Value = xml.PricingExchangeRate != null ? xml.PricingExchangeRate.CalculationRate : (xml.PaymentExchangeRate != null ? xml.PaymentExchangeRate.CalculationRate : 0);
                                             cmdd.Parameters.Add(new SqlParameter("@SatirNotu", SqlDbType.NVarChar)).Value = dr["XmlSatirNot1"];//KalemNot1
                                             cmdd.Parameters.Add(new SqlParameter("@SatirAciklamasi", SqlDbType.NVarChar)).Value = dr["XmlUrunAciklama"];//KalemAciklama-UrunAciklama
                                             cmdd.Parameters.Add("@ErrorMessage", SqlDbType.NVarChar).Direction = ParameterDirection.ReturnValue;

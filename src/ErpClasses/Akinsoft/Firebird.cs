@@ -153,9 +153,9 @@ namespace selveLin.ErpClasses.Akinsoft
                                 FgCommand.Parameters.Add(new FbParameter("@FaturaTipi", FbDbType.VarChar)).Value = (object)fatura.InvoiceTypeCode ?? DBNull.Value;
                                 FgCommand.Parameters.Add(new FbParameter("@FaturaNumarasi", FbDbType.VarChar)).Value = (object)fatura.ID ?? DBNull.Value;
                                 FgCommand.Parameters.Add(new FbParameter("@FaturaTarihi", FbDbType.TimeStamp)).Value = (object)fatura.IssueDate ?? DBNull.Value;
-                                FgCommand.Parameters.Add(new FbParameter("@VadeTarihi", FbDbType.TimeStamp)).Value = odemeBilgisi == null ? DBNull.Value : (object)odemeBilgisi.PaymentDueDate;
-                                FgCommand.Parameters.Add(new FbParameter("@OdenecekTutar", FbDbType.Decimal)).Value = fatura.LegalMonetaryTotal != null && fatura.LegalMonetaryTotal.PayableAmount != null ? fatura.LegalMonetaryTotal.PayableAmount.Value : (object)DBNull.Value;
-                                FgCommand.Parameters.Add(new FbParameter("@MalHizmetToplamTutari", FbDbType.Decimal)).Value = fatura.LegalMonetaryTotal != null && fatura.LegalMonetaryTotal.LineExtensionAmount != null ? fatura.LegalMonetaryTotal.LineExtensionAmount.Value : (object)DBNull.Value;
+                                FgCommand.Parameters.Add(new FbParameter("@VadeTarihi", FbDbType.TimeStamp)).Value = odemeBilgisi == null ? DBNull.Value : odemeBilgisi.PaymentDueDate;
+                                FgCommand.Parameters.Add(new FbParameter("@OdenecekTutar", FbDbType.Decimal)).Value = fatura.LegalMonetaryTotal != null && fatura.LegalMonetaryTotal.PayableAmount != null ? fatura.LegalMonetaryTotal.PayableAmount.Value : DBNull.Value;
+                                FgCommand.Parameters.Add(new FbParameter("@MalHizmetToplamTutari", FbDbType.Decimal)).Value = fatura.LegalMonetaryTotal != null && fatura.LegalMonetaryTotal.LineExtensionAmount != null ? fatura.LegalMonetaryTotal.LineExtensionAmount.Value : DBNull.Value;
 
                                 decimal toplamIskonto = 0;
                                 // Sums the first six allowances of every line, position by
@@ -235,9 +235,9 @@ namespace selveLin.ErpClasses.Akinsoft
                                 FgCommand.Parameters.Add(new FbParameter("@DovizKuru", FbDbType.Decimal)).Value = fatura.PricingExchangeRate != null ? fatura.PricingExchangeRate.CalculationRate : (fatura.PaymentExchangeRate != null ? fatura.PaymentExchangeRate.CalculationRate : (object)0);
                                 FgCommand.Parameters.Add(new FbParameter("@VergiTutari", FbDbType.Decimal)).Value = kdvTutari + otvTutari + otv1Tutari + otv2Tutari;
                                 FgCommand.Parameters.Add(new FbParameter("@ParaBirimi", FbDbType.VarChar)).Value = (object)fatura.DocumentCurrencyCode.Name ?? DBNull.Value;
-                                FgCommand.Parameters.Add(new FbParameter("@Not1", FbDbType.VarChar)).Value = fatura.Notes != null && fatura.Notes.Count > 0 && fatura.Notes.ElementAtOrDefault(0) != null ? fatura.Notes[0] : (object)DBNull.Value;
-                                FgCommand.Parameters.Add(new FbParameter("@Not2", FbDbType.VarChar)).Value = fatura.Notes != null && fatura.Notes.Count > 0 && fatura.Notes.ElementAtOrDefault(1) != null ? fatura.Notes[1] : (object)DBNull.Value;
-                                FgCommand.Parameters.Add(new FbParameter("@Not3", FbDbType.VarChar)).Value = fatura.Notes != null && fatura.Notes.Count > 0 && fatura.Notes.ElementAtOrDefault(2) != null ? fatura.Notes[2] : (object)DBNull.Value;
+                                FgCommand.Parameters.Add(new FbParameter("@Not1", FbDbType.VarChar)).Value = fatura.Notes != null && fatura.Notes.Count > 0 && fatura.Notes.ElementAtOrDefault(0) != null ? fatura.Notes[0] : DBNull.Value;
+                                FgCommand.Parameters.Add(new FbParameter("@Not2", FbDbType.VarChar)).Value = fatura.Notes != null && fatura.Notes.Count > 0 && fatura.Notes.ElementAtOrDefault(1) != null ? fatura.Notes[1] : DBNull.Value;
+                                FgCommand.Parameters.Add(new FbParameter("@Not3", FbDbType.VarChar)).Value = fatura.Notes != null && fatura.Notes.Count > 0 && fatura.Notes.ElementAtOrDefault(2) != null ? fatura.Notes[2] : DBNull.Value;
                                 FgCommand.Parameters.Add(new FbParameter("@VergiIstisnaMuafiyetSebebi", FbDbType.VarChar)).Value = (object)vergiIstisnaSebebi ?? DBNull.Value;
 
                                 FbParameter pValue = new FbParameter("@DonusDegeri", FbDbType.Integer);
