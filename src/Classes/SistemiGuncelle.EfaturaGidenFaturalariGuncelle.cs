@@ -68,7 +68,7 @@ namespace selveLin.Classes
                         // The newest stored send time for this tax number and Urun_Id 1 marks
                         // where the next provider query starts, so each run only asks for invoices
                         // sent after the last one already recorded.
-                        var sonFatura = entities.eF_Gonderilen_Faturalar.Where(x => x.Gonderilme_Tarihi != null && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Urun_Id == 1).OrderByDescending(x => x.Gonderilme_Tarihi).FirstOrDefault();
+                        var sonFatura = entities.eF_Gonderilen_Faturalar.Where(x => x.Gonderilme_Tarihi != null && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Urun_Id == (int)UrunTipleri.eFatura).OrderByDescending(x => x.Gonderilme_Tarihi).FirstOrDefault();
                         DateTime date;
                         // With no stored invoice yet, the window starts at the first day of the
                         // database server's current month. For example, a server date of 17 March
@@ -77,7 +77,7 @@ namespace selveLin.Classes
                         {
                             DateTime sistemTarihi = GenelMethodlar.VeritabaniTarihiniGetir();
                             date = new DateTime(sistemTarihi.Year, sistemTarihi.Month, 1);
-                            parametreler.baslangicGonderimTarihi = date.ToString("yyyyMMddHHmmss");
+                            parametreler.baslangicGonderimTarihi = date.ToString(TarihFormatlari.DateTimeUniqueFormat);
                         }
                         else
                         {
@@ -85,7 +85,7 @@ namespace selveLin.Classes
                             // One second is added so the newest invoice already stored is not
                             // listed again. Stored times keep milliseconds but the query format
                             // drops them, so 10:15:30.250 becomes a start of 10:15:31.
-                            parametreler.baslangicGonderimTarihi = sonFatura.Gonderilme_Tarihi.Value.AddSeconds(1).ToString("yyyyMMddHHmmss");
+                            parametreler.baslangicGonderimTarihi = sonFatura.Gonderilme_Tarihi.Value.AddSeconds(1).ToString(TarihFormatlari.DateTimeUniqueFormat);
                         }
                         // The end of the window is one month after its start, measured from the
                         // month start or from the last stored send time, or the database server's
@@ -93,7 +93,7 @@ namespace selveLin.Classes
                         DateTime bitisTarihi = date.AddMonths(1);
                         DateTime sunucuTarihi = GenelMethodlar.VeritabaniTarihiniGetir();
                         if (bitisTarihi < sunucuTarihi) bitisTarihi = sunucuTarihi;
-                        parametreler.bitisGonderimTarihi = bitisTarihi.ToString("yyyyMMddHHmmss");
+                        parametreler.bitisGonderimTarihi = bitisTarihi.ToString(TarihFormatlari.DateTimeUniqueFormat);
 
                         // The provider is queried twice, with kaynak "0" and "1", and the two
                         // results are merged. Union removes only entries that compare equal as
@@ -115,7 +115,7 @@ namespace selveLin.Classes
                         // Only sender labels that are registered for this company, active, and of
                         // document type 1 and label type 2 are loaded. Invoices sent from any
                         // other label are skipped when new rows are created below.
-                        regitserredLabelList = entities.eF_Firma_Etiketleri.Where(x => x.Belge_Tipi_Id == 1 && x.Durum_Kodu == 1 && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Etiket_Tipi == 2 && gonderenEtikets.Contains(x.Etiket)).ToList();
+                        regitserredLabelList = entities.eF_Firma_Etiketleri.Where(x => x.Belge_Tipi_Id == (int)BelgeTipleri.Fatura && x.Durum_Kodu == (int)DurumKodu.Aktif && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Etiket_Tipi == (int)EtiketTipleri.GbEtiket && gonderenEtikets.Contains(x.Etiket)).ToList();
                         ettnNumaralari = gonderilenFaturalar.Select(x => x.ettn).ToList();
                         if (lblBilgilendirme != null && ettnNumaralari.Count > 0) lblBilgilendirme.Text = ettnNumaralari.Count + " adet giden faturanın alım işlemine başlandı";
                         if (ettnNumaralari != null && ettnNumaralari.Count > 0)
@@ -175,8 +175,8 @@ namespace selveLin.Classes
                                     // Fatura_Tarihi is set to now only as a placeholder, and the
                                     // XML stage later overwrites it with IssueDate and moves the
                                     // status to 16.
-                                    yeniFatura.Urun_Id = 1;
-                                    yeniFatura.Durum_Kodu = 1;
+                                    yeniFatura.Urun_Id = (int)UrunTipleri.eFatura;
+                                    yeniFatura.Durum_Kodu = (int)DurumKodu.Aktif;
                                     yeniFatura.Cevap_Kodu = 0;
                                     yeniFatura.Gonderilme_Sayisi = 0;
                                     yeniFatura.Gonderilme_Durum_Kodu = 1;
@@ -224,7 +224,7 @@ namespace selveLin.Classes
                         // At most 100 rows are handled per run. A row stops being retried once
                         // Faturayi_Kaydetme_Deneme_Sayisi reaches 5, so an invoice that keeps
                         // failing is dropped after five runs.
-                        var xmliOlmayanlar = entities.eF_Gonderilen_Faturalar.Where(c => c.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && c.Urun_Id == 1 && c.Durum_Kodu == 1 && (c.Faturayi_Kaydetme_Deneme_Sayisi == null || c.Faturayi_Kaydetme_Deneme_Sayisi < 5) && String.IsNullOrEmpty(c.Xml_Dosya_Yolu) && c.Xml_Dosya_Id == null).Take(100).ToList();
+                        var xmliOlmayanlar = entities.eF_Gonderilen_Faturalar.Where(c => c.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && c.Urun_Id == (int)UrunTipleri.eFatura && c.Durum_Kodu == (int)DurumKodu.Aktif && (c.Faturayi_Kaydetme_Deneme_Sayisi == null || c.Faturayi_Kaydetme_Deneme_Sayisi < 5) && String.IsNullOrEmpty(c.Xml_Dosya_Yolu) && c.Xml_Dosya_Id == null).Take(100).ToList();
                         if (xmliOlmayanlar != null && xmliOlmayanlar.Count > 0)
                         {
                             if (lblBilgilendirme != null) lblBilgilendirme.Text = "Gönderilen faturalar zip dosyası olarak indiriliyor";
@@ -280,7 +280,7 @@ namespace selveLin.Classes
                                             alanEtiket = "";
                                             musteriParty = fatura.BuyerCustomerParty;
                                         }
-                                        Tools.eF_Firma_Musterileri musteri = CustomerPartyMusteriGetir(fatura.ProfileID, alanEtiket, musteriParty, eFaturaGonderilen.Firma_Id, entities, 1);
+                                        Tools.eF_Firma_Musterileri musteri = CustomerPartyMusteriGetir(fatura.ProfileID, alanEtiket, musteriParty, eFaturaGonderilen.Firma_Id, entities, (int)BelgeTipleri.Fatura);
                                         DateTime faturaTarihi = Convert.ToDateTime(fatura.IssueDate);
                                         eFaturaGonderilen.eF_Firma_Musterileri = musteri;
                                         eFaturaGonderilen.Irsaliye_Numarasi = fatura.DespatchDocumentReferences != null && fatura.DespatchDocumentReferences.Count > 0 ? String.Join(",", fatura.DespatchDocumentReferences.Where(x => x.ID != null).Select(x => x.ID.Id).Distinct().ToList()).Trim() : "";
@@ -290,7 +290,7 @@ namespace selveLin.Classes
                                         eFaturaGonderilen.Fatura_Ayi = eFaturaGonderilen.Fatura_Tarihi.Month;
                                         // Status 16 marks an invoice whose XML has been stored.
                                         // The later status query only picks up rows in status 16.
-                                        eFaturaGonderilen.Gonderilme_Durum_Kodu = 16;
+                                        eFaturaGonderilen.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                                         eFaturaGonderilen.Fatura_Tipi = fatura.InvoiceTypeCode;
                                         eFaturaGonderilen.Odenecek_Tutar = fatura.LegalMonetaryTotal.PayableAmount.Value;
                                         eFaturaGonderilen.Para_Birimi = fatura.DocumentCurrencyCode.Name;
@@ -310,7 +310,7 @@ namespace selveLin.Classes
                                         {
                                             // Only subtotals whose tax type code is "0015" in the
                                             // first TaxTotal are added up into Vergi_Tutari.
-                                            if (fatura.TaxTotals != null) eFaturaGonderilen.Vergi_Tutari = fatura.TaxTotals[0].TaxSubtotals.Where(x => x.TaxCategory != null && x.TaxCategory.TaxScheme != null && x.TaxCategory.TaxScheme.TaxTypeCode == "0015" && x.TaxAmount != null).Sum(x => x.TaxAmount.Value);
+                                            if (fatura.TaxTotals != null) eFaturaGonderilen.Vergi_Tutari = fatura.TaxTotals[0].TaxSubtotals.Where(x => x.TaxCategory != null && x.TaxCategory.TaxScheme != null && x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu && x.TaxAmount != null).Sum(x => x.TaxAmount.Value);
                                         }
                                         catch
                                         {
@@ -409,7 +409,7 @@ namespace selveLin.Classes
                         else
                         {
                             DateTime TwoMonth = GenelMethodlar.VeritabaniTarihiniGetir().AddDays(-60);
-                            sorgulanacaklar = entities.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == 1 && c.Durum_Kodu == 1 && c.Eklenme_Tarihi >= TwoMonth && c.Gonderilme_Durum_Kodu == 16).ToList();
+                            sorgulanacaklar = entities.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == (int)UrunTipleri.eFatura && c.Durum_Kodu == (int)DurumKodu.Aktif && c.Eklenme_Tarihi >= TwoMonth && c.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili).ToList();
                         }
                         // Rows with Kaynak 0 are removed, so statuses are refreshed only for the
                         // other source.
@@ -449,7 +449,7 @@ namespace selveLin.Classes
                                         catch
                                         {
                                             fatura.Fatura_Durum_Aciklamasi = ex.Message;
-                                            fatura.Gonderilme_Durum_Kodu = 32;
+                                            fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                                         }
                                     }
                                     if (durum != null)
@@ -457,7 +457,7 @@ namespace selveLin.Classes
                                         if (durum.durum == 2)
                                         {
                                             fatura.Fatura_Durum_Aciklamasi = durum.aciklama;
-                                            fatura.Gonderilme_Durum_Kodu = 32;
+                                            fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                                         }
                                         else if (durum.durum == 3)
                                         {
@@ -467,11 +467,11 @@ namespace selveLin.Classes
                                             if (durum.gonderimDurumu == -1)
                                             {
                                                 fatura.Fatura_Durum_Aciklamasi = "DİKKAT! PORTALDA TASLAKLAR EKRANINDAN GÖNDERİLMEYİ BEKLİYOR!";
-                                                fatura.Gonderilme_Durum_Kodu = 16;
+                                                fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                                             }
                                             else if (durum.gonderimDurumu == 2)
                                             {
-                                                fatura.Gonderilme_Durum_Kodu = 16;
+                                                fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                                             }
                                             else if (durum.gonderimDurumu == 4 && (durum.gonderimCevabiKodu == 1200 || durum.gonderimCevabiKodu == 1300))
                                             {
@@ -479,13 +479,13 @@ namespace selveLin.Classes
                                                 // succeeds, with reply code 1200 or 1300, and goes
                                                 // to status 64. Other profiles stay in 16 until a
                                                 // reply arrives.
-                                                if (fatura.Fatura_Profili.Contains(eFaturaSenaryolari.TEMELFATURA.ToString())) fatura.Gonderilme_Durum_Kodu = 64;
-                                                else fatura.Gonderilme_Durum_Kodu = 16;
+                                                if (fatura.Fatura_Profili.Contains(eFaturaSenaryolari.TEMELFATURA.ToString())) fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.Gonderildi;
+                                                else fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                                             }
                                             else if (durum.gonderimDurumu == 3 && ((durum.gonderimCevabiKodu > 1100 && durum.gonderimCevabiKodu < 1200) || durum.gonderimCevabiKodu == 1215 || durum.gonderimCevabiKodu == 1230))
                                             {
                                                 fatura.Fatura_Durum_Aciklamasi = durum.aciklama;
-                                                fatura.Gonderilme_Durum_Kodu = 32;
+                                                fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                                             }
 
                                             if (durum.gonderimDurumu != -1)
@@ -529,20 +529,20 @@ namespace selveLin.Classes
                                                 // status 64.
                                                 if (fatura.Fatura_Profili == eFaturaSenaryolari.TICARIFATURA.ToString() || fatura.Fatura_Profili == eFaturaSenaryolari.IHRACAT.ToString() || fatura.Fatura_Profili == eFaturaSenaryolari.YOLCUBERABERFATURA.ToString())
                                                 {
-                                                    if (durum.yanitDurumu == 0)
+                                                    if (durum.yanitDurumu == (int)GidenFaturaYanitDurumu.YanitBekliyor)
                                                     {
                                                         fatura.Cevap_Kodu = 1;
                                                     }
-                                                    else if (durum.yanitDurumu == 2)
+                                                    else if (durum.yanitDurumu == (int)GidenFaturaYanitDurumu.Kabul)
                                                     {
-                                                        fatura.Gonderilme_Durum_Kodu = 64;
-                                                        fatura.Cevap_Kodu = 2;
+                                                        fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.Gonderildi;
+                                                        fatura.Cevap_Kodu = (int)CevapTipleri.Kabul;
                                                         fatura.Cevap_Notu = !String.IsNullOrEmpty(durum.yanitDetayi) ? durum.yanitDetayi : "KABUL EDİLDİ";
                                                     }
-                                                    else if (durum.yanitDurumu == 1)
+                                                    else if (durum.yanitDurumu == (int)GidenFaturaYanitDurumu.Red)
                                                     {
-                                                        fatura.Gonderilme_Durum_Kodu = 64;
-                                                        fatura.Cevap_Kodu = 4;
+                                                        fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.Gonderildi;
+                                                        fatura.Cevap_Kodu = (int)CevapTipleri.Red;
                                                         fatura.Cevap_Notu = !String.IsNullOrEmpty(durum.yanitDetayi) ? durum.yanitDetayi : "RED EDİLDİ";
                                                     }
                                                     else
@@ -583,11 +583,11 @@ namespace selveLin.Classes
                     DateTime dtAutoAnswer = DateTime.Now.AddDays(-8);
                     // Zarf_Gib_Sonuc_Kodu is stored as text, so it is compared with the strings
                     // "1200" and "1300".
-                    var otomatikKabulEdilecekler = entities.eF_Gonderilen_Faturalar.Where(x => x.Durum_Kodu == 1 && x.Cevap_Kodu == 1 && x.Fatura_Profili == profile && x.Gonderilme_Durum_Kodu == 16 && (x.Zarf_Gib_Sonuc_Kodu == "1200" || x.Zarf_Gib_Sonuc_Kodu == "1300") && x.Zarf_Eklenme_Tarihi > dtQuery && x.Zarf_Eklenme_Tarihi < dtAutoAnswer).OrderBy(o => o.Zarf_Eklenme_Tarihi).Take(100).ToList();
+                    var otomatikKabulEdilecekler = entities.eF_Gonderilen_Faturalar.Where(x => x.Durum_Kodu == (int)DurumKodu.Aktif && x.Cevap_Kodu == 1 && x.Fatura_Profili == profile && x.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili && (x.Zarf_Gib_Sonuc_Kodu == "1200" || x.Zarf_Gib_Sonuc_Kodu == "1300") && x.Zarf_Eklenme_Tarihi > dtQuery && x.Zarf_Eklenme_Tarihi < dtAutoAnswer).OrderBy(o => o.Zarf_Eklenme_Tarihi).Take(100).ToList();
                     foreach (var fatura in otomatikKabulEdilecekler)
                     {
-                        fatura.Gonderilme_Durum_Kodu = 64;
-                        fatura.Cevap_Kodu = 2;
+                        fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.Gonderildi;
+                        fatura.Cevap_Kodu = (int)CevapTipleri.Kabul;
                         fatura.Cevap_Notu = "Otomatik kabul edilmiştir.";
                     }
                     entities.SaveChanges();
