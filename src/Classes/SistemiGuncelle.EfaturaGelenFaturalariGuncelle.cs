@@ -78,11 +78,11 @@ namespace selveLin.Classes
                                 var tarih = frm.belgeCekmeTarihi;
                                 if (frm.tarihTipi == frmGelenBelgeBaslangic.BelgeCekmeTarihiTipi.BelgeTarihi)
                                 {
-                                    wsParametre.faturaTarihiBaslangic = tarih.ToString("yyyyMMddHHmmss");
+                                    wsParametre.faturaTarihiBaslangic = tarih.ToString(TarihFormatlari.DateTimeUniqueFormat);
                                 }
                                 else if (frm.tarihTipi == frmGelenBelgeBaslangic.BelgeCekmeTarihiTipi.BelgeGelisTarihi)
                                 {
-                                    wsParametre.gelisTarihiBaslangic = tarih.ToString("yyyyMMddHHmmss");
+                                    wsParametre.gelisTarihiBaslangic = tarih.ToString(TarihFormatlari.DateTimeUniqueFormat);
                                 }
                             }
                         }
@@ -112,7 +112,7 @@ namespace selveLin.Classes
                     // Only labels that appear in this batch are loaded, limited to active invoice
                     // receiving labels of the current company.
                     alanEtikets = gelenler1.Select(x => x.alanEtiket).Distinct().ToList();
-                    etiketList = _db.eF_Firma_Etiketleri.Where(x => x.Belge_Tipi_Id == 1 && x.Durum_Kodu == 1 && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Etiket_Tipi == 1 && alanEtikets.Contains(x.Etiket)).ToList();
+                    etiketList = _db.eF_Firma_Etiketleri.Where(x => x.Belge_Tipi_Id == (int)BelgeTipleri.Fatura && x.Durum_Kodu == (int)DurumKodu.Aktif && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Etiket_Tipi == (int)EtiketTipleri.PkEtiket && alanEtikets.Contains(x.Etiket)).ToList();
                     UUIDList = gelenler1.Select(x => x.ettn).ToList();
                     if (lblBilgilendirme != null && UUIDList.Count > 0)
                         lblBilgilendirme.Text = UUIDList.Count + " adet gelen faturanın alım işlemine başlandı";
@@ -169,7 +169,7 @@ namespace selveLin.Classes
                                 var yeniFatura = new eF_Gelen_Faturalar
                                 {
                                     Firma_Id = etiket.eF_Firmalar.Id,
-                                    Durum_Kodu = 1,
+                                    Durum_Kodu = (int)DurumKodu.Aktif,
                                     Cevap_Kodu = 0,
                                     Okundu_Mu = false,
                                     Gonderilme_Sayisi = 0,
@@ -302,7 +302,7 @@ namespace selveLin.Classes
                                     // TEMELFATURA maps to status code 64, TICARIFATURA to 1, any
                                     // other profile to 0; Cevap_Kodu below uses the same
                                     // TICARIFATURA test.
-                                    gelenFatura.Gonderilme_Durum_Kodu = inv.ProfileID == eFaturaSenaryolari.TEMELFATURA.ToString() ? 64 : inv.ProfileID == eFaturaSenaryolari.TICARIFATURA.ToString() ? 1 : 0;
+                                    gelenFatura.Gonderilme_Durum_Kodu = inv.ProfileID == eFaturaSenaryolari.TEMELFATURA.ToString() ? (int)GonderilmeDurumKodu.Gonderildi : inv.ProfileID == eFaturaSenaryolari.TICARIFATURA.ToString() ? 1 : 0;
                                     gelenFatura.Fatura_Tipi = inv.InvoiceTypeCode;
                                     gelenFatura.Odenecek_Tutar = inv.LegalMonetaryTotal.PayableAmount.Value;
                                     gelenFatura.Para_Birimi = inv.DocumentCurrencyCode.Name;
@@ -325,7 +325,7 @@ namespace selveLin.Classes
                                         // with tax type code 0015 are summed.
                                         if (inv.TaxTotals != null)
                                             gelenFatura.Vergi_Tutari = inv.TaxTotals[0]
-                                                .TaxSubtotals.Where(x => x.TaxCategory != null && x.TaxCategory.TaxScheme != null && x.TaxAmount != null && x.TaxCategory.TaxScheme.TaxTypeCode == "0015")
+                                                .TaxSubtotals.Where(x => x.TaxCategory != null && x.TaxCategory.TaxScheme != null && x.TaxAmount != null && x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu)
                                                 .Sum(x => x.TaxAmount.Value);
                                     }
                                     catch
@@ -441,9 +441,9 @@ namespace selveLin.Classes
                         DateTime TwoMonth = GenelMethodlar.VeritabaniTarihiniGetir().AddDays(-60);
 
                         faturalar = _db.eF_Gelen_Faturalar.Where(x => x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn
-                             && x.Durum_Kodu == 1
+                             && x.Durum_Kodu == (int)DurumKodu.Aktif
                             && x.Eklenme_Tarihi >= TwoMonth
-                            && (string.IsNullOrEmpty(x.Zarf_Numarasi) || x.Gonderilme_Durum_Kodu == 16)).Take(500).ToList();
+                            && (string.IsNullOrEmpty(x.Zarf_Numarasi) || x.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili)).Take(500).ToList();
                     }
                     if (faturalar != null && faturalar.Count > 0)
                     {
@@ -512,7 +512,7 @@ namespace selveLin.Classes
                                         yanitDetayi = dsonuc.aciklama;
                                         // A response with no send result code is given status code
                                         // 32.
-                                        item.Gonderilme_Durum_Kodu = 32;
+                                        item.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                                     }
                                 }
                                 catch
@@ -522,15 +522,15 @@ namespace selveLin.Classes
                                 var gonderilen = cs.gelenBelgeDurumSorgula(item.eF_Firmalar.Vkn_Tckn, item.Ettn_Numarasi, "FATURA");
                                 // Reply status 2 is stored as answer code 2 and status 1 as answer
                                 // code 4; any other reply status leaves the answer unchanged.
-                                if (gonderilen.yanitDurumu == 2 || gonderilen.yanitDurumu == 1)
+                                if (gonderilen.yanitDurumu == (int)GelenFaturaYanitDurumu.Kabul || gonderilen.yanitDurumu == (int)GelenFaturaYanitDurumu.Red)
                                 {
-                                    if (gonderilen.yanitDurumu == 2)
+                                    if (gonderilen.yanitDurumu == (int)GelenFaturaYanitDurumu.Kabul)
                                     {
-                                        item.Cevap_Kodu = 2;
+                                        item.Cevap_Kodu = (int)CevapTipleri.Kabul;
                                     }
-                                    else if (gonderilen.yanitDurumu == 1)
+                                    else if (gonderilen.yanitDurumu == (int)GelenFaturaYanitDurumu.Red)
                                     {
-                                        item.Cevap_Kodu = 4;
+                                        item.Cevap_Kodu = (int)CevapTipleri.Red;
                                     }
                                     if (!string.IsNullOrEmpty(gonderilen.yanitDetayi))
                                     {
@@ -538,11 +538,11 @@ namespace selveLin.Classes
                                     }
                                     else
                                     {
-                                        if (gonderilen.yanitDurumu == 2)
+                                        if (gonderilen.yanitDurumu == (int)GelenFaturaYanitDurumu.Kabul)
                                         {
                                             item.Cevap_Notu = "Kabul Edildi";
                                         }
-                                        else if (gonderilen.yanitDurumu == 1)
+                                        else if (gonderilen.yanitDurumu == (int)GelenFaturaYanitDurumu.Red)
                                         {
                                             item.Cevap_Notu = "Red Edildi";
                                         }
@@ -558,11 +558,11 @@ namespace selveLin.Classes
                                     // status 32; other combinations keep the current status.
                                     if (gonderilen.yanitGonderimDurumu == 4 && (gonderilen.yanitGonderimCevabiKodu == 1200 || gonderilen.yanitGonderimCevabiKodu == 1300))
                                     {
-                                        item.Gonderilme_Durum_Kodu = 64;
+                                        item.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.Gonderildi;
                                     }
                                     else if (gonderilen.yanitGonderimDurumu == 3 && ((gonderilen.yanitGonderimCevabiKodu > 1100 && gonderilen.yanitGonderimCevabiKodu < 1200) || gonderilen.yanitGonderimCevabiKodu == 1215 || gonderilen.yanitGonderimCevabiKodu == 1230))
                                     {
-                                        item.Gonderilme_Durum_Kodu = 32;
+                                        item.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                                     }
                                 }
                                 // The detail text chosen last wins: the reply send detail when
@@ -601,11 +601,11 @@ namespace selveLin.Classes
                 // at status 64 is marked accepted here, oldest first and at most 100 per run. Only
                 // the local rows change; nothing is sent to the service.
                 DateTime dtAutoAnswer = DateTime.Now.AddDays(-8);
-                var liste = _db.eF_Gelen_Faturalar.Where(x => x.Durum_Kodu == 1 && x.Fatura_Profili == profile && x.Gonderilme_Durum_Kodu != 64 && x.Zarf_Eklenme_Tarihi > dtQuery && x.Zarf_Eklenme_Tarihi < dtAutoAnswer).OrderBy(o => o.Zarf_Eklenme_Tarihi).Take(100).ToList();
+                var liste = _db.eF_Gelen_Faturalar.Where(x => x.Durum_Kodu == (int)DurumKodu.Aktif && x.Fatura_Profili == profile && x.Gonderilme_Durum_Kodu != (int)GonderilmeDurumKodu.Gonderildi && x.Zarf_Eklenme_Tarihi > dtQuery && x.Zarf_Eklenme_Tarihi < dtAutoAnswer).OrderBy(o => o.Zarf_Eklenme_Tarihi).Take(100).ToList();
                 foreach (var item in liste)
                 {
-                    item.Gonderilme_Durum_Kodu = 64;
-                    item.Cevap_Kodu = 2;
+                    item.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.Gonderildi;
+                    item.Cevap_Kodu = (int)CevapTipleri.Kabul;
                     item.Cevap_Notu = "Otomatik kabul edilmiştir.";
                 }
                 // No catch surrounds this stage, so a failure here leaves the method with an
