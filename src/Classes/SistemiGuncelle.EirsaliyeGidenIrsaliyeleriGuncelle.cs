@@ -64,7 +64,7 @@ namespace selveLin.Classes
                 _dbMaster = new selveLin.Tools.Entities(Ayarlar.EntityConnectionString());
                 // Without an active connection record for these arguments every stage is skipped,
                 // and only the closing message is shown.
-                selveLin.Tools.eF_Erp_Baglantilari _erpBaglantiBilgileri = GenelMethodlar.AktifBaglantiyiGetir(_dbMaster, 4, 0);
+                selveLin.Tools.eF_Erp_Baglantilari _erpBaglantiBilgileri = GenelMethodlar.AktifBaglantiyiGetir(_dbMaster, (int)UrunTipleri.eIrsaliye, 0);
                 if (_erpBaglantiBilgileri != null)
                 {
                     #region Bilgilendirme
@@ -94,7 +94,7 @@ namespace selveLin.Classes
                             // the current month, taken from the database clock rather than the
                             // local clock.
                             _baslangicTarihi = new DateTime(_veriTabaniZamani.Year, _veriTabaniZamani.Month, 1);
-                            _gidenBelgeleriListelePortalParametreleri.baslangicGonderimTarihi = _baslangicTarihi.ToString("yyyyMMddHHmmss");
+                            _gidenBelgeleriListelePortalParametreleri.baslangicGonderimTarihi = _baslangicTarihi.ToString(TarihFormatlari.DateTimeUniqueFormat);
                         }
                         else
                         {
@@ -102,7 +102,7 @@ namespace selveLin.Classes
                             // One second is added so the waybill that was stored last is not
                             // listed again. For example, if the last one was sent at 10:15:30 on
                             // the 3rd, the listing starts at 10:15:31 on the 3rd.
-                            _gidenBelgeleriListelePortalParametreleri.baslangicGonderimTarihi = _sonEklenenGonderilenIrsaliye.Gonderilme_Tarihi.Value.AddSeconds(1).ToString("yyyyMMddHHmmss");
+                            _gidenBelgeleriListelePortalParametreleri.baslangicGonderimTarihi = _sonEklenenGonderilenIrsaliye.Gonderilme_Tarihi.Value.AddSeconds(1).ToString(TarihFormatlari.DateTimeUniqueFormat);
                         }
 
                         // The end is one month after the unadjusted start, or the database time
@@ -111,7 +111,7 @@ namespace selveLin.Classes
                         DateTime _bitisTarihi = _baslangicTarihi.AddMonths(1);
                         DateTime _sunucuTarihi = GenelMethodlar.VeritabaniTarihiniGetir();
                         if (_bitisTarihi < _sunucuTarihi) _bitisTarihi = _sunucuTarihi;
-                        _gidenBelgeleriListelePortalParametreleri.bitisGonderimTarihi = _bitisTarihi.ToString("yyyyMMddHHmmss");
+                        _gidenBelgeleriListelePortalParametreleri.bitisGonderimTarihi = _bitisTarihi.ToString(TarihFormatlari.DateTimeUniqueFormat);
                         // Kaynak 0 and Kaynak 1 are listed in two separate calls with the same
                         // window, and the results are merged.
                         _gidenBelgeleriListelePortalParametreleri.kaynak = 0.ToString();
@@ -137,7 +137,7 @@ namespace selveLin.Classes
                         // Only active labels of the session firm with Belge_Tipi_Id 2 and
                         // Etiket_Tipi 2 are loaded. A listed waybill whose sender label is not
                         // among them is never inserted.
-                        _gonderenEtiketler = _dbMaster.eF_Firma_Etiketleri.Where(x => x.Belge_Tipi_Id == 2 && x.Durum_Kodu == 1 && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Etiket_Tipi == 2 && _gonderenEtiketListesi.Contains(x.Etiket)).ToList();
+                        _gonderenEtiketler = _dbMaster.eF_Firma_Etiketleri.Where(x => x.Belge_Tipi_Id == (int)BelgeTipleri.Irsaliye && x.Durum_Kodu == (int)DurumKodu.Aktif && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Etiket_Tipi == (int)EtiketTipleri.GbEtiket && _gonderenEtiketListesi.Contains(x.Etiket)).ToList();
 
                         ettnNumaralari = gonderilenIrsaliyeler.Select(x => x.ettn).ToList();
                         if (_lblBilgilendirme != null && ettnNumaralari.Count > 0)
@@ -258,7 +258,7 @@ namespace selveLin.Classes
                         // At most 100 records are handled per run. A record is picked only while
                         // it has fewer than 5 attempts and no stored XML, neither as a path nor as
                         // a file id.
-                        List<selveLin.Tools.eF_Gonderilen_Irsaliyeler> _gonderilenFaturalar = _dbMaster.eF_Gonderilen_Irsaliyeler.Where(c => c.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && c.Durum_Kodu == 1 && (c.Irsaliyeyi_Kaydetme_Deneme_Sayisi == null || c.Irsaliyeyi_Kaydetme_Deneme_Sayisi < 5) && string.IsNullOrEmpty(c.Xml_Dosya_Yolu) && c.Xml_Dosya_Id == null).Take(100).ToList();
+                        List<selveLin.Tools.eF_Gonderilen_Irsaliyeler> _gonderilenFaturalar = _dbMaster.eF_Gonderilen_Irsaliyeler.Where(c => c.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && c.Durum_Kodu == (int)DurumKodu.Aktif && (c.Irsaliyeyi_Kaydetme_Deneme_Sayisi == null || c.Irsaliyeyi_Kaydetme_Deneme_Sayisi < 5) && string.IsNullOrEmpty(c.Xml_Dosya_Yolu) && c.Xml_Dosya_Id == null).Take(100).ToList();
                         if (_gonderilenFaturalar != null && _gonderilenFaturalar.Count > 0)
                         {
                             if (_lblBilgilendirme != null)
@@ -327,7 +327,7 @@ namespace selveLin.Classes
 
                                         // The customer is resolved from the delivery party, while
                                         // the buyer fields below come from BuyerCustomerParty.
-                                        eF_Firma_Musterileri _gonderilenFaturaninMusterisi = CustomerPartyMusteriGetir(_irsaliyeModel.ProfileID, _aliciEtiket, _irsaliyeModel.DeliveryCustomerParty, _gonderilenIrsaliye.Firma_Id, _dbMaster, 2);
+                                        eF_Firma_Musterileri _gonderilenFaturaninMusterisi = CustomerPartyMusteriGetir(_irsaliyeModel.ProfileID, _aliciEtiket, _irsaliyeModel.DeliveryCustomerParty, _gonderilenIrsaliye.Firma_Id, _dbMaster, (int)BelgeTipleri.Irsaliye);
 
                                         DateTime _belgeTarihi = Convert.ToDateTime(_irsaliyeModel.IssueDate);
 
@@ -339,7 +339,7 @@ namespace selveLin.Classes
                                         _gonderilenIrsaliye.Irsaliye_Ayi = _gonderilenIrsaliye.Irsaliye_Tarihi.Month;
                                         // Status 16 is what the status query at the end selects
                                         // on. It is set here before the record is saved.
-                                        _gonderilenIrsaliye.Gonderilme_Durum_Kodu = 16;
+                                        _gonderilenIrsaliye.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                                         _gonderilenIrsaliye.Irsaliye_Tipi = _irsaliyeModel.DespatchAdviceTypeCode;
                                         // Only the first goods item's amount and currency are
                                         // taken. They fall back to 0 and null when any part of the
@@ -554,7 +554,7 @@ namespace selveLin.Classes
                         // checked, as measured by the database clock.
                         DateTime _iki_ay_once = _simdikizaman.AddDays(-60);
 
-                        _gonderilenler = _dbMaster.eF_Gonderilen_Irsaliyeler.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Durum_Kodu == 1 && c.Eklenme_Tarihi >= _iki_ay_once && c.Gonderilme_Durum_Kodu == 16).ToList();
+                        _gonderilenler = _dbMaster.eF_Gonderilen_Irsaliyeler.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Durum_Kodu == (int)DurumKodu.Aktif && c.Eklenme_Tarihi >= _iki_ay_once && c.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili).ToList();
                     }
                     // Kaynak 0 records are never status-queried, not even when they are selected
                     // explicitly.
@@ -598,7 +598,7 @@ namespace selveLin.Classes
                                     catch
                                     {
                                         _gonderilen.Irsaliye_Durum_Aciklamasi = ex.Message;
-                                        _gonderilen.Gonderilme_Durum_Kodu = 32; // BEKLENMEYEN HATA DURUM DÖNÜŞÜ
+                                        _gonderilen.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi; // BEKLENMEYEN HATA DURUM DÖNÜŞÜ
                                     }
                                 }
                                 if (evetInfo != null)
@@ -612,7 +612,7 @@ namespace selveLin.Classes
                                     else if (evetInfo.durum == 2)
                                     {
                                         _gonderilen.Irsaliye_Durum_Aciklamasi = evetInfo.aciklama;
-                                        _gonderilen.Gonderilme_Durum_Kodu = 32; // BEKLENMEYEN HATA DURUM DÖNÜŞÜ
+                                        _gonderilen.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi; // BEKLENMEYEN HATA DURUM DÖNÜŞÜ
                                     }
                                     else if (evetInfo.durum == 3)
                                     {
@@ -621,21 +621,21 @@ namespace selveLin.Classes
                                         if (evetInfo.gonderimDurumu == -1)
                                         {
                                             _gonderilen.Irsaliye_Durum_Aciklamasi = "DİKKAT! PORTALDA TASLAKLAR EKRANINDAN GÖNDERİLMEYİ BEKLİYOR!";
-                                            _gonderilen.Gonderilme_Durum_Kodu = 16; // GIB'E GÖNDERILMİŞ DURUM DÖNÜŞÜ
+                                            _gonderilen.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili; // GIB'E GÖNDERILMİŞ DURUM DÖNÜŞÜ
                                         }
                                         else if (evetInfo.gonderimDurumu == 2)
                                         {
-                                            _gonderilen.Gonderilme_Durum_Kodu = 16; // GIB'E GÖNDERILMİŞ DURUM DÖNÜŞÜ
+                                            _gonderilen.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili; // GIB'E GÖNDERILMİŞ DURUM DÖNÜŞÜ
                                         }
                                         else if (evetInfo.gonderimDurumu == 4 && (evetInfo.gonderimCevabiKodu == 1200 || evetInfo.gonderimCevabiKodu == 1300))
                                         {
 
-                                            _gonderilen.Gonderilme_Durum_Kodu = 16; // GIB'E GÖNDERILMİŞ DURUM DÖNÜŞÜ
+                                            _gonderilen.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili; // GIB'E GÖNDERILMİŞ DURUM DÖNÜŞÜ
                                         }
                                         else if (evetInfo.gonderimDurumu == 3 && (evetInfo.gonderimCevabiKodu > 1100 && evetInfo.gonderimCevabiKodu < 1200 || evetInfo.gonderimCevabiKodu == 1215 || evetInfo.gonderimCevabiKodu == 1230))
                                         {
                                             _gonderilen.Irsaliye_Durum_Aciklamasi = evetInfo.aciklama;
-                                            _gonderilen.Gonderilme_Durum_Kodu = 32; // BEKLENMEYEN HATA DURUM DÖNÜŞÜ
+                                            _gonderilen.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi; // BEKLENMEYEN HATA DURUM DÖNÜŞÜ
                                         }
 
                                         // Durum -1 means the waybill is still a draft on the
@@ -724,7 +724,7 @@ namespace selveLin.Classes
 
                                                         // Status 64 is set as soon as the response parses,
                                                         // before the quantities are compared.
-                                                        _gonderilen.Gonderilme_Durum_Kodu = 64;
+                                                        _gonderilen.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.Gonderildi;
                                                         decimal _kabulToplami = 0;
                                                         decimal _redToplami = 0;
 
@@ -743,17 +743,17 @@ namespace selveLin.Classes
                                                         if (_kabulToplami > 0 && _redToplami == 0)
                                                         {
                                                             _cevapNotu = "Tüm kalemler kabul edildi.";
-                                                            _gonderilen.Cevap_Kodu = 2;
+                                                            _gonderilen.Cevap_Kodu = (int)CevapTipleri.TümKalemlerin_Kabulu;
                                                         }
                                                         else if (_kabulToplami == 0)
                                                         {
                                                             _cevapNotu = "Tüm kalemler red edildi.";
-                                                            _gonderilen.Cevap_Kodu = 3;
+                                                            _gonderilen.Cevap_Kodu = (int)CevapTipleri.TümKalemlerin_Reddi;
                                                         }
                                                         else if (_kabulToplami > 0 && _redToplami > 0)
                                                         {
                                                             _cevapNotu = "Kalemler kısmen kabul edildi.";
-                                                            _gonderilen.Cevap_Kodu = 5;
+                                                            _gonderilen.Cevap_Kodu = (int)CevapTipleri.Kalemlerin_Kismi_Kabulu;
                                                         }
                                                         _gonderilen.Cevap_Notu = !string.IsNullOrEmpty(_cevapNotu) ? _cevapNotu : null;
                                                     }
