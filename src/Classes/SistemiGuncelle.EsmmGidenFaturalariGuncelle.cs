@@ -84,7 +84,7 @@ namespace selveLin.Classes
                         // Times go to the service as yyyyMMddHHmmss. Results come in ascending
                         // creation time and at most 100 per call. Because of that order, the
                         // newest stored send time marks where the next run resumes.
-                        var sorguString = "{\"mukellefVkn\":\"" + Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"" + 100 + "\",\"creationTimeBaslangic\":\"" + ilkGunTarihi.ToString("yyyyMMddHHmmss") + "\",\"creationTimeBitis\":\"" + sonGunTarihi.ToString("yyyyMMddHHmmss") + "\"}";
+                        var sorguString = "{\"mukellefVkn\":\"" + Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"" + 100 + "\",\"creationTimeBaslangic\":\"" + ilkGunTarihi.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\",\"creationTimeBitis\":\"" + sonGunTarihi.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\"}";
 
                         #region WEBSERVICE CALL
                         var resStatus = csEsmm.smMakbuzListeSorgula(sorguString, out MyResults);
@@ -93,7 +93,7 @@ namespace selveLin.Classes
                         {
                             ilkGunTarihi = sonGunTarihi;
                             sonGunTarihi = ilkGunTarihi.AddMonths(1);
-                            sorguString = "{\"mukellefVkn\":\"" + Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"" + 100 + "\",\"creationTimeBaslangic\":\"" + ilkGunTarihi.ToString("yyyyMMddHHmmss") + "\",\"creationTimeBitis\":\"" + sonGunTarihi.ToString("yyyyMMddHHmmss") + "\"}";
+                            sorguString = "{\"mukellefVkn\":\"" + Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"" + 100 + "\",\"creationTimeBaslangic\":\"" + ilkGunTarihi.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\",\"creationTimeBitis\":\"" + sonGunTarihi.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\"}";
                             resStatus = csEsmm.smMakbuzListeSorgula(sorguString, out MyResults);
                         }
                         #endregion
@@ -106,7 +106,7 @@ namespace selveLin.Classes
                         // Only active firms sharing the session taxpayer number and having a
                         // Kasa_Kodu that appears in the results are loaded. Receipts from any
                         // other kasa find no firm further down and are not stored.
-                        firmaVknListesi = db.eF_Firmalar.Where(x => x.Durum_Kodu == 1 && x.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && !string.IsNullOrEmpty(x.Kasa_Kodu) && gonderenKasaKodlari.Contains(x.Kasa_Kodu)).ToList();
+                        firmaVknListesi = db.eF_Firmalar.Where(x => x.Durum_Kodu == (int)DurumKodu.Aktif && x.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && !string.IsNullOrEmpty(x.Kasa_Kodu) && gonderenKasaKodlari.Contains(x.Kasa_Kodu)).ToList();
 
                         ettnNumarasiListesi = MyResults.Select(x => x.uuid).ToList();
 
@@ -127,7 +127,7 @@ namespace selveLin.Classes
                                     var gonderilen = MyResults.FirstOrDefault(x => x.uuid == ettnNumarasi);
                                     if (!string.IsNullOrEmpty(gonderilen.creationTime))
                                     {
-                                        invoice.Gonderilme_Tarihi = DateTime.ParseExact(gonderilen.creationTime, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+                                        invoice.Gonderilme_Tarihi = DateTime.ParseExact(gonderilen.creationTime, TarihFormatlari.DateTimeUniqueFormat, CultureInfo.InvariantCulture);
                                     }
 
                                     syncSuccess.Add(ettnNumarasi);
@@ -174,7 +174,7 @@ namespace selveLin.Classes
                                     {
                                         Firma_Id = firma.Id,
                                         Urun_Id = (int)EnumLer.UrunTipi.SERBEST_MESLEK_MAKBUZU,
-                                        Durum_Kodu = 1,
+                                        Durum_Kodu = (int)DurumKodu.Aktif,
                                         Gonderilme_Sayisi = 0,
                                         Gonderilme_Durum_Kodu = (int)EnumLer.EntegratordeBelgeDurumlariEnum.COK_YUKSEK_SORGULAMA_KOTASI_DOLDUGUNDAN_ALINAMADI,
                                         Eklenme_Tarihi = now,
@@ -191,7 +191,7 @@ namespace selveLin.Classes
 
                                     if (!string.IsNullOrEmpty(gonderilen.creationTime))
                                     {
-                                        w_Giden_Fatura.Gonderilme_Tarihi = DateTime.ParseExact(gonderilen.creationTime, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+                                        w_Giden_Fatura.Gonderilme_Tarihi = DateTime.ParseExact(gonderilen.creationTime, TarihFormatlari.DateTimeUniqueFormat, CultureInfo.InvariantCulture);
                                     }
                                     w_Giden_Fatura.Ettn_Numarasi = ettnNumarasi;
                                     // Both ERP number fields copy the provider's document number,
@@ -229,7 +229,7 @@ namespace selveLin.Classes
                         var gonderilenListesi = db.eF_Gonderilen_Faturalar.Where(
                                   c => c.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn
                                   && c.Urun_Id == ((int)EnumLer.UrunTipi.SERBEST_MESLEK_MAKBUZU)
-                                  && c.Durum_Kodu == 1
+                                  && c.Durum_Kodu == (int)DurumKodu.Aktif
                                   && (c.Faturayi_Kaydetme_Deneme_Sayisi == null || c.Faturayi_Kaydetme_Deneme_Sayisi < Ayarlar.Faturayi_Kaydetme_Deneme_Sayisi)
                                   && string.IsNullOrEmpty(c.Xml_Dosya_Yolu) && c.Xml_Dosya_Id == null).Take(100).ToList();
 
@@ -425,7 +425,7 @@ namespace selveLin.Classes
                                   c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id
                                   && c.Urun_Id == ((int)EnumLer.UrunTipi.SERBEST_MESLEK_MAKBUZU)
                                   && (c.Entegratorden_Sorgulanma_Sayisi == null || c.Entegratorden_Sorgulanma_Sayisi < Ayarlar.Faturayi_Sorgulama_Deneme_Sayisi)
-                                  && c.Durum_Kodu == 1
+                                  && c.Durum_Kodu == (int)DurumKodu.Aktif
                                   && c.Eklenme_Tarihi >= twomonth.TwoMonth
                                   && (c.Gonderilme_Durum_Kodu == (int)EnumLer.EntegratordeBelgeDurumlariEnum.ALINDI || c.Gonderilme_Durum_Kodu == (int)EnumLer.EntegratordeBelgeDurumlariEnum.GIBDE_IPTAL_EDILMIS)).ToList();
                         }
