@@ -41,7 +41,7 @@ namespace selveLin.Classes
                 }
 
                 entEntities = new Tools.Entities(Ayarlar.EntityConnectionString());
-                Tools.eF_Erp_Baglantilari erpBaglanti = GenelMethodlar.AktifBaglantiyiGetir(entEntities, 5);
+                Tools.eF_Erp_Baglantilari erpBaglanti = GenelMethodlar.AktifBaglantiyiGetir(entEntities, (int)UrunTipleri.eMM);
 
                 if (erpBaglanti != null)
                 {
@@ -81,13 +81,13 @@ namespace selveLin.Classes
                         // creation time, oldest first, and the page limit is 100. Both times use
                         // the yyyyMMddHHmmss format that the receipt creation times are parsed
                         // with below.
-                        string query1 = "{\"mukellefVkn\":\"" + Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"" + 100 + "\",\"creationTimeBaslangic\":\"" + EFatGelenSorguBaslangic.ToString("yyyyMMddHHmmss") + "\",\"creationTimeBitis\":\"" + EFatGelenSorguBitis.ToString("yyyyMMddHHmmss") + "\"}";
+                        string query1 = "{\"mukellefVkn\":\"" + Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"" + 100 + "\",\"creationTimeBaslangic\":\"" + EFatGelenSorguBaslangic.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\",\"creationTimeBitis\":\"" + EFatGelenSorguBitis.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\"}";
                         earsivServiceResult serviceResult = csEmm.mustahsilMakbuzListeSorgula(query1, out yeniFaturalar);
                         while (yeniFaturalar != null && yeniFaturalar.Length == 0 && EFatGelenSorguBitis < EFatGelenSorguSimdi)
                         {
                             EFatGelenSorguBaslangic = EFatGelenSorguBitis;
                             EFatGelenSorguBitis = EFatGelenSorguBaslangic.AddMonths(1);
-                            query1 = "{\"mukellefVkn\":\"" + Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"" + 100 + "\",\"creationTimeBaslangic\":\"" + EFatGelenSorguBaslangic.ToString("yyyyMMddHHmmss") + "\",\"creationTimeBitis\":\"" + EFatGelenSorguBitis.ToString("yyyyMMddHHmmss") + "\"}";
+                            query1 = "{\"mukellefVkn\":\"" + Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"" + 100 + "\",\"creationTimeBaslangic\":\"" + EFatGelenSorguBaslangic.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\",\"creationTimeBitis\":\"" + EFatGelenSorguBitis.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\"}";
                             serviceResult = csEmm.mustahsilMakbuzListeSorgula(query1, out yeniFaturalar);
                         }
 
@@ -117,7 +117,7 @@ namespace selveLin.Classes
                                 {
                                     var eMMGonderilenFatura = yeniFaturalar.FirstOrDefault(x => x.uuid == ettnNumarasi);
                                     if (!string.IsNullOrEmpty(eMMGonderilenFatura.creationTime))
-                                        eMMGonderilen.Gonderilme_Tarihi = DateTime.ParseExact(eMMGonderilenFatura.creationTime, "yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
+                                        eMMGonderilen.Gonderilme_Tarihi = DateTime.ParseExact(eMMGonderilenFatura.creationTime, TarihFormatlari.DateTimeUniqueFormat, System.Globalization.CultureInfo.InvariantCulture);
                                     entUUID.Add(ettnNumarasi);
                                 }
                             }
@@ -176,7 +176,7 @@ namespace selveLin.Classes
                                     gonderilenFatura.Erpye_Aktarildi_Mi = false;
                                     gonderilenFatura.Fatura_Numarasi = gonderilen.belgeNo;
                                     if (!string.IsNullOrEmpty(gonderilen.creationTime))
-                                        gonderilenFatura.Gonderilme_Tarihi = DateTime.ParseExact(gonderilen.creationTime, "yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
+                                        gonderilenFatura.Gonderilme_Tarihi = DateTime.ParseExact(gonderilen.creationTime, TarihFormatlari.DateTimeUniqueFormat, System.Globalization.CultureInfo.InvariantCulture);
                                     gonderilenFatura.Ettn_Numarasi = ettnNumarasi;
                                     // The ERP number and its index column start out equal to the
                                     // receipt number.
@@ -320,7 +320,7 @@ namespace selveLin.Classes
                                             // Only the first tax total is read, and only subtotals
                                             // whose tax type code is "0015" are summed.
                                             if (cNote.TaxTotals != null)
-                                                eMMGonderilen.Vergi_Tutari = cNote.TaxTotals[0].TaxSubtotals.Where(x => x.TaxCategory != null && x.TaxCategory.TaxScheme != null && x.TaxCategory.TaxScheme.TaxTypeCode == "0015" && x.TaxAmount != null).Sum(x => x.TaxAmount.Value);
+                                                eMMGonderilen.Vergi_Tutari = cNote.TaxTotals[0].TaxSubtotals.Where(x => x.TaxCategory != null && x.TaxCategory.TaxScheme != null && x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu && x.TaxAmount != null).Sum(x => x.TaxAmount.Value);
                                         }
                                         catch (Exception) { }
                                         try
