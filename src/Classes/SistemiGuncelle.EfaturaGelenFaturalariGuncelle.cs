@@ -556,11 +556,11 @@ namespace selveLin.Classes
                                     // Sending state 4 with code 1200 or 1300 sets status 64; state
                                     // 3 with a code between 1101 and 1199, or 1215 or 1230, sets
                                     // status 32; other combinations keep the current status.
-                                    if (gonderilen.yanitGonderimDurumu == 4 && (gonderilen.yanitGonderimCevabiKodu == 1200 || gonderilen.yanitGonderimCevabiKodu == 1300))
+                                    if (gonderilen.yanitGonderimDurumu == (int)GidenBelgeGonderimDurumu.AliciSistemYanitiGeldi && (gonderilen.yanitGonderimCevabiKodu == 1200 || gonderilen.yanitGonderimCevabiKodu == 1300))
                                     {
                                         item.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.Gonderildi;
                                     }
-                                    else if (gonderilen.yanitGonderimDurumu == 3 && ((gonderilen.yanitGonderimCevabiKodu > 1100 && gonderilen.yanitGonderimCevabiKodu < 1200) || gonderilen.yanitGonderimCevabiKodu == 1215 || gonderilen.yanitGonderimCevabiKodu == 1230))
+                                    else if (gonderilen.yanitGonderimDurumu == (int)GidenBelgeGonderimDurumu.GibSistemYanitiGeldi && ((gonderilen.yanitGonderimCevabiKodu > 1100 && gonderilen.yanitGonderimCevabiKodu < 1200) || gonderilen.yanitGonderimCevabiKodu == 1215 || gonderilen.yanitGonderimCevabiKodu == 1230))
                                     {
                                         item.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                                     }

@@ -464,16 +464,16 @@ namespace selveLin.Classes
                                             // gonderimDurumu -1 means the invoice is still waiting
                                             // as a draft on the portal. It stays in status 16 with
                                             // a warning, and its history is not queried.
-                                            if (durum.gonderimDurumu == -1)
+                                            if (durum.gonderimDurumu == (int)GidenBelgeGonderimDurumu.Taslakta)
                                             {
                                                 fatura.Fatura_Durum_Aciklamasi = "DİKKAT! PORTALDA TASLAKLAR EKRANINDAN GÖNDERİLMEYİ BEKLİYOR!";
                                                 fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                                             }
-                                            else if (durum.gonderimDurumu == 2)
+                                            else if (durum.gonderimDurumu == (int)GidenBelgeGonderimDurumu.GibeGonderildi)
                                             {
                                                 fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                                             }
-                                            else if (durum.gonderimDurumu == 4 && (durum.gonderimCevabiKodu == 1200 || durum.gonderimCevabiKodu == 1300))
+                                            else if (durum.gonderimDurumu == (int)GidenBelgeGonderimDurumu.AliciSistemYanitiGeldi && (durum.gonderimCevabiKodu == 1200 || durum.gonderimCevabiKodu == 1300))
                                             {
                                                 // A TEMELFATURA invoice is complete once delivery
                                                 // succeeds, with reply code 1200 or 1300, and goes
@@ -482,13 +482,13 @@ namespace selveLin.Classes
                                                 if (fatura.Fatura_Profili.Contains(eFaturaSenaryolari.TEMELFATURA.ToString())) fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.Gonderildi;
                                                 else fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                                             }
-                                            else if (durum.gonderimDurumu == 3 && ((durum.gonderimCevabiKodu > 1100 && durum.gonderimCevabiKodu < 1200) || durum.gonderimCevabiKodu == 1215 || durum.gonderimCevabiKodu == 1230))
+                                            else if (durum.gonderimDurumu == (int)GidenBelgeGonderimDurumu.GibSistemYanitiGeldi && ((durum.gonderimCevabiKodu > 1100 && durum.gonderimCevabiKodu < 1200) || durum.gonderimCevabiKodu == 1215 || durum.gonderimCevabiKodu == 1230))
                                             {
                                                 fatura.Fatura_Durum_Aciklamasi = durum.aciklama;
                                                 fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                                             }
 
-                                            if (durum.gonderimDurumu != -1)
+                                            if (durum.gonderimDurumu != (int)GidenBelgeGonderimDurumu.Taslakta)
                                             {
                                                 var tarihceCevap = cs.faturaTarihcesiSorgula(fatura.Ettn_Numarasi, "GIDEN", fatura.eF_Firmalar.Vkn_Tckn);
                                                 var tarihce = new selveLin.eFaturaService.faturaTarihcesiData[tarihceCevap.Length];

@@ -618,21 +618,21 @@ namespace selveLin.Classes
                                     {
                                         // Within durum 3, any combination not matched below keeps
                                         // the current status and description.
-                                        if (evetInfo.gonderimDurumu == -1)
+                                        if (evetInfo.gonderimDurumu == (int)GidenBelgeGonderimDurumu.Taslakta)
                                         {
                                             _gonderilen.Irsaliye_Durum_Aciklamasi = "DİKKAT! PORTALDA TASLAKLAR EKRANINDAN GÖNDERİLMEYİ BEKLİYOR!";
                                             _gonderilen.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili; // GIB'E GÖNDERILMİŞ DURUM DÖNÜŞÜ
                                         }
-                                        else if (evetInfo.gonderimDurumu == 2)
+                                        else if (evetInfo.gonderimDurumu == (int)GidenBelgeGonderimDurumu.GibeGonderildi)
                                         {
                                             _gonderilen.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili; // GIB'E GÖNDERILMİŞ DURUM DÖNÜŞÜ
                                         }
-                                        else if (evetInfo.gonderimDurumu == 4 && (evetInfo.gonderimCevabiKodu == 1200 || evetInfo.gonderimCevabiKodu == 1300))
+                                        else if (evetInfo.gonderimDurumu == (int)GidenBelgeGonderimDurumu.AliciSistemYanitiGeldi && (evetInfo.gonderimCevabiKodu == 1200 || evetInfo.gonderimCevabiKodu == 1300))
                                         {
 
                                             _gonderilen.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili; // GIB'E GÖNDERILMİŞ DURUM DÖNÜŞÜ
                                         }
-                                        else if (evetInfo.gonderimDurumu == 3 && (evetInfo.gonderimCevabiKodu > 1100 && evetInfo.gonderimCevabiKodu < 1200 || evetInfo.gonderimCevabiKodu == 1215 || evetInfo.gonderimCevabiKodu == 1230))
+                                        else if (evetInfo.gonderimDurumu == (int)GidenBelgeGonderimDurumu.GibSistemYanitiGeldi && (evetInfo.gonderimCevabiKodu > 1100 && evetInfo.gonderimCevabiKodu < 1200 || evetInfo.gonderimCevabiKodu == 1215 || evetInfo.gonderimCevabiKodu == 1230))
                                         {
                                             _gonderilen.Irsaliye_Durum_Aciklamasi = evetInfo.aciklama;
                                             _gonderilen.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi; // BEKLENMEYEN HATA DURUM DÖNÜŞÜ
@@ -640,7 +640,7 @@ namespace selveLin.Classes
 
                                         // Durum -1 means the waybill is still a draft on the
                                         // portal, so there is no envelope or response to fetch.
-                                        if (evetInfo.gonderimDurumu != -1)
+                                        if (evetInfo.gonderimDurumu != (int)GidenBelgeGonderimDurumu.Taslakta)
                                         {
                                             #region Zarf numarasının alınması
                                             serviceReturnType[] _turkiyeyeGonderilmeDurumlari = cs.irsaliyeTarihcesiSorgula(_gonderilen.Ettn_Numarasi, "GIDEN", _gonderilen.eF_Firmalar.Vkn_Tckn);
