@@ -35,7 +35,7 @@ namespace selveLin.Classes
                 RadLabel lblBilgilendirme = null;
                 ProgressBar bar = null;
                 List<string> ettnNumaralari = null;
-                List<Tools.eF_Firma_Etiketleri> regitserredLabelList = null;
+                List<Tools.eF_Firma_Etiketleri> kayitliGonderenEtiketler = null;
                 List<Tuple<string, int>> cevaplar = new List<Tuple<string, int>>();
                 List<Tuple<string, int>> durumlar = new List<Tuple<string, int>>();
                 selveLin.eFaturaService.gidenBelgeleriListelePortalData[] gonderilenFaturalar = null;
@@ -115,7 +115,7 @@ namespace selveLin.Classes
                         // Only sender labels that are registered for this company, active, and of
                         // document type 1 and label type 2 are loaded. Invoices sent from any
                         // other label are skipped when new rows are created below.
-                        regitserredLabelList = entities.eF_Firma_Etiketleri.Where(x => x.Belge_Tipi_Id == (int)BelgeTipleri.Fatura && x.Durum_Kodu == (int)DurumKodu.Aktif && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Etiket_Tipi == (int)EtiketTipleri.GbEtiket && gonderenEtikets.Contains(x.Etiket)).ToList();
+                        kayitliGonderenEtiketler = entities.eF_Firma_Etiketleri.Where(x => x.Belge_Tipi_Id == (int)BelgeTipleri.Fatura && x.Durum_Kodu == (int)DurumKodu.Aktif && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Etiket_Tipi == (int)EtiketTipleri.GbEtiket && gonderenEtikets.Contains(x.Etiket)).ToList();
                         ettnNumaralari = gonderilenFaturalar.Select(x => x.ettn).ToList();
                         if (lblBilgilendirme != null && ettnNumaralari.Count > 0) lblBilgilendirme.Text = ettnNumaralari.Count + " adet giden faturanın alım işlemine başlandı";
                         if (ettnNumaralari != null && ettnNumaralari.Count > 0)
@@ -165,7 +165,7 @@ namespace selveLin.Classes
                                 // If an ETTN appears twice after the merge, its row is queued
                                 // twice here. The duplicate check runs only against the database,
                                 // not against rows already added in this loop.
-                                var etiket = regitserredLabelList.FirstOrDefault(x => x.Etiket == gonderilen.gonderenEtiket);
+                                var etiket = kayitliGonderenEtiketler.FirstOrDefault(x => x.Etiket == gonderilen.gonderenEtiket);
                                 if (etiket != null && etiket.eF_Firmalar != null)
                                 {
                                     DateTime simdi = DateTime.Now;
