@@ -25,9 +25,9 @@ namespace selveLin.Classes
                 ProgressBar pgsBilgilendirme = null;
                 List<string> UUIDList = null;
                 List<eF_Firma_Etiketleri> etiketList = null;
-                eFaturaService.serviceReturnType[] denemesonuc = null;
+                eFaturaService.serviceReturnType[] listelemeSonucu = null;
                 List<string> alanEtikets = null;
-                eFaturaService.belgev2[] gelenler1 = null;
+                eFaturaService.belgev2[] gelenBelgeler = null;
                 eFaturaService.gelenBelgeParametreleri wsParametre = null;
                 List<string> yeniFaturaUUIDList = new List<string>();
                 List<string> yaniti_yazilacakOlanFaturalar = new List<string>();
@@ -101,34 +101,34 @@ namespace selveLin.Classes
                         wsParametre.sonAlinanBelgeSiraNumarasi = fatura == null ? "" : fatura.Entegrator_Belge_Sira_Numarasi.ToString();
                     }
 
-                    denemesonuc = cs.gelenBelgeleriListeleExt(wsParametre);
+                    listelemeSonucu = cs.gelenBelgeleriListeleExt(wsParametre);
                     // The listing returns base-typed results; each one is cast to belgev2, and a
                     // result of another type throws.
-                    gelenler1 = new eFaturaService.belgev2[denemesonuc.Length];
-                    for (int i = 0; i < denemesonuc.Length; i++)
+                    gelenBelgeler = new eFaturaService.belgev2[listelemeSonucu.Length];
+                    for (int i = 0; i < listelemeSonucu.Length; i++)
                     {
-                        gelenler1[i] = (eFaturaService.belgev2)denemesonuc[i];
+                        gelenBelgeler[i] = (eFaturaService.belgev2)listelemeSonucu[i];
                     }
                     // Only labels that appear in this batch are loaded, limited to active invoice
                     // receiving labels of the current company.
-                    alanEtikets = gelenler1.Select(x => x.alanEtiket).Distinct().ToList();
+                    alanEtikets = gelenBelgeler.Select(x => x.alanEtiket).Distinct().ToList();
                     etiketList = _db.eF_Firma_Etiketleri.Where(x => x.Belge_Tipi_Id == (int)BelgeTipleri.Fatura && x.Durum_Kodu == (int)DurumKodu.Aktif && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Etiket_Tipi == (int)EtiketTipleri.PkEtiket && alanEtikets.Contains(x.Etiket)).ToList();
-                    UUIDList = gelenler1.Select(x => x.ettn).ToList();
+                    UUIDList = gelenBelgeler.Select(x => x.ettn).ToList();
                     if (lblBilgilendirme != null && UUIDList.Count > 0)
                         lblBilgilendirme.Text = UUIDList.Count + " adet gelen faturanın alım işlemine başlandı";
                     if (UUIDList != null && UUIDList.Count > 0)
                     {
                         foreach (var ettnNumarasi in UUIDList)
                         {
-                            eF_Gelen_Faturalar fr = _db.eF_Gelen_Faturalar.Where(x => x.Ettn_Numarasi == ettnNumarasi).FirstOrDefault();
-                            if (fr != null)
+                            eF_Gelen_Faturalar kayitliFatura = _db.eF_Gelen_Faturalar.Where(x => x.Ettn_Numarasi == ettnNumarasi).FirstOrDefault();
+                            if (kayitliFatura != null)
                             {
                                 #region Entegere_Belge_Sira_Numarasi Guncellenmesi
                                 // A row that already exists only gets its sequence number
                                 // refreshed, so the next run resumes after it. Its ETTN is still
                                 // collected so it is marked as received below.
-                                fr.Entegrator_Belge_Sira_Numarasi =
-                                Convert.ToInt64(gelenler1.Where(x => x.ettn == ettnNumarasi).FirstOrDefault().belgeSiraNo);
+                                kayitliFatura.Entegrator_Belge_Sira_Numarasi =
+                                Convert.ToInt64(gelenBelgeler.Where(x => x.ettn == ettnNumarasi).FirstOrDefault().belgeSiraNo);
                                 yaniti_yazilacakOlanFaturalar.Add(ettnNumarasi);
                                 #endregion
                             }
@@ -161,7 +161,7 @@ namespace selveLin.Classes
                             // An invoice is created only when its receiving label matches an
                             // active company label loaded above; otherwise it is skipped and gets
                             // no row.
-                            var etiket = etiketList.FirstOrDefault(x => x.Etiket == gelenler1.Where(t => t.ettn == ettnNumarasi).FirstOrDefault().alanEtiket);
+                            var etiket = etiketList.FirstOrDefault(x => x.Etiket == gelenBelgeler.Where(t => t.ettn == ettnNumarasi).FirstOrDefault().alanEtiket);
                             if (etiket != null && etiket.eF_Firmalar != null)
                             {
                                 // Fatura_Tarihi starts as the current time and the amount as zero;
@@ -176,7 +176,7 @@ namespace selveLin.Classes
                                     Gonderilme_Durum_Kodu = 1,
                                     Eklenme_Tarihi = DateTime.Now,
                                     Ettn_Numarasi = ettnNumarasi,
-                                    Entegrator_Belge_Sira_Numarasi = Convert.ToInt64(gelenler1.Where(x => x.ettn == ettnNumarasi).FirstOrDefault().belgeSiraNo),
+                                    Entegrator_Belge_Sira_Numarasi = Convert.ToInt64(gelenBelgeler.Where(x => x.ettn == ettnNumarasi).FirstOrDefault().belgeSiraNo),
                                     Fatura_Tarihi = DateTime.Now,
                                     Odenecek_Tutar = 0,
                                     Ortam_Tipi = (int)Ayarlar.OrtamTipi,
@@ -228,11 +228,11 @@ namespace selveLin.Classes
                         // The list is fetched again with the same ETTN filter, because the
                         // download stage needs the sender and receiver labels of these exact
                         // invoices, which the first listing may not contain.
-                        denemesonuc = cs.gelenBelgeleriListeleExt(wsParametre);
-                        gelenler1 = new eFaturaService.belgev2[denemesonuc.Length];
-                        for (int i = 0; i < denemesonuc.Length; i++)
+                        listelemeSonucu = cs.gelenBelgeleriListeleExt(wsParametre);
+                        gelenBelgeler = new eFaturaService.belgev2[listelemeSonucu.Length];
+                        for (int i = 0; i < listelemeSonucu.Length; i++)
                         {
-                            gelenler1[i] = (eFaturaService.belgev2)denemesonuc[i];
+                            gelenBelgeler[i] = (eFaturaService.belgev2)listelemeSonucu[i];
                         }
                         #endregion
                         if (pgsBilgilendirme != null)
@@ -281,7 +281,7 @@ namespace selveLin.Classes
                                 Invoice inv = XmliModeleDonustur.FaturayaDonustur(doc);
                                 if (inv != null)
                                 {
-                                    var gonderen = gelenler1.FirstOrDefault(x => x.ettn == gelenFatura.Ettn_Numarasi);
+                                    var gonderen = gelenBelgeler.FirstOrDefault(x => x.ettn == gelenFatura.Ettn_Numarasi);
                                     // The sender is resolved from the sender label and the
                                     // supplier party in the XML and linked to the company's
                                     // customer records.
@@ -377,10 +377,10 @@ namespace selveLin.Classes
                                     if (dosya != null)
                                         _db.Entry(dosya).State = System.Data.Entity.EntityState.Detached;
                                     _db.Entry(gelenFatura).State = System.Data.Entity.EntityState.Detached;
-                                    var _db1 = new Entities(Ayarlar.EntityConnectionString("", false));
-                                    var faturaListesideevs = _db1.eF_Gelen_Faturalar.FirstOrDefault(x => x.Id == gelenFatura.Id);
-                                    faturaListesideevs.Faturayi_Kaydetme_Deneme_Sayisi = (faturaListesideevs.Faturayi_Kaydetme_Deneme_Sayisi ?? 0) + 1;
-                                    _db1.SaveChanges();
+                                    var yeniDb = new Entities(Ayarlar.EntityConnectionString("", false));
+                                    var kayit = yeniDb.eF_Gelen_Faturalar.FirstOrDefault(x => x.Id == gelenFatura.Id);
+                                    kayit.Faturayi_Kaydetme_Deneme_Sayisi = (kayit.Faturayi_Kaydetme_Deneme_Sayisi ?? 0) + 1;
+                                    yeniDb.SaveChanges();
                                 }
                                 catch (Exception exb)
                                 {
@@ -459,17 +459,17 @@ namespace selveLin.Classes
                             try
                             {
                                 #region Faturanın zarf durumunu sorgula
-                                var denemesonuc1 = cs.faturaTarihcesiSorgula(item.Ettn_Numarasi, "GELEN", item.eF_Firmalar.Vkn_Tckn);
-                                eFaturaService.faturaTarihcesiData[] gelenler12 = new eFaturaService.faturaTarihcesiData[denemesonuc1.Length];
-                                for (int i = 0; i < denemesonuc1.Length; i++)
+                                var tarihceSonucu = cs.faturaTarihcesiSorgula(item.Ettn_Numarasi, "GELEN", item.eF_Firmalar.Vkn_Tckn);
+                                eFaturaService.faturaTarihcesiData[] tarihce = new eFaturaService.faturaTarihcesiData[tarihceSonucu.Length];
+                                for (int i = 0; i < tarihceSonucu.Length; i++)
                                 {
-                                    gelenler12[i] = (eFaturaService.faturaTarihcesiData)denemesonuc1[i];
+                                    tarihce[i] = (eFaturaService.faturaTarihcesiData)tarihceSonucu[i];
                                 }
-                                if (gelenler12 != null)
+                                if (tarihce != null)
                                 {
                                     // History action 100 gives the envelope ETTN and time; it is
                                     // written only once, while the envelope number is still empty.
-                                    var detail = gelenler12.FirstOrDefault(x => x.islem == 100);
+                                    var detail = tarihce.FirstOrDefault(x => x.islem == 100);
                                     if (detail != null && string.IsNullOrEmpty(item.Zarf_Numarasi))
                                     {
                                         item.Zarf_Numarasi = detail.zarfEttn;
@@ -478,7 +478,7 @@ namespace selveLin.Classes
                                         // is skipped for this run.
                                         item.Zarf_Eklenme_Tarihi = DateTime.ParseExact(detail.islemZamani, "yyyyMMddHHmmssfff", System.Globalization.CultureInfo.InvariantCulture);
                                     }
-                                    detail = gelenler12.FirstOrDefault(x => x.islem == 300);
+                                    detail = tarihce.FirstOrDefault(x => x.islem == 300);
                                     if (detail != null)
                                     {
                                         // The first four characters of the result text are stored
@@ -488,7 +488,7 @@ namespace selveLin.Classes
                                         item.Zarf_Gib_Sonuc_Aciklamasi = detail.islemSonucu;
 
                                     }
-                                    detail = gelenler12.FirstOrDefault(x => x.islem == 1900);
+                                    detail = tarihce.FirstOrDefault(x => x.islem == 1900);
                                     if (detail != null)
                                     {
                                         item.Cevap_Zarf_Numarasi = detail.bagliKayitId;
@@ -502,14 +502,14 @@ namespace selveLin.Classes
                                 {
                                     // The response document may not exist yet, so a failed lookup
                                     // is ignored and the answer status below is still read.
-                                    var dsonuc = cs.gidenBelgeDurumSorgulaYerelBelgeNo(item.eF_Firmalar.Vkn_Tckn, item.Cevap_Ettn_Numarasi);
-                                    if (dsonuc.gonderimCevabiKodu > 0)
+                                    var yanitBelgesiDurumu = cs.gidenBelgeDurumSorgulaYerelBelgeNo(item.eF_Firmalar.Vkn_Tckn, item.Cevap_Ettn_Numarasi);
+                                    if (yanitBelgesiDurumu.gonderimCevabiKodu > 0)
                                     {
-                                        yanitDetayi = dsonuc.gonderimCevabiDetayi;
+                                        yanitDetayi = yanitBelgesiDurumu.gonderimCevabiDetayi;
                                     }
                                     else
                                     {
-                                        yanitDetayi = dsonuc.aciklama;
+                                        yanitDetayi = yanitBelgesiDurumu.aciklama;
                                         // A response with no send result code is given status code
                                         // 32.
                                         item.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
@@ -519,48 +519,48 @@ namespace selveLin.Classes
                                 {
 
                                 }
-                                var gonderilen = cs.gelenBelgeDurumSorgula(item.eF_Firmalar.Vkn_Tckn, item.Ettn_Numarasi, "FATURA");
+                                var gelenBelgeDurumu = cs.gelenBelgeDurumSorgula(item.eF_Firmalar.Vkn_Tckn, item.Ettn_Numarasi, "FATURA");
                                 // Reply status 2 is stored as answer code 2 and status 1 as answer
                                 // code 4; any other reply status leaves the answer unchanged.
-                                if (gonderilen.yanitDurumu == (int)GelenFaturaYanitDurumu.Kabul || gonderilen.yanitDurumu == (int)GelenFaturaYanitDurumu.Red)
+                                if (gelenBelgeDurumu.yanitDurumu == (int)GelenFaturaYanitDurumu.Kabul || gelenBelgeDurumu.yanitDurumu == (int)GelenFaturaYanitDurumu.Red)
                                 {
-                                    if (gonderilen.yanitDurumu == (int)GelenFaturaYanitDurumu.Kabul)
+                                    if (gelenBelgeDurumu.yanitDurumu == (int)GelenFaturaYanitDurumu.Kabul)
                                     {
                                         item.Cevap_Kodu = (int)CevapTipleri.Kabul;
                                     }
-                                    else if (gonderilen.yanitDurumu == (int)GelenFaturaYanitDurumu.Red)
+                                    else if (gelenBelgeDurumu.yanitDurumu == (int)GelenFaturaYanitDurumu.Red)
                                     {
                                         item.Cevap_Kodu = (int)CevapTipleri.Red;
                                     }
-                                    if (!string.IsNullOrEmpty(gonderilen.yanitDetayi))
+                                    if (!string.IsNullOrEmpty(gelenBelgeDurumu.yanitDetayi))
                                     {
-                                        item.Cevap_Notu = gonderilen.yanitDetayi;
+                                        item.Cevap_Notu = gelenBelgeDurumu.yanitDetayi;
                                     }
                                     else
                                     {
-                                        if (gonderilen.yanitDurumu == (int)GelenFaturaYanitDurumu.Kabul)
+                                        if (gelenBelgeDurumu.yanitDurumu == (int)GelenFaturaYanitDurumu.Kabul)
                                         {
                                             item.Cevap_Notu = "Kabul Edildi";
                                         }
-                                        else if (gonderilen.yanitDurumu == (int)GelenFaturaYanitDurumu.Red)
+                                        else if (gelenBelgeDurumu.yanitDurumu == (int)GelenFaturaYanitDurumu.Red)
                                         {
                                             item.Cevap_Notu = "Red Edildi";
                                         }
                                     }
                                 }
-                                if (gonderilen.yanitGonderimCevabiKodu > 0)
+                                if (gelenBelgeDurumu.yanitGonderimCevabiKodu > 0)
                                 {
-                                    item.Cevap_Zarf_Gib_Sonuc_Kodu = gonderilen.yanitGonderimCevabiKodu.ToString();
-                                    yanitDetayi = gonderilen.yanitGonderimCevabiDetayi;
+                                    item.Cevap_Zarf_Gib_Sonuc_Kodu = gelenBelgeDurumu.yanitGonderimCevabiKodu.ToString();
+                                    yanitDetayi = gelenBelgeDurumu.yanitGonderimCevabiDetayi;
 
                                     // Sending state 4 with code 1200 or 1300 sets status 64; state
                                     // 3 with a code between 1101 and 1199, or 1215 or 1230, sets
                                     // status 32; other combinations keep the current status.
-                                    if (gonderilen.yanitGonderimDurumu == (int)GidenBelgeGonderimDurumu.AliciSistemYanitiGeldi && (gonderilen.yanitGonderimCevabiKodu == 1200 || gonderilen.yanitGonderimCevabiKodu == 1300))
+                                    if (gelenBelgeDurumu.yanitGonderimDurumu == (int)GidenBelgeGonderimDurumu.AliciSistemYanitiGeldi && (gelenBelgeDurumu.yanitGonderimCevabiKodu == 1200 || gelenBelgeDurumu.yanitGonderimCevabiKodu == 1300))
                                     {
                                         item.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.Gonderildi;
                                     }
-                                    else if (gonderilen.yanitGonderimDurumu == (int)GidenBelgeGonderimDurumu.GibSistemYanitiGeldi && ((gonderilen.yanitGonderimCevabiKodu > 1100 && gonderilen.yanitGonderimCevabiKodu < 1200) || gonderilen.yanitGonderimCevabiKodu == 1215 || gonderilen.yanitGonderimCevabiKodu == 1230))
+                                    else if (gelenBelgeDurumu.yanitGonderimDurumu == (int)GidenBelgeGonderimDurumu.GibSistemYanitiGeldi && ((gelenBelgeDurumu.yanitGonderimCevabiKodu > 1100 && gelenBelgeDurumu.yanitGonderimCevabiKodu < 1200) || gelenBelgeDurumu.yanitGonderimCevabiKodu == 1215 || gelenBelgeDurumu.yanitGonderimCevabiKodu == 1230))
                                     {
                                         item.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                                     }
