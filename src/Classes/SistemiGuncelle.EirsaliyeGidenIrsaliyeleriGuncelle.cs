@@ -199,40 +199,40 @@ namespace selveLin.Classes
                                 if (_eFirmaEtiketi != null && _eFirmaEtiketi.eF_Firmalar != null)
                                 {
                                     DateTime _dateTimeNow = DateTime.Now;
-                                    selveLin.Tools.eF_Gonderilen_Irsaliyeler _euGonderilenIrsaliye = new selveLin.Tools.eF_Gonderilen_Irsaliyeler();
-                                    _euGonderilenIrsaliye.Firma_Id = _eFirmaEtiketi.eF_Firmalar.Id;
-                                    _euGonderilenIrsaliye.Durum_Kodu = 1; // 1 : Portala gönderilmiş      2 : Portala gönderilmemiş
-                                    _euGonderilenIrsaliye.Cevap_Kodu = 1; // 1 :Cevap beklenen  2 : Kabul edilmiş    3 : Red edilmiş      4 : Kabul veya red edilmeyecek  5 : Kısmen kabul edilmiş 
-                                    _euGonderilenIrsaliye.Gonderilme_Sayisi = 0;
-                                    _euGonderilenIrsaliye.Gonderilme_Durum_Kodu = 1;
-                                    _euGonderilenIrsaliye.Eklenme_Tarihi = _dateTimeNow;
+                                    selveLin.Tools.eF_Gonderilen_Irsaliyeler _yeniGonderilenIrsaliye = new selveLin.Tools.eF_Gonderilen_Irsaliyeler();
+                                    _yeniGonderilenIrsaliye.Firma_Id = _eFirmaEtiketi.eF_Firmalar.Id;
+                                    _yeniGonderilenIrsaliye.Durum_Kodu = 1; // 1 : Portala gönderilmiş      2 : Portala gönderilmemiş
+                                    _yeniGonderilenIrsaliye.Cevap_Kodu = 1; // 1 :Cevap beklenen  2 : Kabul edilmiş    3 : Red edilmiş      4 : Kabul veya red edilmeyecek  5 : Kısmen kabul edilmiş 
+                                    _yeniGonderilenIrsaliye.Gonderilme_Sayisi = 0;
+                                    _yeniGonderilenIrsaliye.Gonderilme_Durum_Kodu = 1;
+                                    _yeniGonderilenIrsaliye.Eklenme_Tarihi = _dateTimeNow;
                                     // gonderimKanali is matched against the enum values. When
                                     // nothing matches, FirstOrDefault gives the enum default,
                                     // which is stored as 0, and Kaynak 0 records are never marked
                                     // as received or status-queried.
-                                    _euGonderilenIrsaliye.Kaynak = (int)Enum.GetValues(typeof(eIrsaliyeBelgeKaynaklari)).Cast<eIrsaliyeBelgeKaynaklari>().Where(x => (int)x == _gonderilen.gonderimKanali).FirstOrDefault();
+                                    _yeniGonderilenIrsaliye.Kaynak = (int)Enum.GetValues(typeof(eIrsaliyeBelgeKaynaklari)).Cast<eIrsaliyeBelgeKaynaklari>().Where(x => (int)x == _gonderilen.gonderimKanali).FirstOrDefault();
                                     // The date, year, month and amount set here are placeholders
                                     // that are overwritten from the UBL file at the next stage.
-                                    _euGonderilenIrsaliye.Irsaliye_Tarihi = _dateTimeNow;
-                                    _euGonderilenIrsaliye.Irsaliye_Yili = _euGonderilenIrsaliye.Irsaliye_Tarihi.Year;
-                                    _euGonderilenIrsaliye.Irsaliye_Ayi = _euGonderilenIrsaliye.Irsaliye_Tarihi.Month;
-                                    _euGonderilenIrsaliye.Onaylanma_Tarihi = _dateTimeNow;
-                                    _euGonderilenIrsaliye.Mal_Hizmet_Toplam_Tutari = 0;
-                                    _euGonderilenIrsaliye.Ortam_Tipi = (int)Ayarlar.OrtamTipi;
-                                    _euGonderilenIrsaliye.Erpye_Aktarildi_Mi = false;
-                                    _euGonderilenIrsaliye.Irsaliye_Numarasi = _gonderilen.belgeNo;
-                                    _euGonderilenIrsaliye.Gonderen_Etiket = _gonderilen.gonderenEtiket;
-                                    _euGonderilenIrsaliye.Alan_Etiket = _gonderilen.alanEtiket;
+                                    _yeniGonderilenIrsaliye.Irsaliye_Tarihi = _dateTimeNow;
+                                    _yeniGonderilenIrsaliye.Irsaliye_Yili = _yeniGonderilenIrsaliye.Irsaliye_Tarihi.Year;
+                                    _yeniGonderilenIrsaliye.Irsaliye_Ayi = _yeniGonderilenIrsaliye.Irsaliye_Tarihi.Month;
+                                    _yeniGonderilenIrsaliye.Onaylanma_Tarihi = _dateTimeNow;
+                                    _yeniGonderilenIrsaliye.Mal_Hizmet_Toplam_Tutari = 0;
+                                    _yeniGonderilenIrsaliye.Ortam_Tipi = (int)Ayarlar.OrtamTipi;
+                                    _yeniGonderilenIrsaliye.Erpye_Aktarildi_Mi = false;
+                                    _yeniGonderilenIrsaliye.Irsaliye_Numarasi = _gonderilen.belgeNo;
+                                    _yeniGonderilenIrsaliye.Gonderen_Etiket = _gonderilen.gonderenEtiket;
+                                    _yeniGonderilenIrsaliye.Alan_Etiket = _gonderilen.alanEtiket;
                                     if (!string.IsNullOrEmpty(_gonderilen.gonderimZamani))
                                     {
-                                        _euGonderilenIrsaliye.Gonderilme_Tarihi = DateTime.ParseExact(_gonderilen.gonderimZamani, "yyyyMMddHHmmssfff", CultureInfo.InvariantCulture);
+                                        _yeniGonderilenIrsaliye.Gonderilme_Tarihi = DateTime.ParseExact(_gonderilen.gonderimZamani, "yyyyMMddHHmmssfff", CultureInfo.InvariantCulture);
                                     }
-                                    _euGonderilenIrsaliye.Ettn_Numarasi = ettnNumarasi;
-                                    _euGonderilenIrsaliye.Erp_Irsaliye_Numarasi = _euGonderilenIrsaliye.Irsaliye_Numarasi;
+                                    _yeniGonderilenIrsaliye.Ettn_Numarasi = ettnNumarasi;
+                                    _yeniGonderilenIrsaliye.Erp_Irsaliye_Numarasi = _yeniGonderilenIrsaliye.Irsaliye_Numarasi;
                                     // The ERP number and its index both start as the portal
                                     // document number.
-                                    _euGonderilenIrsaliye.Erp_Irsaliye_Numarasi_Index = _euGonderilenIrsaliye.Irsaliye_Numarasi;
-                                    _dbMaster.eF_Gonderilen_Irsaliyeler.Add(_euGonderilenIrsaliye);
+                                    _yeniGonderilenIrsaliye.Erp_Irsaliye_Numarasi_Index = _yeniGonderilenIrsaliye.Irsaliye_Numarasi;
+                                    _dbMaster.eF_Gonderilen_Irsaliyeler.Add(_yeniGonderilenIrsaliye);
                                 }
                             }
                             // All new records are saved in one call, so a single failing row makes
@@ -258,8 +258,8 @@ namespace selveLin.Classes
                         // At most 100 records are handled per run. A record is picked only while
                         // it has fewer than 5 attempts and no stored XML, neither as a path nor as
                         // a file id.
-                        List<selveLin.Tools.eF_Gonderilen_Irsaliyeler> _gonderilenFaturalar = _dbMaster.eF_Gonderilen_Irsaliyeler.Where(c => c.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && c.Durum_Kodu == (int)DurumKodu.Aktif && (c.Irsaliyeyi_Kaydetme_Deneme_Sayisi == null || c.Irsaliyeyi_Kaydetme_Deneme_Sayisi < 5) && string.IsNullOrEmpty(c.Xml_Dosya_Yolu) && c.Xml_Dosya_Id == null).Take(100).ToList();
-                        if (_gonderilenFaturalar != null && _gonderilenFaturalar.Count > 0)
+                        List<selveLin.Tools.eF_Gonderilen_Irsaliyeler> _xmliOlmayanIrsaliyeler = _dbMaster.eF_Gonderilen_Irsaliyeler.Where(c => c.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && c.Durum_Kodu == (int)DurumKodu.Aktif && (c.Irsaliyeyi_Kaydetme_Deneme_Sayisi == null || c.Irsaliyeyi_Kaydetme_Deneme_Sayisi < 5) && string.IsNullOrEmpty(c.Xml_Dosya_Yolu) && c.Xml_Dosya_Id == null).Take(100).ToList();
+                        if (_xmliOlmayanIrsaliyeler != null && _xmliOlmayanIrsaliyeler.Count > 0)
                         {
                             if (_lblBilgilendirme != null)
                                 _lblBilgilendirme.Text = "Gönderilen irsaliyeler zip dosyası olarak indiriliyor";
@@ -268,10 +268,10 @@ namespace selveLin.Classes
                             _gidenBelgeleriIndirPortalParametreleri.vergiTcKimlikNo = Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn;
                             _gidenBelgeleriIndirPortalParametreleri.belgeTuru = "IRSALIYE";
                             _gidenBelgeleriIndirPortalParametreleri.belgeFormati = "UBL";
-                            _gidenBelgeleriIndirPortalParametreleri.belgeEttnListesi = _gonderilenFaturalar.Select(x => x.Ettn_Numarasi).ToArray();
+                            _gidenBelgeleriIndirPortalParametreleri.belgeEttnListesi = _xmliOlmayanIrsaliyeler.Select(x => x.Ettn_Numarasi).ToArray();
 
                             // One call returns a single zip for all requested ETTNs.
-                            byte[] _byteXbrlKeyzipInfo = cs.gidenBelgeleriIndirPortal(_gidenBelgeleriIndirPortalParametreleri);
+                            byte[] _zipIcerik = cs.gidenBelgeleriIndirPortal(_gidenBelgeleriIndirPortalParametreleri);
 
 
                             #region Bilgilendirme
@@ -287,7 +287,7 @@ namespace selveLin.Classes
                             string _zipDosyaYolu = Ayarlar.efeSistemKlasorYolu + "\\Tmp\\" + Guid.NewGuid().ToString() + ".zip";
                             using (FileStream fs = new FileStream(_zipDosyaYolu, FileMode.Create))
                             {
-                                fs.Write(_byteXbrlKeyzipInfo, 0, _byteXbrlKeyzipInfo.Length);
+                                fs.Write(_zipIcerik, 0, _zipIcerik.Length);
                             }
                             #region Bilgilendirme
                             if (_pbBilgilendirme != null) _lblBilgilendirme.Text = "Zip dosyasının içinden irsaliyeler çıkarılıyor";
@@ -309,7 +309,7 @@ namespace selveLin.Classes
                             #region Bilgilendirme
                             if (_pbBilgilendirme != null) _pbBilgilendirme.Value = 0;
                             #endregion
-                            foreach (selveLin.Tools.eF_Gonderilen_Irsaliyeler _gonderilenIrsaliye in _gonderilenFaturalar)
+                            foreach (selveLin.Tools.eF_Gonderilen_Irsaliyeler _gonderilenIrsaliye in _xmliOlmayanIrsaliyeler)
                             {
                                 _sayac++;
                                 try
@@ -327,11 +327,11 @@ namespace selveLin.Classes
 
                                         // The customer is resolved from the delivery party, while
                                         // the buyer fields below come from BuyerCustomerParty.
-                                        eF_Firma_Musterileri _gonderilenFaturaninMusterisi = CustomerPartyMusteriGetir(_irsaliyeModel.ProfileID, _aliciEtiket, _irsaliyeModel.DeliveryCustomerParty, _gonderilenIrsaliye.Firma_Id, _dbMaster, (int)BelgeTipleri.Irsaliye);
+                                        eF_Firma_Musterileri _irsaliyeninMusterisi = CustomerPartyMusteriGetir(_irsaliyeModel.ProfileID, _aliciEtiket, _irsaliyeModel.DeliveryCustomerParty, _gonderilenIrsaliye.Firma_Id, _dbMaster, (int)BelgeTipleri.Irsaliye);
 
                                         DateTime _belgeTarihi = Convert.ToDateTime(_irsaliyeModel.IssueDate);
 
-                                        _gonderilenIrsaliye.eF_Firma_Musterileri = _gonderilenFaturaninMusterisi;
+                                        _gonderilenIrsaliye.eF_Firma_Musterileri = _irsaliyeninMusterisi;
                                         _gonderilenIrsaliye.Irsaliye_Numarasi = _irsaliyeModel.ID;
                                         _gonderilenIrsaliye.Irsaliye_Kalem_Sayisi = _irsaliyeModel.DespatchLines != null ? _irsaliyeModel.DespatchLines.Count : 0;
                                         _gonderilenIrsaliye.Irsaliye_Tarihi = _belgeTarihi;
@@ -481,8 +481,8 @@ namespace selveLin.Classes
                                         {
                                             // Integer division, so for example the first of 3
                                             // records shows 33.
-                                            _lblBilgilendirme.Text = "%" + (_sayac * 100 / _gonderilenFaturalar.Count).ToString();
-                                            _pbBilgilendirme.Value = (_sayac * 100 / _gonderilenFaturalar.Count);
+                                            _lblBilgilendirme.Text = "%" + (_sayac * 100 / _xmliOlmayanIrsaliyeler.Count).ToString();
+                                            _pbBilgilendirme.Value = (_sayac * 100 / _xmliOlmayanIrsaliyeler.Count);
                                         }
                                         #endregion
                                     }
@@ -578,7 +578,7 @@ namespace selveLin.Classes
                             _sayac++;
                             try
                             {
-                                gidenBelgeDurumv5 evetInfo = null;
+                                gidenBelgeDurumv5 _belgeDurumu = null;
                                 _parametreler.belgeNo = _gonderilen.Ettn_Numarasi;
                                 try
                                 {
@@ -586,14 +586,14 @@ namespace selveLin.Classes
                                     // number. If both fail, the first exception's message is
                                     // stored with status 32.
                                     _parametreler.belgeNoTipi = BelgeNoTipleri.ETTN.ToString();
-                                    evetInfo = (gidenBelgeDurumv5)cs.gidenBelgeDurumSorgulaExt(_gonderilen.eF_Firmalar.Vkn_Tckn, _parametreler);
+                                    _belgeDurumu = (gidenBelgeDurumv5)cs.gidenBelgeDurumSorgulaExt(_gonderilen.eF_Firmalar.Vkn_Tckn, _parametreler);
                                 }
                                 catch (Exception ex)
                                 {
                                     try
                                     {
                                         _parametreler.belgeNoTipi = BelgeNoTipleri.YEREL.ToString();
-                                        evetInfo = (gidenBelgeDurumv5)cs.gidenBelgeDurumSorgulaExt(_gonderilen.eF_Firmalar.Vkn_Tckn, _parametreler);
+                                        _belgeDurumu = (gidenBelgeDurumv5)cs.gidenBelgeDurumSorgulaExt(_gonderilen.eF_Firmalar.Vkn_Tckn, _parametreler);
                                     }
                                     catch
                                     {
@@ -601,53 +601,53 @@ namespace selveLin.Classes
                                         _gonderilen.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi; // BEKLENMEYEN HATA DURUM DÖNÜŞÜ
                                     }
                                 }
-                                if (evetInfo != null)
+                                if (_belgeDurumu != null)
                                 {
                                     // Durum 1 leaves the record unchanged, and so do the later
                                     // envelope and response steps.
-                                    if (evetInfo.durum == 1)
+                                    if (_belgeDurumu.durum == 1)
                                     {
 
                                     }
-                                    else if (evetInfo.durum == 2)
+                                    else if (_belgeDurumu.durum == 2)
                                     {
-                                        _gonderilen.Irsaliye_Durum_Aciklamasi = evetInfo.aciklama;
+                                        _gonderilen.Irsaliye_Durum_Aciklamasi = _belgeDurumu.aciklama;
                                         _gonderilen.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi; // BEKLENMEYEN HATA DURUM DÖNÜŞÜ
                                     }
-                                    else if (evetInfo.durum == 3)
+                                    else if (_belgeDurumu.durum == 3)
                                     {
                                         // Within durum 3, any combination not matched below keeps
                                         // the current status and description.
-                                        if (evetInfo.gonderimDurumu == (int)GidenBelgeGonderimDurumu.Taslakta)
+                                        if (_belgeDurumu.gonderimDurumu == (int)GidenBelgeGonderimDurumu.Taslakta)
                                         {
                                             _gonderilen.Irsaliye_Durum_Aciklamasi = "DİKKAT! PORTALDA TASLAKLAR EKRANINDAN GÖNDERİLMEYİ BEKLİYOR!";
                                             _gonderilen.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili; // GIB'E GÖNDERILMİŞ DURUM DÖNÜŞÜ
                                         }
-                                        else if (evetInfo.gonderimDurumu == (int)GidenBelgeGonderimDurumu.GibeGonderildi)
+                                        else if (_belgeDurumu.gonderimDurumu == (int)GidenBelgeGonderimDurumu.GibeGonderildi)
                                         {
                                             _gonderilen.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili; // GIB'E GÖNDERILMİŞ DURUM DÖNÜŞÜ
                                         }
-                                        else if (evetInfo.gonderimDurumu == (int)GidenBelgeGonderimDurumu.AliciSistemYanitiGeldi && (evetInfo.gonderimCevabiKodu == 1200 || evetInfo.gonderimCevabiKodu == 1300))
+                                        else if (_belgeDurumu.gonderimDurumu == (int)GidenBelgeGonderimDurumu.AliciSistemYanitiGeldi && (_belgeDurumu.gonderimCevabiKodu == 1200 || _belgeDurumu.gonderimCevabiKodu == 1300))
                                         {
 
                                             _gonderilen.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili; // GIB'E GÖNDERILMİŞ DURUM DÖNÜŞÜ
                                         }
-                                        else if (evetInfo.gonderimDurumu == (int)GidenBelgeGonderimDurumu.GibSistemYanitiGeldi && (evetInfo.gonderimCevabiKodu > 1100 && evetInfo.gonderimCevabiKodu < 1200 || evetInfo.gonderimCevabiKodu == 1215 || evetInfo.gonderimCevabiKodu == 1230))
+                                        else if (_belgeDurumu.gonderimDurumu == (int)GidenBelgeGonderimDurumu.GibSistemYanitiGeldi && (_belgeDurumu.gonderimCevabiKodu > 1100 && _belgeDurumu.gonderimCevabiKodu < 1200 || _belgeDurumu.gonderimCevabiKodu == 1215 || _belgeDurumu.gonderimCevabiKodu == 1230))
                                         {
-                                            _gonderilen.Irsaliye_Durum_Aciklamasi = evetInfo.aciklama;
+                                            _gonderilen.Irsaliye_Durum_Aciklamasi = _belgeDurumu.aciklama;
                                             _gonderilen.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi; // BEKLENMEYEN HATA DURUM DÖNÜŞÜ
                                         }
 
                                         // Durum -1 means the waybill is still a draft on the
                                         // portal, so there is no envelope or response to fetch.
-                                        if (evetInfo.gonderimDurumu != (int)GidenBelgeGonderimDurumu.Taslakta)
+                                        if (_belgeDurumu.gonderimDurumu != (int)GidenBelgeGonderimDurumu.Taslakta)
                                         {
                                             #region Zarf numarasının alınması
-                                            serviceReturnType[] _turkiyeyeGonderilmeDurumlari = cs.irsaliyeTarihcesiSorgula(_gonderilen.Ettn_Numarasi, "GIDEN", _gonderilen.eF_Firmalar.Vkn_Tckn);
-                                            irsaliyeTarihcesiData[] _eGidenTarihceListesi = new irsaliyeTarihcesiData[_turkiyeyeGonderilmeDurumlari.Length];
-                                            for (int i = 0; i < _turkiyeyeGonderilmeDurumlari.Length; i++)
+                                            serviceReturnType[] _tarihceSonucu = cs.irsaliyeTarihcesiSorgula(_gonderilen.Ettn_Numarasi, "GIDEN", _gonderilen.eF_Firmalar.Vkn_Tckn);
+                                            irsaliyeTarihcesiData[] _eGidenTarihceListesi = new irsaliyeTarihcesiData[_tarihceSonucu.Length];
+                                            for (int i = 0; i < _tarihceSonucu.Length; i++)
                                             {
-                                                _eGidenTarihceListesi[i] = (irsaliyeTarihcesiData)_turkiyeyeGonderilmeDurumlari[i];
+                                                _eGidenTarihceListesi[i] = (irsaliyeTarihcesiData)_tarihceSonucu[i];
                                             }
                                             // Only a history entry with islem 3400 that carries
                                             // both an envelope ETTN and a time is used. When none
@@ -658,15 +658,15 @@ namespace selveLin.Classes
                                             {
                                                 _gonderilen.Zarf_Numarasi = _gidenBelgeTarihcesi.zarfEttn;
                                                 _gonderilen.Zarf_Eklenme_Tarihi = DateTime.ParseExact(_gidenBelgeTarihcesi.islemZamani, "yyyyMMddHHmmssfff", CultureInfo.InvariantCulture);
-                                                _gonderilen.Zarf_Gib_Sonuc_Kodu = evetInfo.gonderimCevabiKodu.ToString();
-                                                _gonderilen.Zarf_Gib_Sonuc_Aciklamasi = evetInfo.gonderimCevabiKodu.ToString() + " " + evetInfo.gonderimCevabiDetayi;
+                                                _gonderilen.Zarf_Gib_Sonuc_Kodu = _belgeDurumu.gonderimCevabiKodu.ToString();
+                                                _gonderilen.Zarf_Gib_Sonuc_Aciklamasi = _belgeDurumu.gonderimCevabiKodu.ToString() + " " + _belgeDurumu.gonderimCevabiDetayi;
                                                 _gonderilen.Irsaliye_Durum_Aciklamasi = null;
                                             }
                                             #endregion
 
                                             #region Cevap xml dosyasının alınıp kaydedilmesi
                                             // A response is looked for only when yanitDurumu is 1.
-                                            if (evetInfo.yanitDurumu == 1)
+                                            if (_belgeDurumu.yanitDurumu == 1)
                                             {
                                                 string _responseUri = _gonderilen.Cevap_Xml_Dosya_Yolu;
                                                 // The response is downloaded only once. After it is
@@ -674,24 +674,24 @@ namespace selveLin.Classes
                                                 // record.
                                                 if ((string.IsNullOrEmpty(_responseUri) && _gonderilen.Cevap_Xml_Dosya_Id == null) == true)
                                                 {
-                                                    string _ettn = evetInfo.yanitEttn;
+                                                    string _ettn = _belgeDurumu.yanitEttn;
 
                                                     _gelenBelgeleriIndirmeParameter.ettn = new string[] { _ettn };
                                                     // The response zip is stored as received. Only its
                                                     // first entry is then unpacked and written to Tmp as
                                                     // "<response ETTN>.xml".
-                                                    byte[] _byteXbrlness = cs.gelenBelgeleriIndirExt(_gelenBelgeleriIndirmeParameter);
+                                                    byte[] _yanitZipIcerigi = cs.gelenBelgeleriIndirExt(_gelenBelgeleriIndirmeParameter);
 
-                                                    eF_Dosyalar _efatura_veritabani_dosya = new eF_Dosyalar();
-                                                    _efatura_veritabani_dosya.Dosya = _byteXbrlness;
-                                                    _efatura_veritabani_dosya.Uzanti = ".zip";
-                                                    _efatura_veritabani_dosya.Guncellenme_Tarihi = DateTime.Now;
-                                                    _dbMaster.eF_Dosyalar.Add(_efatura_veritabani_dosya);
+                                                    eF_Dosyalar _yanitDosyasi = new eF_Dosyalar();
+                                                    _yanitDosyasi.Dosya = _yanitZipIcerigi;
+                                                    _yanitDosyasi.Uzanti = ".zip";
+                                                    _yanitDosyasi.Guncellenme_Tarihi = DateTime.Now;
+                                                    _dbMaster.eF_Dosyalar.Add(_yanitDosyasi);
 
-                                                    _gonderilen.eF_Dosyalar = _efatura_veritabani_dosya;
+                                                    _gonderilen.eF_Dosyalar = _yanitDosyasi;
                                                     _gonderilen.Cevap_Ettn_Numarasi = _ettn;
 
-                                                    MemoryStream _ms = new MemoryStream(_efatura_veritabani_dosya.Dosya);
+                                                    MemoryStream _ms = new MemoryStream(_yanitDosyasi.Dosya);
                                                     ZipInputStream _zipInputStream = new ZipInputStream(_ms, true);
                                                     _zipInputStream.GetNextEntry();
                                                     MemoryStream _memoryStream = new MemoryStream();
