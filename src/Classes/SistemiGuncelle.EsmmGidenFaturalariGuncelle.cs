@@ -35,7 +35,7 @@ namespace selveLin.Classes
                 List<eF_Firmalar> firmaVknListesi = null;
                 List<string> alinanFaturalar = new List<string>();
                 List<string> syncSuccess = new List<string>();
-                selveLin.eSMMService.belgeDTO[] MyResults = null;
+                selveLin.eSMMService.belgeDTO[] makbuzlar = null;
 
 
                 #endregion
@@ -64,10 +64,10 @@ namespace selveLin.Classes
                     #region YENİ GÖNDERİLEN FATURALARIN UUID DEĞERLERİ WEBSERVİSTEN ÇEKİLİYOR
                     try
                     {
-                        var gelenFaturalar = db.eF_Gonderilen_Faturalar.Where(x => x.Gonderilme_Tarihi != null && Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn == x.eF_Firmalar.Vkn_Tckn && x.Urun_Id == ((int)EnumLer.UrunTipi.SERBEST_MESLEK_MAKBUZU)).OrderByDescending(x => x.Gonderilme_Tarihi).FirstOrDefault();
+                        var sonMakbuz = db.eF_Gonderilen_Faturalar.Where(x => x.Gonderilme_Tarihi != null && Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn == x.eF_Firmalar.Vkn_Tckn && x.Urun_Id == ((int)EnumLer.UrunTipi.SERBEST_MESLEK_MAKBUZU)).OrderByDescending(x => x.Gonderilme_Tarihi).FirstOrDefault();
                         DateTime ilkGunTarihi;
                         DateTime sonGunTarihi;
-                        if (gelenFaturalar == null)
+                        if (sonMakbuz == null)
                         {
                             DateTime vtTarihi = GenelMethodlar.VeritabaniTarihiniGetir();
                             // With no stored receipt for this taxpayer, the window starts at the
@@ -75,7 +75,7 @@ namespace selveLin.Classes
                             // machine clock.
                             ilkGunTarihi = new DateTime(vtTarihi.Year, vtTarihi.Month, 1);
                         }
-                        else ilkGunTarihi = gelenFaturalar.Gonderilme_Tarihi.Value.AddSeconds(1);
+                        else ilkGunTarihi = sonMakbuz.Gonderilme_Tarihi.Value.AddSeconds(1);
                         // Each query spans exactly one month from its start. While a month
                         // returns nothing and ends before the database time, the window moves on
                         // to the following month.
@@ -87,28 +87,28 @@ namespace selveLin.Classes
                         var sorguString = "{\"mukellefVkn\":\"" + Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"" + 100 + "\",\"creationTimeBaslangic\":\"" + ilkGunTarihi.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\",\"creationTimeBitis\":\"" + sonGunTarihi.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\"}";
 
                         #region WEBSERVICE CALL
-                        var resStatus = csEsmm.smMakbuzListeSorgula(sorguString, out MyResults);
+                        var resStatus = csEsmm.smMakbuzListeSorgula(sorguString, out makbuzlar);
                         DateTime sorguSinirTarihi = GenelMethodlar.VeritabaniTarihiniGetir();
-                        while (MyResults != null && MyResults.Length == 0 && sonGunTarihi < sorguSinirTarihi)
+                        while (makbuzlar != null && makbuzlar.Length == 0 && sonGunTarihi < sorguSinirTarihi)
                         {
                             ilkGunTarihi = sonGunTarihi;
                             sonGunTarihi = ilkGunTarihi.AddMonths(1);
                             sorguString = "{\"mukellefVkn\":\"" + Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"" + 100 + "\",\"creationTimeBaslangic\":\"" + ilkGunTarihi.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\",\"creationTimeBitis\":\"" + sonGunTarihi.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\"}";
-                            resStatus = csEsmm.smMakbuzListeSorgula(sorguString, out MyResults);
+                            resStatus = csEsmm.smMakbuzListeSorgula(sorguString, out makbuzlar);
                         }
                         #endregion
 
-                        // MyResults is dereferenced without a check, so a null result throws here
+                        // makbuzlar is dereferenced without a check, so a null result throws here
                         // and the catch below logs it. The later steps still run, with
                         // ettnNumarasiListesi left null.
-                        List<string> gonderenKasaKodlari = MyResults.Select(x => x.kasa).Distinct().ToList();
+                        List<string> gonderenKasaKodlari = makbuzlar.Select(x => x.kasa).Distinct().ToList();
 
                         // Only active firms sharing the session taxpayer number and having a
                         // Kasa_Kodu that appears in the results are loaded. Receipts from any
                         // other kasa find no firm further down and are not stored.
                         firmaVknListesi = db.eF_Firmalar.Where(x => x.Durum_Kodu == (int)DurumKodu.Aktif && x.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && !string.IsNullOrEmpty(x.Kasa_Kodu) && gonderenKasaKodlari.Contains(x.Kasa_Kodu)).ToList();
 
-                        ettnNumarasiListesi = MyResults.Select(x => x.uuid).ToList();
+                        ettnNumarasiListesi = makbuzlar.Select(x => x.uuid).ToList();
 
                         if (lblBilgilendirme != null && ettnNumarasiListesi.Count > 0)
                             lblBilgilendirme.Text = ettnNumarasiListesi.Count + " adet giden faturanın alım işlemine başlandı";
@@ -124,7 +124,7 @@ namespace selveLin.Classes
                                 var invoice = db.eF_Gonderilen_Faturalar.Where(x => x.Ettn_Numarasi == ettnNumarasi).FirstOrDefault();
                                 if (invoice != null)
                                 {
-                                    var gonderilen = MyResults.FirstOrDefault(x => x.uuid == ettnNumarasi);
+                                    var gonderilen = makbuzlar.FirstOrDefault(x => x.uuid == ettnNumarasi);
                                     if (!string.IsNullOrEmpty(gonderilen.creationTime))
                                     {
                                         invoice.Gonderilme_Tarihi = DateTime.ParseExact(gonderilen.creationTime, TarihFormatlari.DateTimeUniqueFormat, CultureInfo.InvariantCulture);
@@ -158,7 +158,7 @@ namespace selveLin.Classes
                         {
                             foreach (var ettnNumarasi in ettnNumarasiListesi.Except(syncSuccess))
                             {
-                                var gonderilen = MyResults.FirstOrDefault(x => x.uuid == ettnNumarasi);
+                                var gonderilen = makbuzlar.FirstOrDefault(x => x.uuid == ettnNumarasi);
 
                                 // The firm is matched by kasa code, not by taxpayer number. A
                                 // receipt whose kasa has no active firm is skipped silently.
@@ -170,7 +170,7 @@ namespace selveLin.Classes
                                     // The record starts with placeholder amounts, status and dates
                                     // set to now. The XML step below overwrites them once the
                                     // receipt document has been fetched.
-                                    var w_Giden_Fatura = new eF_Gonderilen_Faturalar
+                                    var yeniMakbuz = new eF_Gonderilen_Faturalar
                                     {
                                         Firma_Id = firma.Id,
                                         Urun_Id = (int)EnumLer.UrunTipi.SERBEST_MESLEK_MAKBUZU,
@@ -191,15 +191,15 @@ namespace selveLin.Classes
 
                                     if (!string.IsNullOrEmpty(gonderilen.creationTime))
                                     {
-                                        w_Giden_Fatura.Gonderilme_Tarihi = DateTime.ParseExact(gonderilen.creationTime, TarihFormatlari.DateTimeUniqueFormat, CultureInfo.InvariantCulture);
+                                        yeniMakbuz.Gonderilme_Tarihi = DateTime.ParseExact(gonderilen.creationTime, TarihFormatlari.DateTimeUniqueFormat, CultureInfo.InvariantCulture);
                                     }
-                                    w_Giden_Fatura.Ettn_Numarasi = ettnNumarasi;
+                                    yeniMakbuz.Ettn_Numarasi = ettnNumarasi;
                                     // Both ERP number fields copy the provider's document number,
                                     // so they match Fatura_Numarasi from the start.
-                                    w_Giden_Fatura.Erp_Fatura_Numarasi = w_Giden_Fatura.Fatura_Numarasi;
-                                    w_Giden_Fatura.Erp_Fatura_Numarasi_Index = w_Giden_Fatura.Fatura_Numarasi;
+                                    yeniMakbuz.Erp_Fatura_Numarasi = yeniMakbuz.Fatura_Numarasi;
+                                    yeniMakbuz.Erp_Fatura_Numarasi_Index = yeniMakbuz.Fatura_Numarasi;
 
-                                    db.eF_Gonderilen_Faturalar.Add(w_Giden_Fatura);
+                                    db.eF_Gonderilen_Faturalar.Add(yeniMakbuz);
                                 }
                             }
                             // All new records are saved together. If the save fails, none of them
@@ -238,13 +238,13 @@ namespace selveLin.Classes
                             if (lblBilgilendirme != null)
                                 lblBilgilendirme.Text = "Gönderilen faturalar zip dosyası olarak indiriliyor";
 
-                            byte[] MyByteArray = null;
+                            byte[] zipIcerik = null;
                             // This builds a JSON array of the selected ETTN values and sends it in
                             // a single zip request.
                             var sorguString = "{\"uuidList\":[\"" + string.Join("\",\"", gonderilenListesi.Select(x => x.Ettn_Numarasi).ToList()) + "\"],\"donenBelgeFormati\":\"0\"}";
 
                             #region TÜM GİDEN FATURALAR ZIP OLARAK ÇEKİLİYOR
-                            var latest_resStatus = csEsmm.belgeZipiAl(sorguString, out MyByteArray);
+                            var zipSonucu = csEsmm.belgeZipiAl(sorguString, out zipIcerik);
                             #endregion
                             if (pbBilgilendirme != null)
                             {
@@ -257,7 +257,7 @@ namespace selveLin.Classes
                             string zipPath = Ayarlar.efeSistemKlasorYolu + @"\Tmp\" + Guid.NewGuid().ToString() + ".zip";
                             using (var fileStream = new FileStream(zipPath, FileMode.Create))
                             {
-                                fileStream.Write(MyByteArray, 0, MyByteArray.Length);
+                                fileStream.Write(zipIcerik, 0, zipIcerik.Length);
                             }
 
                             #region ZIP'in İÇİNDEN GÖNDERİLEN XML'İ ÇIKARILIP İŞLENİYOR
@@ -295,21 +295,21 @@ namespace selveLin.Classes
                                     // A missing file throws, and the catch below handles it as a
                                     // failed attempt.
                                     document.Load(Ayarlar.efeSistemKlasorYolu + @"\Tmp\" + item.Ettn_Numarasi + ".xml");
-                                    var eArsivModel = XmliModeleDonustur.SerbestMeslekMakbuzunaDonustur(document);
+                                    var makbuzModeli = XmliModeleDonustur.SerbestMeslekMakbuzunaDonustur(document);
 
                                     // When the conversion returns null, nothing is changed or
                                     // saved for this receipt, and its attempt count is not raised.
-                                    if (eArsivModel != null)
+                                    if (makbuzModeli != null)
                                     {
-                                        var AliciBilgileri = eArsivModel.serbestMeslekMakbuz.aliciBilgileri;
+                                        var AliciBilgileri = makbuzModeli.serbestMeslekMakbuz.aliciBilgileri;
 
                                         eF_Firma_Musterileri AliciBilgisi = eSMMMusteriGetir(AliciBilgileri, item.Firma_Id, db);
-                                        DateTime FaturaTarihi = Convert.ToDateTime(eArsivModel.serbestMeslekMakbuz.belgeTarihi);
+                                        DateTime FaturaTarihi = Convert.ToDateTime(makbuzModeli.serbestMeslekMakbuz.belgeTarihi);
 
                                         item.eF_Firma_Musterileri = AliciBilgisi;
                                         item.Irsaliye_Numarasi = "";
                                         // A receipt with no service lines gets a line count of 0.
-                                        item.Fatura_Kalem_Sayisi = eArsivModel.serbestMeslekMakbuz.malHizmetBilgisi.malHizmetler != null ? eArsivModel.serbestMeslekMakbuz.malHizmetBilgisi.malHizmetler.Count() : 0;
+                                        item.Fatura_Kalem_Sayisi = makbuzModeli.serbestMeslekMakbuz.malHizmetBilgisi.malHizmetler != null ? makbuzModeli.serbestMeslekMakbuz.malHizmetBilgisi.malHizmetler.Count() : 0;
                                         item.Fatura_Tarihi = FaturaTarihi;
                                         // Year and month are derived from the document date,
                                         // replacing the values set to now when the record was
@@ -318,10 +318,10 @@ namespace selveLin.Classes
                                         item.Fatura_Ayi = item.Fatura_Tarihi.Month;
                                         item.Gonderilme_Durum_Kodu = (int)EnumLer.EntegratordeBelgeDurumlariEnum.ALINDI;
                                         item.Fatura_Tipi = "SERBESTMESLEKMAKBUZ";
-                                        item.Odenecek_Tutar = eArsivModel.serbestMeslekMakbuz.odenecekTutar;
-                                        item.Para_Birimi = eArsivModel.serbestMeslekMakbuz.paraBirimi;
+                                        item.Odenecek_Tutar = makbuzModeli.serbestMeslekMakbuz.odenecekTutar;
+                                        item.Para_Birimi = makbuzModeli.serbestMeslekMakbuz.paraBirimi;
                                         item.Fatura_Profili = "EARSIVBELGE";
-                                        item.Vergi_Tutari = eArsivModel.serbestMeslekMakbuz.vergiBilgisi.vergilerToplami;
+                                        item.Vergi_Tutari = makbuzModeli.serbestMeslekMakbuz.vergiBilgisi.vergilerToplami;
                                         item.Vergi_Haric_Tutar = 0;
                                         item.Vergi_Dahil_Tutar = 0;
                                         item.Iskonto_Tutari = 0;
@@ -367,12 +367,12 @@ namespace selveLin.Classes
                                         foreach (var eklenenDosya in db.ChangeTracker.Entries<eF_Dosyalar>().Where(x => x.State == System.Data.Entity.EntityState.Added).ToList())
                                             eklenenDosya.State = System.Data.Entity.EntityState.Detached;
                                         db.Entry(item).State = System.Data.Entity.EntityState.Detached;
-                                        var db2 = new Tools.Entities(Ayarlar.EntityConnectionString());
-                                        var File = db2.eF_Gonderilen_Faturalar.Where(x => x.Id == item.Id).FirstOrDefault();
+                                        var yeniDb = new Tools.Entities(Ayarlar.EntityConnectionString());
+                                        var kayit = yeniDb.eF_Gonderilen_Faturalar.Where(x => x.Id == item.Id).FirstOrDefault();
                                         // If the row cannot be found again, this throws, and the
                                         // inner catch logs it.
-                                        File.Faturayi_Kaydetme_Deneme_Sayisi = (File.Faturayi_Kaydetme_Deneme_Sayisi ?? 0) + 1;
-                                        db2.SaveChanges();
+                                        kayit.Faturayi_Kaydetme_Deneme_Sayisi = (kayit.Faturayi_Kaydetme_Deneme_Sayisi ?? 0) + 1;
+                                        yeniDb.SaveChanges();
                                     }
                                     catch (Exception ex2)
                                     {
@@ -450,7 +450,7 @@ namespace selveLin.Classes
                                     sorguString = sorguString.Replace("@vkn", thisfatura.eF_Firmalar.Vkn_Tckn);
 
                                     #region GİDEN FATURALARIN DURUMLARINI ÖĞREN
-                                    var latest_resStatus1 = csEsmm.smMakbuzSorgula(sorguString, out belgeStatusu);
+                                    var durumSonucu = csEsmm.smMakbuzSorgula(sorguString, out belgeStatusu);
                                     #endregion
 
                                     // The query count rises before the result is looked at, so
@@ -473,8 +473,8 @@ namespace selveLin.Classes
                                         // Any extra key that contains "iptal" marks the receipt as
                                         // cancelled in the explanation. Either way, the status
                                         // code is set to the value named in the next branch.
-                                        var iptech = belgeStatusu.resultExtra.Where(x => x.key.ToString().Contains("iptal")).ToList();
-                                        if (iptech != null && iptech.Count > 0)
+                                        var iptalKayitlari = belgeStatusu.resultExtra.Where(x => x.key.ToString().Contains("iptal")).ToList();
+                                        if (iptalKayitlari != null && iptalKayitlari.Count > 0)
                                             thisfatura.Fatura_Durum_Aciklamasi = "İPTAL EDİLDİ.";
                                         else
                                             thisfatura.Fatura_Durum_Aciklamasi = belgeStatusu.resultText;
