@@ -22,21 +22,21 @@ namespace selveLin.Classes
             if (eMMWebserviceBaglantisiAktifMi())
             {
                 Tools.Entities entEntities = null;
-                RadLabel radLBLBilgilendirme = null;
+                RadLabel lblBilgilendirme = null;
                 ProgressBar pbBilgilendirme = null;
-                List<string> yUuidList = null;
-                List<Tools.eF_Firmalar> yComingList = null;
+                List<string> ettnNumaralari = null;
+                List<Tools.eF_Firmalar> kasaFirmalari = null;
                 List<string> basariliUUIDLer = new List<string>();
-                List<string> entUUID = new List<string>();
+                List<string> mevcutEttnler = new List<string>();
                 belgeDTO[] yeniFaturalar = null;
 
                 if (ucMessage != null)
                 {
                     // The search is recursive through child controls. Both controls are expected
                     // to exist whenever ucMessage is set.
-                    radLBLBilgilendirme = ucMessage.Controls.Find("lblBilgilendirme", true).FirstOrDefault() as Telerik.WinControls.UI.RadLabel;
+                    lblBilgilendirme = ucMessage.Controls.Find("lblBilgilendirme", true).FirstOrDefault() as Telerik.WinControls.UI.RadLabel;
                     pbBilgilendirme = ucMessage.Controls.Find("pbBilgilendirme", true).FirstOrDefault() as ProgressBar;
-                    radLBLBilgilendirme.Text = "eFinans'tan faturaları sorgulama işlemi başlıyor...";
+                    lblBilgilendirme.Text = "eFinans'tan faturaları sorgulama işlemi başlıyor...";
                     pbBilgilendirme.Value = 0;
                 }
 
@@ -49,7 +49,7 @@ namespace selveLin.Classes
                     // label is expected to exist too.
                     if (pbBilgilendirme != null)
                     {
-                        radLBLBilgilendirme.Text = "%25";
+                        lblBilgilendirme.Text = "%25";
                         pbBilgilendirme.Value = 25;
                     }
 
@@ -62,55 +62,55 @@ namespace selveLin.Classes
                         // of 14:30:59 gives a start of 14:31:00. If nothing is stored yet, the
                         // start is the first day of the current month, using the database clock.
                         var sonEklenenGidenFatura = entEntities.eF_Gonderilen_Faturalar.Where(x => x.Gonderilme_Tarihi != null && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Urun_Id == (int)UrunTipleri.eMM).OrderByDescending(x => x.Gonderilme_Tarihi).FirstOrDefault();
-                        DateTime EFatGelenSorguBaslangic;
+                        DateTime sorguBaslangic;
                         if (sonEklenenGidenFatura == null)
                         {
                             DateTime vTarih = GenelMethodlar.VeritabaniTarihiniGetir();
-                            EFatGelenSorguBaslangic = new DateTime(vTarih.Year, vTarih.Month, 1);
+                            sorguBaslangic = new DateTime(vTarih.Year, vTarih.Month, 1);
                         }
                         else
-                            EFatGelenSorguBaslangic = sonEklenenGidenFatura.Gonderilme_Tarihi.Value.AddSeconds(1);
+                            sorguBaslangic = sonEklenenGidenFatura.Gonderilme_Tarihi.Value.AddSeconds(1);
 
                         // Each query spans exactly one calendar month from the start. While a
                         // month returns nothing and ends before the database time, the window
                         // moves on to the following month.
-                        DateTime EFatGelenSorguBitis = EFatGelenSorguBaslangic.AddMonths(1);
-                        DateTime EFatGelenSorguSimdi = GenelMethodlar.VeritabaniTarihiniGetir();
+                        DateTime sorguBitis = sorguBaslangic.AddMonths(1);
+                        DateTime sorguSinirTarihi = GenelMethodlar.VeritabaniTarihiniGetir();
 
                         // The JSON is built by string concatenation. Results are sorted by
                         // creation time, oldest first, and the page limit is 100. Both times use
                         // the yyyyMMddHHmmss format that the receipt creation times are parsed
                         // with below.
-                        string query1 = "{\"mukellefVkn\":\"" + Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"" + 100 + "\",\"creationTimeBaslangic\":\"" + EFatGelenSorguBaslangic.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\",\"creationTimeBitis\":\"" + EFatGelenSorguBitis.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\"}";
-                        earsivServiceResult serviceResult = csEmm.mustahsilMakbuzListeSorgula(query1, out yeniFaturalar);
-                        while (yeniFaturalar != null && yeniFaturalar.Length == 0 && EFatGelenSorguBitis < EFatGelenSorguSimdi)
+                        string listeSorgusu = "{\"mukellefVkn\":\"" + Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"" + 100 + "\",\"creationTimeBaslangic\":\"" + sorguBaslangic.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\",\"creationTimeBitis\":\"" + sorguBitis.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\"}";
+                        earsivServiceResult serviceResult = csEmm.mustahsilMakbuzListeSorgula(listeSorgusu, out yeniFaturalar);
+                        while (yeniFaturalar != null && yeniFaturalar.Length == 0 && sorguBitis < sorguSinirTarihi)
                         {
-                            EFatGelenSorguBaslangic = EFatGelenSorguBitis;
-                            EFatGelenSorguBitis = EFatGelenSorguBaslangic.AddMonths(1);
-                            query1 = "{\"mukellefVkn\":\"" + Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"" + 100 + "\",\"creationTimeBaslangic\":\"" + EFatGelenSorguBaslangic.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\",\"creationTimeBitis\":\"" + EFatGelenSorguBitis.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\"}";
-                            serviceResult = csEmm.mustahsilMakbuzListeSorgula(query1, out yeniFaturalar);
+                            sorguBaslangic = sorguBitis;
+                            sorguBitis = sorguBaslangic.AddMonths(1);
+                            listeSorgusu = "{\"mukellefVkn\":\"" + Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"" + 100 + "\",\"creationTimeBaslangic\":\"" + sorguBaslangic.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\",\"creationTimeBitis\":\"" + sorguBitis.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\"}";
+                            serviceResult = csEmm.mustahsilMakbuzListeSorgula(listeSorgusu, out yeniFaturalar);
                         }
 
                         // Only companies that are active, share the session company's tax number
                         // and have a non-empty till code that appears in this result are used.
                         // Their till code later decides which company a new record belongs to.
                         List<string> gonderenKasaKodlari = yeniFaturalar.Select(x => x.kasa).Distinct().ToList();
-                        yComingList = entEntities.eF_Firmalar.Where(x => x.Durum_Kodu == (int)DurumKodu.Aktif && x.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && !string.IsNullOrEmpty(x.Kasa_Kodu) && gonderenKasaKodlari.Contains(x.Kasa_Kodu)).ToList();
+                        kasaFirmalari = entEntities.eF_Firmalar.Where(x => x.Durum_Kodu == (int)DurumKodu.Aktif && x.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && !string.IsNullOrEmpty(x.Kasa_Kodu) && gonderenKasaKodlari.Contains(x.Kasa_Kodu)).ToList();
 
-                        yUuidList = yeniFaturalar.Select(x => x.uuid).ToList();
+                        ettnNumaralari = yeniFaturalar.Select(x => x.uuid).ToList();
 
-                        if (radLBLBilgilendirme != null && yUuidList.Count > 0)
-                            radLBLBilgilendirme.Text = yUuidList.Count + " adet giden faturanın alım işlemine başlandı";
+                        if (lblBilgilendirme != null && ettnNumaralari.Count > 0)
+                            lblBilgilendirme.Text = ettnNumaralari.Count + " adet giden faturanın alım işlemine başlandı";
 
                         #endregion Giden Faturalar UUID Listesi
-                        if (yUuidList != null && yUuidList.Count > 0)
+                        if (ettnNumaralari != null && ettnNumaralari.Count > 0)
                         {
-                            Logger.WriteLineHistory("UUIDList", yUuidList.Count + " adet giden faturanın alım işlemine başlandı");
+                            Logger.WriteLineHistory("UUIDList", ettnNumaralari.Count + " adet giden faturanın alım işlemine başlandı");
 
                             // Receipts that already have a local row only get their send time
                             // refreshed from the service. That refresh moves the next run's query
                             // window forward.
-                            foreach (string ettnNumarasi in yUuidList)
+                            foreach (string ettnNumarasi in ettnNumaralari)
                             {
                                 var eMMGonderilen = entEntities.eF_Gonderilen_Faturalar.Where(x => x.Ettn_Numarasi == ettnNumarasi).FirstOrDefault();
                                 if (eMMGonderilen != null)
@@ -118,7 +118,7 @@ namespace selveLin.Classes
                                     var eMMGonderilenFatura = yeniFaturalar.FirstOrDefault(x => x.uuid == ettnNumarasi);
                                     if (!string.IsNullOrEmpty(eMMGonderilenFatura.creationTime))
                                         eMMGonderilen.Gonderilme_Tarihi = DateTime.ParseExact(eMMGonderilenFatura.creationTime, TarihFormatlari.DateTimeUniqueFormat, System.Globalization.CultureInfo.InvariantCulture);
-                                    entUUID.Add(ettnNumarasi);
+                                    mevcutEttnler.Add(ettnNumarasi);
                                 }
                             }
 
@@ -133,7 +133,7 @@ namespace selveLin.Classes
 
                     if (pbBilgilendirme != null)
                     {
-                        radLBLBilgilendirme.Text = "%50";
+                        lblBilgilendirme.Text = "%50";
                         pbBilgilendirme.Value = 50;
                     }
 
@@ -141,15 +141,15 @@ namespace selveLin.Classes
 
                     try
                     {
-                        if (yUuidList != null && yUuidList.Count > 0)
+                        if (ettnNumaralari != null && ettnNumaralari.Count > 0)
                         {
                             // Rows are added only when the receipt's till code matches a loaded
                             // company. Receipts from other tills are skipped without logging.
-                            foreach (string ettnNumarasi in yUuidList.Except(entUUID))
+                            foreach (string ettnNumarasi in ettnNumaralari.Except(mevcutEttnler))
                             {
                                 var gonderilen = yeniFaturalar.FirstOrDefault(x => x.uuid == ettnNumarasi);
-                                var MyAlinanFatura = yComingList.FirstOrDefault(x => x.Kasa_Kodu == gonderilen.kasa);
-                                if (MyAlinanFatura != null)
+                                var firma = kasaFirmalari.FirstOrDefault(x => x.Kasa_Kodu == gonderilen.kasa);
+                                if (firma != null)
                                 {
                                     // The invoice, approval and add dates all start as the local
                                     // time of recording, and the amount starts at zero. The XML
@@ -157,7 +157,7 @@ namespace selveLin.Classes
                                     // other totals.
                                     DateTime kayitEdilmeZamani = DateTime.Now;
                                     var gonderilenFatura = new eF_Gonderilen_Faturalar();
-                                    gonderilenFatura.Firma_Id = MyAlinanFatura.Id;
+                                    gonderilenFatura.Firma_Id = firma.Id;
                                     gonderilenFatura.Urun_Id = (int)UrunTipleri.eMM;
                                     gonderilenFatura.Durum_Kodu = (int)DurumKodu.Aktif;
                                     gonderilenFatura.Gonderilme_Sayisi = 0;
@@ -197,7 +197,7 @@ namespace selveLin.Classes
 
                     if (pbBilgilendirme != null)
                     {
-                        radLBLBilgilendirme.Text = "%75";
+                        lblBilgilendirme.Text = "%75";
                         pbBilgilendirme.Value = 75;
                     }
 
@@ -214,34 +214,34 @@ namespace selveLin.Classes
 
                         if (gonderilenFaturaListesi != null && gonderilenFaturaListesi.Count > 0)
                         {
-                            if (radLBLBilgilendirme != null)
-                                radLBLBilgilendirme.Text = "Gönderilen faturalar zip dosyası olarak indiriliyor";
+                            if (lblBilgilendirme != null)
+                                lblBilgilendirme.Text = "Gönderilen faturalar zip dosyası olarak indiriliyor";
 
-                            byte[] cifty = null;
+                            byte[] zipIcerik = null;
                             // This builds a JSON array of the selected UUIDs. For two rows it
                             // gives {"uuidList":["a","b"]}.
-                            string query9 = "{\"uuidList\":[\"" + string.Join("\",\"", gonderilenFaturaListesi.Select(x => x.Ettn_Numarasi).ToList()) + "\"]}";
+                            string zipSorgusu = "{\"uuidList\":[\"" + string.Join("\",\"", gonderilenFaturaListesi.Select(x => x.Ettn_Numarasi).ToList()) + "\"]}";
 
-                            earsivServiceResult serviceResult = csEmm.belgeZipiAl(query9, out cifty);
+                            earsivServiceResult serviceResult = csEmm.belgeZipiAl(zipSorgusu, out zipIcerik);
 
                             if (pbBilgilendirme != null)
                             {
-                                radLBLBilgilendirme.Text = "%100";
+                                lblBilgilendirme.Text = "%100";
                                 pbBilgilendirme.Value = 100;
                             }
 
                             // A new GUID name keeps this zip from overwriting the zip of an
                             // earlier run in the Tmp folder.
-                            string cncyListesi = Ayarlar.efeSistemKlasorYolu + "\\Tmp\\" + Guid.NewGuid().ToString() + ".zip";
-                            using (System.IO.FileStream reader = new System.IO.FileStream(cncyListesi, System.IO.FileMode.Create))
+                            string zipYolu = Ayarlar.efeSistemKlasorYolu + "\\Tmp\\" + Guid.NewGuid().ToString() + ".zip";
+                            using (System.IO.FileStream zipDosyasi = new System.IO.FileStream(zipYolu, System.IO.FileMode.Create))
                             {
-                                reader.Write(cifty, 0, cifty.Length);
+                                zipDosyasi.Write(zipIcerik, 0, zipIcerik.Length);
                             }
 
                             if (pbBilgilendirme != null)
-                                radLBLBilgilendirme.Text = "Zip dosyasının içinden faturalar çıkarılıyor";
+                                lblBilgilendirme.Text = "Zip dosyasının içinden faturalar çıkarılıyor";
 
-                            using (var archive = ZipFile.Read(cncyListesi))
+                            using (var archive = ZipFile.Read(zipYolu))
                             {
                                 // The full Tmp path ends with a separator. The containment check
                                 // relies on that so a sibling folder whose name starts with "Tmp"
@@ -334,15 +334,15 @@ namespace selveLin.Classes
                                         eMMGonderilen.Faturayi_Kaydetme_Deneme_Sayisi = (eMMGonderilen.Faturayi_Kaydetme_Deneme_Sayisi ?? 0) + 1;
                                         byte[] outputXml = Encoding.UTF8.GetBytes(xDoc.InnerXml);
 
-                                        var eDeftetXmlDosya = new eF_Dosyalar();
+                                        var xmlDosya = new eF_Dosyalar();
                                         // The XML is stored zipped in the database under the name
                                         // <UUID>.xml.
-                                        eDeftetXmlDosya.Dosya = GenelMethodlar.XmlDosyasiniZiple(eMMGonderilen.Ettn_Numarasi + ".xml", outputXml);
-                                        eDeftetXmlDosya.Uzanti = ".zip";
-                                        eDeftetXmlDosya.Guncellenme_Tarihi = DateTime.Now;
-                                        entEntities.eF_Dosyalar.Add(eDeftetXmlDosya);
+                                        xmlDosya.Dosya = GenelMethodlar.XmlDosyasiniZiple(eMMGonderilen.Ettn_Numarasi + ".xml", outputXml);
+                                        xmlDosya.Uzanti = ".zip";
+                                        xmlDosya.Guncellenme_Tarihi = DateTime.Now;
+                                        entEntities.eF_Dosyalar.Add(xmlDosya);
 
-                                        eMMGonderilen.eF_Dosyalar = eDeftetXmlDosya;
+                                        eMMGonderilen.eF_Dosyalar = xmlDosya;
                                         // The save happens per receipt, so a failure later in the
                                         // loop does not undo receipts already stored.
                                         entEntities.SaveChanges();
@@ -352,7 +352,7 @@ namespace selveLin.Classes
                                         {
                                             // Integer division rounds the percentage down. For
                                             // example, the 3rd of 8 shows 37.
-                                            radLBLBilgilendirme.Text = "%" + (sira * 100 / gonderilenFaturaListesi.Count).ToString();
+                                            lblBilgilendirme.Text = "%" + (sira * 100 / gonderilenFaturaListesi.Count).ToString();
                                             pbBilgilendirme.Value = sira * 100 / gonderilenFaturaListesi.Count;
                                         }
                                     }
@@ -371,10 +371,10 @@ namespace selveLin.Classes
                                         // A separate context stores only the increased attempt
                                         // count, so the receipt drops out of the list after five
                                         // failures.
-                                        var efatEntities = new Tools.Entities(Ayarlar.EntityConnectionString());
-                                        var gidenFatura = efatEntities.eF_Gonderilen_Faturalar.Where(x => x.Id == eMMGonderilen.Id).FirstOrDefault();
+                                        var yeniEntities = new Tools.Entities(Ayarlar.EntityConnectionString());
+                                        var gidenFatura = yeniEntities.eF_Gonderilen_Faturalar.Where(x => x.Id == eMMGonderilen.Id).FirstOrDefault();
                                         gidenFatura.Faturayi_Kaydetme_Deneme_Sayisi = (gidenFatura.Faturayi_Kaydetme_Deneme_Sayisi ?? 0) + 1;
-                                        efatEntities.SaveChanges();
+                                        yeniEntities.SaveChanges();
                                     }
                                     catch (Exception exp)
                                     {
@@ -392,7 +392,7 @@ namespace selveLin.Classes
 
                     if (pbBilgilendirme != null)
                     {
-                        radLBLBilgilendirme.Text = "%100";
+                        lblBilgilendirme.Text = "%100";
                         pbBilgilendirme.Value = 100;
                     }
 
@@ -402,12 +402,12 @@ namespace selveLin.Classes
 
                     try
                     {
-                        List<Tools.eF_Gonderilen_Faturalar> gFaturalar = null;
+                        List<Tools.eF_Gonderilen_Faturalar> sorgulanacaklar = null;
                         // When the caller selected specific documents, exactly those rows are
                         // queried, regardless of status, age or query count.
                         if (secilenBelgeIdListesi != null && secilenBelgeIdListesi.Count() > 0)
                         {
-                            gFaturalar = entEntities.eF_Gonderilen_Faturalar.Where(c => secilenBelgeIdListesi.Contains(c.Id)).ToList();
+                            sorgulanacaklar = entEntities.eF_Gonderilen_Faturalar.Where(c => secilenBelgeIdListesi.Contains(c.Id)).ToList();
                         }
                         else
                         {
@@ -415,13 +415,13 @@ namespace selveLin.Classes
                             // fewer than five status queries, and with a status of sent
                             // successfully or send error.
                             var TwoMonth = GenelMethodlar.VeritabaniTarihiniGetir().AddDays(-60);
-                            gFaturalar = entEntities.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == (int)UrunTipleri.eMM && (c.Entegratorden_Sorgulanma_Sayisi == null || c.Entegratorden_Sorgulanma_Sayisi < 5) && c.Eklenme_Tarihi >= TwoMonth && c.Durum_Kodu == (int)DurumKodu.Aktif && (c.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili || c.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.GonderimHatasi)).ToList();
+                            sorgulanacaklar = entEntities.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == (int)UrunTipleri.eMM && (c.Entegratorden_Sorgulanma_Sayisi == null || c.Entegratorden_Sorgulanma_Sayisi < 5) && c.Eklenme_Tarihi >= TwoMonth && c.Durum_Kodu == (int)DurumKodu.Aktif && (c.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili || c.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.GonderimHatasi)).ToList();
                         }
 
-                        if (gFaturalar != null && gFaturalar.Count > 0)
+                        if (sorgulanacaklar != null && sorgulanacaklar.Count > 0)
                         {
                             int sira = 0;
-                            foreach (var fis in gFaturalar)
+                            foreach (var fis in sorgulanacaklar)
                             {
                                 var gidenFatura = fis;
                                 sira++;
@@ -453,8 +453,8 @@ namespace selveLin.Classes
                                         // Any extra key containing "iptal" marks the receipt as
                                         // cancelled. Otherwise the service text is stored. In both
                                         // cases the status returns to sent.
-                                        var dic = serviceResult.resultExtra.Where(x => x.key.ToString().Contains("iptal")).ToList();
-                                        if (dic != null && dic.Count > 0)
+                                        var iptalKayitlari = serviceResult.resultExtra.Where(x => x.key.ToString().Contains("iptal")).ToList();
+                                        if (iptalKayitlari != null && iptalKayitlari.Count > 0)
                                             eMMGonderilen.Fatura_Durum_Aciklamasi = "İPTAL EDİLDİ.";
                                         else
                                             eMMGonderilen.Fatura_Durum_Aciklamasi = serviceResult.resultText;
@@ -467,8 +467,8 @@ namespace selveLin.Classes
                                     entEntities.SaveChanges();
                                     if (pbBilgilendirme != null)
                                     {
-                                        radLBLBilgilendirme.Text = "%" + (sira * 100 / gFaturalar.Count).ToString();
-                                        pbBilgilendirme.Value = sira * 100 / gFaturalar.Count;
+                                        lblBilgilendirme.Text = "%" + (sira * 100 / sorgulanacaklar.Count).ToString();
+                                        pbBilgilendirme.Value = sira * 100 / sorgulanacaklar.Count;
                                     }
                                 }
                                 catch (Exception ex)
@@ -488,7 +488,7 @@ namespace selveLin.Classes
 
                 if (pbBilgilendirme != null)
                 {
-                    radLBLBilgilendirme.Text = "eFinans'tan faturaları sorgulama işlemi tamamlandı";
+                    lblBilgilendirme.Text = "eFinans'tan faturaları sorgulama işlemi tamamlandı";
                     pbBilgilendirme.Value = 100;
                 }
             }
