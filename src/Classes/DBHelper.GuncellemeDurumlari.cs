@@ -21,15 +21,15 @@ namespace selveLin.Classes
             bool sonuc = true;
             try
             {
-                eF_Firma_Ayarlari syncLastStartTime = null;
-                DateTime ffDt = DateTime.MinValue;
-                DateTime sfDt = DateTime.MinValue;
-                syncLastStartTime = lanraVoEnt.eF_Firma_Ayarlari.FirstOrDefault(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id && x.Ayar_Adi == "InvoiceSyncLastStartTime");
-                // An empty or missing value leaves ffDt at DateTime.MinValue, which can never be
-                // later than sfDt, so a fresh setting never blocks a run.
-                if (syncLastStartTime != null && syncLastStartTime.Ayar_Degeri != null && syncLastStartTime.Ayar_Degeri != "")
-                    ffDt = DateTime.ParseExact(syncLastStartTime.Ayar_Degeri, Ayarlar.KonnektorTarihFormati, CultureInfo.InvariantCulture);
-                else if (syncLastStartTime == null)
+                eF_Firma_Ayarlari senkronAyari = null;
+                DateTime sonBaslangicZamani = DateTime.MinValue;
+                DateTime sonBitisZamani = DateTime.MinValue;
+                senkronAyari = lanraVoEnt.eF_Firma_Ayarlari.FirstOrDefault(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id && x.Ayar_Adi == "InvoiceSyncLastStartTime");
+                // An empty or missing value leaves sonBaslangicZamani at DateTime.MinValue, which can never be
+                // later than sonBitisZamani, so a fresh setting never blocks a run.
+                if (senkronAyari != null && senkronAyari.Ayar_Degeri != null && senkronAyari.Ayar_Degeri != "")
+                    sonBaslangicZamani = DateTime.ParseExact(senkronAyari.Ayar_Degeri, Ayarlar.KonnektorTarihFormati, CultureInfo.InvariantCulture);
+                else if (senkronAyari == null)
                 {
                     // Creates the setting row with an empty value so it exists for later writes;
                     // this call itself returns true for that firm.
@@ -40,10 +40,10 @@ namespace selveLin.Classes
                     lanraVoEnt.eF_Firma_Ayarlari.Add(f);
                     lanraVoEnt.SaveChanges();
                 }
-                syncLastStartTime = lanraVoEnt.eF_Firma_Ayarlari.FirstOrDefault(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id && x.Ayar_Adi == "InvoiceSyncLastFinishTime");
-                if (syncLastStartTime != null && syncLastStartTime.Ayar_Degeri != null && syncLastStartTime.Ayar_Degeri != "")
-                    sfDt = DateTime.ParseExact(syncLastStartTime.Ayar_Degeri, Ayarlar.KonnektorTarihFormati, CultureInfo.InvariantCulture);
-                else if (syncLastStartTime == null)
+                senkronAyari = lanraVoEnt.eF_Firma_Ayarlari.FirstOrDefault(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id && x.Ayar_Adi == "InvoiceSyncLastFinishTime");
+                if (senkronAyari != null && senkronAyari.Ayar_Degeri != null && senkronAyari.Ayar_Degeri != "")
+                    sonBitisZamani = DateTime.ParseExact(senkronAyari.Ayar_Degeri, Ayarlar.KonnektorTarihFormati, CultureInfo.InvariantCulture);
+                else if (senkronAyari == null)
                 {
                     eF_Firma_Ayarlari f = new eF_Firma_Ayarlari();
                     f.Ayar_Adi = "InvoiceSyncLastFinishTime";
@@ -57,7 +57,7 @@ namespace selveLin.Classes
                 // veritabaniTarihi 12:00, a start at 11:55 and a finish at 11:40 returns false; a
                 // start at 11:45 returns true, so an unfinished run older than 10 minutes no
                 // longer blocks.
-                if (veritabaniTarihi > ffDt && ffDt > sfDt && veritabaniTarihi.AddMinutes(-10) < ffDt)
+                if (veritabaniTarihi > sonBaslangicZamani && sonBaslangicZamani > sonBitisZamani && veritabaniTarihi.AddMinutes(-10) < sonBaslangicZamani)
                     sonuc = false;
             }
             catch (Exception hata)
@@ -79,13 +79,13 @@ namespace selveLin.Classes
             bool sonuc = true;
             try
             {
-                eF_Program_Ayarlari syncLastStartTime = null;
-                DateTime ffDt = DateTime.MinValue;
-                DateTime sfDt = DateTime.MinValue;
-                syncLastStartTime = lanraVoEnt.eF_Program_Ayarlari.FirstOrDefault(x => x.Ayar_Adi == "MukellefCariKartSyncLastStartTime");
-                if (syncLastStartTime != null && syncLastStartTime.Ayar_Degeri != null && syncLastStartTime.Ayar_Degeri != "")
-                    ffDt = DateTime.ParseExact(syncLastStartTime.Ayar_Degeri, Ayarlar.KonnektorTarihFormati, CultureInfo.InvariantCulture);
-                else if (syncLastStartTime == null)
+                eF_Program_Ayarlari senkronAyari = null;
+                DateTime sonBaslangicZamani = DateTime.MinValue;
+                DateTime sonBitisZamani = DateTime.MinValue;
+                senkronAyari = lanraVoEnt.eF_Program_Ayarlari.FirstOrDefault(x => x.Ayar_Adi == "MukellefCariKartSyncLastStartTime");
+                if (senkronAyari != null && senkronAyari.Ayar_Degeri != null && senkronAyari.Ayar_Degeri != "")
+                    sonBaslangicZamani = DateTime.ParseExact(senkronAyari.Ayar_Degeri, Ayarlar.KonnektorTarihFormati, CultureInfo.InvariantCulture);
+                else if (senkronAyari == null)
                 {
                     eF_Program_Ayarlari f = new eF_Program_Ayarlari();
                     f.Ayar_Adi = "MukellefCariKartSyncLastStartTime";
@@ -93,10 +93,10 @@ namespace selveLin.Classes
                     lanraVoEnt.eF_Program_Ayarlari.Add(f);
                     lanraVoEnt.SaveChanges();
                 }
-                syncLastStartTime = lanraVoEnt.eF_Program_Ayarlari.FirstOrDefault(x => x.Ayar_Adi == "MukellefCariKartSyncLastFinishTime");
-                if (syncLastStartTime != null && syncLastStartTime.Ayar_Degeri != null && syncLastStartTime.Ayar_Degeri != "")
-                    sfDt = DateTime.ParseExact(syncLastStartTime.Ayar_Degeri, Ayarlar.KonnektorTarihFormati, CultureInfo.InvariantCulture);
-                else if (syncLastStartTime == null)
+                senkronAyari = lanraVoEnt.eF_Program_Ayarlari.FirstOrDefault(x => x.Ayar_Adi == "MukellefCariKartSyncLastFinishTime");
+                if (senkronAyari != null && senkronAyari.Ayar_Degeri != null && senkronAyari.Ayar_Degeri != "")
+                    sonBitisZamani = DateTime.ParseExact(senkronAyari.Ayar_Degeri, Ayarlar.KonnektorTarihFormati, CultureInfo.InvariantCulture);
+                else if (senkronAyari == null)
                 {
                     eF_Program_Ayarlari f = new eF_Program_Ayarlari();
                     f.Ayar_Adi = "MukellefCariKartSyncLastFinishTime";
@@ -106,7 +106,7 @@ namespace selveLin.Classes
                 }
                 // Same rule as the document check, but with a 20-minute window: a start at 11:45
                 // still blocks at 12:00, one at 11:35 does not.
-                if (veritabaniTarihi > ffDt && ffDt > sfDt && veritabaniTarihi.AddMinutes(-20) < ffDt)
+                if (veritabaniTarihi > sonBaslangicZamani && sonBaslangicZamani > sonBitisZamani && veritabaniTarihi.AddMinutes(-20) < sonBaslangicZamani)
                     sonuc = false;
             }
             catch (Exception hata)
