@@ -71,7 +71,7 @@ namespace selveLin.Classes
         public static void CevabiGonder(int faturaId, Entities lanraVoEnt, connectorService cs)
         {
             eF_Gelen_Faturalar fatura = lanraVoEnt.eF_Gelen_Faturalar.FirstOrDefault(x => x.Id == faturaId);
-            if (fatura == null || (fatura.Cevap_Kodu != 2 && fatura.Cevap_Kodu != 4) || string.IsNullOrEmpty(fatura.Cevap_Ettn_Numarasi))
+            if (fatura == null || (fatura.Cevap_Kodu != (int)CevapTipleri.Kabul && fatura.Cevap_Kodu != (int)CevapTipleri.Red) || string.IsNullOrEmpty(fatura.Cevap_Ettn_Numarasi))
                 throw new Exception("Gönderilecek uygulama yanıtı bulunamadı!");
 
             byte[] belgeBytes = UygulamaYanitiOlustur(fatura, VeritabaniTarihiniGetir());
@@ -87,7 +87,7 @@ namespace selveLin.Classes
             };
             cs.belgeGonderExt(p);
 
-            fatura.Gonderilme_Durum_Kodu = 16;
+            fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
             lanraVoEnt.SaveChanges();
         }
 
@@ -97,8 +97,8 @@ namespace selveLin.Classes
         /// </summary>
         static void CevabiYaz(Entities lanraVoEnt, eF_Gelen_Faturalar fatura, eFaturaCevapKodlari cevapKodu, string not)
         {
-            fatura.Cevap_Kodu = cevapKodu == eFaturaCevapKodlari.KabulEdildi ? 2 : 4;
-            fatura.Gonderilme_Durum_Kodu = 4;
+            fatura.Cevap_Kodu = cevapKodu == eFaturaCevapKodlari.KabulEdildi ? (int)CevapTipleri.Kabul : (int)CevapTipleri.Red;
+            fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodlari.Gonderilecek;
             fatura.Cevap_Notu = not;
             fatura.Cevap_Ettn_Numarasi = Guid.NewGuid().ToString().ToUpper();
         }
@@ -108,7 +108,7 @@ namespace selveLin.Classes
         /// </summary>
         static byte[] UygulamaYanitiOlustur(eF_Gelen_Faturalar fatura, DateTime simdi)
         {
-            bool kabul = fatura.Cevap_Kodu == 2;
+            bool kabul = fatura.Cevap_Kodu == (int)CevapTipleri.Kabul;
             string not = fatura.Cevap_Notu;
             string ettn = fatura.Cevap_Ettn_Numarasi;
             string vkn = fatura.eF_Firmalar.Vkn_Tckn;
@@ -125,8 +125,8 @@ namespace selveLin.Classes
                     new XElement(cbc + "ProfileID", "TICARIFATURA"),
                     new XElement(cbc + "ID", ettn),
                     new XElement(cbc + "UUID", ettn),
-                    new XElement(cbc + "IssueDate", simdi.ToString("yyyy-MM-dd")),
-                    new XElement(cbc + "IssueTime", simdi.ToString("HH:mm:ss")),
+                    new XElement(cbc + "IssueDate", simdi.ToString(TarihFormatlari.DateTimeGIBFormatShort)),
+                    new XElement(cbc + "IssueTime", simdi.ToString(TarihFormatlari.DateTimeGIBFormatTime)),
                     string.IsNullOrEmpty(not) ? null : new XElement(cbc + "Note", not),
                     new XElement(cac + "SenderParty",
                         new XElement(cac + "PartyIdentification", new XElement(cbc + "ID", new XAttribute("schemeID", vkn.Length == 10 ? "VKN" : "TCKN"), vkn))),
@@ -137,7 +137,7 @@ namespace selveLin.Classes
                             string.IsNullOrEmpty(not) ? null : new XElement(cbc + "Description", not)),
                         new XElement(cac + "DocumentReference",
                             new XElement(cbc + "ID", fatura.Ettn_Numarasi),
-                            new XElement(cbc + "IssueDate", fatura.Fatura_Tarihi.ToString("yyyy-MM-dd")),
+                            new XElement(cbc + "IssueDate", fatura.Fatura_Tarihi.ToString(TarihFormatlari.DateTimeGIBFormatShort)),
                             new XElement(cbc + "DocumentTypeCode", "FATURA")))));
 
             using (MemoryStream ms = new MemoryStream())
@@ -212,7 +212,7 @@ namespace selveLin.Classes
             try
             {
                 string vkn = Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn;
-                string ad = vkn + "_" + baslangicTarihi.ToString("yyyyMMdd") + "_" + bitisTarihi.ToString("yyyyMMdd") + "_" + parcaNumarasi;
+                string ad = vkn + "_" + baslangicTarihi.ToString(TarihFormatlari.DateTimeSQLFormatShort) + "_" + bitisTarihi.ToString(TarihFormatlari.DateTimeSQLFormatShort) + "_" + parcaNumarasi;
                 if (bekle != null)
                     bekle.SetValues(ad + ".csv hazırlanıyor...");
 
@@ -242,7 +242,7 @@ namespace selveLin.Classes
         {
             if (deger == null || deger == DBNull.Value)
                 return "";
-            string metin = deger is DateTime ? ((DateTime)deger).ToString("yyyy-MM-dd") : Convert.ToString(deger, System.Globalization.CultureInfo.InvariantCulture);
+            string metin = deger is DateTime ? ((DateTime)deger).ToString(TarihFormatlari.DateTimeGIBFormatShort) : Convert.ToString(deger, System.Globalization.CultureInfo.InvariantCulture);
             if (metin.Contains(";") || metin.Contains("\"") || metin.Contains("\n"))
                 metin = "\"" + metin.Replace("\"", "\"\"") + "\"";
             return metin;
