@@ -31,7 +31,7 @@ namespace selveLin.Classes
                 fatura.Zarf_Eklenme_Tarihi = null;
                 fatura.Zarf_Numarasi = null;
                 fatura.Fatura_Durum_Aciklamasi = "Sorgulanmayı Bekliyor";
-                fatura.Gonderilme_Durum_Kodu = 16;
+                fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                 #region Erp'ye Post işlemi
 
                 DBHelper dbHelper = new DBHelper();
@@ -119,7 +119,7 @@ namespace selveLin.Classes
                 fatura.Zarf_Eklenme_Tarihi = null;
                 fatura.Zarf_Numarasi = null;
                 fatura.Fatura_Durum_Aciklamasi = "Sorgulanmayı Bekliyor";
-                fatura.Gonderilme_Durum_Kodu = 16;
+                fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                 #region Erp'ye Post işlemi
 
                 DBHelper dbHelper = new DBHelper();
@@ -180,11 +180,11 @@ namespace selveLin.Classes
                 // result text is stored either way.
                 if (mukellefArsivResult.resultExtra != null && mukellefArsivResult.resultExtra.Count() > 0)
                 {
-                    fatura.Gonderilme_Durum_Kodu = 64;
+                    fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.Gonderildi;
                 }  
                 else //resultextra null ise
                 {
-                    fatura.Gonderilme_Durum_Kodu = 32;
+                    fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                 }
                 lanraVoEnt.SaveChanges();
             }
@@ -206,7 +206,7 @@ namespace selveLin.Classes
                 fatura.Zarf_Eklenme_Tarihi = null;
                 fatura.Zarf_Numarasi = null;
                 fatura.Fatura_Durum_Aciklamasi = "Sorgulanmayı Bekliyor";
-                fatura.Gonderilme_Durum_Kodu = 16;
+                fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                 #region Erp'ye Post işlemi
 
                 DBHelper dbHelper = new DBHelper();
@@ -258,11 +258,11 @@ namespace selveLin.Classes
                 fatura.Fatura_Durum_Aciklamasi = mukellefArsivResult.resultText;
                 if (mukellefArsivResult.resultExtra != null && mukellefArsivResult.resultExtra.Count() > 0)
                 {
-                    fatura.Gonderilme_Durum_Kodu = 64;  
+                    fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.Gonderildi;  
                 }
                 else  //resultextra null ise
                 {
-                    fatura.Gonderilme_Durum_Kodu = 32;
+                    fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                 }
                 lanraVoEnt.SaveChanges();
             }
@@ -283,7 +283,7 @@ namespace selveLin.Classes
                 fatura.Zarf_Eklenme_Tarihi = null;
                 fatura.Zarf_Numarasi = null;
                 fatura.Fatura_Durum_Aciklamasi = "Sorgulanmayı Bekliyor";
-                fatura.Gonderilme_Durum_Kodu = 16;
+                fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                 #region Erp'ye Post işlemi
 
                 DBHelper dbHelper = new DBHelper();
@@ -335,11 +335,11 @@ namespace selveLin.Classes
                 fatura.Fatura_Durum_Aciklamasi = mukellefArsivResult.resultText;
                 if (mukellefArsivResult.resultExtra != null && mukellefArsivResult.resultExtra.Count() > 0)
                 {
-                    fatura.Gonderilme_Durum_Kodu = 64;
+                    fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.Gonderildi;
                 }
                 else//resultextra null ise
                 {
-                    fatura.Gonderilme_Durum_Kodu = 32;
+                    fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                 }
                 lanraVoEnt.SaveChanges();
             }
@@ -360,7 +360,7 @@ namespace selveLin.Classes
                 irsaliye.Zarf_Eklenme_Tarihi = null;
                 irsaliye.Zarf_Numarasi = null;
                 irsaliye.Irsaliye_Durum_Aciklamasi = "Sorgulanmayı Bekliyor";
-                irsaliye.Gonderilme_Durum_Kodu = 16;
+                irsaliye.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                 #region Erp'ye Post işlemi
 
                 DBHelper dbHelper = new DBHelper();
@@ -433,7 +433,7 @@ namespace selveLin.Classes
                 fatura.Zarf_Eklenme_Tarihi = null;
                 fatura.Zarf_Numarasi = null;
                 fatura.Fatura_Durum_Aciklamasi = "Sorgulanmayı Bekliyor";
-                fatura.Gonderilme_Durum_Kodu = 16;
+                fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                 #region Erp'ye Post işlemi
 
                 DBHelper dbHelper = new DBHelper();
@@ -486,7 +486,7 @@ namespace selveLin.Classes
                 irsaliye.Zarf_Eklenme_Tarihi = null;
                 irsaliye.Zarf_Numarasi = null;
                 irsaliye.Irsaliye_Durum_Aciklamasi = "Sorgulanmayı Bekliyor";
-                irsaliye.Gonderilme_Durum_Kodu = 16;
+                irsaliye.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                 #region Erp'ye Post işlemi
 
                 DBHelper dbHelper = new DBHelper();
