@@ -553,11 +553,11 @@ namespace selveLin.Classes
                 .Replace("@kasa",Ayarlar.SessionUser.eF_Firmalar.Kasa_Kodu).Replace("@belgeNo",makbuzNo).Replace("@uuid",ettnNumarasi).Replace("@vkn",Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn);
             // A null result or null content makes WriteAllBytes throw, and this method does not
             // catch it.
-            eSMMService.belgeSmm kulArsiv = cs.smMakbuzOnizleme(gonderilenBelgeParametreleri, belgeIcerigi, out mukellefArsivResult);
+            eSMMService.belgeSmm onizlemeBelgesi = cs.smMakbuzOnizleme(gonderilenBelgeParametreleri, belgeIcerigi, out mukellefArsivResult);
             // Each preview is written to a new GUID-named file under Tmp, and the path is
             // returned. Nothing here deletes these files.
             pdfDosyaYolu = Ayarlar.efeSistemKlasorYolu + "\\Tmp\\" + Guid.NewGuid().ToString() + ".pdf";
-            System.IO.File.WriteAllBytes(pdfDosyaYolu, kulArsiv.belgeIcerigi);
+            System.IO.File.WriteAllBytes(pdfDosyaYolu, onizlemeBelgesi.belgeIcerigi);
             return pdfDosyaYolu;
         }
 
@@ -573,9 +573,9 @@ namespace selveLin.Classes
             gonderilenBelgeParametreleri = gonderilenBelgeParametreleri.Replace("@erpKodu",Ayarlar.EsmmErpKodu)
                 .Replace("@islemId",ettnNumarasi).Replace("@sube",Ayarlar.SessionUser.eF_Firmalar.Sube_Numarasi).Replace("@kasa",Ayarlar.SessionUser.eF_Firmalar.Kasa_Kodu)
                 .Replace("@belgeNo",makbuzNo).Replace("@uuid",ettnNumarasi).Replace("@vkn",Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn);
-            eSMMService.belgeSmm belgeDonusTipi = cs.smMakbuzSorgula(gonderilenBelgeParametreleri, out getResult);
+            eSMMService.belgeSmm donenBelge = cs.smMakbuzSorgula(gonderilenBelgeParametreleri, out getResult);
             pdfDosyaYolu = Ayarlar.efeSistemKlasorYolu + "\\Tmp\\" + Guid.NewGuid().ToString() + ".pdf";
-            System.IO.File.WriteAllBytes(pdfDosyaYolu, belgeDonusTipi.belgeIcerigi);
+            System.IO.File.WriteAllBytes(pdfDosyaYolu, donenBelge.belgeIcerigi);
             return pdfDosyaYolu;
         }
     }
