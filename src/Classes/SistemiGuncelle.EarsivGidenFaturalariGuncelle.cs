@@ -42,7 +42,7 @@ namespace selveLin.Classes
                 // The connection with value 2 is the e-archive one, the same value stored as
                 // Urun_Id on these invoices. When no active connection exists, every step is
                 // skipped and only the completion text is shown.
-                var entegratorSettings = GenelMethodlar.AktifBaglantiyiGetir(context, 2);
+                var entegratorSettings = GenelMethodlar.AktifBaglantiyiGetir(context, (int)UrunTipleri.eArsiv);
                 if ((entegratorSettings != null))
                 {
                     if (pbBilgilendirme != null)
@@ -56,7 +56,7 @@ namespace selveLin.Classes
                         // The newest known send time for this taxpayer marks where the next
                         // listing window starts. Invoices already stored are never re-listed from
                         // the beginning.
-                        eF_Gonderilen_Faturalar son_fatura_ettn_numarasi = context.eF_Gonderilen_Faturalar.Where(x => x.Gonderilme_Tarihi != null && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Urun_Id == 2).OrderByDescending(x => x.Gonderilme_Tarihi).FirstOrDefault();
+                        eF_Gonderilen_Faturalar son_fatura_ettn_numarasi = context.eF_Gonderilen_Faturalar.Where(x => x.Gonderilme_Tarihi != null && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Urun_Id == (int)UrunTipleri.eArsiv).OrderByDescending(x => x.Gonderilme_Tarihi).FirstOrDefault();
                         DateTime baslangic_tarihi;
                         DateTime bitis_tarihi;
                         if ((son_fatura_ettn_numarasi == null))
@@ -81,20 +81,20 @@ namespace selveLin.Classes
                         // Dates go to the service as yyyyMMddHHmmss, sorted by creationTime
                         // ascending. The oldest 100 are returned first, and the next run continues
                         // from the newest of them.
-                        string data = ("{\"mukellefVkn\":" + ("\"" + (Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + ("\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"100\",\"creationTimeBaslangic\":\"" + (baslangic_tarihi.ToString("yyyyMMddHHmmss") + ("\",\"creationTimeBitis\":\"" + (bitis_tarihi.ToString("yyyyMMddHHmmss") + "\"}")))))));
+                        string data = ("{\"mukellefVkn\":" + ("\"" + (Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + ("\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"100\",\"creationTimeBaslangic\":\"" + (baslangic_tarihi.ToString(TarihFormatlari.DateTimeUniqueFormat) + ("\",\"creationTimeBitis\":\"" + (bitis_tarihi.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\"}")))))));
                         earsivServiceResult durum = csEarsiv.faturaListeSorgula(data, out liste);
                         DateTime VeritabaniSimdi = GenelMethodlar.VeritabaniTarihiniGetir();
                         while ((liste != null) && (liste.Length == 0) && (bitis_tarihi < VeritabaniSimdi))
                         {
                             baslangic_tarihi = bitis_tarihi;
                             bitis_tarihi = baslangic_tarihi.AddMonths(1);
-                            data = ("{\"mukellefVkn\":" + ("\"" + (Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + ("\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"100\",\"creationTimeBaslangic\":\"" + (baslangic_tarihi.ToString("yyyyMMddHHmmss") + ("\",\"creationTimeBitis\":\"" + (bitis_tarihi.ToString("yyyyMMddHHmmss") + "\"}")))))));
+                            data = ("{\"mukellefVkn\":" + ("\"" + (Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + ("\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"pagingLimit\":\"100\",\"creationTimeBaslangic\":\"" + (baslangic_tarihi.ToString(TarihFormatlari.DateTimeUniqueFormat) + ("\",\"creationTimeBitis\":\"" + (bitis_tarihi.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\"}")))))));
                             durum = csEarsiv.faturaListeSorgula(data, out liste);
                         }
                         // Firms are matched by cash-register code (kasa). An invoice whose kasa
                         // has no active firm with a Kasa_Kodu is skipped when rows are inserted.
                         List<string> gonderenKasaKodlari = liste.Select(x => x.kasa).Distinct().ToList();
-                        firmalarList = context.eF_Firmalar.Where(x => x.Durum_Kodu == 1 && x.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && !string.IsNullOrEmpty(x.Kasa_Kodu) && gonderenKasaKodlari.Contains(x.Kasa_Kodu)).ToList();
+                        firmalarList = context.eF_Firmalar.Where(x => x.Durum_Kodu == (int)DurumKodu.Aktif && x.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && !string.IsNullOrEmpty(x.Kasa_Kodu) && gonderenKasaKodlari.Contains(x.Kasa_Kodu)).ToList();
                         uuidList = liste.Select(x => x.uuid).ToList();
                         if (((lblBilgilendirme != null) && (uuidList.Count > 0)))
                             lblBilgilendirme.Text = (uuidList.Count + " adet giden faturanın alım işlemine başlandı");
@@ -112,7 +112,7 @@ namespace selveLin.Classes
                                     var stat = liste.FirstOrDefault(x => x.uuid == ettnNumarasi);
                                     if (!string.IsNullOrEmpty(stat.creationTime))
                                     {
-                                        sonuc.Gonderilme_Tarihi = DateTime.ParseExact(stat.creationTime, "yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
+                                        sonuc.Gonderilme_Tarihi = DateTime.ParseExact(stat.creationTime, TarihFormatlari.DateTimeUniqueFormat, System.Globalization.CultureInfo.InvariantCulture);
                                     }
 
                                     insertedInvoices.Add(ettnNumarasi);
@@ -153,19 +153,19 @@ namespace selveLin.Classes
                                     DateTime baslangic_tarihi = DateTime.Now;
                                     eF_Gonderilen_Faturalar yeniFatura = new eF_Gonderilen_Faturalar();
                                     yeniFatura.Firma_Id = firma.Id;
-                                    yeniFatura.Urun_Id = 2;
-                                    yeniFatura.Durum_Kodu = 1;
+                                    yeniFatura.Urun_Id = (int)UrunTipleri.eArsiv;
+                                    yeniFatura.Durum_Kodu = (int)DurumKodu.Aktif;
                                     yeniFatura.Gonderilme_Sayisi = 0;
                                     // New rows start with send status 64 and a zero payable
                                     // amount. The totals, customer and invoice date are
                                     // placeholders until the XML step fills them and sets the
                                     // status to 16.
-                                    yeniFatura.Gonderilme_Durum_Kodu = 64;
+                                    yeniFatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.Gonderildi;
                                     yeniFatura.Eklenme_Tarihi = baslangic_tarihi;
                                     // This picks the enum member whose value is 14. If no member
                                     // has that value, FirstOrDefault returns the enum default,
                                     // which converts to 0.
-                                    yeniFatura.Kaynak = Convert.ToInt32(Enum.GetValues(typeof(eArsivBelgeKaynaklari)).Cast<eArsivBelgeKaynaklari>().Where(x => (int)x == 14).FirstOrDefault());
+                                    yeniFatura.Kaynak = Convert.ToInt32(Enum.GetValues(typeof(eArsivBelgeKaynaklari)).Cast<eArsivBelgeKaynaklari>().Where(x => (int)x == (int)eArsivBelgeKaynaklari.Entegrator).FirstOrDefault());
                                     yeniFatura.Fatura_Tarihi = baslangic_tarihi;
                                     yeniFatura.Fatura_Yili = yeniFatura.Fatura_Tarihi.Year;
                                     yeniFatura.Fatura_Ayi = yeniFatura.Fatura_Tarihi.Month;
@@ -176,7 +176,7 @@ namespace selveLin.Classes
                                     yeniFatura.Fatura_Numarasi = gonderilen.invoiceId;
                                     if (!string.IsNullOrEmpty(gonderilen.creationTime))
                                     {
-                                        yeniFatura.Gonderilme_Tarihi = DateTime.ParseExact(gonderilen.creationTime, "yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
+                                        yeniFatura.Gonderilme_Tarihi = DateTime.ParseExact(gonderilen.creationTime, TarihFormatlari.DateTimeUniqueFormat, System.Globalization.CultureInfo.InvariantCulture);
                                     }
 
                                     yeniFatura.Ettn_Numarasi = ettnNumarasi;
@@ -206,7 +206,7 @@ namespace selveLin.Classes
                         // Only rows with no stored XML path and no file id are picked, at most 100
                         // per run. Rows that have failed 5 save attempts drop out of the query, so
                         // a broken invoice cannot block the batch forever.
-                        List<eF_Gonderilen_Faturalar> gonderilenler = context.eF_Gonderilen_Faturalar.Where(x => x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Urun_Id == 2 && x.Durum_Kodu == 1 && (x.Faturayi_Kaydetme_Deneme_Sayisi == null || x.Faturayi_Kaydetme_Deneme_Sayisi < 5) && (string.IsNullOrEmpty(x.Xml_Dosya_Yolu) && x.Xml_Dosya_Id == null)).Take(100).ToList();
+                        List<eF_Gonderilen_Faturalar> gonderilenler = context.eF_Gonderilen_Faturalar.Where(x => x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Urun_Id == (int)UrunTipleri.eArsiv && x.Durum_Kodu == (int)DurumKodu.Aktif && (x.Faturayi_Kaydetme_Deneme_Sayisi == null || x.Faturayi_Kaydetme_Deneme_Sayisi < 5) && (string.IsNullOrEmpty(x.Xml_Dosya_Yolu) && x.Xml_Dosya_Id == null)).Take(100).ToList();
                         if (((gonderilenler != null) && (gonderilenler.Count > 0)))
                         {
                             if ((lblBilgilendirme != null))
@@ -280,7 +280,7 @@ namespace selveLin.Classes
                                         eArsivGonderilen.Fatura_Tarihi = issueDate;
                                         eArsivGonderilen.Fatura_Yili = eArsivGonderilen.Fatura_Tarihi.Year;
                                         eArsivGonderilen.Fatura_Ayi = eArsivGonderilen.Fatura_Tarihi.Month;
-                                        eArsivGonderilen.Gonderilme_Durum_Kodu = 16;
+                                        eArsivGonderilen.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                                         eArsivGonderilen.Fatura_Tipi = invoice.InvoiceTypeCode;
                                         eArsivGonderilen.Odenecek_Tutar = invoice.LegalMonetaryTotal.PayableAmount.Value;
                                         eArsivGonderilen.Para_Birimi = invoice.DocumentCurrencyCode.Name;
@@ -300,7 +300,7 @@ namespace selveLin.Classes
                                         try
                                         {
                                             if (invoice.TaxTotals != null)
-                                                eArsivGonderilen.Vergi_Tutari = invoice.TaxTotals[0].TaxSubtotals.Where(x => x.TaxCategory != null && x.TaxCategory.TaxScheme != null && x.TaxCategory.TaxScheme.TaxTypeCode == "0015" && x.TaxAmount != null).Sum(x => x.TaxAmount.Value);
+                                                eArsivGonderilen.Vergi_Tutari = invoice.TaxTotals[0].TaxSubtotals.Where(x => x.TaxCategory != null && x.TaxCategory.TaxScheme != null && x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu && x.TaxAmount != null).Sum(x => x.TaxAmount.Value);
                                         }
                                         catch
                                         {
@@ -395,7 +395,7 @@ namespace selveLin.Classes
                         else
                         {
                             var TwoMonth = GenelMethodlar.VeritabaniTarihiniGetir().AddDays(-60);
-                            gonderilenler = context.eF_Gonderilen_Faturalar.Where(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id && x.Urun_Id == 2 && (x.Entegratorden_Sorgulanma_Sayisi == null || x.Entegratorden_Sorgulanma_Sayisi < 5) && x.Durum_Kodu == 1 && x.Eklenme_Tarihi >= TwoMonth && (x.Gonderilme_Durum_Kodu == 16 || x.Gonderilme_Durum_Kodu == 32)).ToList();
+                            gonderilenler = context.eF_Gonderilen_Faturalar.Where(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id && x.Urun_Id == (int)UrunTipleri.eArsiv && (x.Entegratorden_Sorgulanma_Sayisi == null || x.Entegratorden_Sorgulanma_Sayisi < 5) && x.Durum_Kodu == (int)DurumKodu.Aktif && x.Eklenme_Tarihi >= TwoMonth && (x.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili || x.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.GonderimHatasi)).ToList();
                         }
 
                         if (((gonderilenler != null) && (gonderilenler.Count > 0)))
@@ -428,7 +428,7 @@ namespace selveLin.Classes
                                     if ((durum.resultExtra.Count() == 0) && !string.IsNullOrEmpty(durum.resultText))
                                     {
                                         fatura.Fatura_Durum_Aciklamasi = (durum.resultCode + (" " + durum.resultText));
-                                        fatura.Gonderilme_Durum_Kodu = 32;
+                                        fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                                     }
                                     else if ((durum.resultExtra.Count() > 0) && !string.IsNullOrEmpty(durum.resultText))
                                     {
@@ -436,7 +436,7 @@ namespace selveLin.Classes
                                         if ((iptalDurumu != null) && iptalDurumu.Count > 0)
                                             fatura.Fatura_Durum_Aciklamasi = "İPTAL EDİLDİ.";
                                         else fatura.Fatura_Durum_Aciklamasi = durum.resultText;
-                                        fatura.Gonderilme_Durum_Kodu = 64;
+                                        fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.Gonderildi;
                                     }
 
                                     context.SaveChanges();
