@@ -56,10 +56,10 @@ namespace selveLin.Classes
                         // The newest known send time for this taxpayer marks where the next
                         // listing window starts. Invoices already stored are never re-listed from
                         // the beginning.
-                        eF_Gonderilen_Faturalar son_fatura_ettn_numarasi = context.eF_Gonderilen_Faturalar.Where(x => x.Gonderilme_Tarihi != null && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Urun_Id == (int)UrunTipleri.eArsiv).OrderByDescending(x => x.Gonderilme_Tarihi).FirstOrDefault();
+                        eF_Gonderilen_Faturalar son_gonderilen_fatura = context.eF_Gonderilen_Faturalar.Where(x => x.Gonderilme_Tarihi != null && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Urun_Id == (int)UrunTipleri.eArsiv).OrderByDescending(x => x.Gonderilme_Tarihi).FirstOrDefault();
                         DateTime baslangic_tarihi;
                         DateTime bitis_tarihi;
-                        if ((son_fatura_ettn_numarasi == null))
+                        if ((son_gonderilen_fatura == null))
                         {
                             DateTime VeritabaniTarihi = GenelMethodlar.VeritabaniTarihiniGetir();
                             baslangic_tarihi = new DateTime(VeritabaniTarihi.Year, VeritabaniTarihi.Month, 1);
@@ -70,7 +70,7 @@ namespace selveLin.Classes
                             // null start, the first day of the current database month is used
                             // instead. If two invoices share that exact second and only one was
                             // stored, the other is missed.
-                            baslangic_tarihi = son_fatura_ettn_numarasi.Gonderilme_Tarihi.Value.AddSeconds(1);
+                            baslangic_tarihi = son_gonderilen_fatura.Gonderilme_Tarihi.Value.AddSeconds(1);
                         }
 
                         // The window is one month wide. For example, a start of 2023-03-10
@@ -109,10 +109,10 @@ namespace selveLin.Classes
                                 var sonuc = context.eF_Gonderilen_Faturalar.Where(x => x.Ettn_Numarasi == ettnNumarasi).FirstOrDefault();
                                 if (sonuc != null)
                                 {
-                                    var stat = liste.FirstOrDefault(x => x.uuid == ettnNumarasi);
-                                    if (!string.IsNullOrEmpty(stat.creationTime))
+                                    var listedekiFatura = liste.FirstOrDefault(x => x.uuid == ettnNumarasi);
+                                    if (!string.IsNullOrEmpty(listedekiFatura.creationTime))
                                     {
-                                        sonuc.Gonderilme_Tarihi = DateTime.ParseExact(stat.creationTime, TarihFormatlari.DateTimeUniqueFormat, System.Globalization.CultureInfo.InvariantCulture);
+                                        sonuc.Gonderilme_Tarihi = DateTime.ParseExact(listedekiFatura.creationTime, TarihFormatlari.DateTimeUniqueFormat, System.Globalization.CultureInfo.InvariantCulture);
                                     }
 
                                     insertedInvoices.Add(ettnNumarasi);
