@@ -76,7 +76,7 @@ namespace selveLin.Tools
                         // Product 1 documents with status 16 or 64 are refused for the whole
                         // batch. One such document stops the operation before any confirmation is
                         // shown, and its number is displayed.
-                        var erpdeCalisanSonFatura = silinecekFaturalar.FirstOrDefault(x => x.Urun_Id == 1 && (x.Gonderilme_Durum_Kodu == 16 || x.Gonderilme_Durum_Kodu == 64));
+                        var erpdeCalisanSonFatura = silinecekFaturalar.FirstOrDefault(x => x.Urun_Id == (int)UrunTipleri.eFatura && (x.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili || x.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.Gonderildi));
                         if (erpdeCalisanSonFatura != null)
                         {
                             MessageBox.Show("Seçilenler arasında gönderilme durumu\nBaşarılı olan fatura bulunmaktadır! \n\n " +
@@ -99,7 +99,7 @@ namespace selveLin.Tools
                 case ListeTipleri.EirsaliyeGonderilenListe:
                 case ListeTipleri.EirsaliyeHataliListe:
                     silinecekIrsaliyeler = lanraVoEnt.eF_Gonderilen_Irsaliyeler.Where(x => idListesi.Contains(x.Id)).ToList();
-                    var erpdeCalisanSonIrsaliye = silinecekIrsaliyeler.FirstOrDefault(x =>  x.Gonderilme_Durum_Kodu == 16 || x.Gonderilme_Durum_Kodu == 64);
+                    var erpdeCalisanSonIrsaliye = silinecekIrsaliyeler.FirstOrDefault(x =>  x.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili || x.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.Gonderildi);
                     if (erpdeCalisanSonIrsaliye != null)
                     {
                         MessageBox.Show("Seçilenler arasında gönderilme durumu\nBaşarılı olan irsaliye bulunmaktadır! \n\n " +
@@ -122,7 +122,7 @@ namespace selveLin.Tools
                 // Service clients are created only when some selected invoice has status 64,
                 // because only that branch calls the portal. If a client cannot be built, nothing
                 // has been changed yet, so returning leaves the data as it was.
-                if (silinecekFaturalar != null && silinecekFaturalar.FirstOrDefault(x => x.Gonderilme_Durum_Kodu == 64) != null)
+                if (silinecekFaturalar != null && silinecekFaturalar.FirstOrDefault(x => x.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.Gonderildi) != null)
                 {
                     bf.SetValues("Webservice bağlantısı kontrol ediliyor", 0, true);
                     try
@@ -130,15 +130,15 @@ namespace selveLin.Tools
                         // One client is opened per product present in the batch. A client not
                         // opened stays null, so the 64 branch below relies on this to have covered
                         // every product id it dispatches on.
-                        if (silinecekFaturalar.FirstOrDefault(x => x.Urun_Id == 2) != null)
+                        if (silinecekFaturalar.FirstOrDefault(x => x.Urun_Id == (int)UrunTipleri.eArsiv) != null)
                         {
                             earsivServis = eArsivServisGetir();
                         }
-                        if (silinecekFaturalar.FirstOrDefault(x => x.Urun_Id == 5) != null)
+                        if (silinecekFaturalar.FirstOrDefault(x => x.Urun_Id == (int)UrunTipleri.eMM) != null)
                         {
                             emmServis = eMMServisGetir();
                         }
-                        if (silinecekFaturalar.FirstOrDefault(x => x.Urun_Id == 6) != null)
+                        if (silinecekFaturalar.FirstOrDefault(x => x.Urun_Id == (int)UrunTipleri.eSMM) != null)
                         {
                             esmmServis = eSMMServisGetir();
                         }
@@ -180,19 +180,19 @@ namespace selveLin.Tools
                                 bf.SetValues("İptal işlemi yapılıyor " + fatura.Fatura_Numarasi + "  " + fatCount + "/" + silinecekFaturalar.Count(), fatCount * 100 / silinecekFaturalar.Count(), true);
                                 switch (fatura.Urun_Id)
                                 {
-                                    case 1:
+                                    case (int)UrunTipleri.eFatura:
                                         sorgu.baglantiTipi = Ayarlar.EfaturaErpBaglantiTipi;
                                         sorgu.connectionString = Ayarlar.ErpEfaturaSQLConnectionString();
                                         break;
-                                    case 2:
+                                    case (int)UrunTipleri.eArsiv:
                                         sorgu.baglantiTipi = Ayarlar.EarsivErpBaglantiTipi;
                                         sorgu.connectionString = Ayarlar.ErpEarsivSQLConnectionString();
                                         break;
-                                    case 5:
+                                    case (int)UrunTipleri.eMM:
                                         sorgu.baglantiTipi = Ayarlar.EmmErpBaglantiTipi;
                                         sorgu.connectionString = Ayarlar.ErpEmmSQLConnectionString();
                                         break;
-                                    case 6:
+                                    case (int)UrunTipleri.eSMM:
                                         sorgu.baglantiTipi = Ayarlar.EsmmErpBaglantiTipi;
                                         sorgu.connectionString = Ayarlar.ErpEsmmSQLConnectionString();
                                         break;
@@ -204,7 +204,7 @@ namespace selveLin.Tools
                                 // Status 32 is handled locally with no portal call. Any existing
                                 // record for the same company and year that is already at
                                 // Durum_Kodu 2 is looked up and replaced.
-                                if (fatura.Gonderilme_Durum_Kodu == 32)
+                                if (fatura.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.Hatali)
                                 {
                                     // Three keys are tried in order: the document number, then the
                                     // ERP number, then the ERP number index. The first match wins,
@@ -265,19 +265,19 @@ namespace selveLin.Tools
 
                                     switch (fatura.Urun_Id)
                                     {
-                                        case 1:
+                                        case (int)UrunTipleri.eFatura:
                                             sorgu.eFatura = fatura;
                                             sorgu.sorgu = sorgu.eFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
                                             break;
-                                        case 2:
+                                        case (int)UrunTipleri.eArsiv:
                                             sorgu.eArsiv = fatura;
                                             sorgu.sorgu = sorgu.eArsivFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
                                             break;
-                                        case 5:
+                                        case (int)UrunTipleri.eMM:
                                             sorgu.eMM = fatura;
                                             sorgu.sorgu = sorgu.eMMFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
                                             break;
-                                        case 6:
+                                        case (int)UrunTipleri.eSMM:
                                             sorgu.eSMM = fatura;
                                             sorgu.sorgu = sorgu.eSMMFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
                                             break;
@@ -292,7 +292,7 @@ namespace selveLin.Tools
                                     // record has not.
                                     sorgu.ErpExecuteNonQuery();
                                 }
-                                else if (fatura.Urun_Id != 1 && fatura.Gonderilme_Durum_Kodu == 64)
+                                else if (fatura.Urun_Id != (int)UrunTipleri.eFatura && fatura.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.Gonderildi)
                                 {
                                     // The cancelled flag and date are set before the portal call.
                                     // If the call throws, the exception skips SaveChanges, so
@@ -303,7 +303,7 @@ namespace selveLin.Tools
                                     fatura.Iptal_Edilme_Tarihi = DateTime.Now;
                                     switch (fatura.Urun_Id)
                                     {
-                                        case 2:
+                                        case (int)UrunTipleri.eArsiv:
                                             var iptalEarsiv = earsivServis.faturaIptalEt("{\"vkn\":\"" + fatura.eF_Firmalar.Vkn_Tckn+ "\", \"faturaUuid\":\"" + fatura.Ettn_Numarasi+"\"}");
                                             // Only a non-empty resultText selects this product's
                                             // ERP query. When it is empty, the document is treated
@@ -318,7 +318,7 @@ namespace selveLin.Tools
                                                 throw new Exception("İptal sonucu alınamadı.");
                                             }
                                             break;
-                                        case 5:
+                                        case (int)UrunTipleri.eMM:
                                             var iptalEmm = emmServis.mustahsilMakbuzIptalEt("{\"vkn\":\"" + fatura.eF_Firmalar.Vkn_Tckn + "\", \"uuid\":\"" + fatura.Ettn_Numarasi + "\"}");
                                             if (!string.IsNullOrEmpty(iptalEmm.resultText))
                                             {
@@ -330,7 +330,7 @@ namespace selveLin.Tools
                                                 throw new Exception("İptal sonucu alınamadı.");
                                             }
                                             break;
-                                        case 6:
+                                        case (int)UrunTipleri.eSMM:
                                             var iptalEsmm = esmmServis.smMakbuzIptalEt("{\"vkn\":\"" + fatura.eF_Firmalar.Vkn_Tckn + "\", \"uuid\":\"" + fatura.Ettn_Numarasi + "\"}");
                                             if (!string.IsNullOrEmpty(iptalEsmm.resultText))
                                             {
