@@ -113,7 +113,7 @@ namespace selveLin.Tools
             {
 
 
-                frmIslemBilgisi bf = new frmIslemBilgisi();
+                frmIslemBilgisi frmIslemBilgisi = new frmIslemBilgisi();
 
                 eArsivService.EarsivWebService earsivServis = null;
                 eMMService.MustahsilWebService emmServis = null;
@@ -124,7 +124,7 @@ namespace selveLin.Tools
                 // has been changed yet, so returning leaves the data as it was.
                 if (silinecekFaturalar != null && silinecekFaturalar.FirstOrDefault(x => x.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.Gonderildi) != null)
                 {
-                    bf.SetValues("Webservice bağlantısı kontrol ediliyor", 0, true);
+                    frmIslemBilgisi.SetValues("Webservice bağlantısı kontrol ediliyor", 0, true);
                     try
                     {
                         // One client is opened per product present in the batch. A client not
@@ -145,7 +145,7 @@ namespace selveLin.Tools
                     }
                     catch (Exception ex)
                     {
-                        bf.Dispose();
+                        frmIslemBilgisi.Dispose();
                         Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex, false);
                         return;
                     }
@@ -157,16 +157,16 @@ namespace selveLin.Tools
                 {
                     int fatCount = 0;
                     int hataCount = 0;
-                    bf.SetValues("İptal işlemi başlıyor", 0, true);
+                    frmIslemBilgisi.SetValues("İptal işlemi başlıyor", 0, true);
                     // This second context is used to find and delete the earlier status-2 record.
                     // It is saved separately from lanraVoEnt, so the deletion and the history row
                     // are not in one transaction.
                     var entity = new Entities(Ayarlar.EntityConnectionString("", false));
-                    var sorgu = new DBHelper();
+                    var dbHelper = new DBHelper();
                     // A single DBHelper is reused for every document. It keeps the connection and
                     // query values from the previous one unless they are overwritten, so an
                     // unknown Urun_Id runs with the last settings.
-                    sorgu.lanraVoEnt = lanraVoEnt;
+                    dbHelper.lanraVoEnt = lanraVoEnt;
 
                     if (silinecekFaturalar != null)
                     {
@@ -177,24 +177,24 @@ namespace selveLin.Tools
                                 fatCount++;
                                 // The percentage uses integer division. For example, 3 of 7 gives
                                 // 300 / 7 = 42, and the last item always gives 100.
-                                bf.SetValues("İptal işlemi yapılıyor " + fatura.Fatura_Numarasi + "  " + fatCount + "/" + silinecekFaturalar.Count(), fatCount * 100 / silinecekFaturalar.Count(), true);
+                                frmIslemBilgisi.SetValues("İptal işlemi yapılıyor " + fatura.Fatura_Numarasi + "  " + fatCount + "/" + silinecekFaturalar.Count(), fatCount * 100 / silinecekFaturalar.Count(), true);
                                 switch (fatura.Urun_Id)
                                 {
                                     case (int)UrunTipleri.eFatura:
-                                        sorgu.baglantiTipi = Ayarlar.EfaturaErpBaglantiTipi;
-                                        sorgu.connectionString = Ayarlar.ErpEfaturaSQLConnectionString();
+                                        dbHelper.baglantiTipi = Ayarlar.EfaturaErpBaglantiTipi;
+                                        dbHelper.connectionString = Ayarlar.ErpEfaturaSQLConnectionString();
                                         break;
                                     case (int)UrunTipleri.eArsiv:
-                                        sorgu.baglantiTipi = Ayarlar.EarsivErpBaglantiTipi;
-                                        sorgu.connectionString = Ayarlar.ErpEarsivSQLConnectionString();
+                                        dbHelper.baglantiTipi = Ayarlar.EarsivErpBaglantiTipi;
+                                        dbHelper.connectionString = Ayarlar.ErpEarsivSQLConnectionString();
                                         break;
                                     case (int)UrunTipleri.eMM:
-                                        sorgu.baglantiTipi = Ayarlar.EmmErpBaglantiTipi;
-                                        sorgu.connectionString = Ayarlar.ErpEmmSQLConnectionString();
+                                        dbHelper.baglantiTipi = Ayarlar.EmmErpBaglantiTipi;
+                                        dbHelper.connectionString = Ayarlar.ErpEmmSQLConnectionString();
                                         break;
                                     case (int)UrunTipleri.eSMM:
-                                        sorgu.baglantiTipi = Ayarlar.EsmmErpBaglantiTipi;
-                                        sorgu.connectionString = Ayarlar.ErpEsmmSQLConnectionString();
+                                        dbHelper.baglantiTipi = Ayarlar.EsmmErpBaglantiTipi;
+                                        dbHelper.connectionString = Ayarlar.ErpEsmmSQLConnectionString();
                                         break;
 
                                     default:
@@ -266,20 +266,20 @@ namespace selveLin.Tools
                                     switch (fatura.Urun_Id)
                                     {
                                         case (int)UrunTipleri.eFatura:
-                                            sorgu.eFatura = fatura;
-                                            sorgu.sorgu = sorgu.eFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
+                                            dbHelper.eFatura = fatura;
+                                            dbHelper.sorgu = dbHelper.eFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
                                             break;
                                         case (int)UrunTipleri.eArsiv:
-                                            sorgu.eArsiv = fatura;
-                                            sorgu.sorgu = sorgu.eArsivFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
+                                            dbHelper.eArsiv = fatura;
+                                            dbHelper.sorgu = dbHelper.eArsivFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
                                             break;
                                         case (int)UrunTipleri.eMM:
-                                            sorgu.eMM = fatura;
-                                            sorgu.sorgu = sorgu.eMMFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
+                                            dbHelper.eMM = fatura;
+                                            dbHelper.sorgu = dbHelper.eMMFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
                                             break;
                                         case (int)UrunTipleri.eSMM:
-                                            sorgu.eSMM = fatura;
-                                            sorgu.sorgu = sorgu.eSMMFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
+                                            dbHelper.eSMM = fatura;
+                                            dbHelper.sorgu = dbHelper.eSMMFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
                                             break;
 
 
@@ -290,7 +290,7 @@ namespace selveLin.Tools
                                     // The ERP update runs before SaveChanges. If saving fails
                                     // afterwards, the ERP side has already changed while the local
                                     // record has not.
-                                    sorgu.ErpExecuteNonQuery();
+                                    dbHelper.ErpExecuteNonQuery();
                                 }
                                 else if (fatura.Urun_Id != (int)UrunTipleri.eFatura && fatura.Gonderilme_Durum_Kodu == (int)GonderilmeDurumKodu.Gonderildi)
                                 {
@@ -310,8 +310,8 @@ namespace selveLin.Tools
                                             // as failed and handled by the catch below.
                                             if (!string.IsNullOrEmpty(iptalEarsiv.resultText))
                                             {
-                                                sorgu.eArsiv = fatura;
-                                                sorgu.sorgu = sorgu.eArsivFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
+                                                dbHelper.eArsiv = fatura;
+                                                dbHelper.sorgu = dbHelper.eArsivFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
                                             }
                                             else
                                             {
@@ -322,8 +322,8 @@ namespace selveLin.Tools
                                             var iptalEmm = emmServis.mustahsilMakbuzIptalEt("{\"vkn\":\"" + fatura.eF_Firmalar.Vkn_Tckn + "\", \"uuid\":\"" + fatura.Ettn_Numarasi + "\"}");
                                             if (!string.IsNullOrEmpty(iptalEmm.resultText))
                                             {
-                                                sorgu.eMM = fatura;
-                                                sorgu.sorgu = sorgu.eMMFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
+                                                dbHelper.eMM = fatura;
+                                                dbHelper.sorgu = dbHelper.eMMFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
                                             }
                                             else
                                             {
@@ -334,8 +334,8 @@ namespace selveLin.Tools
                                             var iptalEsmm = esmmServis.smMakbuzIptalEt("{\"vkn\":\"" + fatura.eF_Firmalar.Vkn_Tckn + "\", \"uuid\":\"" + fatura.Ettn_Numarasi + "\"}");
                                             if (!string.IsNullOrEmpty(iptalEsmm.resultText))
                                             {
-                                                sorgu.eSMM = fatura;
-                                                sorgu.sorgu = sorgu.eSMMFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
+                                                dbHelper.eSMM = fatura;
+                                                dbHelper.sorgu = dbHelper.eSMMFaturaIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
                                             }
                                             else
                                             {
@@ -349,7 +349,7 @@ namespace selveLin.Tools
                                     }
 
                                     // This runs even when no query was assigned during this pass.
-                                    sorgu.ErpExecuteNonQuery();
+                                    dbHelper.ErpExecuteNonQuery();
                                 }
                                 // The saves happen per document, so documents handled earlier stay
                                 // committed even if a later one fails.
@@ -372,7 +372,7 @@ namespace selveLin.Tools
                             {
                                 fatCount++;
                                 // Same progress arithmetic as for invoices.
-                                bf.SetValues("İptal işlemi yapılıyor " + irsaliye.Irsaliye_Numarasi + "  " + fatCount + "/" + silinecekIrsaliyeler.Count(), fatCount * 100 / silinecekIrsaliyeler.Count(), true);
+                                frmIslemBilgisi.SetValues("İptal işlemi yapılıyor " + irsaliye.Irsaliye_Numarasi + "  " + fatCount + "/" + silinecekIrsaliyeler.Count(), fatCount * 100 / silinecekIrsaliyeler.Count(), true);
 
                                 // Unlike the invoice branch, there is no status check here. Every
                                 // dispatch note goes through the replace-and-mark-2 path and the
@@ -425,12 +425,12 @@ namespace selveLin.Tools
 
                                 irsaliye.Durum_Kodu = 2;
 
-                                sorgu.baglantiTipi = Ayarlar.EirsaliyeErpBaglantiTipi;
-                                sorgu.connectionString = Ayarlar.ErpEirsaliyeSQLConnectionString();
-                                sorgu.eIrsaliye = irsaliye;
-                                sorgu.sorgu = sorgu.eIrsaliyeIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
+                                dbHelper.baglantiTipi = Ayarlar.EirsaliyeErpBaglantiTipi;
+                                dbHelper.connectionString = Ayarlar.ErpEirsaliyeSQLConnectionString();
+                                dbHelper.eIrsaliye = irsaliye;
+                                dbHelper.sorgu = dbHelper.eIrsaliyeIptalEdildiktenSonraErpdeCalisacakSorguyuGetir();
 
-                                sorgu.ErpExecuteNonQuery();
+                                dbHelper.ErpExecuteNonQuery();
                                 entity.SaveChanges();
                                 lanraVoEnt.SaveChanges();
                             }
@@ -444,7 +444,7 @@ namespace selveLin.Tools
 
                     // The progress form is closed before the summary message so that the message
                     // box is not hidden behind it.
-                    bf.Dispose();
+                    frmIslemBilgisi.Dispose();
                     if (hataCount == 0)
                     {
                         MessageBox.Show("İptal işlemi tamamlandı", selveLin.Classes.Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -463,7 +463,7 @@ namespace selveLin.Tools
                 }
                 catch (Exception ex)
                 {
-                    bf.Dispose();
+                    frmIslemBilgisi.Dispose();
                     Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex, false);
                 }
             }
