@@ -144,10 +144,10 @@ namespace selveLin.Tools
                         // Urun_Id 1 needs the e-invoice connector and Urun_Id 2 needs the archive
                         // service. If either fails to open, the run stops before any record is
                         // sent.
-                        if (gonderilenFaturalar.FirstOrDefault(x => x.Urun_Id == 1) != null)
+                        if (gonderilenFaturalar.FirstOrDefault(x => x.Urun_Id == (int)UrunTipleri.eFatura) != null)
                             connector = GenelMethodlar.eFaturaServisGetir("", "");
 
-                        if (gonderilenFaturalar.FirstOrDefault(x => x.Urun_Id == 2) != null)
+                        if (gonderilenFaturalar.FirstOrDefault(x => x.Urun_Id == (int)UrunTipleri.eArsiv) != null)
                             earsivService = GenelMethodlar.eArsivServisGetir();
                     }
                     catch (Exception ex)
@@ -169,7 +169,7 @@ namespace selveLin.Tools
                             try
                             {
                                 i = i + 1;
-                                if (kayit.Urun_Id == 1)
+                                if (kayit.Urun_Id == (int)UrunTipleri.eFatura)
                                 {
                                     // A record whose status text is exactly its ETTN followed by
                                     // this fixed Turkish suffix is sent fresh from its XML file.
@@ -189,7 +189,7 @@ namespace selveLin.Tools
                                         BelgeleriGonder.eFaturaYenidenGonder(lanraVoEnt, connector, kayit);
                                     }
                                 }
-                                else if (kayit.Urun_Id == 2)
+                                else if (kayit.Urun_Id == (int)UrunTipleri.eArsiv)
                                 {
                                     string xmlDosyaYolu = FaturaXmlDosyaYolunuGetir(kayit);
                                     BelgeleriGonder.eArsivFaturaGonder(lanraVoEnt, earsivService, kayit, File.ReadAllBytes(xmlDosyaYolu));
@@ -207,7 +207,7 @@ namespace selveLin.Tools
                                 kayit.Zarf_Gib_Sonuc_Aciklamasi = null;
 
                                 kayit.Fatura_Durum_Aciklamasi = ex.Message;
-                                kayit.Gonderilme_Durum_Kodu = 32;
+                                kayit.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                                 lanraVoEnt.SaveChanges();
                                 Logger.WriteLineError(false, Resource.Get("HaveAnError"), ex);
                             }
@@ -297,7 +297,7 @@ namespace selveLin.Tools
                                 kayit.Zarf_Gib_Sonuc_Aciklamasi = null;
 
                                 kayit.Fatura_Durum_Aciklamasi = ex.Message;
-                                kayit.Gonderilme_Durum_Kodu = 32;
+                                kayit.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                                 lanraVoEnt.SaveChanges();
                                 Logger.WriteLineError(false, Resource.Get("HaveAnError"), ex);
                             }
@@ -363,7 +363,7 @@ namespace selveLin.Tools
                             catch (Exception ex)
                             {
                                 kayit.Fatura_Durum_Aciklamasi = ex.Message;
-                                kayit.Gonderilme_Durum_Kodu = 32;
+                                kayit.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                                 lanraVoEnt.SaveChanges();
                                 Logger.WriteLineError(false, Resource.Get("HaveAnError"), ex);
                             }
@@ -445,7 +445,7 @@ namespace selveLin.Tools
                             catch (Exception ex)
                             {
                                 kayit.Fatura_Durum_Aciklamasi = ex.Message;
-                                kayit.Gonderilme_Durum_Kodu = 32;
+                                kayit.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                                 lanraVoEnt.SaveChanges();
                                 Logger.WriteLineError(false, Resource.Get("HaveAnError"), ex);
                             }
