@@ -109,8 +109,8 @@ namespace selveLin.Classes
                     {
                         var urunTipi = DosyaIslemleri.UrunTipiniGetir(belgeListesiTipi);
 
-                        var baglanti = GenelMethodlar.AktifBaglantiyiGetir(lanraVoEnt, (int)urunTipi.Value, 0).eF_Erp_Baglanti_Ayarlari;
-                        var aktifBaglantiRowNumber = baglanti.FirstOrDefault(x => x.Ayar_Adi == "Sql_Row_Number_Sorgusu");
+                        var baglantiAyarlari = GenelMethodlar.AktifBaglantiyiGetir(lanraVoEnt, (int)urunTipi.Value, 0).eF_Erp_Baglanti_Ayarlari;
+                        var aktifBaglantiRowNumber = baglantiAyarlari.FirstOrDefault(x => x.Ayar_Adi == "Sql_Row_Number_Sorgusu");
                         if (aktifBaglantiRowNumber != null)
                         {
                             if (!String.IsNullOrEmpty(aktifBaglantiRowNumber.Ayar_Degeri))
