@@ -19,22 +19,22 @@ namespace selveLin.Classes {
             }
         }
         private void IhracKayitliKodEkle(dynamic model, string ihracKayitliKod) {
-            var dd = new {
+            var ihracKayitli = new {
                 ihracKayitliKod,
-                codeAndreason = ihracKayitliKod.Split(new string[] { "#IhracKayitliSebebi#" }, StringSplitOptions.RemoveEmptyEntries)
+                kodVeSebep = ihracKayitliKod.Split(new string[] { "#IhracKayitliSebebi#" }, StringSplitOptions.RemoveEmptyEntries)
             };
 
             // Null when the code is unlisted, in which case nothing is changed.
-            var vt = IhracKayitliKodlari.Liste().FirstOrDefault(x => x.kodu == dd.codeAndreason[0]);
+            var vt = IhracKayitliKodlari.Liste().FirstOrDefault(x => x.kodu == ihracKayitli.kodVeSebep[0]);
             if (vt == null) return;
             foreach (dynamic item in model.TaxTotals) {
-                foreach (dynamic itemm in item.TaxSubtotals) {
+                foreach (dynamic altToplam in item.TaxSubtotals) {
                     // Only VAT subtotals carrying an amount get the exemption.
-                    if (itemm.TaxAmount != null && itemm.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu) {
+                    if (altToplam.TaxAmount != null && altToplam.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu) {
                         // A "code#IhracKayitliSebebi#reason" value supplies its own reason; a bare
                         // code takes the listed name, so vt must be found.
-                        itemm.TaxCategory.TaxExemptionReason = dd.codeAndreason.Length == 2 ? dd.codeAndreason.Skip(1).Take(1).FirstOrDefault() : vt.adi;
-                        itemm.TaxCategory.TaxExemptionReasonCode = vt.kodu;
+                        altToplam.TaxCategory.TaxExemptionReason = ihracKayitli.kodVeSebep.Length == 2 ? ihracKayitli.kodVeSebep.Skip(1).Take(1).FirstOrDefault() : vt.adi;
+                        altToplam.TaxCategory.TaxExemptionReasonCode = vt.kodu;
                     }
                 }
             }
