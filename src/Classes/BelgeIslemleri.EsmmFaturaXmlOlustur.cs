@@ -101,35 +101,35 @@ namespace selveLin.Classes
                 model.baslik = new baslik();
                 model.baslik.hazirlayan = new hazirlayan() { vkn = "3250566851" };
 
-                var vave = new { vknTckn = firma?.Vkn_Tckn, musteriKodu = (string)null };
+                var musteriAnahtari = new { vknTckn = firma?.Vkn_Tckn, musteriKodu = (string)null };
 
                 if (firma != null)
                 {
                     // A 10-digit identifier is written as vkn and an 11-digit one as tckn. Any
                     // other length leaves mukellef unset.
-                    if (vave.vknTckn.Length == 10)
+                    if (musteriAnahtari.vknTckn.Length == 10)
                     {
-                        model.baslik.mukellef = new mukellef() { vkn = vave.vknTckn };
+                        model.baslik.mukellef = new mukellef() { vkn = musteriAnahtari.vknTckn };
                     }
-                    else if (vave.vknTckn.Length == 11)
+                    else if (musteriAnahtari.vknTckn.Length == 11)
                     {
-                        model.baslik.mukellef = new mukellef() { tckn = vave.vknTckn };
+                        model.baslik.mukellef = new mukellef() { tckn = musteriAnahtari.vknTckn };
                     }
                 }
 
-                vave = new { vknTckn = fatura["VknTckn"].ToString(), musteriKodu = fatura["MusteriKodu"].ToString() };
+                musteriAnahtari = new { vknTckn = fatura["VknTckn"].ToString(), musteriKodu = fatura["MusteriKodu"].ToString() };
 
                 // Only customers with Belge_Tipi_Id 1 are matched, by identifier or, for
                 // Etiket_Tipi 1, by customer code. The listed identifier values never match a
                 // stored customer, so they always lead to an insert.
                 musteri = lanraVoEnt.eF_Firma_Musterileri.Where(
                     x => x.Belge_Tipi_Id == 1
-                    && vave.vknTckn != "11111111111" && vave.vknTckn != "1111111111"
-                    && vave.vknTckn != "00000000000" && vave.vknTckn != "0000000000"
-                    && vave.vknTckn != "22222222222" && vave.vknTckn != "2222222222"
+                    && musteriAnahtari.vknTckn != "11111111111" && musteriAnahtari.vknTckn != "1111111111"
+                    && musteriAnahtari.vknTckn != "00000000000" && musteriAnahtari.vknTckn != "0000000000"
+                    && musteriAnahtari.vknTckn != "22222222222" && musteriAnahtari.vknTckn != "2222222222"
                     && (
-                    x.Vkn_Tckn == vave.vknTckn ||
-                    x.Etiket_Tipi == 1 && !string.IsNullOrEmpty(vave.musteriKodu) && x.Musteri_Kodu == vave.musteriKodu
+                    x.Vkn_Tckn == musteriAnahtari.vknTckn ||
+                    x.Etiket_Tipi == 1 && !string.IsNullOrEmpty(musteriAnahtari.musteriKodu) && x.Musteri_Kodu == musteriAnahtari.musteriKodu
                     )).FirstOrDefault();
 
                 // The customer is inserted when no match was found and updated otherwise. The
@@ -158,19 +158,19 @@ namespace selveLin.Classes
                     // The buyer type follows the identifier length on the invoice: 10 digits means
                     // a legal entity and 11 digits a natural person. Other lengths give an address
                     // with no buyer identity.
-                    if (vave.vknTckn.Length == 10)
+                    if (musteriAnahtari.vknTckn.Length == 10)
                     {
                         model.serbestMeslekMakbuz.aliciBilgileri.tuzelKisi = new tuzelKisi()
                         {
-                            vkn = vave.vknTckn,
+                            vkn = musteriAnahtari.vknTckn,
                             unvan = musteri.Adi
                         };
                     }
-                    else if (vave.vknTckn.Length == 11)
+                    else if (musteriAnahtari.vknTckn.Length == 11)
                     {
                         model.serbestMeslekMakbuz.aliciBilgileri.gercekKisi = new gercekKisi()
                         {
-                            tckn = vave.vknTckn,
+                            tckn = musteriAnahtari.vknTckn,
                             adiSoyadi = musteri.Adi
                         };
                     }
@@ -279,14 +279,14 @@ namespace selveLin.Classes
 
                         if (meraVergi != null)
                         {
-                            decimal buty = (decimal)detay["MeraFonuTutari"];
+                            decimal meraFonuTutari = (decimal)detay["MeraFonuTutari"];
 
-                            if (buty > 0)
+                            if (meraFonuTutari > 0)
                             {
                                 vergi vgr = new vergi();
                                 vgr.matrah = detayToplamTutari;
                                 vgr.vergiKodu = meraVergi.kodu;
-                                vgr.vergiTutari = buty;
+                                vgr.vergiTutari = meraFonuTutari;
                                 vgr.vergiOrani = (decimal)detay["MeraFonuOrani"];
 
                                 malHizmet.vergiBilgisi.vergiler.Add(vgr);
@@ -313,21 +313,21 @@ namespace selveLin.Classes
 
                         TevkifatTipleri tevkifatTip = GenelMethodlar.tevkifatListesi.FirstOrDefault(x => x.isDeleted == false && x.kodu == detay["TevkifatKodu"].ToString());
 
-                        decimal theO = (decimal)detay["TevkifatOrani"];
-                        decimal theT = (decimal)detay["TevkifatTutari"];
+                        decimal tevkifatOrani = (decimal)detay["TevkifatOrani"];
+                        decimal tevkifatTutari = (decimal)detay["TevkifatTutari"];
 
                         // A withholding rate or amount without a recognised code aborts the whole
                         // receipt. A code with a zero amount is silently left out.
-                        if ((theT > 0 || theO > 0) && tevkifatTip == null)
+                        if ((tevkifatTutari > 0 || tevkifatOrani > 0) && tevkifatTip == null)
                         {
                             throw new Exception("Tevkifat tutarı sıfırdan büyük olan kayıtların, tevkifat kodu ve oranı dolu olmalıdır!");
                         }
-                        else if (tevkifatTip != null && theT > 0)
+                        else if (tevkifatTip != null && tevkifatTutari > 0)
                         {
                             tevkifat tevkifat = new tevkifat();
                             tevkifat.tevkifatKodu = tevkifatTip.kodu;
-                            tevkifat.tevkifatTutari = theT;
-                            tevkifat.tevkifatOrani = theO;
+                            tevkifat.tevkifatTutari = tevkifatTutari;
+                            tevkifat.tevkifatOrani = tevkifatOrani;
 
                             malHizmet.vergiBilgisi.tevkifatlar = new List<tevkifat>() { tevkifat };
                         }
@@ -395,17 +395,17 @@ namespace selveLin.Classes
                             // (base 30, tax 3) give two rows: 150/30 at 20% and 30/3 at 10%.
                             for (int i = 0; i < vergiOranlari.Count; i++)
                             {
-                                decimal vo = vergiOranlari[i];
+                                decimal vergiOrani = vergiOranlari[i];
                                 decimal matrah = 0, vt = 0;
                                 foreach (malHizmet m in model.serbestMeslekMakbuz.malHizmetBilgisi.malHizmetler)
                                 {                                    
-                                    if (vo == m.vergiBilgisi.vergiler[0].vergiOrani)
+                                    if (vergiOrani == m.vergiBilgisi.vergiler[0].vergiOrani)
                                     {
-                                        decimal m1 = m.vergiBilgisi.vergiler[0].matrah;
-                                        decimal m2 = m.vergiBilgisi.vergiler[0].vergiTutari;
+                                        decimal satirMatrahi = m.vergiBilgisi.vergiler[0].matrah;
+                                        decimal satirVergiTutari = m.vergiBilgisi.vergiler[0].vergiTutari;
 
-                                        matrah += m1;
-                                        vt += m2; 
+                                        matrah += satirMatrahi;
+                                        vt += satirVergiTutari; 
                                     }
                                 }
 
@@ -413,7 +413,7 @@ namespace selveLin.Classes
                                 vgrlr.matrah = matrah;
                                 vgrlr.vergiKodu = "0015";
                                 vgrlr.vergiTutari = vt;
-                                vgrlr.vergiOrani = vo;
+                                vgrlr.vergiOrani = vergiOrani;
                                 vergiler.Add(vgrlr);
                             }
                         }
@@ -450,20 +450,20 @@ namespace selveLin.Classes
 
                         for (int i = 0; i < vergiOranlari.Count; i++)
                         {
-                            decimal vo = vergiOranlari[i];
+                            decimal vergiOrani = vergiOranlari[i];
                             decimal matrah = 0, vt = 0;
 
                             foreach (malHizmet m in model.serbestMeslekMakbuz.malHizmetBilgisi.malHizmetler.Where(x => x.vergiBilgisi != null))
                             {
                                 vergi vergii = m.vergiBilgisi.vergiler.Where(x => x.vergiKodu == vergiKodu).FirstOrDefault();
 
-                                if (vergii != null && vo == vergii.vergiOrani)
+                                if (vergii != null && vergiOrani == vergii.vergiOrani)
                                 {
-                                    decimal m1 = vergii.matrah;
-                                    decimal m2 = vergii.vergiTutari;
+                                    decimal satirMatrahi = vergii.matrah;
+                                    decimal satirVergiTutari = vergii.vergiTutari;
 
-                                    matrah += m1;
-                                    vt += m2;
+                                    matrah += satirMatrahi;
+                                    vt += satirVergiTutari;
                                 }
                             }
 
@@ -471,7 +471,7 @@ namespace selveLin.Classes
                             vgrlr.matrah = matrah;
                             vgrlr.vergiKodu = vergiKodu;
                             vgrlr.vergiTutari = vt;
-                            vgrlr.vergiOrani = vo;
+                            vgrlr.vergiOrani = vergiOrani;
                             vergiler.Add(vgrlr);
                         }
 
