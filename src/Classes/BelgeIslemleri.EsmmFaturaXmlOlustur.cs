@@ -86,7 +86,7 @@ namespace selveLin.Classes
                     // stamped exactly 00:00:00 is sent as date only.
                     if (faturaTarih.Hour > 0 || faturaTarih.Minute > 0 || faturaTarih.Second > 0)
                     {
-                        model.serbestMeslekMakbuz.belgeZamani = faturaTarih.ToString("HH:mm:ss");
+                        model.serbestMeslekMakbuz.belgeZamani = faturaTarih.ToString(TarihFormatlari.DateTimeGIBFormatTime);
                     }
                 }
 
@@ -123,13 +123,13 @@ namespace selveLin.Classes
                 // Etiket_Tipi 1, by customer code. The listed identifier values never match a
                 // stored customer, so they always lead to an insert.
                 musteri = lanraVoEnt.eF_Firma_Musterileri.Where(
-                    x => x.Belge_Tipi_Id == 1
+                    x => x.Belge_Tipi_Id == (int)BelgeTipleri.Fatura
                     && musteriAnahtari.vknTckn != "11111111111" && musteriAnahtari.vknTckn != "1111111111"
                     && musteriAnahtari.vknTckn != "00000000000" && musteriAnahtari.vknTckn != "0000000000"
                     && musteriAnahtari.vknTckn != "22222222222" && musteriAnahtari.vknTckn != "2222222222"
                     && (
                     x.Vkn_Tckn == musteriAnahtari.vknTckn ||
-                    x.Etiket_Tipi == 1 && !string.IsNullOrEmpty(musteriAnahtari.musteriKodu) && x.Musteri_Kodu == musteriAnahtari.musteriKodu
+                    x.Etiket_Tipi == (int)EtiketTipleri.Alici && !string.IsNullOrEmpty(musteriAnahtari.musteriKodu) && x.Musteri_Kodu == musteriAnahtari.musteriKodu
                     )).FirstOrDefault();
 
                 // The customer is inserted when no match was found and updated otherwise. The
@@ -199,7 +199,7 @@ namespace selveLin.Classes
                                         // taxed again by KDV. This is also why a KDV-inclusive
                                         // price combined with OTV is rejected above.
                                         matrah = (decimal)detay["MalHizmetTutari"] + (decimal)detay["OtvVergiTutari"], 
-                                        vergiKodu = "0015",//VergiTipi KDV 
+                                        vergiKodu = VergiTipleri.kdv0015.kodu,//VergiTipi KDV 
                                         vergiTutari = Math.Round((decimal)detay["VergiTutari"],2),
                                         vergiOrani = (decimal)detay["VergiOrani"] 
                                     } 
@@ -378,7 +378,7 @@ namespace selveLin.Classes
                                 {
                                     vergi vgrlr = new vergi();
                                     vgrlr.matrah = Convert.ToDecimal(row["ToplamKdvMatrahi"]);
-                                    vgrlr.vergiKodu = "0015";
+                                    vgrlr.vergiKodu = VergiTipleri.kdv0015.kodu;
                                     vgrlr.vergiTutari = Convert.ToDecimal(row["ToplamVergiTutari"]);
                                     vgrlr.vergiOrani = Convert.ToDecimal(row["VergiYuzdesi"]);
                                     vergiler.Add(vgrlr);
@@ -411,7 +411,7 @@ namespace selveLin.Classes
 
                                 vergi vgrlr = new vergi();
                                 vgrlr.matrah = matrah;
-                                vgrlr.vergiKodu = "0015";
+                                vgrlr.vergiKodu = VergiTipleri.kdv0015.kodu;
                                 vgrlr.vergiTutari = vt;
                                 vgrlr.vergiOrani = vergiOrani;
                                 vergiler.Add(vgrlr);
