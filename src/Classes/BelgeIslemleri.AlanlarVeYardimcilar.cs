@@ -87,9 +87,9 @@ namespace selveLin.Classes {
 			yeniMusteri.E_Posta = (urunTipi == "Fatura" ? belge["Eposta"] : belge["Eposta_A"]) as string;
 			yeniMusteri.Vergi_Dairesi = (urunTipi == "Fatura" ? belge["VergiDairesi"] : belge["VergiDairesi_A"]) as string;
 			// Etiket_Tipi is always 1 here; Belge_Tipi_Id is 1 for "Fatura" and 2 otherwise.
-			yeniMusteri.Etiket_Tipi = 1;
+			yeniMusteri.Etiket_Tipi = (int)EtiketTipleri.Alici;
 			yeniMusteri.Etiket = (urunTipi == "Fatura" ? belge["Etiket"] : belge["Etiket_A"]) as string;
-			yeniMusteri.Belge_Tipi_Id = (urunTipi == "Fatura" ? 1 : 2);
+			yeniMusteri.Belge_Tipi_Id = (urunTipi == "Fatura" ? (int)BelgeTipleri.Fatura : (int)BelgeTipleri.Irsaliye);
 			// Only new entities are added; on update the customer is already tracked and changes
 			// are picked up on save.
 			if(islemTipi == "Insert") {
@@ -128,9 +128,9 @@ namespace selveLin.Classes {
 		/// Looks only at the first tax subtotal of the line, so TaxTotal must be non-null with at
 		/// least one subtotal.
 		/// </summary>
-		static bool KdvSatiri_1(InvoiceLine x) => x.TaxTotal.TaxSubtotals[0].TaxCategory.TaxScheme.TaxTypeCode == "0015";
+		static bool KdvSatiri_1(InvoiceLine x) => x.TaxTotal.TaxSubtotals[0].TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu;
 		static decimal VergiTutariSec_1(TaxSubtotal x) => x.TaxAmount.Value;
-		static bool KdvSatiri_2(InvoiceLine x) => x.TaxTotal.TaxSubtotals[0].TaxCategory.TaxScheme.TaxTypeCode == "0015";
+		static bool KdvSatiri_2(InvoiceLine x) => x.TaxTotal.TaxSubtotals[0].TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu;
 		static string OtvKoduSec_1(OtvVergiTipleri x) => x.kodu;
 		static bool VergiToplamiVar_1(InvoiceLine x) => !(x.TaxTotal == null);
 		static bool VergiToplamiVar_2(InvoiceLine x) => !(x.TaxTotal == null);
@@ -165,9 +165,9 @@ namespace selveLin.Classes {
 		static decimal IskontoTutari4Sec_2(DataRow x) => (decimal)x["FaturaAltiIskontoTutari4"];
 		static decimal IskontoTutari5Sec_2(DataRow x) => (decimal)x["FaturaAltiIskontoTutari5"];
 		static decimal IskontoTutari6Sec_2(DataRow x) => (decimal)x["FaturaAltiIskontoTutari6"];
-		static bool KdvSatiri_3(InvoiceLine x) => x.TaxTotal.TaxSubtotals[0].TaxCategory.TaxScheme.TaxTypeCode == "0015";
+		static bool KdvSatiri_3(InvoiceLine x) => x.TaxTotal.TaxSubtotals[0].TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu;
 		static decimal VergiTutariSec_2(TaxSubtotal x) => x.TaxAmount.Value;
-		static bool KdvSatiri_4(InvoiceLine x) => x.TaxTotal.TaxSubtotals[0].TaxCategory.TaxScheme.TaxTypeCode == "0015";
+		static bool KdvSatiri_4(InvoiceLine x) => x.TaxTotal.TaxSubtotals[0].TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu;
 		static string OtvKoduSec_2(OtvVergiTipleri x) => x.kodu;
 		static bool VergiToplamiVar_3(InvoiceLine x) => !(x.TaxTotal == null);
 		static bool VergiToplamiVar_4(InvoiceLine x) => !(x.TaxTotal == null);
@@ -186,7 +186,7 @@ namespace selveLin.Classes {
 		/// <summary>
 		/// Null-checked form of the VAT test for subtotals that may lack a category or scheme.
 		/// </summary>
-		static bool KdvAltToplami_1(TaxSubtotal x) => x.TaxCategory != null && x.TaxCategory.TaxScheme != null && x.TaxCategory.TaxScheme.TaxTypeCode == "0015";
+		static bool KdvAltToplami_1(TaxSubtotal x) => x.TaxCategory != null && x.TaxCategory.TaxScheme != null && x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu;
 		static bool VergiTutariVar_1(TaxSubtotal x) => !(x.TaxAmount == null);
 		static decimal VergiTutariSec_3(TaxSubtotal x) => x.TaxAmount.Value;
 		static decimal IskontoTutari1Sec_3(DataRow x) => (decimal)x["FaturaAltiIskontoTutari1"];
@@ -206,7 +206,7 @@ namespace selveLin.Classes {
 		static decimal TutarSec_3(Tuple<string, decimal> x) => x.Item2;
 		static bool Tevkifat9015_9(TaxSubtotal x) => TevkifatTipleri.tevkifat9015.kodu == x.TaxCategory.TaxScheme.TaxTypeCode;
 		static bool TevkifatKodu_9(TaxSubtotal x) => GenelMethodlar.tevkifatKodlari.Contains(x.TaxCategory.TaxScheme.TaxTypeCode);
-		static bool KdvAltToplami_2(TaxSubtotal x) => x.TaxCategory != null && x.TaxCategory.TaxScheme != null && x.TaxCategory.TaxScheme.TaxTypeCode == "0015";
+		static bool KdvAltToplami_2(TaxSubtotal x) => x.TaxCategory != null && x.TaxCategory.TaxScheme != null && x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu;
 		static bool VergiTutariVar_2(TaxSubtotal x) => !(x.TaxAmount == null);
 		static decimal VergiTutariSec_5(TaxSubtotal x) => x.TaxAmount.Value;
 		static bool DovizliSatir_3(DataRow x) => (decimal)x["SatirDovizKuru"] > new decimal(1);

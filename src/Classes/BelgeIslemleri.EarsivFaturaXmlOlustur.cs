@@ -108,7 +108,7 @@ namespace selveLin.Classes
                     // A time is written only when the date has a time part; midnight values get a
                     // date only.
                     if (faturaTarihi.Hour > 0 || faturaTarihi.Minute > 0 || faturaTarihi.Second > 0)
-                        model.IssueTime = faturaTarihi.ToString("HH:mm:ss");
+                        model.IssueTime = faturaTarihi.ToString(TarihFormatlari.DateTimeGIBFormatTime);
                 }
                 #endregion
                 #region İrsaliye numarası 
@@ -382,9 +382,9 @@ namespace selveLin.Classes
                 // Placeholder identifiers made of repeated 0, 1 or 2 never match a saved customer.
                 // The customer code narrows the match only when given, and a missing match leads
                 // to an insert instead of an update.
-                musteri = lanraVoEnt.eF_Firma_Musterileri.Where(c => c.Belge_Tipi_Id == 1 && vknTckn != "11111111111" && vknTckn != "1111111111"
+                musteri = lanraVoEnt.eF_Firma_Musterileri.Where(c => c.Belge_Tipi_Id == (int)BelgeTipleri.Fatura && vknTckn != "11111111111" && vknTckn != "1111111111"
                 && vknTckn != "00000000000" && vknTckn != "0000000000" && vknTckn != "22222222222" && vknTckn != "2222222222" &&
-                c.Vkn_Tckn == vknTckn && c.Etiket_Tipi == 1 && (!string.IsNullOrEmpty(musteriKodu) ? c.Musteri_Kodu == musteriKodu : true)).FirstOrDefault();
+                c.Vkn_Tckn == vknTckn && c.Etiket_Tipi == (int)EtiketTipleri.Alici && (!string.IsNullOrEmpty(musteriKodu) ? c.Musteri_Kodu == musteriKodu : true)).FirstOrDefault();
                 #region musteri ekle
                 // The customer record is inserted or updated from the row before it is used. A
                 // null result leaves the buyer party off the document.
@@ -571,7 +571,7 @@ namespace selveLin.Classes
                                                 TaxScheme = new TaxScheme
                                                 {
                                                     Name = "KDV",
-                                                    TaxTypeCode = "0015"
+                                                    TaxTypeCode = VergiTipleri.kdv0015.kodu
                                                 }
                                             }
                                         }
@@ -1292,7 +1292,7 @@ namespace selveLin.Classes
                                             TaxScheme = new TaxScheme
                                             {
                                                 Name = "KDV",
-                                                TaxTypeCode = "0015"
+                                                TaxTypeCode = VergiTipleri.kdv0015.kodu
                                             }
                                         }
                                     });
@@ -1330,7 +1330,7 @@ namespace selveLin.Classes
                                          TaxScheme = new TaxScheme
                                          {
                                              Name = "KDV",
-                                             TaxTypeCode = "0015"
+                                             TaxTypeCode = VergiTipleri.kdv0015.kodu
                                          }
                                      }
                                  });
@@ -1373,7 +1373,7 @@ namespace selveLin.Classes
                             TaxScheme = new TaxScheme
                             {
                                 Name = "KDV",
-                                TaxTypeCode = "0015"
+                                TaxTypeCode = VergiTipleri.kdv0015.kodu
                             }
                         };
 

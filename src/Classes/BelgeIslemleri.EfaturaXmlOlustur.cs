@@ -113,7 +113,7 @@ namespace selveLin.Classes
                     // IssueTime is written only when the date carries a time part. An
                     // exactly-midnight timestamp is treated as date-only.
                     if (tarih.Hour > 0 || tarih.Minute > 0 || tarih.Second > 0)
-                        model.IssueTime = tarih.ToString("HH:mm:ss");
+                        model.IssueTime = tarih.ToString(TarihFormatlari.DateTimeGIBFormatTime);
                 }
 
                 #region DespatchDocumentReferences - IrsaliyeBilgileri ve Schema.DespatchAdvice için Detail Lines tablosundan aktarılacak detay
@@ -537,8 +537,8 @@ namespace selveLin.Classes
                 string musteriKodu = fatura["MusteriKodu"].ToString();
                 // The customer is matched on identifier, document type and label type. The
                 // customer code narrows the match only when one is given.
-                musteri = eFinansEnt.eF_Firma_Musterileri.Where(c => (c.Belge_Tipi_Id == 1 &&
-                    (c.Vkn_Tckn == vknTckn && (c.Etiket_Tipi == 1)) &&
+                musteri = eFinansEnt.eF_Firma_Musterileri.Where(c => (c.Belge_Tipi_Id == (int)BelgeTipleri.Fatura &&
+                    (c.Vkn_Tckn == vknTckn && (c.Etiket_Tipi == (int)EtiketTipleri.Alici)) &&
                     (!String.IsNullOrEmpty(musteriKodu) ? c.Musteri_Kodu == musteriKodu : true))).FirstOrDefault();
 
                 // An unmatched customer is inserted and a matched one updated. The returned record
@@ -867,7 +867,7 @@ namespace selveLin.Classes
                                             TaxScheme = new TaxScheme()
                                         {
                                             Name = "KDV",
-                                            TaxTypeCode = "0015"
+                                            TaxTypeCode = VergiTipleri.kdv0015.kodu
                                         }
                                         }
                                     }
@@ -1520,7 +1520,7 @@ namespace selveLin.Classes
                                         TaxScheme = new TaxScheme()
                                         {
                                             Name = "KDV",
-                                            TaxTypeCode = "0015"
+                                            TaxTypeCode = VergiTipleri.kdv0015.kodu
                                         }
                                     };
                                     taxSubTotalList.Add(taxSub);
@@ -1555,7 +1555,7 @@ namespace selveLin.Classes
                                     TaxScheme = new TaxScheme()
                                     {
                                         Name = "KDV",
-                                        TaxTypeCode = "0015"
+                                        TaxTypeCode = VergiTipleri.kdv0015.kodu
                                     }
                                 };
                                 taxSubTotalList.Add(taxSub);
@@ -1600,7 +1600,7 @@ namespace selveLin.Classes
                             TaxScheme = new TaxScheme()
                             {
                                 Name = "KDV",
-                                TaxTypeCode = "0015"
+                                TaxTypeCode = VergiTipleri.kdv0015.kodu
                             }
                         };
 

@@ -86,7 +86,7 @@ namespace selveLin.Classes
                     model.IssueDate = faturaTarihi.ToString(TarihFormatlari.DateTimeGIBFormatShort);
                     // A time is written only when the invoice date has a non-midnight part.
                     if (faturaTarihi.Hour > 0 || faturaTarihi.Minute > 0 || faturaTarihi.Second > 0)
-                        model.IssueTime = faturaTarihi.ToString("HH:mm:ss");
+                        model.IssueTime = faturaTarihi.ToString(TarihFormatlari.DateTimeGIBFormatTime);
                 }
 
                 // The despatch numbers and dates are parallel comma lists, and leading or trailing
@@ -372,7 +372,7 @@ namespace selveLin.Classes
                 // Placeholder identifiers of all ones, all twos or all zeros never match an
                 // existing customer. Such buyers always take the Insert path. When MusteriKodu is
                 // given it must also match.
-                musteri = lanraVoEnt.eF_Firma_Musterileri.Where(c => c.Belge_Tipi_Id == 1 && vknTckn != "11111111111" && vknTckn != "1111111111" && vknTckn != "00000000000" && vknTckn != "0000000000" && vknTckn != "22222222222" && vknTckn != "2222222222" && c.Vkn_Tckn == vknTckn && c.Etiket_Tipi == 1 && (!string.IsNullOrEmpty(musteriKodu) ? c.Musteri_Kodu == musteriKodu : true)).FirstOrDefault();
+                musteri = lanraVoEnt.eF_Firma_Musterileri.Where(c => c.Belge_Tipi_Id == (int)BelgeTipleri.Fatura && vknTckn != "11111111111" && vknTckn != "1111111111" && vknTckn != "00000000000" && vknTckn != "0000000000" && vknTckn != "22222222222" && vknTckn != "2222222222" && c.Vkn_Tckn == vknTckn && c.Etiket_Tipi == (int)EtiketTipleri.Alici && (!string.IsNullOrEmpty(musteriKodu) ? c.Musteri_Kodu == musteriKodu : true)).FirstOrDefault();
 
                 // The customer record is inserted or updated from the invoice row before its
                 // stored address is used. The buyer block is built from what this returns, not
@@ -587,7 +587,7 @@ namespace selveLin.Classes
                                             TaxScheme = new TaxScheme()
                                             {
                                                 Name = "KDV",
-                                                TaxTypeCode = "0015"
+                                                TaxTypeCode = VergiTipleri.kdv0015.kodu
                                             }
                                         }
                                     }
@@ -1183,7 +1183,7 @@ namespace selveLin.Classes
                         List<TaxSubtotal> taxSubToplam = new List<TaxSubtotal>();
 
                         List<decimal> fatura_Oranlar = new List<decimal>();
-                        foreach (CreditNoteLine line in model.CreditNoteLines.Where(x => x.TaxTotal.TaxSubtotals[0].TaxCategory.TaxScheme.TaxTypeCode == "0015"))
+                        foreach (CreditNoteLine line in model.CreditNoteLines.Where(x => x.TaxTotal.TaxSubtotals[0].TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu))
                         {
                             // Only lines whose first subtotal is the KDV entry are read here: a
                             // zero-percent KDV entry was dropped from the line above, and the
@@ -1248,7 +1248,7 @@ namespace selveLin.Classes
                                             TaxScheme = new TaxScheme()
                                             {
                                                 Name = "KDV",
-                                                TaxTypeCode = "0015"
+                                                TaxTypeCode = VergiTipleri.kdv0015.kodu
                                             }
                                         }
                                     };
@@ -1270,7 +1270,7 @@ namespace selveLin.Classes
                                 decimal oran = fatura_Oranlar[i];
                                 decimal TaxableAmountToplam = 0;
                                 decimal TaxAmountToplam = 0;
-                                foreach (CreditNoteLine fatura_detay in model.CreditNoteLines.Where(x => x.TaxTotal.TaxSubtotals[0].TaxCategory.TaxScheme.TaxTypeCode == "0015"))
+                                foreach (CreditNoteLine fatura_detay in model.CreditNoteLines.Where(x => x.TaxTotal.TaxSubtotals[0].TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu))
                                 {
                                     if (oran == fatura_detay.TaxTotal.TaxSubtotals[0].Percent)
                                     {
@@ -1300,7 +1300,7 @@ namespace selveLin.Classes
                                         TaxScheme = new TaxScheme()
                                         {
                                             Name = "KDV",
-                                            TaxTypeCode = "0015"
+                                            TaxTypeCode = VergiTipleri.kdv0015.kodu
                                         }
                                     }
                                 };
@@ -1356,7 +1356,7 @@ namespace selveLin.Classes
                                 TaxScheme = new TaxScheme()
                                 {
                                     Name = "KDV",
-                                    TaxTypeCode = "0015"
+                                    TaxTypeCode = VergiTipleri.kdv0015.kodu
                                 }
                             }
                         };
