@@ -937,8 +937,8 @@ namespace selveLin.Classes
                         VergiTipleri ilgiliBors = GenelMethodlar.vergiTipiListesi.FirstOrDefault(x => x.kodu.KarsilastirKod(detay["BorsaTescilUcretKodu"].ToString()));
                         if (ilgiliBors != null)
                         {
-                            decimal bors = (decimal)detay["BorsaTescilUcretTutari"];
-                            if (bors > 0)
+                            decimal borsaTescilUcretTutari = (decimal)detay["BorsaTescilUcretTutari"];
+                            if (borsaTescilUcretTutari > 0)
                             {
                                 TaxSubtotal tax = new TaxSubtotal()
                                 {
@@ -958,7 +958,7 @@ namespace selveLin.Classes
                                     },
                                     TaxAmount = new BaseCurrency()
                                     {
-                                        Value = bors,
+                                        Value = borsaTescilUcretTutari,
                                         CurrencyID = faturaParaBirimi
                                     }
                                 };
