@@ -229,10 +229,10 @@ namespace selveLin.Classes
                 {
                     try
                     {
-                        string dk = dovizKuru.ToString();
+                        string dovizKuruMetni = dovizKuru.ToString();
                         // The decimal separator is chosen from whatever the rate text contains, so
                         // the parse works under either culture.
-                        model.PricingExchangeRate = new ExchangeRate { CalculationRate = double.Parse(dk, new System.Globalization.NumberFormatInfo() { NumberDecimalSeparator = dk.Contains(",") ? "," : "." }), SourceCurrencyCode = model.DocumentCurrencyCode.Name, TargetCurrencyCode = "TRY" };
+                        model.PricingExchangeRate = new ExchangeRate { CalculationRate = double.Parse(dovizKuruMetni, new System.Globalization.NumberFormatInfo() { NumberDecimalSeparator = dovizKuruMetni.Contains(",") ? "," : "." }), SourceCurrencyCode = model.DocumentCurrencyCode.Name, TargetCurrencyCode = "TRY" };
                     }
                     catch { }
                 }
@@ -593,7 +593,7 @@ namespace selveLin.Classes
                         double iskontoOrani5 = Convert.ToDouble(detay["IskontoOrani5"].ToString());
                         double iskontoOrani6 = Convert.ToDouble(detay["IskontoOrani6"].ToString());
 
-                        double herbiriniDegistirGercek = Convert.ToDouble(detay["ArttirimOrani"].ToString());
+                        double arttirimOrani = Convert.ToDouble(detay["ArttirimOrani"].ToString());
                         // In note mode all six line discounts become one allowance with the summed
                         // amount and the full starting base. The rates are packed into the reason
                         // text.
@@ -602,27 +602,27 @@ namespace selveLin.Classes
                             // The reason starts with "ISK:" only when some rate is positive. The
                             // six slots separated by "!#" are always written, so an all-zero line
                             // still yields "!#" six times and a non-empty note.
-                            string n =
+                            string iskontoNotu =
                             (iskontoOrani1 > 0 || iskontoOrani2 > 0 || iskontoOrani3 > 0 || iskontoOrani4 > 0 || iskontoOrani5 > 0 || iskontoOrani6 > 0) ? "ISK:" : "";
                             // Rates are rounded to 2 places and the comma is swapped for a dot so
                             // the text does not depend on the culture. Example: 12.345 gives
                             // "12.35".
-                            n += iskontoOrani1 > 0 ? Math.Round(iskontoOrani1, 2).ToString().Replace(",", ".") : "";
-                            n += "!#";
-                            n += iskontoOrani2 > 0 ? Math.Round(iskontoOrani2, 2).ToString().Replace(",", ".") : "";
-                            n += "!#";
-                            n += iskontoOrani3 > 0 ? Math.Round(iskontoOrani3, 2).ToString().Replace(",", ".") : "";
-                            n += "!#";
-                            n += iskontoOrani4 > 0 ? Math.Round(iskontoOrani4, 2).ToString().Replace(",", ".") : "";
-                            n += "!#";
-                            n += iskontoOrani5 > 0 ? Math.Round(iskontoOrani5, 2).ToString().Replace(",", ".") : "";
-                            n += "!#";
-                            n += iskontoOrani6 > 0 ? Math.Round(iskontoOrani6, 2).ToString().Replace(",", ".") : "";
-                            n += "!#";
+                            iskontoNotu += iskontoOrani1 > 0 ? Math.Round(iskontoOrani1, 2).ToString().Replace(",", ".") : "";
+                            iskontoNotu += "!#";
+                            iskontoNotu += iskontoOrani2 > 0 ? Math.Round(iskontoOrani2, 2).ToString().Replace(",", ".") : "";
+                            iskontoNotu += "!#";
+                            iskontoNotu += iskontoOrani3 > 0 ? Math.Round(iskontoOrani3, 2).ToString().Replace(",", ".") : "";
+                            iskontoNotu += "!#";
+                            iskontoNotu += iskontoOrani4 > 0 ? Math.Round(iskontoOrani4, 2).ToString().Replace(",", ".") : "";
+                            iskontoNotu += "!#";
+                            iskontoNotu += iskontoOrani5 > 0 ? Math.Round(iskontoOrani5, 2).ToString().Replace(",", ".") : "";
+                            iskontoNotu += "!#";
+                            iskontoNotu += iskontoOrani6 > 0 ? Math.Round(iskontoOrani6, 2).ToString().Replace(",", ".") : "";
+                            iskontoNotu += "!#";
                             satir.AllowanceCharges.Add(new AllowanceCharge
                             {
                                 ChargeIndicator = false, // DOĞRU
-                                AllowanceChargeReason = n,
+                                AllowanceChargeReason = iskontoNotu,
                                 Amount = new BaseCurrency
                                 {
                                     Value = (decimal)detay["IskontoTutari1"] +
@@ -641,11 +641,11 @@ namespace selveLin.Classes
                                 }
                             }
                             );
-                            if (n.Length > 0)
+                            if (iskontoNotu.Length > 0)
                             {
                                 // This replaces any notes already set from SatirNotu, so in note
                                 // mode the discount text is the only line note.
-                                satir.Notes = new List<string>() { n };
+                                satir.Notes = new List<string>() { iskontoNotu };
                             }
                         }
                         else
@@ -795,7 +795,7 @@ namespace selveLin.Classes
                             satir.AllowanceCharges.Add(new AllowanceCharge
                             {
                                 ChargeIndicator = true, // DOĞRU
-                                MultiplierFactorNumeric = herbiriniDegistirGercek.ToString().Replace(",", "."),
+                                MultiplierFactorNumeric = arttirimOrani.ToString().Replace(",", "."),
                                 Amount = new BaseCurrency
                                 {
                                     Value = (decimal)detay["ArttirimTutari"],
@@ -1263,19 +1263,19 @@ namespace selveLin.Classes
                             if (tb != null)
                             {
                                 decimal kur = 1;
-                                var bb = SafeVar.GetString(fatura["ParaBirimi"]);
+                                var paraBirimiMetni = SafeVar.GetString(fatura["ParaBirimi"]);
                                 // ParaBirimi may hold three '|'-separated parts. The third is
                                 // taken as the rate that multiplies the ERP base and tax amounts.
                                 // Example: "X|Y|30,5" gives kur 30.5, so a 100 base becomes 3050.
                                 // With any other part count the amounts are used as they are, with
                                 // kur 1.
-                                var islem = bb.Split('|');
-                                if (islem.Length == 3)
+                                var paraBirimiParcalari = paraBirimiMetni.Split('|');
+                                if (paraBirimiParcalari.Length == 3)
                                 {
                                     // Convert.ToDecimal parses with the current culture, so the
                                     // separator in the third part must match the machine's culture
                                     // or parsing fails.
-                                    kur = Convert.ToDecimal(islem.Skip(2).FirstOrDefault());
+                                    kur = Convert.ToDecimal(paraBirimiParcalari.Skip(2).FirstOrDefault());
                                 }
                                 sayac = 0;
                                 foreach (var row in tb.AsEnumerable())
@@ -1312,10 +1312,10 @@ namespace selveLin.Classes
                                         // Only the first subtotal is summed. Excise added later on
                                         // the same line goes into its own group in the other-taxes
                                         // block.
-                                        decimal tm = satir.TaxTotal.TaxSubtotals[0].TaxableAmount.Value;
-                                        decimal tt = satir.TaxTotal.TaxSubtotals[0].TaxAmount.Value;
-                                        kdvMatrahi += tm;
-                                        fatura_toplam_vergi += tt;
+                                        decimal satirMatrahi = satir.TaxTotal.TaxSubtotals[0].TaxableAmount.Value;
+                                        decimal satirVergiTutari = satir.TaxTotal.TaxSubtotals[0].TaxAmount.Value;
+                                        kdvMatrahi += satirMatrahi;
+                                        fatura_toplam_vergi += satirVergiTutari;
                                     }
                                 }
                                 taxSubTotalListesi.Add(
@@ -1423,10 +1423,10 @@ namespace selveLin.Classes
                                 TaxSubtotal vergi = satir.TaxTotal.TaxSubtotals.Where(t => t.TaxCategory.TaxScheme.TaxTypeCode == vergiKodu).FirstOrDefault();
                                 if (vergi_yuzdesi[i] == vergi.Percent.Value)
                                 {
-                                    decimal tm = vergi.TaxableAmount.Value;
-                                    decimal tt = vergi.TaxAmount.Value;
-                                    vergiMatrahi += tm;
-                                    fatura_toplam_vergi += tt;
+                                    decimal satirMatrahi = vergi.TaxableAmount.Value;
+                                    decimal satirVergiTutari = vergi.TaxAmount.Value;
+                                    vergiMatrahi += satirMatrahi;
+                                    fatura_toplam_vergi += satirVergiTutari;
                                 }
                             }
                             taxSubTotalListesi.Add(
@@ -1508,10 +1508,10 @@ namespace selveLin.Classes
                                 }
                                 if (vergiKoduVeYuzdesi[i].Item1 == taxSubTotal.TaxCategory.TaxScheme.TaxTypeCode && vergiKoduVeYuzdesi[i].Item2 == taxSubTotal.Percent)
                                 {
-                                    decimal tm = taxSubTotal.TaxableAmount.Value;
-                                    decimal tt = taxSubTotal.TaxAmount.Value;
-                                    vergiMatrahi += tm;
-                                    fatura_toplam_vergi += tt;
+                                    decimal satirMatrahi = taxSubTotal.TaxableAmount.Value;
+                                    decimal satirVergiTutari = taxSubTotal.TaxAmount.Value;
+                                    vergiMatrahi += satirMatrahi;
+                                    fatura_toplam_vergi += satirVergiTutari;
                                 }
                             }
                             TaxSubtotal ts = new TaxSubtotal
