@@ -1536,20 +1536,20 @@ namespace selveLin.Classes
                             {
                                 decimal yuzde = taxPercentList[a];
                                 decimal topMatrah = 0;
-                                decimal topOran = 0;
+                                decimal toplamVergiTutari = 0;
                                 foreach (var item in model.InvoiceLines.Where(c => yuzde == c.TaxTotal.TaxSubtotals[0].Percent))
                                 {
                                     var il = item;
                                     decimal kdvMatrahi = il.TaxTotal.TaxSubtotals[0].TaxableAmount.Value;
                                     decimal kdvTutari = il.TaxTotal.TaxSubtotals[0].TaxAmount.Value;
                                     topMatrah += kdvMatrahi;
-                                    topOran += kdvTutari;
+                                    toplamVergiTutari += kdvTutari;
                                 }
                                 var taxSub = new TaxSubtotal();
                                 taxSub.CalculationSequenceNumeric = a + 1;
                                 taxSub.Percent = yuzde;
                                 taxSub.TaxableAmount = new BaseCurrency() { Value = topMatrah, CurrencyID = paraBirimi };
-                                taxSub.TaxAmount = new BaseCurrency() { Value = topOran, CurrencyID = paraBirimi };
+                                taxSub.TaxAmount = new BaseCurrency() { Value = toplamVergiTutari, CurrencyID = paraBirimi };
                                 taxSub.TaxCategory = new TaxCategory()
                                 {
                                     TaxScheme = new TaxScheme()
@@ -1642,24 +1642,24 @@ namespace selveLin.Classes
                         {
                             decimal yuzde = taxPercentList[a];
                             decimal topMatrah = 0;
-                            decimal topOran = 0;
+                            decimal toplamVergiTutari = 0;
                             foreach (var item in model.InvoiceLines.Where(c => c.TaxTotal != null && c.TaxTotal.TaxSubtotals.Where(f => f.TaxCategory.TaxScheme.TaxTypeCode == vergiKodu).FirstOrDefault() != null))
                             {
                                 var il = item;
-                                var subtaxt = il.TaxTotal.TaxSubtotals.Where(c => c.TaxCategory.TaxScheme.TaxTypeCode == vergiKodu).FirstOrDefault();
-                                if (subtaxt != null && yuzde == subtaxt.Percent.Value)
+                                var vergiAltToplami = il.TaxTotal.TaxSubtotals.Where(c => c.TaxCategory.TaxScheme.TaxTypeCode == vergiKodu).FirstOrDefault();
+                                if (vergiAltToplami != null && yuzde == vergiAltToplami.Percent.Value)
                                 {
-                                    decimal kdvMatrahi = subtaxt.TaxableAmount.Value;
-                                    decimal kdvTutari = subtaxt.TaxAmount.Value;
+                                    decimal kdvMatrahi = vergiAltToplami.TaxableAmount.Value;
+                                    decimal kdvTutari = vergiAltToplami.TaxAmount.Value;
                                     topMatrah += kdvMatrahi;
-                                    topOran += kdvTutari;
+                                    toplamVergiTutari += kdvTutari;
                                 }
                             }
                             var taxSub = new TaxSubtotal();
                             taxSub.CalculationSequenceNumeric = a + 1;
                             taxSub.Percent = yuzde;
                             taxSub.TaxableAmount = new BaseCurrency() { Value = topMatrah, CurrencyID = paraBirimi };
-                            taxSub.TaxAmount = new BaseCurrency() { Value = topOran, CurrencyID = paraBirimi };
+                            taxSub.TaxAmount = new BaseCurrency() { Value = toplamVergiTutari, CurrencyID = paraBirimi };
                             taxSub.TaxCategory = new TaxCategory()
                             {
                                 TaxScheme = new TaxScheme()
@@ -1733,7 +1733,7 @@ namespace selveLin.Classes
                         {
                             var vergiKoduVeYuzdesi = taxCodeAndPercentList[a];
                             decimal topMatrah = 0;
-                            decimal topOran = 0;
+                            decimal toplamVergiTutari = 0;
                             foreach (var k in satirTevkifats)
                             {
                                 var satir = k;
@@ -1752,14 +1752,14 @@ namespace selveLin.Classes
                                     decimal kdvMatrahi = taxSubTotal.TaxableAmount.Value;
                                     decimal kdvTutari = taxSubTotal.TaxAmount.Value;
                                     topMatrah += kdvMatrahi;
-                                    topOran += kdvTutari;
+                                    toplamVergiTutari += kdvTutari;
                                 }
                             }
                             var taxSub = new TaxSubtotal();
                             taxSub.CalculationSequenceNumeric = a + 1;
                             taxSub.Percent = vergiKoduVeYuzdesi.Item2;
                             taxSub.TaxableAmount = new BaseCurrency() { Value = topMatrah, CurrencyID = paraBirimi };
-                            taxSub.TaxAmount = new BaseCurrency() { Value = topOran, CurrencyID = paraBirimi };
+                            taxSub.TaxAmount = new BaseCurrency() { Value = toplamVergiTutari, CurrencyID = paraBirimi };
                             taxSub.TaxCategory = new TaxCategory()
                             {
                                 TaxExemptionReason = vergiKoduVeYuzdesi.Item2 == 0 ? "Tevkifat Muaf" : null,
@@ -1906,10 +1906,10 @@ namespace selveLin.Classes
                     model.InvoiceTypeCode != FaturaTipleri.SGK.ToString())
                 {
                     #region CustomerParty
-                    var xPi = model.AccountingCustomerParty.Party.PartyIdentification.Where(c => c.ID.SchemeId == SchemeIdTipleri.VKN.ToString() || c.ID.SchemeId == "TCKN").FirstOrDefault();
+                    var aliciKimligi = model.AccountingCustomerParty.Party.PartyIdentification.Where(c => c.ID.SchemeId == SchemeIdTipleri.VKN.ToString() || c.ID.SchemeId == "TCKN").FirstOrDefault();
 
-                    xPi.ID.Id = "3250566851";
-                    xPi.ID.SchemeId = SchemeIdTipleri.VKN.ToString();
+                    aliciKimligi.ID.Id = "3250566851";
+                    aliciKimligi.ID.SchemeId = SchemeIdTipleri.VKN.ToString();
 
                     model.AccountingCustomerParty.Party.Person = null;
                     model.AccountingCustomerParty.Party.PartyName = new PartyName() { Name = musteri.Adi };
