@@ -120,7 +120,7 @@ namespace selveLin.Forms
             if (secenek == "" || secenek == "Firma")
             {
                 dt = lanraVoEnt
-                        .eF_Firmalar.Where(x => x.Durum_Kodu == 1)
+                        .eF_Firmalar.Where(x => x.Durum_Kodu == (int)DurumKodu.Aktif)
                         .Select(x => new
                         {
                             x.Id,
@@ -131,7 +131,7 @@ namespace selveLin.Forms
             else if (secenek == "Sube")
             {
                 dt = lanraVoEnt
-                        .eF_Firmalar.Where(x => x.Durum_Kodu == 1)
+                        .eF_Firmalar.Where(x => x.Durum_Kodu == (int)DurumKodu.Aktif)
                         .Select(x => new
                         {
                             x.Id,
@@ -202,7 +202,7 @@ namespace selveLin.Forms
                 drpAccounts.SelectedValue = kullanici.Firma_Id;
 
                 rbStandartUser.IsChecked = kullanici.Kullanici_Tipi == 0 ? true : false;
-                rbAdminUser.IsChecked = kullanici.Kullanici_Tipi == 1 ? true : false;
+                rbAdminUser.IsChecked = kullanici.Kullanici_Tipi == (int)YoneticiTipleri.Yonetici ? true : false;
                 txtName.Text = kullanici.Adi;
                 txtSurName.Text = kullanici.Soyadi;
                 txtUserName.Text = kullanici.Kullanici_Adi;
@@ -398,7 +398,7 @@ namespace selveLin.Forms
 
                 #endregion
 
-                tsAccountUserIsActive.Checked = kullanici.Durum_Kodu == 1 ? true : false;
+                tsAccountUserIsActive.Checked = kullanici.Durum_Kodu == (int)DurumKodu.Aktif ? true : false;
             }
         }
 
@@ -477,7 +477,7 @@ namespace selveLin.Forms
                 var accountId = drpAccounts.SelectedValue != null ? (int)drpAccounts.SelectedValue : -1;
                 var accountUser = lanraVoEnt
                     .eF_Firma_Kullanicilari
-                    .Where(x => x.Firma_Id == accountId && x.Durum_Kodu == 1 && x.Kullanici_Adi == txtUserName.Text)
+                    .Where(x => x.Firma_Id == accountId && x.Durum_Kodu == (int)DurumKodu.Aktif && x.Kullanici_Adi == txtUserName.Text)
                     .FirstOrDefault();
 
                 if (accountUser != null && (kullanici == null || accountUser.Id != kullanici.Id))
@@ -500,7 +500,7 @@ namespace selveLin.Forms
                         lanraVoEnt.eF_Firma_Kullanicilari.Add(kullanici);
                     }
 
-                    kullanici.Kullanici_Tipi = rbStandartUser.IsChecked ? 0 : 1;
+                    kullanici.Kullanici_Tipi = rbStandartUser.IsChecked ? 0 : (int)YoneticiTipleri.Yonetici;
                     kullanici.Firma_Id = accountId;
                     kullanici.Eklenme_Tarihi = DateTime.Now;
                     kullanici.Adi = txtName.Text;
@@ -515,7 +515,7 @@ namespace selveLin.Forms
                     {
                         kullanici.Sifre_Degistirilme_Tarihi = GenelMethodlar.VeritabaniTarihiniGetir();
                     }
-                    kullanici.Durum_Kodu = tsAccountUserIsActive.Checked ? 1 : 2;
+                    kullanici.Durum_Kodu = tsAccountUserIsActive.Checked ? (int)DurumKodu.Aktif : 2;
 
                     KullaniciAyariEkleYadaGuncelle("eFaturalariOtomatikGonderebilirMi", tsEfaturalariOtomatikGonderebilirMi.Checked.ToString());
                     KullaniciAyariEkleYadaGuncelle("eArsivFaturalariOtomatikGonderebilirMi", tsEarsivFaturalariOtomatikGonderebilirMi.Checked.ToString());
