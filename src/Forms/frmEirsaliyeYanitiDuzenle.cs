@@ -332,7 +332,7 @@ namespace selveLin.Forms
                     // ETTN, which is written to Cevap_Ettn_Numarasi below.
                     yanitModeli.UUID = Guid.NewGuid().ToString();
                     yanitModeli.IssueDate = this.dtpYanitTarihi.Value.ToString(selveLin.Classes.TarihFormatlari.DateTimeGIBFormatShort);
-                    yanitModeli.IssueTime = this.dtpYanitTarihi.Value.ToString("HH:mm:ss");
+                    yanitModeli.IssueTime = this.dtpYanitTarihi.Value.ToString(selveLin.Classes.TarihFormatlari.DateTimeGIBFormatTime);
                     yanitModeli.ReceiptAdviceTypeCode = selveLin.Classes.IrsaliyeCevapTipleri.SEVK.ToString();
                     yanitModeli.DespatchDocumentReference = new selveLin.Classes.DocumentReference
                     {
@@ -420,7 +420,7 @@ namespace selveLin.Forms
                     // Delivery must be non-null on whichever shipment is used.
                     if (yanitModeli.Shipment == null) yanitModeli.Shipment = irsaliyeModeli.Shipment;
                     yanitModeli.Shipment.Delivery.ActualDeliveryDate = this.dtpTeslimTarihi.Value.ToString(selveLin.Classes.TarihFormatlari.DateTimeGIBFormatShort);
-                    yanitModeli.Shipment.Delivery.ActualDeliveryTime = this.dtpTeslimTarihi.Value.ToString("HH:mm:ss");
+                    yanitModeli.Shipment.Delivery.ActualDeliveryTime = this.dtpTeslimTarihi.Value.ToString(selveLin.Classes.TarihFormatlari.DateTimeGIBFormatTime);
 
                     if (yanitModeli.ReceiptLines == null)
                         yanitModeli.ReceiptLines = new List<selveLin.Classes.ReceiptLine>();
@@ -499,21 +499,21 @@ namespace selveLin.Forms
                     if (tam_mi > 0 && red_mi == 0)
                     {
                         durum = "Tüm kalemler kabul edildi.";
-                        irsaliye.Cevap_Kodu = 2;
+                        irsaliye.Cevap_Kodu = (int)selveLin.Classes.CevapTipleri.TümKalemlerin_Kabulu;
                     }
                     else if (tam_mi == 0)
                     {
                         durum = "Tüm kalemler red edildi.";
-                        irsaliye.Cevap_Kodu = 3;
+                        irsaliye.Cevap_Kodu = (int)selveLin.Classes.CevapTipleri.TümKalemlerin_Reddi;
                     }
                     else if (tam_mi > 0 && red_mi > 0)
                     {
                         durum = "Kalemler kısmen kabul edildi.";
-                        irsaliye.Cevap_Kodu = 5;
+                        irsaliye.Cevap_Kodu = (int)selveLin.Classes.CevapTipleri.Kalemlerin_Kismi_Kabulu;
                     }
 
                     irsaliye.Cevap_Notu = !String.IsNullOrEmpty(durum) ? durum : null;
-                    irsaliye.Gonderilme_Durum_Kodu = 4;
+                    irsaliye.Gonderilme_Durum_Kodu = (int)selveLin.Classes.GonderilmeDurumKodlari.Gonderilecek;
 
                     XmlDocument xmlDoc = new XmlDocument();
                     // Assigning InnerXml parses the generated text, so malformed output throws
