@@ -65,10 +65,10 @@ namespace selveLin.Forms
             // by id and its returned path is loaded. If neither is present, Load fails.
             if (String.IsNullOrEmpty(gelenIrsaliyeYolu) && irsaliye.Xml_Dosya_Id > 0)
             {
-                var zf = lanraVoEnt;
+                var veritabani = lanraVoEnt;
                 var xmlDosyaYollari = new List<Tuple<int, string>>();
                 xmlDosyaYollari.Add(new Tuple<int, string>(irsaliye.Xml_Dosya_Id.Value, irsaliye.Ettn_Numarasi));
-                var xmller = selveLin.Classes.GenelMethodlar.XmlDosyalariniGetir(zf, xmlDosyaYollari);
+                var xmller = selveLin.Classes.GenelMethodlar.XmlDosyalariniGetir(veritabani, xmlDosyaYollari);
                 gelenIrsaliyeYolu = xmller[0].Item2;
             }
             gelenIrsaliye.Load(gelenIrsaliyeYolu);
@@ -79,10 +79,10 @@ namespace selveLin.Forms
             // new-response branch below.
             if (String.IsNullOrEmpty(gelenYanitYolu) && irsaliye.Cevap_Xml_Dosya_Id > 0)
             {
-                var zf = lanraVoEnt;
+                var veritabani = lanraVoEnt;
                 var xmlDosyaYollari = new List<Tuple<int, string>>();
                 xmlDosyaYollari.Add(new Tuple<int, string>(irsaliye.Cevap_Xml_Dosya_Id.Value, irsaliye.Cevap_Ettn_Numarasi));
-                var xmller = selveLin.Classes.GenelMethodlar.XmlDosyalariniGetir(zf, xmlDosyaYollari);
+                var xmller = selveLin.Classes.GenelMethodlar.XmlDosyalariniGetir(veritabani, xmlDosyaYollari);
                 gelenYanitYolu = xmller[0].Item2;
             }
             
@@ -94,8 +94,8 @@ namespace selveLin.Forms
                 yanitModeli = selveLin.Classes.XmliModeleDonustur.IrsaliyeYanitinaDonustur(gelenYanit);
                 if (yanitModeli != null)
                 {
-                    var ln = yanitModeli.ReceiptLines;
-                    dt = ln.Select(x => new
+                    var satirlar = yanitModeli.ReceiptLines;
+                    dt = satirlar.Select(x => new
                     {
                         IrsaliyeSatirNo = x.DespatchLineReferences[0].LineID.ToString(),
                         MalHizmetAdi = x.Item != null ? x.Item.Name : "",
@@ -127,8 +127,8 @@ namespace selveLin.Forms
             {
                 // A new response starts with every line fully received: received equals delivered,
                 // and all other quantities are zero.
-                var ln = irsaliyeModeli.DespatchLines;
-                dt = ln.Select(x => new
+                var satirlar = irsaliyeModeli.DespatchLines;
+                dt = satirlar.Select(x => new
                 {
                     IrsaliyeSatirNo = x.ID != null ? x.ID.Id : "0",
                     MalHizmetAdi = x.Item != null ? x.Item.Name : "",
@@ -171,10 +171,10 @@ namespace selveLin.Forms
                 // Only the first despatch line reference is used. Matching compares the despatch
                 // line ID string with LineID rendered as a string. When no line matches, 0 is
                 // returned.
-                var res = irsaliyeModeli.DespatchLines.FirstOrDefault(y => y.ID != null && y.ID.Id == x.DespatchLineReferences[0].LineID.ToString());
-                if (res != null && res.DeliveredQuantity != null)
+                var irsaliyeSatiri = irsaliyeModeli.DespatchLines.FirstOrDefault(y => y.ID != null && y.ID.Id == x.DespatchLineReferences[0].LineID.ToString());
+                if (irsaliyeSatiri != null && irsaliyeSatiri.DeliveredQuantity != null)
                 {
-                    miktar = res.DeliveredQuantity.Value;
+                    miktar = irsaliyeSatiri.DeliveredQuantity.Value;
                 }
             }
             return miktar;
@@ -189,18 +189,18 @@ namespace selveLin.Forms
         private decimal BirimFiyat(selveLin.Classes.DespatchAdvice irsaliyeModeli = null, selveLin.Classes.ReceiptLine yanitKalemi = null, selveLin.Classes.DespatchLine irsaliyeKalemi = null)
         {
             var fiyat = 0.00M;
-            selveLin.Classes.DespatchLine res = null;
+            selveLin.Classes.DespatchLine irsaliyeSatiri = null;
             if (irsaliyeKalemi != null)
             {
-                res = irsaliyeKalemi;
+                irsaliyeSatiri = irsaliyeKalemi;
             }
             else if (yanitKalemi.DespatchLineReferences != null && yanitKalemi.DespatchLineReferences.Count > 0)
             {
-                res = irsaliyeModeli.DespatchLines.FirstOrDefault(y => y.ID != null && y.ID.Id == yanitKalemi.DespatchLineReferences[0].LineID.ToString());
+                irsaliyeSatiri = irsaliyeModeli.DespatchLines.FirstOrDefault(y => y.ID != null && y.ID.Id == yanitKalemi.DespatchLineReferences[0].LineID.ToString());
             }
-            if (res != null && res.Shipments != null && res.Shipments.Count > 0 && res.Shipments[0].GoodsItems != null && res.Shipments[0].GoodsItems.Count > 0 && res.Shipments[0].GoodsItems[0].InvoiceLine != null && res.Shipments[0].GoodsItems[0].InvoiceLine.Price != null && res.Shipments[0].GoodsItems[0].InvoiceLine.Price.PriceAmount != null)
+            if (irsaliyeSatiri != null && irsaliyeSatiri.Shipments != null && irsaliyeSatiri.Shipments.Count > 0 && irsaliyeSatiri.Shipments[0].GoodsItems != null && irsaliyeSatiri.Shipments[0].GoodsItems.Count > 0 && irsaliyeSatiri.Shipments[0].GoodsItems[0].InvoiceLine != null && irsaliyeSatiri.Shipments[0].GoodsItems[0].InvoiceLine.Price != null && irsaliyeSatiri.Shipments[0].GoodsItems[0].InvoiceLine.Price.PriceAmount != null)
             {
-                fiyat = res.Shipments[0].GoodsItems[0].InvoiceLine.Price.PriceAmount.Value;
+                fiyat = irsaliyeSatiri.Shipments[0].GoodsItems[0].InvoiceLine.Price.PriceAmount.Value;
             }
             return fiyat;
         }
@@ -210,16 +210,16 @@ namespace selveLin.Forms
         /// </summary>
         private string BirimKodu(selveLin.Classes.DespatchAdvice irsaliyeModeli, selveLin.Classes.ReceiptLine x)
         {
-            var bKodu = "";
+            var birimKodu = "";
             if (x.DespatchLineReferences != null && x.DespatchLineReferences.Count > 0)
             {
-                var res = irsaliyeModeli.DespatchLines.FirstOrDefault(y => y.ID != null && y.ID.Id == x.DespatchLineReferences[0].LineID.ToString());
-                if (res != null && res.DeliveredQuantity != null)
+                var irsaliyeSatiri = irsaliyeModeli.DespatchLines.FirstOrDefault(y => y.ID != null && y.ID.Id == x.DespatchLineReferences[0].LineID.ToString());
+                if (irsaliyeSatiri != null && irsaliyeSatiri.DeliveredQuantity != null)
                 {
-                    bKodu = res.DeliveredQuantity.UnitCode;
+                    birimKodu = irsaliyeSatiri.DeliveredQuantity.UnitCode;
                 }
             }
-            return bKodu;
+            return birimKodu;
         }
 
         private void EventleriOlustur()
@@ -275,10 +275,10 @@ namespace selveLin.Forms
             // editor.
             gvListe.CellEditorInitialized += (s, e) =>
             {
-                var rsw = e.ActiveEditor as GridSpinEditor;
-                if (rsw != null)
+                var sayiEditoru = e.ActiveEditor as GridSpinEditor;
+                if (sayiEditoru != null)
                 {
-                    rsw.MinValue = 0;
+                    sayiEditoru.MinValue = 0;
                 }
             };
         }
@@ -346,8 +346,8 @@ namespace selveLin.Forms
                     string yanitXsltYolu = selveLin.Classes.Ayarlar.uygulamaKlasorYolu + "\\" + selveLin.Classes.Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn + "_" + selveLin.Classes.Ayarlar.SessionUser.eF_Firmalar.Sube_Numarasi + "_eirsaliyeyaniti.xslt";
                     if (!File.Exists(yanitXsltYolu))
                         selveLin.Classes.Ayarlar.YapilandirmaDosyalariniOlustur("selveLin.Resources.Xslts.eirsaliyeyaniti.xslt", yanitXsltYolu);
-                    var cd = new StreamReader(yanitXsltYolu).ReadToEnd();
-                    cd = selveLin.Classes.GenelMethodlar.Base64OlarakKodla(cd);
+                    var xsltIcerigi = new StreamReader(yanitXsltYolu).ReadToEnd();
+                    xsltIcerigi = selveLin.Classes.GenelMethodlar.Base64OlarakKodla(xsltIcerigi);
 
                     // The stylesheet text is carried Base64-encoded in Name, and its file name is
                     // derived from the response ID.
@@ -365,7 +365,7 @@ namespace selveLin.Forms
                                     EncodingCode = "Base64",
                                     Filename = yanitModeli.ID + ".xslt",
                                     MimeCode = "application/xml",
-                                    Name = cd
+                                    Name = xsltIcerigi
                                 }
                             }
                         }
@@ -436,20 +436,20 @@ namespace selveLin.Forms
                         // Existing receipt lines are matched to grid rows by despatch line number
                         // and updated in place, so every line already in the model must have at
                         // least one despatch line reference, or this lookup throws.
-                        var res = yanitModeli.ReceiptLines.FirstOrDefault(x => x.DespatchLineReferences[0].LineID.ToString() == despatchLine.Cells["IrsaliyeSatirNo"].Value.ToString());
-                        if (res == null)
+                        var yanitSatiri = yanitModeli.ReceiptLines.FirstOrDefault(x => x.DespatchLineReferences[0].LineID.ToString() == despatchLine.Cells["IrsaliyeSatirNo"].Value.ToString());
+                        if (yanitSatiri == null)
                         {
-                            res = new selveLin.Classes.ReceiptLine();
-                            yanitModeli.ReceiptLines.Add(res);
+                            yanitSatiri = new selveLin.Classes.ReceiptLine();
+                            yanitModeli.ReceiptLines.Add(yanitSatiri);
                         }
                         // Receipt line IDs are renumbered from 1 in grid row order on every save,
                         // whatever IDs a loaded response had.
-                        res.ID = new selveLin.Classes.CombineId { Id = satirNo.ToString() };
-                        res.Item = new selveLin.Classes.Item
+                        yanitSatiri.ID = new selveLin.Classes.CombineId { Id = satirNo.ToString() };
+                        yanitSatiri.Item = new selveLin.Classes.Item
                         {
                             Name = despatchLine.Cells["MalHizmetAdi"].Value.ToString()
                         };
-                        res.DespatchLineReferences = new List<selveLin.Classes.LineReference> {
+                        yanitSatiri.DespatchLineReferences = new List<selveLin.Classes.LineReference> {
                             new selveLin.Classes.LineReference
                             {
                                 // The despatch line number must be an integer string. On the
@@ -457,14 +457,14 @@ namespace selveLin.Forms
                                 LineID = Convert.ToInt32(despatchLine.Cells["IrsaliyeSatirNo"].Value)
                             }
                         };
-                        res.ReceivedQuantity = new selveLin.Classes.BaseUnit { Value = Convert.ToDecimal(despatchLine.Cells["TeslimAlinanMiktar"].Value) };
-                        res.RejectedQuantity = new selveLin.Classes.BaseUnit { Value = Convert.ToDecimal(despatchLine.Cells["KabulEdilmeyenMiktar"].Value) };
-                        res.ShortQuantity = new selveLin.Classes.BaseUnit { Value = Convert.ToDecimal(despatchLine.Cells["EksikMiktar"].Value) };
-                        res.OversupplyQuantity = new selveLin.Classes.BaseUnit { Value = Convert.ToDecimal(despatchLine.Cells["FazlaMiktar"].Value) };
+                        yanitSatiri.ReceivedQuantity = new selveLin.Classes.BaseUnit { Value = Convert.ToDecimal(despatchLine.Cells["TeslimAlinanMiktar"].Value) };
+                        yanitSatiri.RejectedQuantity = new selveLin.Classes.BaseUnit { Value = Convert.ToDecimal(despatchLine.Cells["KabulEdilmeyenMiktar"].Value) };
+                        yanitSatiri.ShortQuantity = new selveLin.Classes.BaseUnit { Value = Convert.ToDecimal(despatchLine.Cells["EksikMiktar"].Value) };
+                        yanitSatiri.OversupplyQuantity = new selveLin.Classes.BaseUnit { Value = Convert.ToDecimal(despatchLine.Cells["FazlaMiktar"].Value) };
                         // The reject reason is always written as a single-element list, even when
                         // the text is empty.
-                        res.RejectReasons = new List<string> { despatchLine.Cells["ReddedilenUrunAciklamasi"].Value.ToString() };
-                        res.TimingComplaint = despatchLine.Cells["GecTeslimatSikayeti"].Value.ToString();
+                        yanitSatiri.RejectReasons = new List<string> { despatchLine.Cells["ReddedilenUrunAciklamasi"].Value.ToString() };
+                        yanitSatiri.TimingComplaint = despatchLine.Cells["GecTeslimatSikayeti"].Value.ToString();
                     }
 
                     // Notes are rebuilt only when the box has text. Otherwise the notes the model
@@ -488,25 +488,25 @@ namespace selveLin.Forms
                     // received 10 and rejected 0 gives code 2; received 10 and rejected 4, or 5
                     // and 5, or 2 and 8 give code 5; received 0 and rejected 5 gives code 3. Both
                     // sums zero also give code 3.
-                    var tam_mi = 0.00M;
-                    var red_mi = 0.00M;
+                    var kabulMiktari = 0.00M;
+                    var redMiktari = 0.00M;
                     foreach (var item in yanitModeli.ReceiptLines)
                     {
-                        tam_mi += item.ReceivedQuantity != null ? item.ReceivedQuantity.Value : 0;
-                        red_mi += item.RejectedQuantity != null ? item.RejectedQuantity.Value : 0;
+                        kabulMiktari += item.ReceivedQuantity != null ? item.ReceivedQuantity.Value : 0;
+                        redMiktari += item.RejectedQuantity != null ? item.RejectedQuantity.Value : 0;
                     }
                     var durum = "";
-                    if (tam_mi > 0 && red_mi == 0)
+                    if (kabulMiktari > 0 && redMiktari == 0)
                     {
                         durum = "Tüm kalemler kabul edildi.";
                         irsaliye.Cevap_Kodu = (int)selveLin.Classes.CevapTipleri.TümKalemlerin_Kabulu;
                     }
-                    else if (tam_mi == 0)
+                    else if (kabulMiktari == 0)
                     {
                         durum = "Tüm kalemler red edildi.";
                         irsaliye.Cevap_Kodu = (int)selveLin.Classes.CevapTipleri.TümKalemlerin_Reddi;
                     }
-                    else if (tam_mi > 0 && red_mi > 0)
+                    else if (kabulMiktari > 0 && redMiktari > 0)
                     {
                         durum = "Kalemler kısmen kabul edildi.";
                         irsaliye.Cevap_Kodu = (int)selveLin.Classes.CevapTipleri.Kalemlerin_Kismi_Kabulu;
