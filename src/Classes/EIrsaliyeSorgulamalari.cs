@@ -82,11 +82,11 @@ namespace selveLin.Classes
                                 var tarih = frm.belgeCekmeTarihi;
                                 if (frm.tarihTipi == frmGelenBelgeBaslangic.BelgeCekmeTarihiTipi.BelgeTarihi)
                                 {
-                                    parametreler.faturaTarihiBaslangic = tarih.ToString("yyyyMMddHHmmss"); //Belgeyi fatura tarihi bazında çek
+                                    parametreler.faturaTarihiBaslangic = tarih.ToString(TarihFormatlari.DateTimeUniqueFormat); //Belgeyi fatura tarihi bazında çek
                                 }
                                 else if (frm.tarihTipi == frmGelenBelgeBaslangic.BelgeCekmeTarihiTipi.BelgeGelisTarihi)
                                 {
-                                    parametreler.gelisTarihiBaslangic = tarih.ToString("yyyyMMddHHmmss"); //Belgeyi gönderilme tarihi bazında çek.
+                                    parametreler.gelisTarihiBaslangic = tarih.ToString(TarihFormatlari.DateTimeUniqueFormat); //Belgeyi gönderilme tarihi bazında çek.
                                 }
                             }
                         }
@@ -116,7 +116,7 @@ namespace selveLin.Classes
                     var alanEtikets = gelenler.Select(x => x.alanEtiket).Distinct().ToList();
 
                     var testFirmaEtiketleri = db.eF_Firma_Etiketleri
-                                                .Where(x => x.Belge_Tipi_Id == 2 && x.Durum_Kodu == 1 && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Etiket_Tipi == 1 && alanEtikets.Contains(x.Etiket))
+                                                .Where(x => x.Belge_Tipi_Id == (int)BelgeTipleri.Irsaliye && x.Durum_Kodu == (int)DurumKodu.Aktif && x.eF_Firmalar.Vkn_Tckn == Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn && x.Etiket_Tipi == (int)EtiketTipleri.PkEtiket && alanEtikets.Contains(x.Etiket))
                                                 .ToList();
                     firmaEtiketsList = testFirmaEtiketleri;
 
@@ -271,7 +271,7 @@ namespace selveLin.Classes
                                     // gelenBilgi is null if the second listing did not return this
                                     // ETTN. Any resulting exception lands in the catch below and
                                     // counts as a failed attempt.
-                                    eF_Firma_Musterileri musteri = SupplierPartyMusteriGetir(gelenBilgi.gonderenEtiket, xml.DespatchSupplierParty, eIrsaliyeGelen.Firma_Id, db, 2);
+                                    eF_Firma_Musterileri musteri = SupplierPartyMusteriGetir(gelenBilgi.gonderenEtiket, xml.DespatchSupplierParty, eIrsaliyeGelen.Firma_Id, db, (int)BelgeTipleri.Irsaliye);
 
                                     DateTime irsaliyeTarihi = Convert.ToDateTime(xml.IssueDate);
 
@@ -279,7 +279,7 @@ namespace selveLin.Classes
                                     eIrsaliyeGelen.Irsaliye_Numarasi = xml.ID;
                                     eIrsaliyeGelen.Irsaliye_Kalem_Sayisi = xml.DespatchLines != null ? xml.DespatchLines.Count : 0;
                                     eIrsaliyeGelen.Irsaliye_Tarihi = irsaliyeTarihi;
-                                    eIrsaliyeGelen.Gonderilme_Durum_Kodu = 1;
+                                    eIrsaliyeGelen.Gonderilme_Durum_Kodu = (int)RecordStates.Added;
                                     eIrsaliyeGelen.Irsaliye_Tipi = xml.DespatchAdviceTypeCode;
                                     // The amount and currency come from the first goods item only.
                                     // When it is absent, the amount is 0 and the currency is null.
