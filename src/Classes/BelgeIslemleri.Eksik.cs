@@ -33,7 +33,7 @@ namespace selveLin.Classes
         {
             int firmaId = Ayarlar.SessionUser.Firma_Id ?? 0;
             eF_Urun_Dizaynlari dizayn = lanraVoEnt.eF_Urun_Dizaynlari
-                .Where(x => x.Firma_Id == firmaId && x.Urun_Id == urunId && x.Durum_Kodu == 1)
+                .Where(x => x.Firma_Id == firmaId && x.Urun_Id == urunId && x.Durum_Kodu == (int)DurumKodu.Aktif)
                 .ToList()
                 .FirstOrDefault(x => !string.IsNullOrEmpty(x.Xslt_Dosya_Adi) && !string.IsNullOrEmpty(onEk) && x.Xslt_Dosya_Adi.StartsWith(onEk, StringComparison.OrdinalIgnoreCase));
             if (dizayn == null)
@@ -203,7 +203,7 @@ namespace selveLin.Classes
                         fatura.Firma_Id = firma.Id;
                         fatura.Eklenme_Tarihi = DateTime.Now;
                         fatura.eF_Firma_Musterileri = musteri;
-                        fatura.Durum_Kodu = 1;
+                        fatura.Durum_Kodu = (int)DurumKodu.Aktif;
                         fatura.Para_Birimi = GenelMethodlar.SubString(model.DocumentCurrencyCode.Name, 10);
                         fatura.Fatura_Numarasi = GenelMethodlar.SubString(model.ID, 100);
                         fatura.Irsaliye_Numarasi = model.DespatchDocumentReferences != null ? string.Join(",", model.DespatchDocumentReferences.Where(x => x.ID != null && !string.IsNullOrEmpty(x.ID.Id)).Select(x => x.ID.Id).ToList()) : "";
@@ -226,7 +226,7 @@ namespace selveLin.Classes
                         fatura.Fatura_Ayi = fatura.Fatura_Tarihi.Month;
                         fatura.Cevap_Kodu = 0;
                         fatura.Fatura_Durum_Aciklamasi = "Sorgulanmayı Bekliyor";
-                        fatura.Gonderilme_Durum_Kodu = 16;
+                        fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                         fatura.Onaylanma_Tarihi = DateTime.Now;
                         List<string> erpIdleri = kalemler.Select(x => x["ErpFaturaId"].ToString()).Distinct().ToList();
                         fatura.Erp_Fatura_Id = erpIdleri.Count > 1 ? string.Join(",", erpIdleri) : item["ErpFaturaId"].ToString();
@@ -411,7 +411,7 @@ namespace selveLin.Classes
             DataTable fkTable = GenelMethodlar.FaturaDetaySablonuOlustur();
             selveLin.eArsivService.EarsivWebService servis = eArsivService ?? GenelMethodlar.eArsivServisGetir();
             string vkn = firma != null ? firma.Vkn_Tckn : Ayarlar.SessionUser.eF_Firmalar.Vkn_Tckn;
-            string girdi = "{\"mukellefVkn\":\"" + vkn + "\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"creationTimeBaslangic\":\"" + baslangicZamani.ToString("yyyyMMddHHmmss") + "\",\"creationTimeBitis\":\"" + bitisZamani.ToString("yyyyMMddHHmmss") + "\"}";
+            string girdi = "{\"mukellefVkn\":\"" + vkn + "\", \"siralamaAlani\":\"creationTime\", \"siralamaYonu\":\"ASC\", \"creationTimeBaslangic\":\"" + baslangicZamani.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\",\"creationTimeBitis\":\"" + bitisZamani.ToString(TarihFormatlari.DateTimeUniqueFormat) + "\"}";
             selveLin.eArsivService.faturaDTO[] liste;
             servis.faturaListeSorgula(girdi, out liste);
             if (liste == null)
