@@ -174,7 +174,7 @@ namespace selveLin.Classes
         public static bool TarihleriKontrolEt(string tarihMetni, string alanAdi, out DateTime tarih, out string hataMesaji)
         {
             hataMesaji = "";
-            string[] formatlar = { "yyyy-MM-dd", "yyyy-MM-ddTHH:mm:ss", "yyyy-MM-dd HH:mm:ss", "dd.MM.yyyy", "dd.MM.yyyy HH:mm:ss" };
+            string[] formatlar = { TarihFormatlari.DateTimeGIBFormatShort, TarihFormatlari.DateTimeGIBFormatLong, "yyyy-MM-dd HH:mm:ss", "dd.MM.yyyy", "dd.MM.yyyy HH:mm:ss" };
             if (DateTime.TryParseExact(tarihMetni, formatlar, CultureInfo.InvariantCulture, DateTimeStyles.None, out tarih)
                 || DateTime.TryParse(tarihMetni, new CultureInfo("tr-TR"), DateTimeStyles.None, out tarih))
                 return true;
@@ -367,7 +367,7 @@ namespace selveLin.Classes
             int firmaId = Ayarlar.SessionUser.Firma_Id ?? 0;
             int yil = tarih.Year;
             List<eF_Urun_Serileri> seriler = lanraVoEnt.eF_Urun_Serileri
-                .Where(x => x.Firma_Id == firmaId && x.Urun_Id == urunId && x.Yil == yil && x.Durum_Kodu == 1)
+                .Where(x => x.Firma_Id == firmaId && x.Urun_Id == urunId && x.Yil == yil && x.Durum_Kodu == (int)DurumKodu.Aktif)
                 .ToList();
             string vknTckn = belge.Table.Columns.Contains("VknTckn") ? belge["VknTckn"].ToString() : "";
             seriler = seriler.Where(x => string.IsNullOrEmpty(x.Vkn_Tckn) || x.Vkn_Tckn.Split(',').Contains(vknTckn)).ToList();
