@@ -503,7 +503,7 @@ namespace selveLin.ErpClasses
                         if (erpTipi == ErpTipleri.Zirve)
                             fiyat = (line.Price != null && line.Price.PriceAmount != null && line.Price.PriceAmount.Value > 0) ? line.Price.PriceAmount.Value : (line.LineExtensionAmount != null ? line.LineExtensionAmount.Value : 0);
                         else
-                            fiyat = line.TaxTotal.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == "0015").FirstOrDefault().TaxableAmount.Value / (decimal)newRow["XmlUrunMiktari"];
+                            fiyat = line.TaxTotal.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).FirstOrDefault().TaxableAmount.Value / (decimal)newRow["XmlUrunMiktari"];
                     }
                     else if (vknTckn == "8330030866")
                         fiyat = ((line.LineExtensionAmount.Value * 100) / 118);
@@ -518,7 +518,7 @@ namespace selveLin.ErpClasses
                     {
                         // Only the first subtotal with tax code "0015" is taken as the rate
                         // source.
-                        xmlVergiOrani = line.TaxTotal.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == "0015").FirstOrDefault();
+                        xmlVergiOrani = line.TaxTotal.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).FirstOrDefault();
                         if (erpTipi == ErpTipleri.Zirve && vknTckn == "1190051027")
                             xmlOtvOrani = line.TaxTotal.TaxSubtotals.Where(x => GenelMethodlar.otvVergiKodlari.Contains(x.TaxCategory.TaxScheme.TaxTypeCode)).FirstOrDefault();
                     }
@@ -532,7 +532,7 @@ namespace selveLin.ErpClasses
                     if (vknTckn == "6440009046")
                         newRow["XmlVergiTutari"] = ((line.LineExtensionAmount.Value * xmlVergiOrani.Percent) / 100);
                     else if (vknTckn == "1190051027")
-                        newRow["XmlVergiTutari"] = line.TaxTotal.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == "0015").FirstOrDefault().TaxAmount.Value;
+                        newRow["XmlVergiTutari"] = line.TaxTotal.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).FirstOrDefault().TaxAmount.Value;
                     else if (vknTckn == "8330030866")
                         newRow["XmlVergiTutari"] = line.LineExtensionAmount.Value - (line.LineExtensionAmount.Value * 100 / 118);
                     else if (vknTckn == "1790617537")
