@@ -422,54 +422,54 @@ namespace selveLin.ErpClasses
                 // A line is looked up by manufacturer id, then seller id, then buyer id, then
                 // name. A missing key becomes an empty string, so the filter looks for an empty
                 // XmlUrunKodu.
-                DataRow erpmlzkodfrm = eslesmeyenUrunBilgileriForm.Select("XmlUrunKodu = '" + (line.Item != null && line.Item.ManufacturersItemIdentification != null && line.Item.ManufacturersItemIdentification.ID != null && !string.IsNullOrEmpty(line.Item.ManufacturersItemIdentification.ID.Id) ? line.Item.ManufacturersItemIdentification.ID.Id : "") + "'").FirstOrDefault(); ;
-                if (erpmlzkodfrm == null)
+                DataRow eslesenUrunSatiri = eslesmeyenUrunBilgileriForm.Select("XmlUrunKodu = '" + (line.Item != null && line.Item.ManufacturersItemIdentification != null && line.Item.ManufacturersItemIdentification.ID != null && !string.IsNullOrEmpty(line.Item.ManufacturersItemIdentification.ID.Id) ? line.Item.ManufacturersItemIdentification.ID.Id : "") + "'").FirstOrDefault(); ;
+                if (eslesenUrunSatiri == null)
                 {
-                    erpmlzkodfrm = eslesmeyenUrunBilgileriForm.Select("XmlUrunKodu = '" + (line.Item != null && line.Item.SellersItemIdentification != null && line.Item.SellersItemIdentification.ID != null && !string.IsNullOrEmpty(line.Item.SellersItemIdentification.ID.Id) ? line.Item.SellersItemIdentification.ID.Id : "") + "'").FirstOrDefault();
-                    if (erpmlzkodfrm == null)
+                    eslesenUrunSatiri = eslesmeyenUrunBilgileriForm.Select("XmlUrunKodu = '" + (line.Item != null && line.Item.SellersItemIdentification != null && line.Item.SellersItemIdentification.ID != null && !string.IsNullOrEmpty(line.Item.SellersItemIdentification.ID.Id) ? line.Item.SellersItemIdentification.ID.Id : "") + "'").FirstOrDefault();
+                    if (eslesenUrunSatiri == null)
                     {
-                        erpmlzkodfrm = eslesmeyenUrunBilgileriForm.Select("XmlUrunKodu = '" + (line.Item != null && line.Item.BuyersItemIdentification != null && line.Item.BuyersItemIdentification.ID != null && !string.IsNullOrEmpty(line.Item.BuyersItemIdentification.ID.Id) ? line.Item.BuyersItemIdentification.ID.Id : "") + "'").FirstOrDefault();
+                        eslesenUrunSatiri = eslesmeyenUrunBilgileriForm.Select("XmlUrunKodu = '" + (line.Item != null && line.Item.BuyersItemIdentification != null && line.Item.BuyersItemIdentification.ID != null && !string.IsNullOrEmpty(line.Item.BuyersItemIdentification.ID.Id) ? line.Item.BuyersItemIdentification.ID.Id : "") + "'").FirstOrDefault();
                         // Only the name has its quotes doubled before going into the filter
                         // expression. The id values are used as they are.
-                        if (erpmlzkodfrm == null)
-                            erpmlzkodfrm = eslesmeyenUrunBilgileriForm.Select("XmlUrunKodu = '" + (line.Item != null && !string.IsNullOrEmpty(line.Item.Name) ? line.Item.Name.Replace("'", "''") : "") + "'").FirstOrDefault();
+                        if (eslesenUrunSatiri == null)
+                            eslesenUrunSatiri = eslesmeyenUrunBilgileriForm.Select("XmlUrunKodu = '" + (line.Item != null && !string.IsNullOrEmpty(line.Item.Name) ? line.Item.Name.Replace("'", "''") : "") + "'").FirstOrDefault();
                     }
                 }
                 // Saved mappings are searched first. The codes the user just entered in the
                 // matching form are searched only when nothing saved fits.
-                if (erpmlzkodfrm == null)
+                if (eslesenUrunSatiri == null)
                 {
-                    erpmlzkodfrm = malzemeKodForm.Select("XmlUrunKodu = '" + (line.Item != null && line.Item.ManufacturersItemIdentification != null && line.Item.ManufacturersItemIdentification.ID != null && !string.IsNullOrEmpty(line.Item.ManufacturersItemIdentification.ID.Id) ? line.Item.ManufacturersItemIdentification.ID.Id : "") + "'").FirstOrDefault(); ;
-                    if (erpmlzkodfrm == null)
+                    eslesenUrunSatiri = malzemeKodForm.Select("XmlUrunKodu = '" + (line.Item != null && line.Item.ManufacturersItemIdentification != null && line.Item.ManufacturersItemIdentification.ID != null && !string.IsNullOrEmpty(line.Item.ManufacturersItemIdentification.ID.Id) ? line.Item.ManufacturersItemIdentification.ID.Id : "") + "'").FirstOrDefault(); ;
+                    if (eslesenUrunSatiri == null)
                     {
-                        erpmlzkodfrm = malzemeKodForm.Select("XmlUrunKodu = '" + (line.Item != null && line.Item.SellersItemIdentification != null && line.Item.SellersItemIdentification.ID != null && !string.IsNullOrEmpty(line.Item.SellersItemIdentification.ID.Id) ? line.Item.SellersItemIdentification.ID.Id : "") + "'").FirstOrDefault();
-                        if (erpmlzkodfrm == null)
+                        eslesenUrunSatiri = malzemeKodForm.Select("XmlUrunKodu = '" + (line.Item != null && line.Item.SellersItemIdentification != null && line.Item.SellersItemIdentification.ID != null && !string.IsNullOrEmpty(line.Item.SellersItemIdentification.ID.Id) ? line.Item.SellersItemIdentification.ID.Id : "") + "'").FirstOrDefault();
+                        if (eslesenUrunSatiri == null)
                         {
-                            erpmlzkodfrm = malzemeKodForm.Select("XmlUrunKodu = '" + (line.Item != null && line.Item.BuyersItemIdentification != null && line.Item.BuyersItemIdentification.ID != null && !string.IsNullOrEmpty(line.Item.BuyersItemIdentification.ID.Id) ? line.Item.BuyersItemIdentification.ID.Id : "") + "'").FirstOrDefault();
-                            if (erpmlzkodfrm == null)
-                                erpmlzkodfrm = malzemeKodForm.Select("XmlUrunKodu = '" + (line.Item != null && !string.IsNullOrEmpty(line.Item.Name) ? line.Item.Name.Replace("'", "''") : "") + "'").FirstOrDefault();
+                            eslesenUrunSatiri = malzemeKodForm.Select("XmlUrunKodu = '" + (line.Item != null && line.Item.BuyersItemIdentification != null && line.Item.BuyersItemIdentification.ID != null && !string.IsNullOrEmpty(line.Item.BuyersItemIdentification.ID.Id) ? line.Item.BuyersItemIdentification.ID.Id : "") + "'").FirstOrDefault();
+                            if (eslesenUrunSatiri == null)
+                                eslesenUrunSatiri = malzemeKodForm.Select("XmlUrunKodu = '" + (line.Item != null && !string.IsNullOrEmpty(line.Item.Name) ? line.Item.Name.Replace("'", "''") : "") + "'").FirstOrDefault();
                         }
                     }
                 }
                 // A line with no match in either table adds no row. The caller then throws because
                 // the row count differs from the invoice line count.
-                if (erpmlzkodfrm != null)
+                if (eslesenUrunSatiri != null)
                 {
-                    newRow["FaturaTuruId"] = erpmlzkodfrm["FaturaTuruId"];
-                    newRow["FaturaTuru"] = erpmlzkodfrm["FaturaTuru"];
-                    newRow["ErpUrunKodu"] = erpmlzkodfrm["ErpUrunKodu"];
+                    newRow["FaturaTuruId"] = eslesenUrunSatiri["FaturaTuruId"];
+                    newRow["FaturaTuru"] = eslesenUrunSatiri["FaturaTuru"];
+                    newRow["ErpUrunKodu"] = eslesenUrunSatiri["ErpUrunKodu"];
                     // The ERP unit code is left empty here. BirimKodEslestir fills it from saved
                     // unit mappings or from the unit form.
                     newRow["ErpBirimKod"] = "";
-                    newRow["ErpUrunAdi"] = erpmlzkodfrm["ErpUrunAdi"];
-                    newRow["XmlUrunKodu"] = erpmlzkodfrm["XmlUrunKodu"];
+                    newRow["ErpUrunAdi"] = eslesenUrunSatiri["ErpUrunAdi"];
+                    newRow["XmlUrunKodu"] = eslesenUrunSatiri["XmlUrunKodu"];
                     newRow["XmlBirimKod"] = line.InvoicedQuantity.UnitCode;
-                    newRow["XmlUrunAdi"] = erpmlzkodfrm["XmlUrunAdi"];
+                    newRow["XmlUrunAdi"] = eslesenUrunSatiri["XmlUrunAdi"];
                     // This checks line rather than line.Item, so a line whose Item is null throws
                     // here.
                     newRow["XmlUrunAciklama"] = line != null ? line.Item.Description : "";
-                    newRow["ErpStokSeriTakibiAktifMi"] = erpmlzkodfrm["ErpStokSeriTakibiAktifMi"];
-                    newRow["ErpUrunMuhasebeKodu"] = erpmlzkodfrm["ErpUrunMuhasebeKodu"];
+                    newRow["ErpStokSeriTakibiAktifMi"] = eslesenUrunSatiri["ErpStokSeriTakibiAktifMi"];
+                    newRow["ErpUrunMuhasebeKodu"] = eslesenUrunSatiri["ErpUrunMuhasebeKodu"];
 
                     //XmlUrunMiktari
                     decimal miktar = 0;
@@ -549,7 +549,7 @@ namespace selveLin.ErpClasses
                     // This is the starting base for every cascaded line and invoice discount:
                     // quantity times unit price from the XML. It is independent of the fiyat
                     // chosen above.
-                    decimal subytl = line.InvoicedQuantity.Value * line.Price.PriceAmount.Value;
+                    decimal araToplam = line.InvoicedQuantity.Value * line.Price.PriceAmount.Value;
                     double ind1 = 0, ind2 = 0, ind3 = 0, ind4 = 0, ind5 = 0, ind6 = 0;
                     decimal ind1_tutar = 0, ind2_tutar = 0, ind3_tutar = 0, ind4_tutar = 0, ind5_tutar = 0, ind6_tutar = 0;
                     double fatura_alti_ind1 = 0, fatura_alti_ind2 = 0, fatura_alti_ind3 = 0, fatura_alti_ind4 = 0, fatura_alti_ind5 = 0, fatura_alti_ind6 = 0;
@@ -616,7 +616,7 @@ namespace selveLin.ErpClasses
                                         // the rate is derived from the current running subtotal.
                                         // For example, an amount of 50 on a subtotal of 1000 gives
                                         // 5.
-                                        ind1 = (double)(ind1_tutar * 100 / subytl);
+                                        ind1 = (double)(ind1_tutar * 100 / araToplam);
                                     }
                                     // A rate below 1 is read as a fraction and scaled to a
                                     // percent, so 0.05 becomes 5. Zero stays zero.
@@ -627,7 +627,7 @@ namespace selveLin.ErpClasses
                                     // reduced. Each later step therefore cascades on what remains.
                                     // For example, 1000 with 10% then 5% gives 100, leaving 900,
                                     // then 45, leaving 855.
-                                    subytl = subytl - (ind1_tutar = ((subytl * Convert.ToDecimal(ind1)) / 100));
+                                    araToplam = araToplam - (ind1_tutar = ((araToplam * Convert.ToDecimal(ind1)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(1) != null)
                                 {
@@ -639,11 +639,11 @@ namespace selveLin.ErpClasses
                                     ind2_tutar = decimal.Parse(iskListesi[1].ToString().Substring((first3)).Replace('.', ','));
                                     if (ind2 == 0 && ind2_tutar > 0)
                                     {
-                                        ind2 = (double)(ind2_tutar * 100 / subytl);
+                                        ind2 = (double)(ind2_tutar * 100 / araToplam);
                                     }
                                     if (ind2 < 1)
                                         ind2 = ind2 * 100;
-                                    subytl = subytl - (ind2_tutar = ((subytl * Convert.ToDecimal(ind2)) / 100));
+                                    araToplam = araToplam - (ind2_tutar = ((araToplam * Convert.ToDecimal(ind2)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(2) != null)
                                 {
@@ -655,11 +655,11 @@ namespace selveLin.ErpClasses
                                     ind3_tutar = decimal.Parse(iskListesi[2].ToString().Substring((first3)).Replace('.', ','));
                                     if (ind3 == 0 && ind3_tutar > 0)
                                     {
-                                        ind3 = (double)(ind3_tutar * 100 / subytl);
+                                        ind3 = (double)(ind3_tutar * 100 / araToplam);
                                     }
                                     if (ind3 < 1)
                                         ind3 = ind3 * 100;
-                                    subytl = subytl - (ind3_tutar = ((subytl * Convert.ToDecimal(ind3)) / 100));
+                                    araToplam = araToplam - (ind3_tutar = ((araToplam * Convert.ToDecimal(ind3)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(3) != null)
                                 {
@@ -671,11 +671,11 @@ namespace selveLin.ErpClasses
                                     ind4_tutar = decimal.Parse(iskListesi[3].ToString().Substring((first3)).Replace('.', ','));
                                     if (ind4 == 0 && ind4_tutar > 0)
                                     {
-                                        ind4 = (double)(ind4_tutar * 100 / subytl);
+                                        ind4 = (double)(ind4_tutar * 100 / araToplam);
                                     }
                                     if (ind4 < 1)
                                         ind4 = ind4 * 100;
-                                    subytl = subytl - (ind4_tutar = ((subytl * Convert.ToDecimal(ind4)) / 100));
+                                    araToplam = araToplam - (ind4_tutar = ((araToplam * Convert.ToDecimal(ind4)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(4) != null)
                                 {
@@ -687,11 +687,11 @@ namespace selveLin.ErpClasses
                                     ind5_tutar = decimal.Parse(iskListesi[4].ToString().Substring((first3)).Replace('.', ','));
                                     if (ind5 == 0 && ind5_tutar > 0)
                                     {
-                                        ind5 = (double)(ind5_tutar * 100 / subytl);
+                                        ind5 = (double)(ind5_tutar * 100 / araToplam);
                                     }
                                     if (ind5 < 1)
                                         ind5 = ind5 * 100;
-                                    subytl = subytl - (ind5_tutar = ((subytl * Convert.ToDecimal(ind5)) / 100));
+                                    araToplam = araToplam - (ind5_tutar = ((araToplam * Convert.ToDecimal(ind5)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(5) != null)
                                 {
@@ -703,11 +703,11 @@ namespace selveLin.ErpClasses
                                     ind6_tutar = decimal.Parse(iskListesi[5].ToString().Substring((first3)).Replace('.', ','));
                                     if (ind6 == 0 && ind6_tutar > 0)
                                     {
-                                        ind6 = (double)(ind6_tutar * 100 / subytl);
+                                        ind6 = (double)(ind6_tutar * 100 / araToplam);
                                     }
                                     if (ind6 < 1)
                                         ind6 = ind6 * 100;
-                                    subytl = subytl - (ind6_tutar = ((subytl * Convert.ToDecimal(ind6)) / 100));
+                                    araToplam = araToplam - (ind6_tutar = ((araToplam * Convert.ToDecimal(ind6)) / 100));
                                 }
                             }
                             else if (Ayarlar.IndirimleriNotAlaninaYazanVknler.Contains(vknTckn) && line.AllowanceCharges.ElementAtOrDefault(0) != null) //isk: ondalak "ile ! ve # işaretleri var aralarında.
@@ -741,7 +741,7 @@ namespace selveLin.ErpClasses
                                     // As in the other branches, the amount is always recomputed
                                     // from the rate on the running subtotal. Any amount stated in
                                     // the reason is not used.
-                                    subytl = subytl - (ind1_tutar = ((subytl * Convert.ToDecimal(ind1)) / 100));
+                                    araToplam = araToplam - (ind1_tutar = ((araToplam * Convert.ToDecimal(ind1)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(1) != null)
                                 {
@@ -756,7 +756,7 @@ namespace selveLin.ErpClasses
                                     }
                                     if (ind2 < 1)
                                         ind2 = ind2 * 100;
-                                    subytl = subytl - (ind2_tutar = ((subytl * Convert.ToDecimal(ind2)) / 100));
+                                    araToplam = araToplam - (ind2_tutar = ((araToplam * Convert.ToDecimal(ind2)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(2) != null)
                                 {
@@ -771,7 +771,7 @@ namespace selveLin.ErpClasses
                                     }
                                     if (ind3 < 1)
                                         ind3 = ind3 * 100;
-                                    subytl = subytl - (ind3_tutar = ((subytl * Convert.ToDecimal(ind3)) / 100));
+                                    araToplam = araToplam - (ind3_tutar = ((araToplam * Convert.ToDecimal(ind3)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(3) != null)
                                 {
@@ -786,7 +786,7 @@ namespace selveLin.ErpClasses
                                     }
                                     if (ind4 < 1)
                                         ind4 = ind4 * 100;
-                                    subytl = subytl - (ind4_tutar = ((subytl * Convert.ToDecimal(ind4)) / 100));
+                                    araToplam = araToplam - (ind4_tutar = ((araToplam * Convert.ToDecimal(ind4)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(4) != null)
                                 {
@@ -801,7 +801,7 @@ namespace selveLin.ErpClasses
                                     }
                                     if (ind5 < 1)
                                         ind5 = ind5 * 100;
-                                    subytl = subytl - (ind5_tutar = ((subytl * Convert.ToDecimal(ind5)) / 100));
+                                    araToplam = araToplam - (ind5_tutar = ((araToplam * Convert.ToDecimal(ind5)) / 100));
                                 }
                                 if (iskListesi.ElementAtOrDefault(5) != null)
                                 {
@@ -816,7 +816,7 @@ namespace selveLin.ErpClasses
                                     }
                                     if (ind6 < 1)
                                         ind6 = ind6 * 100;
-                                    subytl = subytl - (ind6_tutar = ((subytl * Convert.ToDecimal(ind6)) / 100));
+                                    araToplam = araToplam - (ind6_tutar = ((araToplam * Convert.ToDecimal(ind6)) / 100));
                                 }
                             }
                             else if (!Ayarlar.IndirimleriNotAlaninaYazanVknler.Contains(vknTckn)) //asil isk tutari geldigi icin sadece bunlari uyguluyoruz.
@@ -826,69 +826,69 @@ namespace selveLin.ErpClasses
                                     if (line.AllowanceCharges[0].MultiplierFactorNumeric != null)
                                         ind1 = double.Parse(line.AllowanceCharges[0].MultiplierFactorNumeric, new System.Globalization.NumberFormatInfo() { NumberDecimalSeparator = (line.AllowanceCharges[0].MultiplierFactorNumeric.Contains(',') ? "," : ".") });
                                     if (ind1 == 0 && line.AllowanceCharges[0].Amount != null)
-                                        ind1 = (double)(line.AllowanceCharges[0].Amount.Value * 100 / subytl);
+                                        ind1 = (double)(line.AllowanceCharges[0].Amount.Value * 100 / araToplam);
 
                                     // In this branch the threshold is inclusive, so a multiplier
                                     // of exactly 1 is read as 100 percent. Elsewhere only values
                                     // below 1 are scaled.
                                     if (ind1 <= 1)
                                         ind1 = ind1 * 100;
-                                    subytl = subytl - (ind1_tutar = ((subytl * Convert.ToDecimal(ind1)) / 100));
+                                    araToplam = araToplam - (ind1_tutar = ((araToplam * Convert.ToDecimal(ind1)) / 100));
                                 }
                                 if (line.AllowanceCharges.ElementAtOrDefault(1) != null)
                                 {
                                     if (line.AllowanceCharges[1].MultiplierFactorNumeric != null)
                                         ind2 = double.Parse(line.AllowanceCharges[1].MultiplierFactorNumeric, new System.Globalization.NumberFormatInfo() { NumberDecimalSeparator = (line.AllowanceCharges[1].MultiplierFactorNumeric.Contains(',') ? "," : ".") });
                                     if (ind2 == 0 && line.AllowanceCharges[1].Amount != null)
-                                        ind2 = (double)(line.AllowanceCharges[1].Amount.Value * 100 / subytl);
+                                        ind2 = (double)(line.AllowanceCharges[1].Amount.Value * 100 / araToplam);
 
                                     if (ind2 <= 1)
                                         ind2 = ind2 * 100;
-                                    subytl = subytl - (ind2_tutar = ((subytl * Convert.ToDecimal(ind2)) / 100));
+                                    araToplam = araToplam - (ind2_tutar = ((araToplam * Convert.ToDecimal(ind2)) / 100));
                                 }
                                 if (line.AllowanceCharges.ElementAtOrDefault(2) != null)
                                 {
                                     if (line.AllowanceCharges[2].MultiplierFactorNumeric != null)
                                         ind3 = double.Parse(line.AllowanceCharges[2].MultiplierFactorNumeric, new System.Globalization.NumberFormatInfo() { NumberDecimalSeparator = (line.AllowanceCharges[2].MultiplierFactorNumeric.Contains(',') ? "," : ".") });
                                     if (ind3 == 0 && line.AllowanceCharges[2].Amount != null)
-                                        ind3 = (double)(line.AllowanceCharges[2].Amount.Value * 100 / subytl);
+                                        ind3 = (double)(line.AllowanceCharges[2].Amount.Value * 100 / araToplam);
 
                                     if (ind3 <= 1)
                                         ind3 = ind3 * 100;
-                                    subytl = subytl - (ind3_tutar = ((subytl * Convert.ToDecimal(ind3)) / 100));
+                                    araToplam = araToplam - (ind3_tutar = ((araToplam * Convert.ToDecimal(ind3)) / 100));
                                 }
                                 if (line.AllowanceCharges.ElementAtOrDefault(3) != null)
                                 {
                                     if (line.AllowanceCharges[3].MultiplierFactorNumeric != null)
                                         ind4 = double.Parse(line.AllowanceCharges[3].MultiplierFactorNumeric, new System.Globalization.NumberFormatInfo() { NumberDecimalSeparator = (line.AllowanceCharges[3].MultiplierFactorNumeric.Contains(',') ? "," : ".") });
                                     if (ind4 == 0 && line.AllowanceCharges[3].Amount != null)
-                                        ind4 = (double)(line.AllowanceCharges[3].Amount.Value * 100 / subytl);
+                                        ind4 = (double)(line.AllowanceCharges[3].Amount.Value * 100 / araToplam);
 
                                     if (ind4 <= 1)
                                         ind4 = ind4 * 100;
-                                    subytl = subytl - (ind4_tutar = ((subytl * Convert.ToDecimal(ind4)) / 100));
+                                    araToplam = araToplam - (ind4_tutar = ((araToplam * Convert.ToDecimal(ind4)) / 100));
                                 }
                                 if (line.AllowanceCharges.ElementAtOrDefault(4) != null)
                                 {
                                     if (line.AllowanceCharges[4].MultiplierFactorNumeric != null)
                                         ind5 = double.Parse(line.AllowanceCharges[4].MultiplierFactorNumeric, new System.Globalization.NumberFormatInfo() { NumberDecimalSeparator = (line.AllowanceCharges[4].MultiplierFactorNumeric.Contains(',') ? "," : ".") });
                                     if (ind5 == 0 && line.AllowanceCharges[4].Amount != null)
-                                        ind5 = (double)(line.AllowanceCharges[4].Amount.Value * 100 / subytl);
+                                        ind5 = (double)(line.AllowanceCharges[4].Amount.Value * 100 / araToplam);
 
                                     if (ind5 <= 1)
                                         ind5 = ind5 * 100;
-                                    subytl = subytl - (ind5_tutar = ((subytl * Convert.ToDecimal(ind5)) / 100));
+                                    araToplam = araToplam - (ind5_tutar = ((araToplam * Convert.ToDecimal(ind5)) / 100));
                                 }
                                 if (line.AllowanceCharges.ElementAtOrDefault(5) != null)
                                 {
                                     if (line.AllowanceCharges[5].MultiplierFactorNumeric != null)
                                         ind6 = double.Parse(line.AllowanceCharges[5].MultiplierFactorNumeric, new System.Globalization.NumberFormatInfo() { NumberDecimalSeparator = (line.AllowanceCharges[5].MultiplierFactorNumeric.Contains(',') ? "," : ".") });
                                     if (ind6 == 0 && line.AllowanceCharges[5].Amount != null)
-                                        ind6 = (double)(line.AllowanceCharges[5].Amount.Value * 100 / subytl);
+                                        ind6 = (double)(line.AllowanceCharges[5].Amount.Value * 100 / araToplam);
 
                                     if (ind6 <= 1)
                                         ind6 = ind6 * 100;
-                                    subytl = subytl - (ind6_tutar = ((subytl * Convert.ToDecimal(ind6)) / 100));
+                                    araToplam = araToplam - (ind6_tutar = ((araToplam * Convert.ToDecimal(ind6)) / 100));
                                 }
                             }
                         }
@@ -915,7 +915,7 @@ namespace selveLin.ErpClasses
                                 // nothing.
                                 if (fatura_alti_ind1 < 1)
                                     fatura_alti_ind1 = fatura_alti_ind1 * 100;
-                                subytl = subytl - (fatura_alti_ind1_tutar = ((subytl * Convert.ToDecimal(fatura_alti_ind1)) / 100));
+                                araToplam = araToplam - (fatura_alti_ind1_tutar = ((araToplam * Convert.ToDecimal(fatura_alti_ind1)) / 100));
                             }
                             if (eFaturaIskontolari.ElementAtOrDefault(1) != null)
                             {
@@ -926,7 +926,7 @@ namespace selveLin.ErpClasses
 
                                 if (fatura_alti_ind2 < 1)
                                     fatura_alti_ind2 = fatura_alti_ind2 * 100;
-                                subytl = subytl - (fatura_alti_ind2_tutar = ((subytl * Convert.ToDecimal(fatura_alti_ind2)) / 100));
+                                araToplam = araToplam - (fatura_alti_ind2_tutar = ((araToplam * Convert.ToDecimal(fatura_alti_ind2)) / 100));
                             }
                             if (eFaturaIskontolari.ElementAtOrDefault(2) != null)
                             {
@@ -937,7 +937,7 @@ namespace selveLin.ErpClasses
 
                                 if (fatura_alti_ind3 < 1)
                                     fatura_alti_ind3 = fatura_alti_ind3 * 100;
-                                subytl = subytl - (fatura_alti_ind3_tutar = ((subytl * Convert.ToDecimal(fatura_alti_ind3)) / 100));
+                                araToplam = araToplam - (fatura_alti_ind3_tutar = ((araToplam * Convert.ToDecimal(fatura_alti_ind3)) / 100));
                             }
                             if (eFaturaIskontolari.ElementAtOrDefault(3) != null)
                             {
@@ -948,7 +948,7 @@ namespace selveLin.ErpClasses
 
                                 if (fatura_alti_ind4 < 1)
                                     fatura_alti_ind4 = fatura_alti_ind4 * 100;
-                                subytl = subytl - (fatura_alti_ind4_tutar = ((subytl * Convert.ToDecimal(fatura_alti_ind4)) / 100));
+                                araToplam = araToplam - (fatura_alti_ind4_tutar = ((araToplam * Convert.ToDecimal(fatura_alti_ind4)) / 100));
                             }
                             if (eFaturaIskontolari.ElementAtOrDefault(4) != null)
                             {
@@ -959,7 +959,7 @@ namespace selveLin.ErpClasses
 
                                 if (fatura_alti_ind5 < 1)
                                     fatura_alti_ind5 = fatura_alti_ind5 * 100;
-                                subytl = subytl - (fatura_alti_ind5_tutar = ((subytl * Convert.ToDecimal(fatura_alti_ind5)) / 100));
+                                araToplam = araToplam - (fatura_alti_ind5_tutar = ((araToplam * Convert.ToDecimal(fatura_alti_ind5)) / 100));
                             }
                             if (eFaturaIskontolari.ElementAtOrDefault(5) != null)
                             {
@@ -970,7 +970,7 @@ namespace selveLin.ErpClasses
 
                                 if (fatura_alti_ind6 < 1)
                                     fatura_alti_ind6 = fatura_alti_ind6 * 100;
-                                subytl = subytl - (fatura_alti_ind6_tutar = ((subytl * Convert.ToDecimal(fatura_alti_ind6)) / 100));
+                                araToplam = araToplam - (fatura_alti_ind6_tutar = ((araToplam * Convert.ToDecimal(fatura_alti_ind6)) / 100));
                             }
                         }
                     }
