@@ -172,7 +172,7 @@ namespace selveLin.ErpClasses
                                 // gives 188.
                                 foreach (TaxTotal item1Tax in UBLFatura.TaxTotals)
                                 {
-                                    List<TaxSubtotal> taxSubTotals = item1Tax.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == "0015").ToList();
+                                    List<TaxSubtotal> taxSubTotals = item1Tax.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).ToList();
                                     if (taxSubTotals != null && taxSubTotals.Count > 0)
                                     {
                                         foreach (TaxSubtotal itemVatTax in taxSubTotals)

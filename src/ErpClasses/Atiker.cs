@@ -202,7 +202,7 @@ namespace selveLin.ErpClasses
                                 // other percent is dropped from @VergiTutari.
                                 foreach (var item in invoice.TaxTotals)
                                 {
-                                    var L_TaxSubtotal = item.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == "0015").ToList();
+                                    var L_TaxSubtotal = item.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).ToList();
                                     if (L_TaxSubtotal != null && L_TaxSubtotal.Count > 0)
                                     {
                                         foreach (var item2 in L_TaxSubtotal)

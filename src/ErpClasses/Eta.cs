@@ -231,7 +231,7 @@ namespace selveLin.ErpClasses
                                 // sum of the line amounts. For all others it comes from
                                 // LegalMonetaryTotal, or 0 when that is absent.
                                 if (vknTckn == "1190051027")
-                                    malHizmetToplam = invoice.InvoiceLines.Sum(x => x.TaxTotal.TaxSubtotals.Where(y => y.TaxCategory.TaxScheme.TaxTypeCode == "0015").FirstOrDefault().TaxableAmount.Value);
+                                    malHizmetToplam = invoice.InvoiceLines.Sum(x => x.TaxTotal.TaxSubtotals.Where(y => y.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).FirstOrDefault().TaxableAmount.Value);
                                 else if (vknTckn == "6440009046")
                                     malHizmetToplam = invoice.InvoiceLines.Where(x=> x.LineExtensionAmount!=null).Sum(x => x.LineExtensionAmount.Value);
                                 else
@@ -276,7 +276,7 @@ namespace selveLin.ErpClasses
                                 // @VergiTutari.
                                 foreach (var taxTotal in invoice.TaxTotals)
                                 {
-                                    var taxSubtotalList = taxTotal.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == "0015").ToList();
+                                    var taxSubtotalList = taxTotal.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).ToList();
                                     if (taxSubtotalList != null && taxSubtotalList.Count > 0)
                                     {
                                         foreach (var add in taxSubtotalList)
@@ -516,7 +516,7 @@ namespace selveLin.ErpClasses
                                 if (vknTckn == "6440009046")
                                     elesayısını = invoice.InvoiceLines.Where(x => x.LineExtensionAmount != null).Sum(x => x.LineExtensionAmount.Value);
                                 else if (vknTckn == "1190051027")
-                                    elesayısını = invoice.InvoiceLines.Sum(x => x.TaxTotal.TaxSubtotals.Where(y => y.TaxCategory.TaxScheme.TaxTypeCode == "0015").FirstOrDefault().TaxableAmount.Value);
+                                    elesayısını = invoice.InvoiceLines.Sum(x => x.TaxTotal.TaxSubtotals.Where(y => y.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).FirstOrDefault().TaxableAmount.Value);
                                 else if (vknTckn == "8330030866")
                                     elesayısını = invoice.LegalMonetaryTotal.TaxExclusiveAmount.Value;
                                 else if (vknTckn == "1790617537")

@@ -561,7 +561,7 @@ namespace selveLin.ErpClasses
                                             // Only subtotals with VAT type code "0015" count here.
                                             // TaxTotals and each TaxSubtotals list must not be
                                             // null in this branch.
-                                            List<TaxSubtotal> TaxSubtotal = TaxTotal.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == "0015").ToList();
+                                            List<TaxSubtotal> TaxSubtotal = TaxTotal.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).ToList();
                                             if (TaxSubtotal != null && TaxSubtotal.Count > 0)
                                             {
                                                 foreach (TaxSubtotal item1 in TaxSubtotal)

@@ -698,7 +698,7 @@ namespace selveLin.ErpClasses
                                     #region Vergi yok
                                     foreach (var taxtr in dr.TaxTotals)
                                     {
-                                        var tstt = taxtr.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == "0015").ToList();
+                                        var tstt = taxtr.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).ToList();
 
                                         if (tstt != null && tstt.Count > 0)
                                         {

@@ -421,7 +421,7 @@ namespace selveLin.ErpClasses
                                 // to 0, so an unrated subtotal goes into none of the buckets.
                                 foreach (var item in model.TaxTotals)
                                 {
-                                    List<TaxSubtotal> ts = item.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == "0015").ToList();
+                                    List<TaxSubtotal> ts = item.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).ToList();
                                     if (ts != null && ts.Count > 0)
                                     {
                                         foreach (var item1 in ts)

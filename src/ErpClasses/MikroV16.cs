@@ -735,7 +735,7 @@ namespace selveLin.ErpClasses
                                     // present, and throws if either is null.
                                     foreach (TaxTotal taxTotal in tasiyici.TaxTotals)
                                     {
-                                        List<Classes.TaxSubtotal> taxSubtotal = taxTotal.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == "0015").ToList();
+                                        List<Classes.TaxSubtotal> taxSubtotal = taxTotal.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).ToList();
                                         if (taxSubtotal != null && taxSubtotal.Count > 0)
                                         {
                                             foreach (Classes.TaxSubtotal item2 in taxSubtotal)

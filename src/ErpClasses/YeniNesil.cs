@@ -183,7 +183,7 @@ namespace selveLin.ErpClasses
                                     // Only subtotals with TaxTypeCode "0015" are bucketed here.
                                     // This needs TaxCategory and TaxScheme to be non-null on every
                                     // subtotal, or it throws and the invoice rolls back.
-                                    List<TaxSubtotal> taxsubtotalKDV = taxTotal.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == "0015").ToList();
+                                    List<TaxSubtotal> taxsubtotalKDV = taxTotal.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).ToList();
 
                                     if (taxsubtotalKDV != null && taxsubtotalKDV.Count > 0)
                                     {

@@ -193,7 +193,7 @@ namespace selveLin.ErpClasses
                                         // @VergiTutari.
                                         // TaxAmount must be non-null here, unlike the checks used
                                         // elsewhere.
-                                        List<TaxSubtotal> kdvList = vergiToplam.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == "0015").ToList();
+                                        List<TaxSubtotal> kdvList = vergiToplam.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).ToList();
                                         if (kdvList != null && kdvList.Count > 0)
                                         {
                                             foreach (TaxSubtotal row in kdvList)

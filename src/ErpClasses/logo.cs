@@ -300,7 +300,7 @@ namespace selveLin.ErpClasses
                             var vat = 0.00m;
                             foreach (var item in model.TaxTotals)
                             {
-                                foreach (var subTotal in item.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == "0015").ToList())
+                                foreach (var subTotal in item.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).ToList())
                                 {
                                     vat += subTotal.TaxAmount.Value;
                                 }

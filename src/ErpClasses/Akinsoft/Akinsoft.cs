@@ -172,7 +172,7 @@ namespace selveLin.ErpClasses.Akinsoft
                                     // and so not to @VergiTutari either.
                                     foreach (TaxTotal txTotal in xml.TaxTotals)
                                     {
-                                        List<TaxSubtotal> taxSubTotalList = txTotal.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == "0015").ToList();
+                                        List<TaxSubtotal> taxSubTotalList = txTotal.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).ToList();
                                         if (taxSubTotalList != null && taxSubTotalList.Count > 0)
                                         {
                                             foreach (TaxSubtotal ts2 in taxSubTotalList)

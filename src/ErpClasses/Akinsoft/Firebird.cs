@@ -178,7 +178,7 @@ namespace selveLin.ErpClasses.Akinsoft
 
                                 foreach (TaxTotal item1 in fatura.TaxTotals)
                                 {
-                                    List<TaxSubtotal> taxSubTotalList = item1.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == "0015").ToList();
+                                    List<TaxSubtotal> taxSubTotalList = item1.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).ToList();
                                     if (taxSubTotalList != null && taxSubTotalList.Count > 0)
                                     {
                                         foreach (TaxSubtotal item2 in taxSubTotalList)
