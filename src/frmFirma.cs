@@ -99,7 +99,7 @@ namespace selveLin
                     hata = "Vkn/Tckn 10 ya da 11 haneli olmalıdır!";
                 else if (txtVergiDairesi.Text.Trim().Length == 0)
                     hata = "Vergi dairesi alanı boş geçilemez!";
-                else if (lanraVoEnt.eF_Firmalar.Any(x => x.Durum_Kodu == 1 && x.Vkn_Tckn == vknTckn && x.Sube_Numarasi == txtSubeNumarasi.Text.Trim() && x.Id != firmaId))
+                else if (lanraVoEnt.eF_Firmalar.Any(x => x.Durum_Kodu == (int)DurumKodu.Aktif && x.Vkn_Tckn == vknTckn && x.Sube_Numarasi == txtSubeNumarasi.Text.Trim() && x.Id != firmaId))
                     hata = vknTckn + " Vkn/Tckn ve " + txtSubeNumarasi.Text.Trim() + " şube numarası ile kayıtlı firma mevcut!";
                 if (hata.Length > 0)
                 {
@@ -115,7 +115,7 @@ namespace selveLin
                 {
                     firma = new eF_Firmalar();
                     lanraVoEnt.eF_Firmalar.Add(firma);
-                    firma.Durum_Kodu = 1;
+                    firma.Durum_Kodu = (int)DurumKodu.Aktif;
                     firma.Firma_Guid = Guid.NewGuid().ToString().ToUpper();
                 }
                 if (firma.eF_Adresler == null)

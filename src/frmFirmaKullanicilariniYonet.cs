@@ -207,7 +207,7 @@ namespace selveLin
                 UserType = x.Kullanici_Tipi == 1 ? "Admin" : (x.Kullanici_Tipi == 0 ? "Standart User" : "Tanımsız"),
                 NameSurName = x.Adi + " " + x.Soyadi,
                 Username = x.Kullanici_Adi,
-                UserStatus = x.Durum_Kodu == 1 ? "Aktif" : "Pasif"
+                UserStatus = x.Durum_Kodu == (int)DurumKodu.Aktif ? "Aktif" : "Pasif"
             });
             var dataTable = list1.CopyToDataTable();
             gvListe.DataSource = dataTable;

@@ -197,7 +197,7 @@ namespace selveLin
         {
             // Only companies with Durum_Kodu 1 are listed. A Firma_Tipi that is neither Tuzel nor
             // Gercek shows as "Tanımsız".
-            gvListe.DataSource = eFinansEnt.eF_Firmalar.Where(x=>x.Durum_Kodu == 1).Select(s => new
+            gvListe.DataSource = eFinansEnt.eF_Firmalar.Where(x=>x.Durum_Kodu == (int)DurumKodu.Aktif).Select(s => new
             {
                 Id = s.Id,
                 Secili = false, //Bu olmazsa boolean veri tipinde kaydı nedense hata veriyor. Şirketlerde Secili diye bir kolon yok diye

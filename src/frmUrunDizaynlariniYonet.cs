@@ -188,7 +188,7 @@ namespace selveLin
             // translated to SQL. Only rows of the session user's company with Durum_Kodu 1 are
             // listed, and every row starts with Secili unchecked.
             var urunDizaynlari = (from x in lanraVoEnt.eF_Urun_Dizaynlari
-                                  where x.Firma_Id == Ayarlar.SessionUser.Firma_Id && x.Durum_Kodu == 1
+                                  where x.Firma_Id == Ayarlar.SessionUser.Firma_Id && x.Durum_Kodu == (int)DurumKodu.Aktif
                                   select new
                                   {
                                       x.Id,

@@ -213,7 +213,7 @@ namespace selveLin
             // Only the session user's company and status codes 1 and 2 are listed. Code 1 shows as
             // "Aktif" and code 2 as "Pasif".
             var kayitlar = from x in lanraVoEnt.eF_Erp_Baglantilari
-                           where x.Firma_Id == Ayarlar.SessionUser.Firma_Id && (x.Durum_Kodu == 1 || x.Durum_Kodu == 2)
+                           where x.Firma_Id == Ayarlar.SessionUser.Firma_Id && (x.Durum_Kodu == (int)DurumKodu.Aktif || x.Durum_Kodu == 2)
                            select new
                            {
                                x.Id,
@@ -223,7 +223,7 @@ namespace selveLin
                                x.Erp_Id,
                                x.Baglanti_Adi,
                                x.Urun_Id,
-                               ErpStatus = x.Durum_Kodu == 1 ? "Aktif" : "Pasif",
+                               ErpStatus = x.Durum_Kodu == (int)DurumKodu.Aktif ? "Aktif" : "Pasif",
                            };
 
             // The query is copied to a table before the names are resolved, so GetErpName and

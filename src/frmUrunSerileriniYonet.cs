@@ -214,7 +214,7 @@ namespace selveLin
             // The first projection holds only columns so the query can run in the database. The
             // product name comes from a C# method, so it is added only after the rows have been
             // read. Only this company's series with Durum_Kodu 1 are listed.
-            grid.DataSource = this.lanraVoEnt.eF_Urun_Serileri.Where(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id && x.Durum_Kodu == 1).Select(x => new
+            grid.DataSource = this.lanraVoEnt.eF_Urun_Serileri.Where(x => x.Firma_Id == Ayarlar.SessionUser.Firma_Id && x.Durum_Kodu == (int)DurumKodu.Aktif).Select(x => new
             {
                 Id = x.Id,
                 Urun_Id = x.Urun_Id,

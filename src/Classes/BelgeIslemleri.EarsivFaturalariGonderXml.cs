@@ -137,7 +137,7 @@ namespace selveLin.Classes
                         mdl.Firma_Id = firma.Id;
                         mdl.Eklenme_Tarihi = DateTime.Now;
                         mdl.eF_Firma_Musterileri = musteri;
-                        mdl.Durum_Kodu = 1;
+                        mdl.Durum_Kodu = (int)DurumKodu.Aktif;
                         mdl.Para_Birimi = GenelMethodlar.SubString(model.DocumentCurrencyCode.Name, 10);
                         mdl.Fatura_Numarasi = GenelMethodlar.SubString(model.ID, 100);
                         mdl.Irsaliye_Numarasi = model.DespatchDocumentReferences != null ? string.Join(",", model.DespatchDocumentReferences.Where(x => x.ID != null && !string.IsNullOrEmpty(x.ID.Id)).Select(x => x.ID.Id).ToList()) : "";

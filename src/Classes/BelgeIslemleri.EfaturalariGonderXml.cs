@@ -179,7 +179,7 @@ namespace selveLin.Classes
                         fatura0.Firma_Id = firma.Id;
                         fatura0.Eklenme_Tarihi = DateTime.Now;
                         fatura0.eF_Firma_Musterileri = musteri;
-                        fatura0.Durum_Kodu = 1;
+                        fatura0.Durum_Kodu = (int)DurumKodu.Aktif;
                         fatura0.Para_Birimi = GenelMethodlar.SubString(model.DocumentCurrencyCode.Name, 10);
                         fatura0.Fatura_Numarasi = GenelMethodlar.SubString(model.ID, 100);
                         fatura0.Irsaliye_Numarasi = model.DespatchDocumentReferences != null && model.DespatchDocumentReferences.Count(x => x.ID != null && string.IsNullOrEmpty(x.ID.Id)==false) > 0 ? string.Join(",", model.DespatchDocumentReferences.Where(x => x.ID != null && string.IsNullOrEmpty(x.ID.Id) == false).Select(x => x.ID.Id).ToList()) : "";

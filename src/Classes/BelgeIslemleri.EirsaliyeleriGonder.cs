@@ -137,7 +137,7 @@ namespace selveLin.Classes
                         aktifIrsaliye.Firma_Id = firma.Id;
                         aktifIrsaliye.Eklenme_Tarihi = DateTime.Now;
                         aktifIrsaliye.eF_Firma_Musterileri = musteri;
-                        aktifIrsaliye.Durum_Kodu = 1;
+                        aktifIrsaliye.Durum_Kodu = (int)DurumKodu.Aktif;
                         // Currency and total come from the first goods item, so at least one goods
                         // item must exist once the XML is built.
                         aktifIrsaliye.Para_Birimi = despatchAdvice.Shipment.GoodsItems[0].ValueAmount.CurrencyID;

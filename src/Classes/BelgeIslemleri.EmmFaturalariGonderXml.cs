@@ -129,7 +129,7 @@ namespace selveLin.Classes
                             Firma_Id = firma.Id,
                             Eklenme_Tarihi = DateTime.Now,
                             eF_Firma_Musterileri = musteri,
-                            Durum_Kodu = 1,
+                            Durum_Kodu = (int)DurumKodu.Aktif,
                             Para_Birimi  = GenelMethodlar.SubString(model.DocumentCurrencyCode.Name,10),
                             Fatura_Numarasi = GenelMethodlar.SubString(model.ID,100),
                             Irsaliye_Numarasi =

@@ -186,7 +186,7 @@ namespace selveLin.Classes
                 // are removed; notes in any other status stay in the list. The join runs in memory
                 // over every matching sent record, so a note with several such records still drops
                 // out only once because Except yields a set.
-                ilkIrsaliyeBelgeleri = ilkIrsaliyeBelgeleri.Except(dtErpGelenVeriler.AsEnumerable().Join(lanraVoEnt.eF_Gonderilen_Irsaliyeler.Where(c => c.Durum_Kodu == 1), R1 => R1["IrsaliyeNumarasi"], R2 => R2.Erp_Irsaliye_Numarasi, (R1, R2) => R1));
+                ilkIrsaliyeBelgeleri = ilkIrsaliyeBelgeleri.Except(dtErpGelenVeriler.AsEnumerable().Join(lanraVoEnt.eF_Gonderilen_Irsaliyeler.Where(c => c.Durum_Kodu == (int)DurumKodu.Aktif), R1 => R1["IrsaliyeNumarasi"], R2 => R2.Erp_Irsaliye_Numarasi, (R1, R2) => R1));
             }
 
             var idyeTablosu = ilkIrsaliyeBelgeleri.ToList();

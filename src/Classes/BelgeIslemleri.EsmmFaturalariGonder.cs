@@ -107,7 +107,7 @@ namespace selveLin.Classes
                         faturaTakibi.Firma_Id = firma.Id;
                         faturaTakibi.Eklenme_Tarihi = DateTime.Now;
                         faturaTakibi.eF_Firma_Musterileri = musteri;
-                        faturaTakibi.Durum_Kodu = 1;
+                        faturaTakibi.Durum_Kodu = (int)DurumKodu.Aktif;
 
                         faturaTakibi.Para_Birimi = GenelMethodlar.SubString(eArsivVeri.serbestMeslekMakbuz.paraBirimi, 10);
                         faturaTakibi.Fatura_Numarasi = GenelMethodlar.SubString(eArsivVeri.serbestMeslekMakbuz.makbuzNo, 100);

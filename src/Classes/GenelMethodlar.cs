@@ -150,8 +150,8 @@ namespace selveLin.Classes
         public static List<eF_Firma_Kullanicilari> AktifKullanicilariGetir(Entities lanraVoEnt, string kullaniciAdi, string sifre)
         {
             return lanraVoEnt.eF_Firma_Kullanicilari
-                .Where(x => x.Kullanici_Adi == kullaniciAdi && x.Sifre == sifre && x.Durum_Kodu == 1
-                         && (x.Firma_Id == null || x.eF_Firmalar.Durum_Kodu == 1))
+                .Where(x => x.Kullanici_Adi == kullaniciAdi && x.Sifre == sifre && x.Durum_Kodu == (int)DurumKodu.Aktif
+                         && (x.Firma_Id == null || x.eF_Firmalar.Durum_Kodu == (int)DurumKodu.Aktif))
                 .ToList();
         }
 
@@ -308,7 +308,7 @@ namespace selveLin.Classes
         public static eF_Erp_Baglantilari AktifBaglantiyiGetir(Entities lanraVoEnt, int urunId = (int)UrunTipleri.eFatura, int belgeTipi = 0)
         {
             int firmaId = Ayarlar.SessionUser.Firma_Id ?? 0;
-            return lanraVoEnt.eF_Erp_Baglantilari.FirstOrDefault(x => x.Firma_Id == firmaId && x.Urun_Id == urunId && x.Durum_Kodu == 1);
+            return lanraVoEnt.eF_Erp_Baglantilari.FirstOrDefault(x => x.Firma_Id == firmaId && x.Urun_Id == urunId && x.Durum_Kodu == (int)DurumKodu.Aktif);
         }
 
         /// <summary>

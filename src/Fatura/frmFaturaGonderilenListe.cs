@@ -132,7 +132,7 @@ namespace selveLin.Fatura
                             // Sixty days are counted from the database date, not the local clock.
                             // A null flag counts as 0, so those rows count as not yet processed.
                             var TwoMonth = GenelMethodlar.VeritabaniTarihiniGetir().AddDays(-60);
-                            liste = lanraVoEnt.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Durum_Kodu == 1 && c.Eklenme_Tarihi >= TwoMonth && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0).ToList();
+                            liste = lanraVoEnt.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Durum_Kodu == (int)DurumKodu.Aktif && c.Eklenme_Tarihi >= TwoMonth && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0).ToList();
                         }
                         #endregion
 

@@ -37,11 +37,11 @@ namespace selveLin.Forms
             // null, so NewRow below fails.
             if (ealerjiliCbSubeSeciliGelsinDegeri == "" || ealerjiliCbSubeSeciliGelsinDegeri == "Firma")
                 firmaDataSource = (from x in lanraVoEnt.eF_Firmalar
-                                   where x.Durum_Kodu == 1
+                                   where x.Durum_Kodu == (int)DurumKodu.Aktif
                                    select new { x.Id, x.Unvan }).CopyToDataTable();
             else if (ealerjiliCbSubeSeciliGelsinDegeri == "Sube")
                 firmaDataSource = (from x in lanraVoEnt.eF_Firmalar
-                                   where x.Durum_Kodu == 1
+                                   where x.Durum_Kodu == (int)DurumKodu.Aktif
                                    select new { x.Id, Unvan = x.Sube_Unvani }).CopyToDataTable();
 
 

@@ -254,7 +254,7 @@ namespace selveLin.Forms
                                    where
                                           x.Firma_Id == (int)drpFirmalar.SelectedValue &&
                                           x.Urun_Id == (int)drpUrunTipleri.SelectedValue &&
-                                          x.Durum_Kodu == 1
+                                          x.Durum_Kodu == (int)DurumKodu.Aktif
                                    select x).FirstOrDefault();
 
                 // The duplicate rule allows only one active connection (Durum_Kodu 1) per company
@@ -362,7 +362,7 @@ namespace selveLin.Forms
                     // Durum_Kodu is set to 1 here while the settings are written. It is
                     // overwritten further down with the final active or passive state, 1 or 2,
                     // taken from tsErpProcessIsActive.
-                    baglanti.Durum_Kodu = 1;
+                    baglanti.Durum_Kodu = (int)DurumKodu.Aktif;
                     baglanti.Erp_Id = (int)drpErpTipleri.SelectedValue;
                     // The first row whose Secili cell is true gives the version. The version check
                     // in validation guarantees at least one such row. If several rows are ticked,

@@ -43,7 +43,7 @@ namespace selveLin.Forms
                 btnUpdateErp.Enabled = true;
             };
             txtConnectionName.Text = baglanti.Baglanti_Adi;
-            tsErpProcessIsActive.Checked = baglanti.Durum_Kodu == 1;
+            tsErpProcessIsActive.Checked = baglanti.Durum_Kodu == (int)DurumKodu.Aktif;
 
             var sifreleyici = new AESSifreleyici();
             txtDsnDriver.Text = AyarDegeri("Dsn_Driver") ?? "";

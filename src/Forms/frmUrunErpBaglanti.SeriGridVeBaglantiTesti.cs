@@ -20,7 +20,7 @@ namespace selveLin.Forms
             // reshaped with Field<T>. With no matching series it throws, since a DataTable cannot
             // be built from an empty sequence.
             seriGrid.DataSource = (from x in lanraVoEnt.eF_Urun_Serileri
-                                   where x.Firma_Id == Ayarlar.SessionUser.Firma_Id && x.Durum_Kodu == 1 && x.Urun_Id == (int)urunTipi
+                                   where x.Firma_Id == Ayarlar.SessionUser.Firma_Id && x.Durum_Kodu == (int)DurumKodu.Aktif && x.Urun_Id == (int)urunTipi
                                    select new { x.Id, x.Urun_Id, x.On_Ek, x.Yil, x.Sayac }).CopyToDataTable().AsEnumerable().Select(dRow => new
                                    {
                                        Id = dRow.Field<int>("Id"),

@@ -180,7 +180,7 @@ namespace selveLin.eArsiv
 
                         gonderilenFaturalar = (from s in lanraVoEnt.eF_Gonderilen_Faturalar
                                                where s.Firma_Id == Ayarlar.SessionUser.Firma_Id
-                                               && s.Urun_Id == ((int)UrunTipleri.eArsiv) && s.Durum_Kodu == 1
+                                               && s.Urun_Id == ((int)UrunTipleri.eArsiv) && s.Durum_Kodu == (int)DurumKodu.Aktif
                                                && s.Eklenme_Tarihi >= TwoMonth
                                                && (s.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0
                                                select s).ToList(); // tüm gönderilenleri gönderilenleri almamak için bu şekilde yapıldı

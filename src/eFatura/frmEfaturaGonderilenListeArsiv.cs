@@ -182,7 +182,7 @@ namespace selveLin.eFatura
                             var TwoMonth = GenelMethodlar.VeritabaniTarihiniGetir().AddDays(-60);
                             // A null flag counts as 0, so invoices never processed are included.
                             // Invoices already flagged 1 are skipped.
-                            gonderilenFaturalar = lanraVo.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == (int)(UrunTipleri.eFatura) && c.Durum_Kodu == 1 &&
+                            gonderilenFaturalar = lanraVo.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == (int)(UrunTipleri.eFatura) && c.Durum_Kodu == (int)DurumKodu.Aktif &&
                                                                                             c.Eklenme_Tarihi >= TwoMonth && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0).ToList();
                         }
                         

@@ -105,7 +105,7 @@ namespace selveLin.eIrsaliye
                             DateTime TwoMonth = GenelMethodlar.VeritabaniTarihiniGetir().AddDays(-60);
                             // Limited to the session's company and status code 1. A null flag
                             // counts as not yet run.
-                            list = lanraVoEnt.eF_Gonderilen_Irsaliyeler.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Durum_Kodu == 1 && c.Eklenme_Tarihi >= TwoMonth && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) != 1).ToList();
+                            list = lanraVoEnt.eF_Gonderilen_Irsaliyeler.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Durum_Kodu == (int)DurumKodu.Aktif && c.Eklenme_Tarihi >= TwoMonth && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) != 1).ToList();
                         }
 
                         DBHelper dBHelper = new DBHelper();

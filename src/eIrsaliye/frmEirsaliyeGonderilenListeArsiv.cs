@@ -146,7 +146,7 @@ namespace selveLin.eIrsaliye
                             // The fallback takes this firm's waybills with Durum_Kodu 1 from the
                             // last 60 days whose query flag is 0 or null. A waybill whose query
                             // failed keeps 0 and is picked up again on the next run.
-                            eIrsaliyeListesi = lanraVoEnt.eF_Gonderilen_Irsaliyeler.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Durum_Kodu == 1 && c.Eklenme_Tarihi >= TwoMonth && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0).ToList();
+                            eIrsaliyeListesi = lanraVoEnt.eF_Gonderilen_Irsaliyeler.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Durum_Kodu == (int)DurumKodu.Aktif && c.Eklenme_Tarihi >= TwoMonth && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0).ToList();
                         }
 
                         DBHelper dbHelper = new DBHelper();

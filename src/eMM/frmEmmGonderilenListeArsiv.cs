@@ -171,7 +171,7 @@ namespace selveLin.eMM
                                                 where
                                                 c.Firma_Id == Ayarlar.SessionUser.Firma_Id
                                                 && c.Urun_Id == (int)UrunTipleri.eMM &&
-                                            c.Durum_Kodu == 1 && c.Eklenme_Tarihi >= TwoMonth && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0
+                                            c.Durum_Kodu == (int)DurumKodu.Aktif && c.Eklenme_Tarihi >= TwoMonth && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0
                                       select c).ToList();
                         }
 

@@ -175,7 +175,7 @@ namespace selveLin.eSMM
                             // Fallback: this company's e-SMM records with Durum_Kodu 1,
                             // added in the last 60 days, whose query has not yet run. A null flag
                             // counts as not run.
-                            belgeler = lanraVoEnt.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == (int)UrunTipleri.eSMM && c.Durum_Kodu == 1 && c.Eklenme_Tarihi >= TwoMonth && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0).ToList();
+                            belgeler = lanraVoEnt.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == (int)UrunTipleri.eSMM && c.Durum_Kodu == (int)DurumKodu.Aktif && c.Eklenme_Tarihi >= TwoMonth && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0).ToList();
                         }
                         DBHelper helper = new DBHelper();
                         helper.lanraVoEnt = lanraVoEnt;
