@@ -143,7 +143,7 @@ namespace selveLin.Classes
 
                             //faturayı gönderilen faturalara yaz
                             gonderilenFatura = new eF_Gonderilen_Faturalar();
-                            gonderilenFatura.Urun_Id = 2;
+                            gonderilenFatura.Urun_Id = (int)UrunTipleri.eArsiv;
                             gonderilenFatura.Internet_Satis_Faturasi_Mi = (bool)belge["InternetSatisFaturasiMi"];
                             gonderilenFatura.Gonderim_Tipi = belge["TransferTipi"] as string;
 

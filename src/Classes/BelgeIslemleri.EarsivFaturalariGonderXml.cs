@@ -131,7 +131,7 @@ namespace selveLin.Classes
                         // If the XML comes back empty, no record is made and the row is skipped
                         // without an error.
                         mdl = new eF_Gonderilen_Faturalar();
-                        mdl.Urun_Id = 2;
+                        mdl.Urun_Id = (int)UrunTipleri.eArsiv;
                         mdl.Internet_Satis_Faturasi_Mi = (bool)dr["InternetSatisFaturasiMi"];
                         mdl.Gonderim_Tipi = dr["TransferTipi"] as string;
                         mdl.Firma_Id = firma.Id;

@@ -169,7 +169,7 @@ namespace selveLin.Classes
                         eF_Gonderilen_Faturalar gonderilenBelge = new eF_Gonderilen_Faturalar();
 
                         #region VERİTABANINA KAYIT EDİLİYOR
-                        gonderilenBelge.Urun_Id = 5; // E-mm
+                        gonderilenBelge.Urun_Id = (int)UrunTipleri.eMM; // E-mm
                         gonderilenBelge.Internet_Satis_Faturasi_Mi = (bool)belge["InternetSatisFaturasiMi"];
                         gonderilenBelge.Gonderim_Tipi = belge["TransferTipi"] as string;
                         gonderilenBelge.Firma_Id = this.firma.Id;

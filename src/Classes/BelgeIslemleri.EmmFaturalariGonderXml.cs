@@ -123,7 +123,7 @@ namespace selveLin.Classes
 
                         gidenFatura = new eF_Gonderilen_Faturalar
                         {
-                            Urun_Id                   = 5,
+                            Urun_Id                   = (int)UrunTipleri.eMM,
                             Internet_Satis_Faturasi_Mi = (bool)dr["InternetSatisFaturasiMi"],
                             Gonderim_Tipi             = dr["TransferTipi"] as string,
                             Firma_Id = firma.Id,

@@ -101,7 +101,7 @@ namespace selveLin.Classes
                         }
 
                         faturaTakibi = new eF_Gonderilen_Faturalar();
-                        faturaTakibi.Urun_Id = 6;
+                        faturaTakibi.Urun_Id = (int)UrunTipleri.eSMM;
                         faturaTakibi.Internet_Satis_Faturasi_Mi = (bool?)belge["InternetSatisFaturasiMi"];
                         faturaTakibi.Gonderim_Tipi = belge["TransferTipi"] as string;
                         faturaTakibi.Firma_Id = firma.Id;

@@ -26,7 +26,7 @@ namespace selveLin.Classes
                     // last 60 days, whose post-send query has not yet succeeded (null counts as 0)
                     // and that have had fewer than 5 attempts.
                     List<eF_Gonderilen_Faturalar> EarsivFaturalar =
-                                lanraVoEnt.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == 2 && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0 && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi_Deneme_Sayisi == null || c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi_Deneme_Sayisi < 5) && c.Durum_Kodu == (int)DurumKodu.Aktif && c.Eklenme_Tarihi >= TwoMonth).ToList();
+                                lanraVoEnt.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == (int)UrunTipleri.eArsiv && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0 && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi_Deneme_Sayisi == null || c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi_Deneme_Sayisi < 5) && c.Durum_Kodu == (int)DurumKodu.Aktif && c.Eklenme_Tarihi >= TwoMonth).ToList();
 
                     if (EarsivFaturalar != null && EarsivFaturalar.Count > 0)
                     {

@@ -24,7 +24,7 @@ namespace selveLin.Classes
                     // Only sent invoices (status 1, product 1) for the session company qualify,
                     // where the follow-up flag is null or 0, fewer than five attempts have been
                     // made, and the record was added within the window.
-                    List<eF_Gonderilen_Faturalar> EfaturaGonderilenFaturalar = entities.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == 1 &&(c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0 && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi_Deneme_Sayisi == null || c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi_Deneme_Sayisi < 5) && c.Durum_Kodu == (int)DurumKodu.Aktif && c.Eklenme_Tarihi >= TwoMonth).ToList();
+                    List<eF_Gonderilen_Faturalar> EfaturaGonderilenFaturalar = entities.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == (int)UrunTipleri.eFatura &&(c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0 && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi_Deneme_Sayisi == null || c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi_Deneme_Sayisi < 5) && c.Durum_Kodu == (int)DurumKodu.Aktif && c.Eklenme_Tarihi >= TwoMonth).ToList();
                     if (EfaturaGonderilenFaturalar != null && EfaturaGonderilenFaturalar.Count > 0)
                     {
                         DBHelper dBHelper = new DBHelper();

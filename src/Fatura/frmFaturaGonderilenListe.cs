@@ -142,7 +142,7 @@ namespace selveLin.Fatura
 
                         // Only rows with Urun_Id 1 or 2 are processed. Each group runs against its
                         // own ERP connection settings on the shared helper.
-                        var efaturaList = liste.Where(x => x.Urun_Id == 1).ToList();
+                        var efaturaList = liste.Where(x => x.Urun_Id == (int)UrunTipleri.eFatura).ToList();
                         if (efaturaList != null && efaturaList.Count > 0)
                         {
                             dbHelper.baglantiTipi = Ayarlar.EfaturaErpBaglantiTipi;
@@ -206,7 +206,7 @@ namespace selveLin.Fatura
                         #endregion
 
                         #region e-arşiv
-                        var earsivList = liste.Where(x => x.Urun_Id == 2).ToList();
+                        var earsivList = liste.Where(x => x.Urun_Id == (int)UrunTipleri.eArsiv).ToList();
                         if (earsivList != null && earsivList.Count > 0)
                         {
                             // Reset so the e-arşiv phase shows its own progress starting from 0.

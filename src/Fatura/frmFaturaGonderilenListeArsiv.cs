@@ -142,7 +142,7 @@ namespace selveLin.Fatura
 							// The 60-day window is counted from the database date, not the local
 							// clock.
 							DateTime tarihi = GenelMethodlar.VeritabaniTarihiniGetir().AddDays(-60);
-							list = entity.eF_Gonderilen_Faturalar.Where<Tools.eF_Gonderilen_Faturalar>((Tools.eF_Gonderilen_Faturalar c) => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == 1 && c.Durum_Kodu == (int)DurumKodu.Aktif && c.Eklenme_Tarihi >= tarihi && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0).ToList<Tools.eF_Gonderilen_Faturalar>();
+							list = entity.eF_Gonderilen_Faturalar.Where<Tools.eF_Gonderilen_Faturalar>((Tools.eF_Gonderilen_Faturalar c) => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == (int)UrunTipleri.eFatura && c.Durum_Kodu == (int)DurumKodu.Aktif && c.Eklenme_Tarihi >= tarihi && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0).ToList<Tools.eF_Gonderilen_Faturalar>();
 						}
 						foreach (Tools.eF_Gonderilen_Faturalar eFGonderilenFaturalar in list)
 						{

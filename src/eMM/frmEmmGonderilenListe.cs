@@ -250,7 +250,7 @@ namespace selveLin.eMM
                                 // Only records of the session user's firm with Urun_Id 5 and
                                 // Durum_Kodu 1, added inside the window and whose post-send query
                                 // has not yet run, are taken. A null flag counts as not run.
-                                gonFaturalar = lanraVoEnt.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == 5 && c.Durum_Kodu == (int)DurumKodu.Aktif && c.Eklenme_Tarihi >= TwoMonth && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0).ToList();
+                                gonFaturalar = lanraVoEnt.eF_Gonderilen_Faturalar.Where(c => c.Firma_Id == Ayarlar.SessionUser.Firma_Id && c.Urun_Id == (int)UrunTipleri.eMM && c.Durum_Kodu == (int)DurumKodu.Aktif && c.Eklenme_Tarihi >= TwoMonth && (c.Gonderildikten_Sonra_Erpde_Sorgu_Calisti_Mi ?? 0) == 0).ToList();
                         }
                         DBHelper dbH = new DBHelper();
                         dbH.lanraVoEnt = lanraVoEnt;
