@@ -188,7 +188,7 @@ namespace selveLin.Classes
                         mdl.Fatura_Yili = mdl.Fatura_Tarihi.Year;
                         mdl.Fatura_Ayi = mdl.Fatura_Tarihi.Month;
                         mdl.Fatura_Durum_Aciklamasi = "Sorgulanmayı Bekliyor";
-                        mdl.Gonderilme_Durum_Kodu = 16;
+                        mdl.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                         mdl.Onaylanma_Tarihi = DateTime.Now;
                         mdl.Erp_Fatura_Id = dr["ErpFaturaId"].ToString();
                         mdl.Ortam_Tipi = (int)Ayarlar.OrtamTipi;

@@ -221,7 +221,7 @@ namespace selveLin.Classes
                         fatura0.Fatura_Ayi = fatura0.Fatura_Tarihi.Month;
                         fatura0.Cevap_Kodu = 0;
                         fatura0.Fatura_Durum_Aciklamasi = "Sorgulanmayı Bekliyor";
-                        fatura0.Gonderilme_Durum_Kodu = 16;
+                        fatura0.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                         fatura0.Onaylanma_Tarihi = DateTime.Now;
                         fatura0.Erp_Fatura_Id = item["ErpFaturaId"].ToString();
                         fatura0.Ortam_Tipi = (int)Ayarlar.OrtamTipi;

@@ -153,7 +153,7 @@ namespace selveLin.Classes
                         aktifIrsaliye.Irsaliye_Tarihi = Convert.ToDateTime(despatchAdvice.IssueDate);
                         aktifIrsaliye.Cevap_Kodu = 1;
                         aktifIrsaliye.Irsaliye_Durum_Aciklamasi = "Sorgulanmayı Bekliyor";
-                        aktifIrsaliye.Gonderilme_Durum_Kodu = 16;
+                        aktifIrsaliye.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                         aktifIrsaliye.Onaylanma_Tarihi = DateTime.Now;
 
                         // A waybill built from several ERP documents stores their ids

@@ -150,7 +150,7 @@ namespace selveLin.Classes
                             Kaynak = 5,
                             Fatura_Tarihi                   = Convert.ToDateTime(model.IssueDate),
                             Fatura_Durum_Aciklamasi = "Sorgulanmayı Bekliyor",
-                            Gonderilme_Durum_Kodu           = 16,
+                            Gonderilme_Durum_Kodu           = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili,
                             Onaylanma_Tarihi                = DateTime.Now,
                             Erp_Fatura_Id                   = dr["ErpFaturaId"].ToString(),
                             Ortam_Tipi                      = (int) Ayarlar.OrtamTipi

@@ -128,7 +128,7 @@ namespace selveLin.Classes
                         faturaTakibi.Fatura_Yili = faturaTakibi.Fatura_Tarihi.Year;
                         faturaTakibi.Fatura_Ayi = faturaTakibi.Fatura_Tarihi.Month;
                         faturaTakibi.Fatura_Durum_Aciklamasi = "Sorgulanmayı Bekliyor";
-                        faturaTakibi.Gonderilme_Durum_Kodu = 16;
+                        faturaTakibi.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
                         faturaTakibi.Onaylanma_Tarihi = DateTime.Now;
                         // Detail rows are filtered by the document's ErpFaturaId, so this list
                         // normally holds one id. Several ids are stored comma-joined.

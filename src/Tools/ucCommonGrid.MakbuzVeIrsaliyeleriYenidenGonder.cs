@@ -79,7 +79,7 @@ namespace selveLin.Tools
                         // Code 32 is stored together with the exception message as the failure
                         // state. SaveChanges runs per failure so each one is persisted even if a
                         // later record throws.
-                        fatura.Gonderilme_Durum_Kodu = 32;
+                        fatura.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                         lanraVoEnt.SaveChanges();
                         Logger.WriteLineError(false, Resource.Get("HaveAnError"), ex, false);
                     }
@@ -160,7 +160,7 @@ namespace selveLin.Tools
                         irsaliye.Zarf_Gib_Sonuc_Kodu = null;
                         irsaliye.Zarf_Gib_Sonuc_Aciklamasi = null;
                         irsaliye.Irsaliye_Durum_Aciklamasi = ex.Message;
-                        irsaliye.Gonderilme_Durum_Kodu = 32;
+                        irsaliye.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                         lanraVoEnt.SaveChanges();
                         Logger.WriteLineError(false, Resource.Get("HaveAnError"), ex, false);
                     }

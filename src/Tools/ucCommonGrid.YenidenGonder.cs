@@ -107,7 +107,7 @@ namespace selveLin.Tools
                     kayit.Zarf_Gib_Sonuc_Kodu = null;
                     kayit.Zarf_Gib_Sonuc_Aciklamasi = null;
                     kayit.Fatura_Durum_Aciklamasi = ex.Message;
-                    kayit.Gonderilme_Durum_Kodu = 32;
+                    kayit.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                     ent.SaveChanges();
                     Logger.WriteLineError(false, Resource.Get("HaveAnError"), ex);
                 }
@@ -131,7 +131,7 @@ namespace selveLin.Tools
                 catch (Exception ex)
                 {
                     kayit.Irsaliye_Durum_Aciklamasi = ex.Message;
-                    kayit.Gonderilme_Durum_Kodu = 32;
+                    kayit.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.GonderimHatasi;
                     ent.SaveChanges();
                     Logger.WriteLineError(false, Resource.Get("HaveAnError"), ex);
                 }

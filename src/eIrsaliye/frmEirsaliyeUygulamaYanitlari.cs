@@ -147,7 +147,7 @@ namespace selveLin.eIrsaliye
             cs.belgeGonderExt(p);
 
             ir.Gonderilme_Tarihi = DateTime.Now;
-            ir.Gonderilme_Durum_Kodu = 16;
+            ir.Gonderilme_Durum_Kodu = (int)GonderilmeDurumKodu.EFaturaOrtamiGonderimBasarili;
             lanraVoEnt.SaveChanges();
         }
     }
