@@ -347,7 +347,7 @@ namespace selveLin.Classes
             // so such rows always go to Insert. Otherwise the match is by tax number, or by
             // customer code when one is given.
             musteri = lanraVoEnt.eF_Firma_Musterileri
-                .Where(c => c.Belge_Tipi_Id == 1
+                .Where(c => c.Belge_Tipi_Id == (int)BelgeTipleri.Fatura
                                 && vknTckn != "11111111111"
                                 && vknTckn != "1111111111" && vknTckn != "00000000000" && vknTckn != "0000000000" && vknTckn != "22222222222" && vknTckn != "2222222222"
             && (c.Vkn_Tckn == vknTckn

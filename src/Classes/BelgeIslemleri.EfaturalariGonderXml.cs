@@ -428,7 +428,7 @@ namespace selveLin.Classes
             var musteriKodu = fatura["MusteriKodu"].ToString();
             // The customer code narrows the match only when present; otherwise the first matching
             // customer is used.
-            musteri = eFinansEnt.eF_Firma_Musterileri.Where(c => c.Belge_Tipi_Id == 1 && c.Vkn_Tckn == vkntckn && c.Etiket_Tipi == 1 && (string.IsNullOrEmpty(musteriKodu) == false ? c.Musteri_Kodu == musteriKodu : true)).FirstOrDefault();
+            musteri = eFinansEnt.eF_Firma_Musterileri.Where(c => c.Belge_Tipi_Id == (int)BelgeTipleri.Fatura && c.Vkn_Tckn == vkntckn && c.Etiket_Tipi == (int)EtiketTipleri.Alici && (string.IsNullOrEmpty(musteriKodu) == false ? c.Musteri_Kodu == musteriKodu : true)).FirstOrDefault();
 
             musteri = MusteriEkleYadaGuncelle(musteri == null ? "Insert" : "Update", fatura, "Fatura");
 

@@ -309,7 +309,7 @@ namespace selveLin.Classes
             var model_musteriKodu = fatura["MusteriKodu"].ToString();
             // Placeholder tax numbers never match an existing customer, so a new one is inserted
             // for them. The customer code narrows the match only when it is provided.
-            musteri = lanraVoEnt.eF_Firma_Musterileri.Where(c => c.Belge_Tipi_Id == 1 && model_vknTckn != "11111111111" && model_vknTckn != "1111111111" && model_vknTckn != "00000000000" && model_vknTckn != "0000000000" && model_vknTckn != "22222222222" && model_vknTckn != "2222222222" && c.Vkn_Tckn == model_vknTckn && c.Etiket_Tipi == 1 && (string.IsNullOrEmpty(model_musteriKodu) == false ? c.Musteri_Kodu == model_musteriKodu : true)).FirstOrDefault();
+            musteri = lanraVoEnt.eF_Firma_Musterileri.Where(c => c.Belge_Tipi_Id == (int)BelgeTipleri.Fatura && model_vknTckn != "11111111111" && model_vknTckn != "1111111111" && model_vknTckn != "00000000000" && model_vknTckn != "0000000000" && model_vknTckn != "22222222222" && model_vknTckn != "2222222222" && c.Vkn_Tckn == model_vknTckn && c.Etiket_Tipi == (int)EtiketTipleri.Alici && (string.IsNullOrEmpty(model_musteriKodu) == false ? c.Musteri_Kodu == model_musteriKodu : true)).FirstOrDefault();
             musteri = MusteriEkleYadaGuncelle(musteri == null ? "Insert" : "Update", fatura, TarifeTipi.Fatura.ToString());
 
             if (model.Notes == null)

@@ -317,11 +317,11 @@ namespace selveLin.Classes
             string sendeRegisterNumber = gonderenBilgileri.Party.PartyIdentification.First(o => o.ID.SchemeId == SchemeIdTipleri.VKN.ToString() || o.ID.SchemeId == SchemeIdTipleri.TCKN.ToString()).ID.Id;
             // Looks up a sender-label customer (Etiket_Tipi 2) with status code 1 for this
             // company, label and document type.
-            selveLin.Tools.eF_Firma_Musterileri sendeMusteri = lanraVoEnt.eF_Firma_Musterileri.FirstOrDefault(o => o.Vkn_Tckn == sendeRegisterNumber && o.Durum_Kodu == (int)DurumKodu.Aktif && o.Firma_Id == firmaId && o.Etiket_Tipi == 2 && o.Etiket == gonderenEtiket && o.Belge_Tipi_Id == belgeTipiId);
+            selveLin.Tools.eF_Firma_Musterileri sendeMusteri = lanraVoEnt.eF_Firma_Musterileri.FirstOrDefault(o => o.Vkn_Tckn == sendeRegisterNumber && o.Durum_Kodu == (int)DurumKodu.Aktif && o.Firma_Id == firmaId && o.Etiket_Tipi == (int)EtiketTipleri.GbEtiket && o.Etiket == gonderenEtiket && o.Belge_Tipi_Id == belgeTipiId);
 
             // MusteriEkle receives the lookup result by ref. The returned customer is whatever
             // that call leaves in the variable.
-            MusteriEkle(lanraVoEnt, sendeRegisterNumber, gonderenBilgileri.Party, firmaId, gonderenEtiket, belgeTipiId, 2, ref sendeMusteri);
+            MusteriEkle(lanraVoEnt, sendeRegisterNumber, gonderenBilgileri.Party, firmaId, gonderenEtiket, belgeTipiId, (int)EtiketTipleri.GbEtiket, ref sendeMusteri);
             return sendeMusteri;
         }
         selveLin.Tools.eF_Firma_Musterileri CustomerPartyMusteriGetir(string faturaProfili, string aliciEtiket, CustomerParty aliciBilgileri, int firmaId, selveLin.Tools.Entities lanraVoEnt, int belgeTipiId)
@@ -347,10 +347,10 @@ namespace selveLin.Classes
                 // Same VKN/TCKN rule as the sender: First throws if neither scheme is present.
                 customerRegisterNumber = aliciBilgileri.Party.PartyIdentification.First(o => o.ID.SchemeId == SchemeIdTipleri.VKN.ToString() || o.ID.SchemeId == SchemeIdTipleri.TCKN.ToString()).ID.Id;
                 // Receiver customers are matched with Etiket_Tipi 1.
-                fatMusteri = lanraVoEnt.eF_Firma_Musterileri.FirstOrDefault(o => o.Vkn_Tckn == customerRegisterNumber && o.Durum_Kodu == (int)DurumKodu.Aktif && o.Firma_Id == firmaId && o.Etiket_Tipi == 1 && o.Etiket == aliciEtiket && o.Belge_Tipi_Id == belgeTipiId);
+                fatMusteri = lanraVoEnt.eF_Firma_Musterileri.FirstOrDefault(o => o.Vkn_Tckn == customerRegisterNumber && o.Durum_Kodu == (int)DurumKodu.Aktif && o.Firma_Id == firmaId && o.Etiket_Tipi == (int)EtiketTipleri.Alici && o.Etiket == aliciEtiket && o.Belge_Tipi_Id == belgeTipiId);
             }
 
-            MusteriEkle(lanraVoEnt, customerRegisterNumber, aliciBilgileri.Party, firmaId, aliciEtiket, belgeTipiId, 1, ref fatMusteri);
+            MusteriEkle(lanraVoEnt, customerRegisterNumber, aliciBilgileri.Party, firmaId, aliciEtiket, belgeTipiId, (int)EtiketTipleri.Alici, ref fatMusteri);
             return fatMusteri;
 
         }
