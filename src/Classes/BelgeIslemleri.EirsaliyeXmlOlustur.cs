@@ -76,15 +76,15 @@ namespace selveLin.Classes
 					// current clock.
 					if (irsaliyeTarihi.Hour > 0 || irsaliyeTarihi.Minute > 0 || irsaliyeTarihi.Second > 0)
 					{
-						model.IssueTime = irsaliyeTarihi.ToString("HH:mm:ss");
+						model.IssueTime = irsaliyeTarihi.ToString(TarihFormatlari.DateTimeGIBFormatTime);
 					}
 					else if (nakliyeTarihi.Hour > 0 || nakliyeTarihi.Minute > 0 || nakliyeTarihi.Second > 0)
 					{
-						model.IssueTime = nakliyeTarihi.ToString("HH:mm:ss");
+						model.IssueTime = nakliyeTarihi.ToString(TarihFormatlari.DateTimeGIBFormatTime);
 					}
 					else
 					{
-						model.IssueTime = DateTime.Now.ToString("HH:mm:ss");
+						model.IssueTime = DateTime.Now.ToString(TarihFormatlari.DateTimeGIBFormatTime);
 					}
 				}
 
@@ -562,15 +562,15 @@ namespace selveLin.Classes
 					};
 					if (nakliyeTarihi.Hour > 0 || nakliyeTarihi.Minute > 0 || nakliyeTarihi.Second > 0)
 					{
-						model.Shipment.Delivery.Despatch.ActualDespatchTime = nakliyeTarihi.ToString("HH:mm:ss");
+						model.Shipment.Delivery.Despatch.ActualDespatchTime = nakliyeTarihi.ToString(TarihFormatlari.DateTimeGIBFormatTime);
 					}
 					else if (irsaliyeTarihi.Hour > 0 || irsaliyeTarihi.Minute > 0 || irsaliyeTarihi.Second > 0)
 					{
-						model.Shipment.Delivery.Despatch.ActualDespatchTime = irsaliyeTarihi.ToString("HH:mm:ss");
+						model.Shipment.Delivery.Despatch.ActualDespatchTime = irsaliyeTarihi.ToString(TarihFormatlari.DateTimeGIBFormatTime);
 					}
 					else
 					{
-						model.Shipment.Delivery.Despatch.ActualDespatchTime = DateTime.Now.ToString("HH:mm:ss");
+						model.Shipment.Delivery.Despatch.ActualDespatchTime = DateTime.Now.ToString(TarihFormatlari.DateTimeGIBFormatTime);
 					}
 				}
 				vknTckn = irsaliye["NakliyeciVknTckn"].ToString();

@@ -152,7 +152,7 @@ namespace selveLin.ErpClasses
 
                 if (fisler.f_sections.Count > 0)
                 {
-                    string fisDosyasi = LucaKlasoru + "fis" + firmaKodu + donemId + "_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".xml";
+                    string fisDosyasi = LucaKlasoru + "fis" + firmaKodu + donemId + "_" + DateTime.Now.ToString(TarihFormatlari.DateTimeUniqueFormat) + ".xml";
                     using (StreamWriter yazici = new StreamWriter(fisDosyasi, false, Encoding.UTF8))
                         new XmlSerializer(typeof(all)).Serialize(yazici, fisler);
                     aktarilanlar.ForEach(x => x.aktarildiOlarakIsaretle());

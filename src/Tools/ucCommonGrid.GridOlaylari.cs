@@ -255,7 +255,7 @@ namespace selveLin.Tools
                             {
                                 // Dates are written as quoted 'yyyyMMdd HH:mm:ss' text, so 9
                                 // December 2021 09:12 becomes '20211209 09:12:00'.
-                                filterExpression += substrings[i - 1] + "'" + tarihListesi[indexS].ToString("yyyyMMdd HH:mm:ss") + "'";
+                                filterExpression += substrings[i - 1] + "'" + tarihListesi[indexS].ToString(TarihFormatlari.DateTimeSQLFormatLong) + "'";
                                 indexS++;
                             }
                             if (substrings[substrings.Length - 1] == ")")
