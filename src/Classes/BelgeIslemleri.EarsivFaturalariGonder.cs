@@ -202,13 +202,13 @@ namespace selveLin.Classes
                             else
                                 gonderilenFatura.Erp_Fatura_Id = erppIDs.FirstOrDefault();
                             gonderilenFatura.Ortam_Tipi = (int)Ayarlar.OrtamTipi;
-                            var barr = Encoding.UTF8.GetBytes(xmlIcerik);
-                            var dosyaa = new eF_Dosyalar();
-                            dosyaa.Dosya = GenelMethodlar.XmlDosyasiniZiple(gonderilenFatura.Ettn_Numarasi + ".xml", barr);
-                            dosyaa.Uzanti = ".zip";
-                            dosyaa.Guncellenme_Tarihi = DateTime.Now;
-                            lanraVoEnt.eF_Dosyalar.Add(dosyaa);
-                            gonderilenFatura.eF_Dosyalar = dosyaa;
+                            var xmlBaytlari = Encoding.UTF8.GetBytes(xmlIcerik);
+                            var xmlDosyaKaydi = new eF_Dosyalar();
+                            xmlDosyaKaydi.Dosya = GenelMethodlar.XmlDosyasiniZiple(gonderilenFatura.Ettn_Numarasi + ".xml", xmlBaytlari);
+                            xmlDosyaKaydi.Uzanti = ".zip";
+                            xmlDosyaKaydi.Guncellenme_Tarihi = DateTime.Now;
+                            lanraVoEnt.eF_Dosyalar.Add(xmlDosyaKaydi);
+                            gonderilenFatura.eF_Dosyalar = xmlDosyaKaydi;
                             lanraVoEnt.eF_Gonderilen_Faturalar.Add(gonderilenFatura);
                             // The zipped XML and the sent-invoice record are saved before
                             // submission, so a duplicate number or ETTN fails here on a unique key
@@ -221,7 +221,7 @@ namespace selveLin.Classes
                             // then throws is already in the returned list and also gets an error
                             // message.
                             Belgeler.Add((int)belge["Id"]);
-                            BelgeleriGonder.eArsivFaturaGonder(lanraVoEnt, eArsivService, gonderilenFatura, barr);
+                            BelgeleriGonder.eArsivFaturaGonder(lanraVoEnt, eArsivService, gonderilenFatura, xmlBaytlari);
                         }
                     }
                 }

@@ -506,7 +506,7 @@ namespace selveLin.ErpClasses
                                 commandSatirTutar.Dispose();
 
 
-                                decimal elesayısını;
+                                decimal hesaplananKdvHaricTutar;
 
                                 // The invoice-side amount excluding KDV depends on the VKN. It is
                                 // the sum of line amounts, the sum of taxable amounts under 0015,
@@ -514,17 +514,17 @@ namespace selveLin.ErpClasses
                                 // subtotals of the first TaxTotal. All other VKNs use
                                 // LineExtensionAmount.
                                 if (vknTckn == "6440009046")
-                                    elesayısını = invoice.InvoiceLines.Where(x => x.LineExtensionAmount != null).Sum(x => x.LineExtensionAmount.Value);
+                                    hesaplananKdvHaricTutar = invoice.InvoiceLines.Where(x => x.LineExtensionAmount != null).Sum(x => x.LineExtensionAmount.Value);
                                 else if (vknTckn == "1190051027")
-                                    elesayısını = invoice.InvoiceLines.Sum(x => x.TaxTotal.TaxSubtotals.Where(y => y.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).FirstOrDefault().TaxableAmount.Value);
+                                    hesaplananKdvHaricTutar = invoice.InvoiceLines.Sum(x => x.TaxTotal.TaxSubtotals.Where(y => y.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).FirstOrDefault().TaxableAmount.Value);
                                 else if (vknTckn == "8330030866")
-                                    elesayısını = invoice.LegalMonetaryTotal.TaxExclusiveAmount.Value;
+                                    hesaplananKdvHaricTutar = invoice.LegalMonetaryTotal.TaxExclusiveAmount.Value;
                                 else if (vknTckn == "1790617537")
-                                    elesayısını = invoice.LegalMonetaryTotal.LineExtensionAmount.Value - invoice.TaxTotals[0].TaxSubtotals.Where(x => x.TaxAmount != null && x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).Sum(x => x.TaxAmount.Value);
+                                    hesaplananKdvHaricTutar = invoice.LegalMonetaryTotal.LineExtensionAmount.Value - invoice.TaxTotals[0].TaxSubtotals.Where(x => x.TaxAmount != null && x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).Sum(x => x.TaxAmount.Value);
                                 else
-                                    elesayısını = invoice.LegalMonetaryTotal.LineExtensionAmount.Value;
+                                    hesaplananKdvHaricTutar = invoice.LegalMonetaryTotal.LineExtensionAmount.Value;
                                 //TOPLAM
-                                decimal faturadanGelenKdvHaricTutar = elesayısını; //TOPLAM
+                                decimal faturadanGelenKdvHaricTutar = hesaplananKdvHaricTutar; //TOPLAM
 
 
 

@@ -698,11 +698,11 @@ namespace selveLin.ErpClasses
                                     #region Vergi yok
                                     foreach (var taxtr in dr.TaxTotals)
                                     {
-                                        var tstt = taxtr.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).ToList();
+                                        var kdvAltToplamlari = taxtr.TaxSubtotals.Where(x => x.TaxCategory.TaxScheme.TaxTypeCode == VergiTipleri.kdv0015.kodu).ToList();
 
-                                        if (tstt != null && tstt.Count > 0)
+                                        if (kdvAltToplamlari != null && kdvAltToplamlari.Count > 0)
                                         {
-                                            foreach (var tt in tstt)
+                                            foreach (var tt in kdvAltToplamlari)
                                             {
                                                 KdvYok1 += tt.Percent == 0 ? tt.TaxAmount.Value : 0;
                                                 KdvYok2 += tt.Percent == 1 ? tt.TaxAmount.Value : 0;
@@ -905,8 +905,8 @@ namespace selveLin.ErpClasses
                             // others, the ERP sums (lines under onid plus the service records)
                             // must each stay within 0.5 of the XML totals, or the invoice is
                             // rolled back.
-                            var ettnFarkliKisimlar = Ayarlar.EfaturaTutarKontrolEdilmeyecekVknTcknler.Split(',');
-                            if (!ettnFarkliKisimlar.Contains(vergiTcKimlikNo))
+                            var tutarKontrolEdilmeyecekVknler = Ayarlar.EfaturaTutarKontrolEdilmeyecekVknTcknler.Split(',');
+                            if (!tutarKontrolEdilmeyecekVknler.Contains(vergiTcKimlikNo))
                             {
                                 decimal stoplamMybrutKbrut = 0;
                                 decimal stoplamMyIskTut = 0;
@@ -926,30 +926,30 @@ namespace selveLin.ErpClasses
                                 if (string.IsNullOrEmpty(onidursOrdersList)) onidursOrdersList = "''";
                                 #region [ Stok hareketlerind ki toplam tutar ]
 
-                                var stoplamCommand = conn.CreateCommand();
-                                stoplamCommand.CommandType = CommandType.Text;
-                                stoplamCommand.CommandText = @"SELECT ";
-                                stoplamCommand.CommandText += "(";
-                                stoplamCommand.CommandText += "isnull((SELECT sum(isnull(sth_tutar,0)) FROM STOK_HAREKETLERI with (nolock) WHERE sth_fat_recid_recno > 0 and sth_fat_recid_recno = " + onid + "),0)";
-                                stoplamCommand.CommandText += " + ";
-                                stoplamCommand.CommandText += "isnull((SELECT sum(isnull(cha_aratoplam,0)) FROM CARI_HESAP_HAREKETLERI SH with (nolock) WHERE cha_RECno in (" + onidursOrdersList + ")),0)";
-                                stoplamCommand.CommandText += ")";
-                                stoplamCommand.Transaction = trans;
-                                stoplamMybrutKbrut = Convert.ToDecimal(stoplamCommand.ExecuteScalar());
-                                stoplamCommand.Dispose();
+                                var erpToplamKomutu = conn.CreateCommand();
+                                erpToplamKomutu.CommandType = CommandType.Text;
+                                erpToplamKomutu.CommandText = @"SELECT ";
+                                erpToplamKomutu.CommandText += "(";
+                                erpToplamKomutu.CommandText += "isnull((SELECT sum(isnull(sth_tutar,0)) FROM STOK_HAREKETLERI with (nolock) WHERE sth_fat_recid_recno > 0 and sth_fat_recid_recno = " + onid + "),0)";
+                                erpToplamKomutu.CommandText += " + ";
+                                erpToplamKomutu.CommandText += "isnull((SELECT sum(isnull(cha_aratoplam,0)) FROM CARI_HESAP_HAREKETLERI SH with (nolock) WHERE cha_RECno in (" + onidursOrdersList + ")),0)";
+                                erpToplamKomutu.CommandText += ")";
+                                erpToplamKomutu.Transaction = trans;
+                                stoplamMybrutKbrut = Convert.ToDecimal(erpToplamKomutu.ExecuteScalar());
+                                erpToplamKomutu.Dispose();
                                 sumTutarXC = dr.LegalMonetaryTotal.LineExtensionAmount.Value;
 
-                                stoplamCommand = conn.CreateCommand();
-                                stoplamCommand.CommandType = CommandType.Text;
-                                stoplamCommand.CommandText = @"SELECT ";
-                                stoplamCommand.CommandText += "(";
-                                stoplamCommand.CommandText += "isnull((SELECT sum(isnull(sth_iskonto1,0)) + sum(isnull(sth_iskonto2,0)) + sum(isnull(sth_iskonto3,0)) + sum(isnull(sth_iskonto4,0)) + sum(isnull(sth_iskonto5,0)) + sum(isnull(sth_iskonto6,0)) FROM STOK_HAREKETLERI with (nolock) WHERE sth_fat_recid_recno > 0 and sth_fat_recid_recno = " + onid + "), 0)";
-                                stoplamCommand.CommandText += " + ";
-                                stoplamCommand.CommandText += "isnull((SELECT sum(isnull(cha_ft_iskonto1,0)) + sum(isnull(cha_ft_iskonto2,0)) + sum(isnull(cha_ft_iskonto3,0)) + sum(isnull(cha_ft_iskonto4,0)) + sum(isnull(cha_ft_iskonto5,0)) + sum(isnull(cha_ft_iskonto6,0)) FROM CARI_HESAP_HAREKETLERI with (nolock) WHERE cha_RECno in (" + onidursOrdersList + ")),0)";
-                                stoplamCommand.CommandText += ")";
-                                stoplamCommand.Transaction = trans;
-                                stoplamMyIskTut = Convert.ToDecimal(stoplamCommand.ExecuteScalar());
-                                stoplamCommand.Dispose();
+                                erpToplamKomutu = conn.CreateCommand();
+                                erpToplamKomutu.CommandType = CommandType.Text;
+                                erpToplamKomutu.CommandText = @"SELECT ";
+                                erpToplamKomutu.CommandText += "(";
+                                erpToplamKomutu.CommandText += "isnull((SELECT sum(isnull(sth_iskonto1,0)) + sum(isnull(sth_iskonto2,0)) + sum(isnull(sth_iskonto3,0)) + sum(isnull(sth_iskonto4,0)) + sum(isnull(sth_iskonto5,0)) + sum(isnull(sth_iskonto6,0)) FROM STOK_HAREKETLERI with (nolock) WHERE sth_fat_recid_recno > 0 and sth_fat_recid_recno = " + onid + "), 0)";
+                                erpToplamKomutu.CommandText += " + ";
+                                erpToplamKomutu.CommandText += "isnull((SELECT sum(isnull(cha_ft_iskonto1,0)) + sum(isnull(cha_ft_iskonto2,0)) + sum(isnull(cha_ft_iskonto3,0)) + sum(isnull(cha_ft_iskonto4,0)) + sum(isnull(cha_ft_iskonto5,0)) + sum(isnull(cha_ft_iskonto6,0)) FROM CARI_HESAP_HAREKETLERI with (nolock) WHERE cha_RECno in (" + onidursOrdersList + ")),0)";
+                                erpToplamKomutu.CommandText += ")";
+                                erpToplamKomutu.Transaction = trans;
+                                stoplamMyIskTut = Convert.ToDecimal(erpToplamKomutu.ExecuteScalar());
+                                erpToplamKomutu.Dispose();
 
                                 // XML discount is the sum of the first six allowances of every
                                 // line.
@@ -975,17 +975,17 @@ namespace selveLin.ErpClasses
                                 if (sumIskontoXC == 0)
                                     sumIskontoXC = sumIskontoXC1;
 
-                                stoplamCommand = conn.CreateCommand();
-                                stoplamCommand.CommandType = CommandType.Text;
-                                stoplamCommand.CommandText = @"SELECT ";
-                                stoplamCommand.CommandText += "(";
-                                stoplamCommand.CommandText += "isnull((SELECT sum(isnull(sth_vergi,0)) FROM STOK_HAREKETLERI with (nolock) WHERE sth_fat_recid_recno > 0 and sth_fat_recid_recno = " + onid + "),0)";
-                                stoplamCommand.CommandText += " + ";
-                                stoplamCommand.CommandText += "isnull((SELECT sum(isnull(cha_vergi1,0)) + sum(isnull(cha_vergi2,0)) + sum(isnull(cha_vergi3,0)) + sum(isnull(cha_vergi4,0)) + sum(isnull(cha_vergi5,0)) + sum(isnull(cha_vergi6,0)) FROM CARI_HESAP_HAREKETLERI SH with (nolock) WHERE cha_RECno in (" + onidursOrdersList + ")),0)";
-                                stoplamCommand.CommandText += ")";
-                                stoplamCommand.Transaction = trans;
-                                stoplamMyVergi = Convert.ToDecimal(stoplamCommand.ExecuteScalar());
-                                stoplamCommand.Dispose();
+                                erpToplamKomutu = conn.CreateCommand();
+                                erpToplamKomutu.CommandType = CommandType.Text;
+                                erpToplamKomutu.CommandText = @"SELECT ";
+                                erpToplamKomutu.CommandText += "(";
+                                erpToplamKomutu.CommandText += "isnull((SELECT sum(isnull(sth_vergi,0)) FROM STOK_HAREKETLERI with (nolock) WHERE sth_fat_recid_recno > 0 and sth_fat_recid_recno = " + onid + "),0)";
+                                erpToplamKomutu.CommandText += " + ";
+                                erpToplamKomutu.CommandText += "isnull((SELECT sum(isnull(cha_vergi1,0)) + sum(isnull(cha_vergi2,0)) + sum(isnull(cha_vergi3,0)) + sum(isnull(cha_vergi4,0)) + sum(isnull(cha_vergi5,0)) + sum(isnull(cha_vergi6,0)) FROM CARI_HESAP_HAREKETLERI SH with (nolock) WHERE cha_RECno in (" + onidursOrdersList + ")),0)";
+                                erpToplamKomutu.CommandText += ")";
+                                erpToplamKomutu.Transaction = trans;
+                                stoplamMyVergi = Convert.ToDecimal(erpToplamKomutu.ExecuteScalar());
+                                erpToplamKomutu.Dispose();
 
                                 foreach (var TaxTotals in dr.TaxTotals)
                                 {

@@ -266,14 +266,14 @@ namespace selveLin.ErpClasses
                                             tarih = Convert.ToDateTime(model.IssueDate).AddDays(-40).ToShortDateString().Replace(".", "").Substring(4, 4) + "-" + (Convert.ToDateTime(model.IssueDate).AddDays(-40).ToShortDateString().Replace(".", "").Substring(2, 2)) + "-" + Convert.ToDateTime(model.IssueDate).AddDays(-40).ToShortDateString().Replace(".", "").Substring(0, 2);
                                             // The dialog result is read as entries separated by
                                             // '#', each written as series|sequence. An entry
-                                            // without '|' throws on qwe[1], and that invoice is
+                                            // without '|' throws on seriVeSira[1], and that invoice is
                                             // then rolled back.
                                             var irsLis = frm.irsaliyeBilgileri.Split('#');
                                             foreach (var item in irsLis)
                                             {
-                                                var qwe = item.Split('|');
-                                                sp1 = qwe[0];
-                                                sp2 = qwe[1];
+                                                var seriVeSira = item.Split('|');
+                                                sp1 = seriVeSira[0];
+                                                sp2 = seriVeSira[1];
                                                 SqlCommand cmdIrsaliyeGetir = con.CreateCommand();
                                                 cmdIrsaliyeGetir.CommandType = System.Data.CommandType.Text;
                                                 tarih = model.IssueDate;
