@@ -621,24 +621,24 @@ namespace selveLin.ErpClasses
 
                                 var MalHizmetToplamTutari = new decimal(0);
                                 var IskontoTutari = new decimal(0);
-                                var courses = dt.Select(@"FaturaTuru = 1");
-                                var courses2 = dt.Select(@"FaturaTuru <> 1");
+                                var stokSatirlari = dt.Select(@"FaturaTuru = 1");
+                                var hizmetSatirlari = dt.Select(@"FaturaTuru <> 1");
                                 // On a mixed invoice the header amounts are summed from the stock
                                 // lines only, because service lines get their own headers below.
                                 // Otherwise the XML document totals are used.
-                                if (courses2.Count() > 0)
+                                if (hizmetSatirlari.Count() > 0)
                                 {
                                     #region [ Vergi, İskonto ve Mal/Hizmet Tutarı Varsa ]
-                                    MalHizmetToplamTutari = courses.Sum(x => (decimal)x["XmlBirimFiyat"] * (decimal)x["XmlUrunMiktari"]);
-                                    IskontoTutari = courses.Sum(x => (decimal)x["XmlIskontoTutari1"] + (decimal)x["XmlIskontoTutari2"] +
+                                    MalHizmetToplamTutari = stokSatirlari.Sum(x => (decimal)x["XmlBirimFiyat"] * (decimal)x["XmlUrunMiktari"]);
+                                    IskontoTutari = stokSatirlari.Sum(x => (decimal)x["XmlIskontoTutari1"] + (decimal)x["XmlIskontoTutari2"] +
                                     (decimal)x["XmlIskontoTutari3"] + (decimal)x["XmlIskontoTutari4"] + (decimal)x["XmlIskontoTutari5"] + (decimal)x["XmlIskontoTutari6"]);
                                     msCommand.Parameters.Add(new SqlParameter("@MalHizmetToplamTutari", SqlDbType.Decimal)).Value = MalHizmetToplamTutari;
-                                    msCommand.Parameters.Add(new SqlParameter("@IskontoTutari1", SqlDbType.Decimal)).Value = iskonto1 = Convert.ToDecimal(courses.Sum(x => (decimal)x["XmlIskontoTutari1"]));
-                                    msCommand.Parameters.Add(new SqlParameter("@IskontoTutari2", SqlDbType.Decimal)).Value = iskonto2 = Convert.ToDecimal(courses.Sum(x => (decimal)x["XmlIskontoTutari2"]));
-                                    msCommand.Parameters.Add(new SqlParameter("@IskontoTutari3", SqlDbType.Decimal)).Value = iskonto3 = Convert.ToDecimal(courses.Sum(x => (decimal)x["XmlIskontoTutari3"]));
-                                    msCommand.Parameters.Add(new SqlParameter("@IskontoTutari4", SqlDbType.Decimal)).Value = iskonto4 = Convert.ToDecimal(courses.Sum(x => (decimal)x["XmlIskontoTutari4"]));
-                                    msCommand.Parameters.Add(new SqlParameter("@IskontoTutari5", SqlDbType.Decimal)).Value = iskonto5 = Convert.ToDecimal(courses.Sum(x => (decimal)x["XmlIskontoTutari5"]));
-                                    msCommand.Parameters.Add(new SqlParameter("@IskontoTutari6", SqlDbType.Decimal)).Value = iskonto6 = Convert.ToDecimal(courses.Sum(x => (decimal)x["XmlIskontoTutari6"]));
+                                    msCommand.Parameters.Add(new SqlParameter("@IskontoTutari1", SqlDbType.Decimal)).Value = iskonto1 = Convert.ToDecimal(stokSatirlari.Sum(x => (decimal)x["XmlIskontoTutari1"]));
+                                    msCommand.Parameters.Add(new SqlParameter("@IskontoTutari2", SqlDbType.Decimal)).Value = iskonto2 = Convert.ToDecimal(stokSatirlari.Sum(x => (decimal)x["XmlIskontoTutari2"]));
+                                    msCommand.Parameters.Add(new SqlParameter("@IskontoTutari3", SqlDbType.Decimal)).Value = iskonto3 = Convert.ToDecimal(stokSatirlari.Sum(x => (decimal)x["XmlIskontoTutari3"]));
+                                    msCommand.Parameters.Add(new SqlParameter("@IskontoTutari4", SqlDbType.Decimal)).Value = iskonto4 = Convert.ToDecimal(stokSatirlari.Sum(x => (decimal)x["XmlIskontoTutari4"]));
+                                    msCommand.Parameters.Add(new SqlParameter("@IskontoTutari5", SqlDbType.Decimal)).Value = iskonto5 = Convert.ToDecimal(stokSatirlari.Sum(x => (decimal)x["XmlIskontoTutari5"]));
+                                    msCommand.Parameters.Add(new SqlParameter("@IskontoTutari6", SqlDbType.Decimal)).Value = iskonto6 = Convert.ToDecimal(stokSatirlari.Sum(x => (decimal)x["XmlIskontoTutari6"]));
                                     #endregion
                                 }
                                 else
@@ -680,16 +680,16 @@ namespace selveLin.ErpClasses
                                 // VAT is bucketed by rate 0, 1, 8 and 18 into the four VergiTutari
                                 // slots. Lines at any other rate are not added to any bucket.
                                 var KdvYok1 = new decimal(0); var KdvYok2 = new decimal(0); var Kdv18 = new decimal(0); var Kdv8 = new decimal(0);
-                                if (courses2.Count() > 0)
+                                if (hizmetSatirlari.Count() > 0)
                                 {
                                     #region vergi var
 
-                                    foreach (var course in courses)
+                                    foreach (var stokSatiri in stokSatirlari)
                                     {
-                                        KdvYok1 += (decimal)course["XmlVergiOrani"] == 0 ? (decimal)course["XmlVergiTutari"] : 0;
-                                        KdvYok2 += (decimal)course["XmlVergiOrani"] == 1 ? (decimal)course["XmlVergiTutari"] : 0;
-                                        Kdv8 += (decimal)course["XmlVergiOrani"] == 8 ? (decimal)course["XmlVergiTutari"] : 0;
-                                        Kdv18 += (decimal)course["XmlVergiOrani"] == 18 ? (decimal)course["XmlVergiTutari"] : 0;
+                                        KdvYok1 += (decimal)stokSatiri["XmlVergiOrani"] == 0 ? (decimal)stokSatiri["XmlVergiTutari"] : 0;
+                                        KdvYok2 += (decimal)stokSatiri["XmlVergiOrani"] == 1 ? (decimal)stokSatiri["XmlVergiTutari"] : 0;
+                                        Kdv8 += (decimal)stokSatiri["XmlVergiOrani"] == 8 ? (decimal)stokSatiri["XmlVergiTutari"] : 0;
+                                        Kdv18 += (decimal)stokSatiri["XmlVergiOrani"] == 18 ? (decimal)stokSatiri["XmlVergiTutari"] : 0;
                                     }
                                     #endregion
                                 }
@@ -722,8 +722,8 @@ namespace selveLin.ErpClasses
                                 // On a mixed invoice the payable amount is computed from the stock
                                 // lines as goods minus discounts plus VAT, for example 100 − 10 +
                                 // 16.2 = 106.2. Otherwise it is taken from the XML.
-                                if (courses2.Count() > 0)
-                                    msCommand.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = (MalHizmetToplamTutari - IskontoTutari) + courses.Sum(x => (decimal)x["XmlVergiTutari"]);
+                                if (hizmetSatirlari.Count() > 0)
+                                    msCommand.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = (MalHizmetToplamTutari - IskontoTutari) + stokSatirlari.Sum(x => (decimal)x["XmlVergiTutari"]);
                                 else
                                     msCommand.Parameters.Add(new SqlParameter("@OdenecekTutar", SqlDbType.Decimal)).Value = dr.LegalMonetaryTotal != null && dr.LegalMonetaryTotal.PayableAmount != null ? dr.LegalMonetaryTotal.PayableAmount.Value : DBNull.Value;
                                 msCommand.Parameters.Add(new SqlParameter("@ParaBirimi", SqlDbType.NVarChar)).Value = dr.DocumentCurrencyCode.Name ?? (object)DBNull.Value;
