@@ -21,6 +21,17 @@ namespace selveLin
                 yield return control;
             }
         }
+        /// <summary>
+        /// Runs the action on the control's UI thread: through Invoke from a worker task, directly
+        /// on the UI thread itself.
+        /// </summary>
+        public static void ArayuzdeCalistir(this Control control, Action islem)
+        {
+            if (control.InvokeRequired)
+                control.Invoke(islem);
+            else
+                islem();
+        }
         public static void DoubleBuffered(this RadGridView dgv, bool setting)
         {
             Type dgvType = dgv.GetType();

@@ -59,18 +59,10 @@ namespace selveLin.Fatura
                     ErpFaturaDurumlariniGuncelle();
                     // The grid is reloaded after the update so the new flags and ERP numbers are
                     // shown.
-                    ArayuzdeCalistir(() => ucGonderilenFatura.GridiDoldur());
+                    this.ArayuzdeCalistir(() => ucGonderilenFatura.GridiDoldur());
                     MessageBox.Show("Erp'de fatura durumları güncelleme\nişlemi tamamlandı", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 });
             }
-        }
-
-        private void ArayuzdeCalistir(Action islem)
-        {
-            if (InvokeRequired)
-                Invoke(islem);
-            else
-                islem();
         }
 
         public void ErpDurumGuncelleButonuAktiflestirme(bool IsEnabled)
@@ -101,7 +93,7 @@ namespace selveLin.Fatura
             // This check keeps runs from overlapping: the button is disabled below for the whole
             // run and enabled again only at the end, so a second call during a run does nothing.
             bool butonAktif = false;
-            ArayuzdeCalistir(() => butonAktif = btnErpDurumGuncelle.Enabled);
+            this.ArayuzdeCalistir(() => butonAktif = btnErpDurumGuncelle.Enabled);
             if (butonAktif)
             {
                 try
@@ -109,12 +101,12 @@ namespace selveLin.Fatura
                     ErpDurumGuncelleButonuAktiflestirme(false);
                     RadLabel lblBilgilendirme = (ucGonderilenFatura.Controls["lblBilgilendirme"] as RadLabel);
                     ProgressBar pbBilgilendirme = (ucGonderilenFatura.Controls["pbBilgilendirme"] as ProgressBar);
-                    ArayuzdeCalistir(() => { lblBilgilendirme.Text = "İşlem başlıyor"; pbBilgilendirme.Value = 0; });
+                    this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "İşlem başlıyor"; pbBilgilendirme.Value = 0; });
                     try
                     {
                         // The cast assumes every row's Secili cell holds a bool.
                         List<int> idListesi = null;
-                        ArayuzdeCalistir(() => idListesi = ((ucGonderilenFatura.Controls["gvListe"] as RadGridView).Rows.Where(c => (bool)c.Cells["Secili"].Value).Select(x => (int)x.Cells["Id"].Value)).ToList());
+                        this.ArayuzdeCalistir(() => idListesi = ((ucGonderilenFatura.Controls["gvListe"] as RadGridView).Rows.Where(c => (bool)c.Cells["Secili"].Value).Select(x => (int)x.Cells["Id"].Value)).ToList());
                         // This context is separate from the form's field, and both loops save
                         // through it.
                         var lanraVoEnt = new Entities(Ayarlar.EntityConnectionString());
@@ -200,7 +192,7 @@ namespace selveLin.Fatura
                                 // outer catch.
                                 lanraVoEnt.SaveChanges();
                                 // Integer percent: with 3 invoices the steps are 33, 66, 100.
-                                ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%" + ((sayac * 100) / efaturaList.Count).ToString(); pbBilgilendirme.Value = ((sayac * 100) / efaturaList.Count); });
+                                this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%" + ((sayac * 100) / efaturaList.Count).ToString(); pbBilgilendirme.Value = ((sayac * 100) / efaturaList.Count); });
                             }
                         }
                         #endregion
@@ -210,7 +202,7 @@ namespace selveLin.Fatura
                         if (earsivList != null && earsivList.Count > 0)
                         {
                             // Reset so the e-arşiv phase shows its own progress starting from 0.
-                            ArayuzdeCalistir(() => { lblBilgilendirme.Text = ""; pbBilgilendirme.Value = 0; });
+                            this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = ""; pbBilgilendirme.Value = 0; });
                             dbHelper.baglantiTipi = Ayarlar.EarsivErpBaglantiTipi;
                             dbHelper.connectionString = Ayarlar.ErpEarsivSQLConnectionString();
                             int sayac = 0;
@@ -247,13 +239,13 @@ namespace selveLin.Fatura
                                     }
                                 }
                                 lanraVoEnt.SaveChanges();
-                                ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%" + ((sayac * 100) / earsivList.Count).ToString(); pbBilgilendirme.Value = ((sayac * 100) / earsivList.Count); });
+                                this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%" + ((sayac * 100) / earsivList.Count).ToString(); pbBilgilendirme.Value = ((sayac * 100) / earsivList.Count); });
                             }
                         }
                         #endregion
 
                         // This is reached even when both lists were empty.
-                        ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%100 işlem tamamlandı"; pbBilgilendirme.Value = 100; });
+                        this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%100 işlem tamamlandı"; pbBilgilendirme.Value = 100; });
                     }
                     catch (Exception ex)
                     {

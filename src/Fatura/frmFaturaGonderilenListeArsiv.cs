@@ -71,18 +71,6 @@ namespace selveLin.Fatura
 			}
 		}
 
-		private void ArayuzdeCalistir(Action islem)
-		{
-			if (this.InvokeRequired)
-			{
-                this.Invoke(islem);
-			}
-			else
-			{
-				islem();
-			}
-		}
-
 		public void ErpDurumGuncelleButonuAktiflestirme(bool IsEnabled)
 		{
 			MethodInvoker methodInvoker = null;

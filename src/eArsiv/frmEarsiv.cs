@@ -271,14 +271,14 @@ namespace selveLin.eArsiv
                     else if (MessageBox.Show("Faturalar gönderilecek emin misiniz ?", Resource.Get("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         // This runs on a worker task. Its changes to the form, the labels and the
-                        // grid are passed to the UI thread through UIdeCalistir; the cross-thread
+                        // grid are passed to the UI thread through ArayuzdeCalistir; the cross-thread
                         // check stays off for the progress BelgeIslemleri writes to this form. The
                         // form stays disabled until one of the three exits re-enables it: service
                         // failure, completion, or exception.
                         Action OnGonder = delegate ()
                         {
                             CheckForIllegalCrossThreadCalls = false;
-                            this.UIdeCalistir(delegate () { base.Enabled = false; this.lblBilgilendirme.Text = "Webservice bağlantısı kontrol ediliyor"; });
+                            this.ArayuzdeCalistir(delegate () { base.Enabled = false; this.lblBilgilendirme.Text = "Webservice bağlantısı kontrol ediliyor"; });
                             EarsivWebService eArsivServis = null;
                             try
                             {
@@ -288,11 +288,11 @@ namespace selveLin.eArsiv
                             }
                             catch (Exception exception)
                             {
-                                this.UIdeCalistir(delegate () { base.Enabled = true; this.lblBilgilendirme.Text = "Webservice bağlantısı sağlanamadı!"; });
+                                this.ArayuzdeCalistir(delegate () { base.Enabled = true; this.lblBilgilendirme.Text = "Webservice bağlantısı sağlanamadı!"; });
                                 Logger.WriteLineError(true, "Webservice bağlantısı sağlanamadı!", exception, false);
                                 return;
                             }
-                            this.UIdeCalistir(delegate () { this.lblBilgilendirme.Text = "İşlem başlıyor"; });
+                            this.ArayuzdeCalistir(delegate () { this.lblBilgilendirme.Text = "İşlem başlıyor"; });
                             try
                             {
                                 DataTable belgeDetaylari = null;
@@ -341,7 +341,7 @@ namespace selveLin.eArsiv
                                 // The count and payable total are recomputed from the remaining
                                 // rows. For example, three rows of 100, 250.5 and 0 show 3 and
                                 // 350.50, formatted with N2 in the current culture.
-                                this.UIdeCalistir(delegate ()
+                                this.ArayuzdeCalistir(delegate ()
                                 {
                                     GridViewRowCollection satirlar = this.gvListe.Rows;
                                     if ((satirlar != null) && (satirlar.Count<GridViewRowInfo>() > 0))
@@ -362,11 +362,11 @@ namespace selveLin.eArsiv
                                     this.lblBilgilendirme.Text = "%100 işlem tamamlandı";
                                 });
                                 MessageBox.Show("Fatura gönderme işlemi tamamlandı.", "Bilgilendirme", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                                this.UIdeCalistir(delegate () { base.Enabled = true; });
+                                this.ArayuzdeCalistir(delegate () { base.Enabled = true; });
                             }
                             catch (Exception exception2)
                             {
-                                this.UIdeCalistir(delegate () { base.Enabled = true; });
+                                this.ArayuzdeCalistir(delegate () { base.Enabled = true; });
                                 Logger.WriteLineError(true, Resource.Get("HaveAnError"), exception2, false);
                             }
                         };
@@ -1010,14 +1010,6 @@ namespace selveLin.eArsiv
                 }
                 frm.Dispose();
             }
-        }
-
-        private void UIdeCalistir(Action islem)
-        {
-            if (this.InvokeRequired)
-                this.Invoke(islem);
-            else
-                islem();
         }
 
         private void TakvimleriAyarla()

@@ -103,18 +103,10 @@ namespace selveLin.eArsiv
                 {
                     Control.CheckForIllegalCrossThreadCalls = false;
                     ErpFaturaDurumlariniGuncelle();
-                    UIde(() => ucGonderilenFaturaArsiv.GridiDoldur());
+                    this.ArayuzdeCalistir(() => ucGonderilenFaturaArsiv.GridiDoldur());
                     MessageBox.Show("Erp'de fatura durumları güncelleme\nişlemi tamamlandı", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 });
             }
-        }
-
-        private void UIde(Action islem)
-        {
-            if (InvokeRequired)
-                Invoke(islem);
-            else
-                islem();
         }
 
         /// <summary>
@@ -150,7 +142,7 @@ namespace selveLin.eArsiv
                 ErpDurumGuncelleButonuAktiflestirme(false);
                 RadLabel lbl = ucGonderilenFaturaArsiv.Controls["lblBilgilendirme"] as RadLabel;
                 ProgressBar pb = ucGonderilenFaturaArsiv.Controls["pbBilgilendirme"] as ProgressBar;
-                UIde(() => { lbl.Text = "İşlem başlıyor"; pb.Value = 0; });
+                this.ArayuzdeCalistir(() => { lbl.Text = "İşlem başlıyor"; pb.Value = 0; });
                 try
                 {
                     int sayac = 0;
@@ -241,13 +233,13 @@ namespace selveLin.eArsiv
                         // Integer percentage of invoices handled so far. For example, after 3 of 8
                         // it shows 300 / 8 = 37. The divisor is at least 1 here because the loop
                         // only runs when the list is non-empty.
-                        UIde(() =>
+                        this.ArayuzdeCalistir(() =>
                         {
                             lbl.Text = "%" + ((sayac * 100) / gonderilenFaturalar.Count).ToString();
                             pb.Value = (sayac * 100) / gonderilenFaturalar.Count;
                         });
                     }
-                    UIde(() => { lbl.Text = "%100 işlem tamamlandı"; pb.Value = 100; });
+                    this.ArayuzdeCalistir(() => { lbl.Text = "%100 işlem tamamlandı"; pb.Value = 100; });
                 }
                 catch (Exception ex)
                 {

@@ -556,9 +556,9 @@ namespace selveLin.eFatura
                     Task.Factory.StartNew(() =>
                     {
                         // Turns off the WinForms cross-thread check for code called from this
-                        // task. Form writes below run on the UI thread through UIdaCalistir.
+                        // task. Form writes below run on the UI thread through ArayuzdeCalistir.
                         CheckForIllegalCrossThreadCalls = false;
-                        UIdaCalistir(() =>
+                        this.ArayuzdeCalistir(() =>
                         {
                             Enabled = false;
                             lblBilgilendirme.Text = "Webservice bağlantısı kontrol ediliyor";
@@ -576,7 +576,7 @@ namespace selveLin.eFatura
                         }
                         catch (Exception ex)
                         {
-                            UIdaCalistir(() =>
+                            this.ArayuzdeCalistir(() =>
                             {
                                 Enabled = true;
                                 lblBilgilendirme.Text = "Webservice bağlantısı sağlanamadı!";
@@ -585,7 +585,7 @@ namespace selveLin.eFatura
                             return;
                         }
 
-                        UIdaCalistir(() => lblBilgilendirme.Text = "İşlem başlıyor");
+                        this.ArayuzdeCalistir(() => lblBilgilendirme.Text = "İşlem başlıyor");
                         try
                         {
                             DataTable invoiceDetails = null;
@@ -646,7 +646,7 @@ namespace selveLin.eFatura
 
                             // The total casts every OdenecekTutar to decimal, so each of those
                             // cells must hold a decimal value.
-                            UIdaCalistir(() =>
+                            this.ArayuzdeCalistir(() =>
                             {
                                 if (gvListe.Rows != null && gvListe.Rows.Count() > 0)
                                     pnlKayitBilgisi.Text = gvListe.Rows.Count() + " adet fatura listelendi [ Toplam ödenecek tutar : " + gvListe.Rows.Sum(x => (decimal)x.Cells["OdenecekTutar"].Value).ToString("N2") + " ]";
@@ -659,11 +659,11 @@ namespace selveLin.eFatura
                                 lblBilgilendirme.Text = "%100 işlem tamamlandı";
                             });
                             MessageBox.Show("Fatura gönderme işlemi tamamlandı.", "Bilgilendirme", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                            UIdaCalistir(() => Enabled = true);
+                            this.ArayuzdeCalistir(() => Enabled = true);
                         }
                         catch (Exception ex)
                         {
-                            UIdaCalistir(() => Enabled = true);
+                            this.ArayuzdeCalistir(() => Enabled = true);
                             Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex);
                         }
                     });
@@ -736,14 +736,6 @@ namespace selveLin.eFatura
                     fireCheckBox = true;
                 }
             }
-        }
-
-        private void UIdaCalistir(Action islem)
-        {
-            if (InvokeRequired)
-                Invoke(islem);
-            else
-                islem();
         }
 
         private void HataliSatirlariBoya()

@@ -91,7 +91,7 @@ namespace selveLin.eFatura
                     {
                         Control.CheckForIllegalCrossThreadCalls = false;
                         ErpFaturaDurumlariniGuncelle();
-                        UiIsle(() => ucGonderilenFatura.GridiDoldur());
+                        this.ArayuzdeCalistir(() => ucGonderilenFatura.GridiDoldur());
                         MessageBox.Show("Erp'de fatura durumları güncelleme\nişlemi tamamlandı", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     finally
@@ -100,13 +100,6 @@ namespace selveLin.eFatura
                     }
                 });
             }
-        }
-        private void UiIsle(Action islem)
-        {
-            if (this.InvokeRequired)
-                this.Invoke(islem);
-            else
-                islem();
         }
         public void ErpDurumGuncelleButonuAktiflestirme(bool IsEnabled)
         {
@@ -135,7 +128,7 @@ namespace selveLin.eFatura
                     ErpDurumGuncelleButonuAktiflestirme(false);
                     var lblBilgilendirme = ucGonderilenFatura.Controls["lblBilgilendirme"] as RadLabel;
                     var pbBilgilendirme = ucGonderilenFatura.Controls["pbBilgilendirme"] as ProgressBar;
-                    UiIsle(() =>
+                    this.ArayuzdeCalistir(() =>
                     {
                         lblBilgilendirme.Text = "İşlem başlıyor";
                         pbBilgilendirme.Value = 0;
@@ -143,7 +136,7 @@ namespace selveLin.eFatura
                     try
                     {
                         List<int> idListesi = null;
-                        UiIsle(() => idListesi = (ucGonderilenFatura.Controls["gvListe"] as RadGridView).Rows.Where(c => (bool)c.Cells["Secili"].Value).Select(x => (int)x.Cells["Id"].Value).ToList());
+                        this.ArayuzdeCalistir(() => idListesi = (ucGonderilenFatura.Controls["gvListe"] as RadGridView).Rows.Where(c => (bool)c.Cells["Secili"].Value).Select(x => (int)x.Cells["Id"].Value).ToList());
                         List<eF_Gonderilen_Faturalar> eFaturalar = null;
                         int sayac = 0;
                         Entities lanraVoEnt = new Entities(Ayarlar.EntityConnectionString(""));
@@ -199,13 +192,13 @@ namespace selveLin.eFatura
                                 }
                             }
                             lanraVoEnt.SaveChanges();
-                            UiIsle(() =>
+                            this.ArayuzdeCalistir(() =>
                             {
                                 lblBilgilendirme.Text = "%" + (sayac * 100 / eFaturalar.Count).ToString();
                                 pbBilgilendirme.Value = sayac * 100 / eFaturalar.Count;
                             });
                         }
-                        UiIsle(() =>
+                        this.ArayuzdeCalistir(() =>
                         {
                             lblBilgilendirme.Text = "%100 işlem tamamlandı";
                             pbBilgilendirme.Value = 100;

@@ -131,18 +131,6 @@ namespace selveLin.eFatura
             }
         }
 
-        private void ArayuzdeCalistir(MethodInvoker islem)
-        {
-            if (base.InvokeRequired)
-            {
-                base.Invoke(islem);
-            }
-            else
-            {
-                islem();
-            }
-        }
-
         public void ErpFaturaDurumlariniGuncelle()
         {
             // Acts as a re-entry guard. The button is disabled for the run and re-enabled at the

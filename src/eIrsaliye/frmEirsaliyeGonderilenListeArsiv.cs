@@ -71,18 +71,10 @@ namespace selveLin.eIrsaliye
                     {
                         // The grid, label and progress bar are updated on the UI thread.
                         ErpIrsaliyeDurumlariniGuncelle();
-                        UiThreadCalistir(() => ucGonderilenIrsaliyeArsiv.GridiDoldur());
+                        this.ArayuzdeCalistir(() => ucGonderilenIrsaliyeArsiv.GridiDoldur());
                         MessageBox.Show("Erp'de irsaliye durumları güncelleme\nişlemi tamamlandı", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     });
             }
-        }
-
-        private void UiThreadCalistir(Action islem)
-        {
-            if (this.InvokeRequired)
-                this.Invoke(islem);
-            else
-                islem();
         }
 
         public void ErpDurumGuncelleButonuAktiflestirme(bool IsEnabled)
@@ -118,7 +110,7 @@ namespace selveLin.eIrsaliye
 
                     var lblBilgilendirme = ucGonderilenIrsaliyeArsiv.Controls["lblBilgilendirme"] as RadLabel;
                     var pbBilgilendirme = ucGonderilenIrsaliyeArsiv.Controls["pbBilgilendirme"] as ProgressBar;
-                    UiThreadCalistir(() =>
+                    this.ArayuzdeCalistir(() =>
                     {
                         lblBilgilendirme.Text = "İşlem başlıyor";
                         pbBilgilendirme.Value = 0;
@@ -129,7 +121,7 @@ namespace selveLin.eIrsaliye
                         // Only rows with Secili ticked are taken. With none ticked, the else
                         // branch falls back to an automatic selection.
                         List<int> idListesi = null;
-                        UiThreadCalistir(() => idListesi = (ucGonderilenIrsaliyeArsiv.Controls["gvListe"] as RadGridView).Rows.Where(c=> (bool)c.Cells["Secili"].Value == true).Select(x => (int)x.Cells["Id"].Value).ToList());
+                        this.ArayuzdeCalistir(() => idListesi = (ucGonderilenIrsaliyeArsiv.Controls["gvListe"] as RadGridView).Rows.Where(c=> (bool)c.Cells["Secili"].Value == true).Select(x => (int)x.Cells["Id"].Value).ToList());
 
                         int sayac = 0;
                         Entities lanraVoEnt = new Entities(Ayarlar.EntityConnectionString(""));
@@ -203,14 +195,14 @@ namespace selveLin.eIrsaliye
                                 // Integer percent of items done: 3 of 8 gives 37. The loop body
                                 // only runs on a non-empty list, so the count is never zero here.
                                 var yuzde = (sayac * 100 / eIrsaliyeListesi.Count());
-                                UiThreadCalistir(() =>
+                                this.ArayuzdeCalistir(() =>
                                 {
                                     lblBilgilendirme.Text = "%" + yuzde.ToString();
                                     pbBilgilendirme.Value = yuzde;
                                 });
                         }
 
-                        UiThreadCalistir(() =>
+                        this.ArayuzdeCalistir(() =>
                         {
                             lblBilgilendirme.Text = "%100 işlem tamamlandı";
                             pbBilgilendirme.Value = 100;

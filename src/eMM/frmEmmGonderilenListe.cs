@@ -172,20 +172,9 @@ namespace selveLin.eMM
                 Task.Factory.StartNew(() =>
                 {
                     ErpFaturaDurumlariniGuncelle();
-                    ArayuzdeCalistir(() => ucGonderilenFatura.GridiDoldur());
+                    this.ArayuzdeCalistir(() => ucGonderilenFatura.GridiDoldur());
                     MessageBox.Show("Erp'de fatura durumları güncelleme\nişlemi tamamlandı", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 });
-            }
-        }
-        private void ArayuzdeCalistir(MethodInvoker islem)
-        {
-            if (InvokeRequired)
-            {
-                Invoke(islem);
-            }
-            else
-            {
-                islem();
             }
         }
         #endregion
@@ -221,7 +210,7 @@ namespace selveLin.eMM
                     ErpDurumGuncelleButonuAktiflestirme(false);
                     var lblBilgilendirme = ucGonderilenFatura.Controls["lblBilgilendirme"] as RadLabel;
                     var progressBar = ucGonderilenFatura.Controls["pbBilgilendirme"] as ProgressBar;
-                    ArayuzdeCalistir(() =>
+                    this.ArayuzdeCalistir(() =>
                     {
                         lblBilgilendirme.Text = "İşlem başlıyor";
                         progressBar.Value = 0;
@@ -236,7 +225,7 @@ namespace selveLin.eMM
                         // Rows ticked in the grid's Secili column decide the records. With none
                         // ticked, the else branch picks the records automatically.
                         List<int> idListesi = null;
-                        ArayuzdeCalistir(() => { idListesi = gvListe.Rows.Where(c => (bool)c.Cells["Secili"].Value).Select(x => (int)x.Cells["Id"].Value).ToList(); });
+                        this.ArayuzdeCalistir(() => { idListesi = gvListe.Rows.Where(c => (bool)c.Cells["Secili"].Value).Select(x => (int)x.Cells["Id"].Value).ToList(); });
                         List<eF_Gonderilen_Faturalar> gonFaturalar = null;
                         if (idListesi != null && idListesi.Count() > 0)
                         {
@@ -306,13 +295,13 @@ namespace selveLin.eMM
                             lanraVoEnt.SaveChanges();
                             // Integer percentage, e.g. record 3 of 8 gives 300 / 8 = 37. The count
                             // is at least 1 here because the loop is running.
-                            ArayuzdeCalistir(() =>
+                            this.ArayuzdeCalistir(() =>
                             {
                                 lblBilgilendirme.Text = "%" + (i * 100 / gonFaturalar.Count).ToString();
                                 progressBar.Value = (i * 100 / gonFaturalar.Count);
                             });
                         }
-                        ArayuzdeCalistir(() =>
+                        this.ArayuzdeCalistir(() =>
                         {
                             lblBilgilendirme.Text = "%100 işlem tamamlandı";
                             progressBar.Value = 100;

@@ -189,7 +189,7 @@ namespace selveLin.eSMM
                 {
                     Control.CheckForIllegalCrossThreadCalls = false;
                     ErpFaturaDurumlariniGuncelle();
-                    ArayuzdeCalistir(() => ucGonderilenFatura.GridiDoldur());
+                    this.ArayuzdeCalistir(() => ucGonderilenFatura.GridiDoldur());
                     MessageBox.Show("Erp'de fatura durumları güncelleme\nişlemi tamamlandı", Resource.Get("Info"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 });
             }
@@ -212,14 +212,6 @@ namespace selveLin.eSMM
             }
         }
 
-        private void ArayuzdeCalistir(Action islem)
-        {
-            if (InvokeRequired)
-                Invoke(islem);
-            else
-                islem();
-        }
-
         public void ErpFaturaDurumlariniGuncelle()
         {
             // The disabled button marks a run in progress, so a second call during a run does
@@ -233,7 +225,7 @@ namespace selveLin.eSMM
                     ErpDurumGuncelleButonuAktiflestirme(false);
                     RadLabel lblBilgilendirme = ucGonderilenFatura.Controls["lblBilgilendirme"] as RadLabel;
                     ProgressBar pbBilgilendirme = (ucGonderilenFatura.Controls["pbBilgilendirme"] as ProgressBar);
-                    ArayuzdeCalistir(() =>
+                    this.ArayuzdeCalistir(() =>
                     {
                         lblBilgilendirme.Text = "İşlem başlıyor";
                         pbBilgilendirme.Value = 0;
@@ -244,7 +236,7 @@ namespace selveLin.eSMM
                         // Only rows whose Secili cell is true are taken. Secili must hold a bool
                         // and Id an int, or the cast throws and the whole run ends in the catch
                         // below with nothing updated.
-                        ArayuzdeCalistir(() => idListesi = (ucGonderilenFatura.Controls["gvListe"] as RadGridView).Rows.Where(c => (bool)c.Cells["Secili"].Value).Select(x => (int)x.Cells["Id"].Value).ToList());
+                        this.ArayuzdeCalistir(() => idListesi = (ucGonderilenFatura.Controls["gvListe"] as RadGridView).Rows.Where(c => (bool)c.Cells["Secili"].Value).Select(x => (int)x.Cells["Id"].Value).ToList());
                         int sayi = 0;
                         Entities lanraVoEnt = new Entities(Ayarlar.EntityConnectionString(""));
                         List<eF_Gonderilen_Faturalar> faturalar = null;
@@ -313,13 +305,13 @@ namespace selveLin.eSMM
                             // Integer percentage of receipts done so far; for example, 3 of 8
                             // gives 300 / 8 = 37. The divisor is never zero here because the loop
                             // body only runs when the list has items.
-                            ArayuzdeCalistir(() =>
+                            this.ArayuzdeCalistir(() =>
                             {
                                 lblBilgilendirme.Text = "%" + (sayi * 100 / faturalar.Count).ToString();
                                 pbBilgilendirme.Value = (sayi * 100) / faturalar.Count;
                             });
                         }
-                        ArayuzdeCalistir(() =>
+                        this.ArayuzdeCalistir(() =>
                         {
                             lblBilgilendirme.Text = "%100 işlem tamamlandı";
                             pbBilgilendirme.Value = 100;
