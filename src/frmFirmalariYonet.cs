@@ -283,8 +283,8 @@ namespace selveLin
 
                     if (firma != null)
                     {
-                        // If SaveChanges fails, the error is only logged and the entity stays
-                        // marked Deleted in the shared context.
+                        // If SaveChanges fails, the error is logged and the removal is undone in
+                        // the shared context.
                         try
                         {
                             eFinansEnt.eF_Firmalar.Remove(firma);
@@ -293,6 +293,7 @@ namespace selveLin
                         catch (Exception ex)
                         {
                             Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex, false);
+                            eFinansEnt.Entry(firma).State = System.Data.Entity.EntityState.Unchanged;
                         }
 
                     }

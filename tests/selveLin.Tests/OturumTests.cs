@@ -65,5 +65,39 @@ namespace selveLin.Tests
                 Ayarlar.SessionUser = oturum;
             }
         }
+
+        [Fact]
+        public void SilOfACompanyStillReferencedLeavesItAndTheNextSilStillDeletesAnother()
+        {
+            eF_Firmalar baglantili = new eF_Firmalar { Durum_Kodu = 1, Unvan = "Ayarlı Firma", Vkn_Tckn = "1111111111" }, bos = new eF_Firmalar { Durum_Kodu = 1, Unvan = "Boş Firma", Vkn_Tckn = "2222222222" };
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                db.eF_Firma_Ayarlari.Add(new eF_Firma_Ayarlari { eF_Firmalar = baglantili, Ayar_Adi = "WebserviceUserName", Ayar_Degeri = "portal", Guncellenme_Tarihi = DateTime.Now });
+                db.eF_Firmalar.Add(bos);
+                db.SaveChanges();
+            }
+            // "Sil" on the company its settings still reference, then on the other, each question and the error answered.
+            var cevaplayici = Ortam.Cevaplayici(f => DialogResult.Yes);
+            try
+            {
+                using (var form = new frmFirmalariYonet())
+                {
+                    form.Show();
+                    var grid = Ortam.Alan<DataGridView>(form, "gvListe");
+                    int sil = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Sil").Index;
+                    foreach (var firma in new[] { baglantili, bos })
+                        Ortam.Tikla(grid, sil, grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells[0].Value, firma.Id)).Index);
+                }
+            }
+            finally
+            {
+                cevaplayici.Stop();
+            }
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                Assert.True(db.eF_Firmalar.Any(x => x.Id == baglantili.Id));
+                Assert.False(db.eF_Firmalar.Any(x => x.Id == bos.Id));
+            }
+        }
     }
 }
