@@ -128,9 +128,10 @@ namespace selveLin
                             }
                             catch (Exception ex)
                             {
-                                // A failed delete is only logged, and the list below is still
-                                // reloaded.
+                                // A failed delete is logged and undone in the context, and the
+                                // list below is still reloaded.
                                 Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex, false);
+                                lanraVoEnt.Entry(query).State = System.Data.Entity.EntityState.Unchanged;
                             }
                         }
                         PopulateGridView();

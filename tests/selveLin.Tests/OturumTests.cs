@@ -99,5 +99,43 @@ namespace selveLin.Tests
                 Assert.False(db.eF_Firmalar.Any(x => x.Id == bos.Id));
             }
         }
+
+        [Fact]
+        public void SilOfAUserStillReferencedLeavesItAndTheNextSilStillDeletesAnother()
+        {
+            Func<string, eF_Firma_Kullanicilari> kullanici = ad => new eF_Firma_Kullanicilari
+            {
+                Firma_Id = Ayarlar.SessionUser.Firma_Id, Durum_Kodu = 1, Adi = ad, Soyadi = ad, Kullanici_Adi = ad, Eklenme_Tarihi = DateTime.Now, Sifre_Degistirilme_Tarihi = DateTime.Now
+            };
+            eF_Firma_Kullanicilari baglantili = kullanici("ayarli"), bos = kullanici("bos");
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                db.eF_Firma_Kullanici_Ayarlari.Add(new eF_Firma_Kullanici_Ayarlari { eF_Firma_Kullanicilari = baglantili, Ayar_Adi = "Dil", Ayar_Degeri = "tr", Guncellenme_Tarihi = DateTime.Now });
+                db.eF_Firma_Kullanicilari.Add(bos);
+                db.SaveChanges();
+            }
+            // "Sil" on the user its settings still reference, then on the other, each question and the error answered.
+            var cevaplayici = Ortam.Cevaplayici(f => DialogResult.Yes);
+            try
+            {
+                using (var form = new frmFirmaKullanicilariniYonet())
+                {
+                    form.Show();
+                    var grid = Ortam.Alan<DataGridView>(form, "gvListe");
+                    int sil = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Sil").Index;
+                    foreach (var k in new[] { baglantili, bos })
+                        Ortam.Tikla(grid, sil, grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells[0].Value, k.Id)).Index);
+                }
+            }
+            finally
+            {
+                cevaplayici.Stop();
+            }
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                Assert.True(db.eF_Firma_Kullanicilari.Any(x => x.Id == baglantili.Id));
+                Assert.False(db.eF_Firma_Kullanicilari.Any(x => x.Id == bos.Id));
+            }
+        }
     }
 }
