@@ -907,7 +907,7 @@ namespace selveLin.Classes
                         {
                             // For export-registered invoices VAT is left out of the payable
                             // amount. The tax-included total below adds it back.
-                            dr["OdenecekTutar"] = toplamMalHizmet - toplamIslIsk - toplamTev - toplamOtv;
+                            dr["OdenecekTutar"] = toplamMalHizmet - toplamIslIsk - toplamTev + toplamOtv;
                         }
                         else
                         {

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using selveLin.Classes;
 using selveLin.Tools;
@@ -73,6 +74,41 @@ namespace selveLin.Tests
                     var belgeIslemleri = new BelgeIslemleri { lanraVoEnt = db, firma = db.eF_Firmalar.First(x => x.Id == Ayarlar.SessionUser.Firma_Id), urunTipi = UrunTipleri.eFatura,
                         baslangicZamani = DateTime.Today, bitisZamani = DateTime.Today.AddDays(1).AddMilliseconds(-1) };
                     Assert.Empty(belgeIslemleri.ErpdenFaturalariAl(false).Item1.Rows);
+                }
+            }
+            finally
+            {
+                Ortam.ErpBaglantisiniKaldir();
+            }
+        }
+
+        [Fact]
+        public void AnExportRegisteredInvoiceHasItsSpecialConsumptionTaxAddedToThePayable()
+        {
+            // SFA<year>000000001 (200 + 50 TL) with 10 % ÖTV in Logo's extra tax column, read by a query that lists it as export-registered: VAT is left out, the 25 TL of ÖTV is paid.
+            Ortam.LogoVeritabaniniKur("LOGOIHRAC");
+            using (var conn = new SqlConnection("Data Source=127.0.0.1," + Ortam.SqlPort + ";User ID=sa;Password=sa;database=LOGOIHRAC"))
+            {
+                conn.Open();
+                new SqlCommand("update LG_001_01_STLINE set EXADDTAXRATE = 10 where INVOICEREF = 1", conn).ExecuteNonQuery();
+            }
+            string sorgu = Ortam.LogoSorgulari[0].Split(new[] { "#DETAYLAR#" }, StringSplitOptions.RemoveEmptyEntries)[1].Trim()
+                .Replace("case when INV.TRCODE = 6 then 'IADE' else 'SATIS' end as FaturaTipi", "'IHRACKAYITLI' as FaturaTipi")
+                .Replace("'' as OtvVergiKodu, cast(0 as decimal(18,2)) as OtvVergiOrani", "'0071' as OtvVergiKodu, cast(ST.EXADDTAXRATE as decimal(18,2)) as OtvVergiOrani");
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                Ortam.LogoBaglantisi(GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eFatura, 0), "LOGOIHRAC", ("eBelge_Sorgusu", sorgu));
+                db.SaveChanges();
+            }
+            try
+            {
+                Ayarlar.UrunErpAyarlariniYukle();
+                using (var db = new Entities(Ayarlar.EntityConnectionString()))
+                {
+                    var liste = new BelgeIslemleri { lanraVoEnt = db, firma = db.eF_Firmalar.First(x => x.Id == Ayarlar.SessionUser.Firma_Id), urunTipi = UrunTipleri.eFatura,
+                        baslangicZamani = DateTime.Today, bitisZamani = DateTime.Today.AddDays(1).AddMilliseconds(-1) }.ErpdenFaturalariAl();
+                    var fatura = liste.Item1.Rows.Cast<DataRow>().Single(x => x["FaturaNumarasi"].ToString() == "SFA" + DateTime.Today.Year + "000000001");
+                    Assert.Equal((25m, 275m), ((decimal)fatura["ToplamOtv"], (decimal)fatura["OdenecekTutar"]));
                 }
             }
             finally
