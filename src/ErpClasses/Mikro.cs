@@ -868,7 +868,9 @@ namespace selveLin.ErpClasses
                                     msCommand.Parameters.Add(new SqlParameter("@FaturaTuru", SqlDbType.TinyInt)).Value = 8;  //FaturaTuru = 8 --> Kasa Hizmeti
                                     msCommand.Parameters.Add(new SqlParameter("@EttNumarasiniKontrolEt", SqlDbType.Bit)).Value = recnogirildimi;
                                     msCommand.Parameters.Add(new SqlParameter("@SatirNumarasi", SqlDbType.Int)).Value = satir;
-                                    if (iskonto1 == 0 && iskonto2 == 0 && iskonto3 == 0 && iskonto4 == 0 && iskonto5 == 0 && iskonto6 == 0)
+                                    // Only the first header written takes the document allowance total,
+                                    // so it is counted once.
+                                    if (satir == 0 && iskonto1 == 0 && iskonto2 == 0 && iskonto3 == 0 && iskonto4 == 0 && iskonto5 == 0 && iskonto6 == 0)
                                         msCommand.Parameters["@IskontoTutari1"].Value = dr.LegalMonetaryTotal != null && dr.LegalMonetaryTotal.AllowanceTotalAmount != null && dr.LegalMonetaryTotal.AllowanceTotalAmount.Value > 0 ? dr.LegalMonetaryTotal.AllowanceTotalAmount.Value : 0;
                                     msCommand.Parameters.Add(new SqlParameter("@VergiOrani", SqlDbType.Decimal)).Value = drx["XmlVergiOrani"];
                                     msCommand.Parameters.Add(new SqlParameter("@VergiTutari1", SqlDbType.Decimal)).Value = (decimal)drx["XmlVergiOrani"] == 0 ? (decimal)drx["XmlVergiTutari"] : 0;

@@ -935,7 +935,8 @@ namespace selveLin.ErpClasses
                                     // exists, else 0). It numbers these separate records in order.
                                     sqlCommand.Parameters.Add(new SqlParameter("@SatirNumarasi", SqlDbType.Int)).Value = satirNo;
                                     // iskontoları headerde verdikten sonra eğer ki sıfırsa cha header iskontolardan alıyor
-                                    if (iskontoTutari1 == 0 && iskontoTutari2 == 0 && iskontoTutari3 == 0 && iskontoTutari4 == 0 && iskontoTutari5 == 0 && iskontoTutari6 == 0)
+                                    // Only the first record written takes the document total, so it is counted once.
+                                    if (satirNo == 0 && iskontoTutari1 == 0 && iskontoTutari2 == 0 && iskontoTutari3 == 0 && iskontoTutari4 == 0 && iskontoTutari5 == 0 && iskontoTutari6 == 0)
                                         sqlCommand.Parameters["@IskontoTutari1"].Value = (tasiyici.LegalMonetaryTotal != null && tasiyici.LegalMonetaryTotal.AllowanceTotalAmount != null && tasiyici.LegalMonetaryTotal.AllowanceTotalAmount.Value > 0 ? tasiyici.LegalMonetaryTotal.AllowanceTotalAmount.Value : 0);
                                     sqlCommand.Parameters.Add(new SqlParameter("@VergiOrani", SqlDbType.Decimal)).Value = rw["XmlVergiOrani"];
                                     sqlCommand.Parameters.Add(new SqlParameter("@VergiTutari1", SqlDbType.Decimal)).Value = (decimal)rw["XmlVergiOrani"] == 0 ? (decimal)rw["XmlVergiTutari"] : 0;
