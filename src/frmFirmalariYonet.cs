@@ -97,7 +97,7 @@ namespace selveLin
             {
                 if (e.CellElement is GridCommandCellElement)
                 {
-                    ((GridCommandCellElement)e.CellElement).CommandButton.DisplayStyle = Telerik.WinControls.DisplayStyle.Text;
+                    ((GridCommandCellElement)e.CellElement).CommandButton.DisplayStyle = Telerik.WinControls.DisplayStyle.Image;
 
                     // These names must match the Name values given to the command columns in
                     // PrepareForm.
