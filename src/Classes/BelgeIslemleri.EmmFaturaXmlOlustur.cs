@@ -609,7 +609,7 @@ namespace selveLin.Classes
 
                         // In note mode a single allowance carries all rates in the reason text,
                         // and that same text also replaces any line notes set above. Its Amount
-                        // adds only IskontoTutari1 to 5, and araToplam is not reduced by the line
+                        // adds IskontoTutari1 to 6, and araToplam is not reduced by the line
                         // discounts in this mode.
                         if (Ayarlar.EmmIndirimlerNotAlaninaYazilsin)
                         {
@@ -629,7 +629,7 @@ namespace selveLin.Classes
                             {
                                 ChargeIndicator = false,
                                 AllowanceChargeReason = isk,
-                                Amount = new BaseCurrency() { Value = (decimal)detay["IskontoTutari1"] + (decimal)detay["IskontoTutari2"] + (decimal)detay["IskontoTutari3"] + (decimal)detay["IskontoTutari4"] + (decimal)detay["IskontoTutari5"], CurrencyID = faturaParaBirimi },
+                                Amount = new BaseCurrency() { Value = (decimal)detay["IskontoTutari1"] + (decimal)detay["IskontoTutari2"] + (decimal)detay["IskontoTutari3"] + (decimal)detay["IskontoTutari4"] + (decimal)detay["IskontoTutari5"] + (decimal)detay["IskontoTutari6"], CurrencyID = faturaParaBirimi },
                                 BaseAmount = new BaseCurrency() { Value = araToplam, CurrencyID = faturaParaBirimi }
                             });
 

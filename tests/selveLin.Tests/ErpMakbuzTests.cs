@@ -110,6 +110,19 @@ namespace selveLin.Tests
             });
         }
 
+        [Fact]
+        public void InNoteModeAReceiptLinesSixthDiscountIsPartOfItsAllowanceAmount()
+        {
+            // MM0000001's line (1500 TL) read with a sixth discount of 5 % (75 TL), and discounts written to the note field.
+            Ortam.LogoVeritabaniniKur("LOGOISKONTO");
+            EmmBaglantisiyla("LOGOISKONTO", () =>
+            {
+                var iskonto = Onizleme(s => s.Replace("cast(0 as decimal(18,2)) as IskontoOrani6", "cast(5 as decimal(18,2)) as IskontoOrani6")
+                    .Replace("cast(0 as decimal(18,2)) as IskontoTutari6", "cast(75 as decimal(18,2)) as IskontoTutari6"), ("Indirimler_Not_Alanina_Yazilsin", "True")).CreditNoteLines[0].AllowanceCharges.Single();
+                Assert.Equal(("ISK:!#!#!#!#!#5!#", 75m), (iskonto.AllowanceChargeReason, iskonto.Amount.Value));
+            });
+        }
+
         static void ListeyiKullan()
         {
             using (var liste = new frmEmm())
@@ -167,6 +180,29 @@ namespace selveLin.Tests
                     db.SaveChanges();
                 }
                 Ayarlar.UrunErpAyarlariniYukle();
+            }
+        }
+
+        /// <summary>The first receipt as the list's preview builds it, after the connection's header and line queries are changed as given and the given settings added.</summary>
+        static CreditNote Onizleme(Func<string, string> sorgu, params (string, string)[] ayarlar)
+        {
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var baglanti = db.eF_Erp_Baglantilari.Single(x => x.Urun_Id == (int)UrunTipleri.eMM && x.Durum_Kodu == 1);
+                foreach (var ayar in baglanti.eF_Erp_Baglanti_Ayarlari.Where(x => x.Ayar_Adi == "eBelge_Sorgusu" || x.Ayar_Adi == "eBelge_Header_Sorgusu"))
+                    ayar.Ayar_Degeri = sorgu(ayar.Ayar_Degeri);
+                foreach (var (ad, deger) in ayarlar)
+                    baglanti.eF_Erp_Baglanti_Ayarlari.Add(new eF_Erp_Baglanti_Ayarlari { Ayar_Adi = ad, Ayar_Degeri = deger, Guncellenme_Tarihi = DateTime.Now });
+                db.SaveChanges();
+                Ayarlar.UrunErpAyarlariniYukle();
+                var gosteren = new BelgeIslemleri { lanraVoEnt = db, firma = db.eF_Firmalar.First(x => x.Id == Ayarlar.SessionUser.Firma_Id), urunTipi = UrunTipleri.eMM, belgeyiGoster = true,
+                    birimKodlari = db.eF_Firma_Birim_Kodlari.ToList(), dovizKodlari = db.ef_Firma_Doviz_Kodlari.ToList(), baslangicZamani = DateTime.Today, bitisZamani = DateTime.Today.AddDays(1).AddMilliseconds(-1) };
+                var liste = gosteren.ErpdenFaturalariAl();
+                gosteren.belgeler = liste.Item1.Rows.Cast<DataRow>().Take(1).ToList();
+                gosteren.belgeDetaylari = liste.Item2;
+                gosteren.eMMFaturalariGonder(GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eMM, 0), "");
+                Assert.Null(gosteren.exception);
+                return XmliModeleDonustur.MustahsilMakbuzunaDonustur(UblTests.Belge(gosteren.xmlIcerik));
             }
         }
 
