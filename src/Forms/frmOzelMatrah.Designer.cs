@@ -64,7 +64,7 @@ namespace selveLin.Forms
             lblMatrahTutari.Location = new System.Drawing.Point(12, 41);
             lblMatrahTutari.Name = "lblMatrahTutari";
             lblMatrahTutari.Size = new System.Drawing.Size(130, 18);
-            lblMatrahTutari.Text = "Matrah Tutarı";
+            lblMatrahTutari.Text = "KDV Tutarı";
             // 
             // txtMatrahTutari
             // 
@@ -90,7 +90,7 @@ namespace selveLin.Forms
             lblMatrah.Location = new System.Drawing.Point(12, 97);
             lblMatrah.Name = "lblMatrah";
             lblMatrah.Size = new System.Drawing.Size(130, 18);
-            lblMatrah.Text = "KDV Tutarı";
+            lblMatrah.Text = "Matrah Tutarı";
             // 
             // txtMatrah
             // 

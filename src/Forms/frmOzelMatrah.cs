@@ -8,8 +8,9 @@ using selveLin.Classes;
 namespace selveLin.Forms
 {
     /// <summary>
-    /// Asks for the special tax base of an OZELMATRAH invoice: its code, the VAT on it, the rate
-    /// and the base amount.
+    /// Asks for the special tax base of an OZELMATRAH invoice: its code, the VAT on it
+    /// (matrahTutari), the rate and the base amount (matrah), as the invoice builders write them
+    /// into the special-base subtotal's tax and taxable amounts.
     /// </summary>
     public partial class frmOzelMatrah : RadForm
     {
@@ -52,11 +53,11 @@ namespace selveLin.Forms
             string hata = "";
             if (hata.Length == 0 && drpOzelMatrahKodlari.SelectedIndex < 0) hata = "Özel Matrah Kodu seçmelisiniz!";
             decimal txtMatrahTutariDegeri = 0;
-            if (hata.Length == 0 && txtMatrahTutari.Text.Trim().Length > 0 && !decimal.TryParse(txtMatrahTutari.Text.Trim(), out txtMatrahTutariDegeri)) hata = "Matrah Tutarı sayı olmalıdır!";
+            if (hata.Length == 0 && txtMatrahTutari.Text.Trim().Length > 0 && !decimal.TryParse(txtMatrahTutari.Text.Trim(), out txtMatrahTutariDegeri)) hata = "KDV Tutarı sayı olmalıdır!";
             decimal txtMatrahOraniDegeri = 0;
             if (hata.Length == 0 && txtMatrahOrani.Text.Trim().Length > 0 && !decimal.TryParse(txtMatrahOrani.Text.Trim(), out txtMatrahOraniDegeri)) hata = "KDV Oranı sayı olmalıdır!";
             decimal txtMatrahDegeri = 0;
-            if (hata.Length == 0 && txtMatrah.Text.Trim().Length > 0 && !decimal.TryParse(txtMatrah.Text.Trim(), out txtMatrahDegeri)) hata = "KDV Tutarı sayı olmalıdır!";
+            if (hata.Length == 0 && txtMatrah.Text.Trim().Length > 0 && !decimal.TryParse(txtMatrah.Text.Trim(), out txtMatrahDegeri)) hata = "Matrah Tutarı sayı olmalıdır!";
             if (hata.Length > 0)
             {
                 MessageBox.Show(hata, "Uyarı", MessageBoxButtons.OK, MessageBoxIcon.Warning);
