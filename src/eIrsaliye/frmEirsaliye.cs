@@ -279,9 +279,11 @@ namespace selveLin.eIrsaliye
                     // below sets Enabled back to true.
                     Task.Factory.StartNew(() =>
                     {
+                        // Form and grid reads and writes below run on the UI thread through
+                        // ArayuzdeCalistir; the cross-thread check stays off for the progress
+                        // BelgeIslemleri writes to this form.
                         CheckForIllegalCrossThreadCalls = false;
-                        Enabled = false;
-                        lblBilgilendirme.Text = "Webservice bağlantısı kontrol ediliyor";
+                        this.ArayuzdeCalistir(() => { Enabled = false; lblBilgilendirme.Text = "Webservice bağlantısı kontrol ediliyor"; });
                         connectorService eFaturaService = null;
                         try
                         {
@@ -289,16 +291,16 @@ namespace selveLin.eIrsaliye
                         }
                         catch (Exception ex)
                         {
-                            Enabled = true;
-                            lblBilgilendirme.Text = "Webservice bağlantısı sağlanamadı!";
+                            this.ArayuzdeCalistir(() => { Enabled = true; lblBilgilendirme.Text = "Webservice bağlantısı sağlanamadı!"; });
                             Logger.WriteLineError(true, "Webservice bağlantısı sağlanamadı!", ex);
                             return;
                         }
 
-                        lblBilgilendirme.Text = "İşlem başlıyor";
+                        this.ArayuzdeCalistir(() => lblBilgilendirme.Text = "İşlem başlıyor");
                         try
                         {
-                            var belgeDetaylari = (gvListe.Templates[0].DataSource as DataTable);
+                            DataTable belgeDetaylari = null;
+                            this.ArayuzdeCalistir(() => belgeDetaylari = (gvListe.Templates[0].DataSource as DataTable));
 
                             var belgeIslemleri = new Classes.BelgeIslemleri();
 
@@ -337,22 +339,25 @@ namespace selveLin.eIrsaliye
                                 HataliSatirlariBoya();
                             }
 
-                            var gridViewRowCollection = gvListe.Rows;
-                            // The count and total are recomputed from the rows left after removal.
-                            // Each row must hold a decimal in MalHizmetToplamTutari for the cast.
-                            if (gridViewRowCollection != null && gridViewRowCollection.Count() > 0)
-                                pnlKayitBilgisi.Text = $"{gridViewRowCollection.Count()} adet irsaliye listelendi [ Toplam ödenecek tutar : {gridViewRowCollection.Sum(x => (decimal)x.Cells["MalHizmetToplamTutari"].Value).ToString("N2")} ]";
-                            else
-                                pnlKayitBilgisi.Text = $"Listelenecek irsaliye bulunamadı!";
+                            this.ArayuzdeCalistir(() =>
+                            {
+                                var gridViewRowCollection = gvListe.Rows;
+                                // The count and total are recomputed from the rows left after removal.
+                                // Each row must hold a decimal in MalHizmetToplamTutari for the cast.
+                                if (gridViewRowCollection != null && gridViewRowCollection.Count() > 0)
+                                    pnlKayitBilgisi.Text = $"{gridViewRowCollection.Count()} adet irsaliye listelendi [ Toplam ödenecek tutar : {gridViewRowCollection.Sum(x => (decimal)x.Cells["MalHizmetToplamTutari"].Value).ToString("N2")} ]";
+                                else
+                                    pnlKayitBilgisi.Text = $"Listelenecek irsaliye bulunamadı!";
 
-                            lblBilgilendirme.Text = "%100 işlem tamamlandı";
+                                lblBilgilendirme.Text = "%100 işlem tamamlandı";
+                            });
                             MessageBox.Show("İrsaliye gönderme işlemi tamamlandı.", "Bilgilendirme", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
-                            Enabled = true;
+                            this.ArayuzdeCalistir(() => Enabled = true);
                         }
                         catch (Exception ex)
                         {
-                            Enabled = true;
+                            this.ArayuzdeCalistir(() => Enabled = true);
                             Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex);
                         }
                     });

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using selveLin.Classes;
 using selveLin.eIrsaliye;
@@ -54,6 +55,50 @@ namespace selveLin.Tests
             }
             finally
             {
+                Ortam.ErpBaglantisiniKaldir(UrunTipleri.eIrsaliye);
+            }
+        }
+
+        [Fact]
+        public void SendingATickedDespatchFromTheListChangesTheFormOnlyOnItsOwnThread()
+        {
+            Ortam.LogoVeritabaniniKur("LOGOIRSALIYEGONDER");
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var baglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eIrsaliye, 0);
+                baglanti.eF_Dosyalar = Ortam.Dizayn("eirsaliye.xslt");
+                Ortam.LogoBaglantisi(baglanti, "LOGOIRSALIYEGONDER", ("eBelge_Sorgusu", Ortam.LogoSorgulari[5]), ("Irsaliye_Gonderildikten_Sonra_Erpde_Calisacak_Sorgu", Ortam.LogoSorgulari[18]),
+                    ("Irsaliye_Numaralarini_Konnektor_Ayarlasin", "False"));
+                db.SaveChanges();
+            }
+            // The send's question and closing message are answered as a user would.
+            var cevaplayici = Ortam.Cevaplayici(f => f.GetType().Name == "MessageBoxForm" ? DialogResult.Yes : DialogResult.OK);
+            try
+            {
+                Ayarlar.UrunErpAyarlariniYukle();
+                using (var liste = new frmEirsaliye())
+                {
+                    liste.Show();
+                    var grid = liste.Controls.Find("gvListe", true).OfType<RadGridView>().Single();
+                    var izgara = (DataGridView)grid;
+                    // The threads on which the form is disabled and enabled and its record line is written.
+                    var isParcaciklari = new List<int>();
+                    liste.EnabledChanged += (s, e) => isParcaciklari.Add(Thread.CurrentThread.ManagedThreadId);
+                    liste.Controls.Find("pnlKayitBilgisi", true).Single().TextChanged += (s, e) => isParcaciklari.Add(Thread.CurrentThread.ManagedThreadId);
+
+                    // IR0000001 ticked by a click on its box and sent.
+                    Ortam.Tikla(izgara, izgara.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "Secili").Index, 0);
+                    liste.Controls.Find("btnIrsaliyeleriGonder", true).OfType<RadButton>().Single().PerformClick();
+                    for (var bitis = DateTime.Now.AddSeconds(60); (grid.Rows.Count != 1 || !liste.Enabled) && DateTime.Now < bitis; Thread.Sleep(20))
+                        Application.DoEvents();
+
+                    Assert.Equal(new[] { "IR0000002" }, grid.Rows.Select(r => r.Cells["IrsaliyeNumarasi"].Value.ToString()));
+                    Assert.Equal(new[] { Thread.CurrentThread.ManagedThreadId }, isParcaciklari.Distinct());
+                }
+            }
+            finally
+            {
+                cevaplayici.Stop();
                 Ortam.ErpBaglantisiniKaldir(UrunTipleri.eIrsaliye);
             }
         }
