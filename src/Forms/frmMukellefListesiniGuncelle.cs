@@ -73,9 +73,9 @@ namespace selveLin.Forms
                     {
                         Task.Factory.StartNew(() =>
                         {
-                            // Set before any control is touched from this worker thread, because
-                            // the later steps read the button state off the UI thread; the grid
-                            // refill is marshalled through Invoke.
+                            // The button state and the grid refill go to the UI thread through
+                            // ArayuzdeCalistir and Invoke; the cross-thread check stays off for the
+                            // progress SistemiGuncelle writes to the list's label and bar.
                             Control.CheckForIllegalCrossThreadCalls = false;
 
                             /*İşme baştaki tarih ayarlanıyor*/
@@ -139,7 +139,9 @@ namespace selveLin.Forms
             // Acts only while the button is enabled, and disables it for the duration so a second
             // click cannot start another refresh.
             this.mukellefListesiGuncellendi = false;
-            if (this.btnKayitlariGuncelle.Enabled)
+            bool butonAktif = false;
+            this.ArayuzdeCalistir(() => butonAktif = this.btnKayitlariGuncelle.Enabled);
+            if (butonAktif)
             {
                 try
                 {
