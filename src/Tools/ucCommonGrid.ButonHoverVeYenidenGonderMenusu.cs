@@ -113,27 +113,26 @@ namespace selveLin.Tools
             if (islemTuruCmbBox.SelectedIndex == 0)
             {
                 // The checked rows are captured on the UI thread before the worker starts. The
-                // worker only reads their Id cells.
+                // worker only reads their Id cells, through ArayuzdeCalistir.
                 List<GridViewRowInfo> kayitlar = (from c in gvListe.Rows where (bool)c.Cells["Secili"].Value == true select c).ToList();
                 Thread thrFaturaGonder = new Thread(() =>
                 {
                     #region métot
 
-                    // Everything after this point touches controls from the worker thread. The
-                    // whole control is disabled so a second resend cannot start while this one
-                    // runs.
+                    // Control reads and writes below run on the UI thread through
+                    // ArayuzdeCalistir; the process-wide cross-thread check is still turned off
+                    // here as in the other lists' workers. The whole control is disabled so a
+                    // second resend cannot start while this one runs.
                     Control.CheckForIllegalCrossThreadCalls = false;
-                    Enabled = false;
-
-                    lblBilgilendirme.Text = "Webservice bağlantısı kontrol ediliyor";
-                    pbBilgilendirme.Value = 0;
+                    this.ArayuzdeCalistir(() => { Enabled = false; lblBilgilendirme.Text = "Webservice bağlantısı kontrol ediliyor"; pbBilgilendirme.Value = 0; });
                     // A fresh context is stored in the lanraVoEnt field for this run. The service
                     // calls and the failure saves below all go through this same context.
                     lanraVoEnt = new Entities(Ayarlar.EntityConnectionString(""));
 
                     // Records are reloaded by Id from the database. If an Id no longer exists, its
                     // record is skipped, but it still counts in kayitlar.Count.
-                    List<int> idListesi = (from x in kayitlar select (int)x.Cells["Id"].Value).ToList<int>();
+                    List<int> idListesi = null;
+                    this.ArayuzdeCalistir(() => idListesi = (from x in kayitlar select (int)x.Cells["Id"].Value).ToList<int>());
                     List<eF_Gonderilen_Faturalar> gonderilenFaturalar = (from c in lanraVoEnt.eF_Gonderilen_Faturalar where idListesi.Contains(c.Id) select c).ToList();
 
                     connectorService connector = null;
@@ -152,13 +151,12 @@ namespace selveLin.Tools
                     }
                     catch (Exception ex)
                     {
-                        Enabled = true;
-                        lblBilgilendirme.Text = "Webservice bağlantısı sağlanamadı!";
+                        this.ArayuzdeCalistir(() => { Enabled = true; lblBilgilendirme.Text = "Webservice bağlantısı sağlanamadı!"; });
                         Logger.WriteLineError(true, "Webservice bağlantısı sağlanamadı!", ex);
                         return;
                     }
 
-                    lblBilgilendirme.Text = "İşlem başlıyor";
+                    this.ArayuzdeCalistir(() => lblBilgilendirme.Text = "İşlem başlıyor");
                     try
                     {
                         int i = 0;
@@ -215,22 +213,19 @@ namespace selveLin.Tools
                             // rows. For example, with 3 rows it shows 33, 66, then 100. The value
                             // is always within 0–100 as long as the loop covers no more records
                             // than were checked.
-                            lblBilgilendirme.Text = "%" + (i * 100 / kayitlar.Count).ToString();
-                            pbBilgilendirme.Value = i * 100 / kayitlar.Count;
+                            this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%" + (i * 100 / kayitlar.Count).ToString(); pbBilgilendirme.Value = i * 100 / kayitlar.Count; });
                         }
                         // After the loop the bar is forced to 100, even when skipped or missing
                         // records kept the computed value lower.
-                        lblBilgilendirme.Text = "%100 işlem tamamlandı";
-                        pbBilgilendirme.Value = 100;
+                        this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%100 işlem tamamlandı"; pbBilgilendirme.Value = 100; });
                         // The grid is refilled before the control is re-enabled, so the new
                         // statuses are visible when the user regains input.
-                        GridiDoldur();
-                        Enabled = true;
+                        this.ArayuzdeCalistir(() => { GridiDoldur(); Enabled = true; });
                         MessageBox.Show("Yeniden fatura gönderme işlemi tamamlandı.", "Bilgilendirme", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     catch (Exception ex)
                     {
-                        Enabled = true;
+                        this.ArayuzdeCalistir(() => Enabled = true);
                         Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex);
                     }
 
@@ -246,13 +241,11 @@ namespace selveLin.Tools
                     #region métot
 
                     Control.CheckForIllegalCrossThreadCalls = false;
-                    Enabled = false;
-
-                    lblBilgilendirme.Text = "Webservice bağlantısı kontrol ediliyor";
-                    pbBilgilendirme.Value = 0;
+                    this.ArayuzdeCalistir(() => { Enabled = false; lblBilgilendirme.Text = "Webservice bağlantısı kontrol ediliyor"; pbBilgilendirme.Value = 0; });
                     lanraVoEnt = new Entities(Ayarlar.EntityConnectionString(""));
 
-                    List<int> idListesi = (from x in kayitlar select (int)x.Cells["Id"].Value).ToList<int>();
+                    List<int> idListesi = null;
+                    this.ArayuzdeCalistir(() => idListesi = (from x in kayitlar select (int)x.Cells["Id"].Value).ToList<int>());
                     List<eF_Gonderilen_Faturalar> kayitlistesi = (from c in lanraVoEnt.eF_Gonderilen_Faturalar where idListesi.Contains(c.Id) select c).ToList();
 
                     eFaturaService.connectorService connector = null;
@@ -264,12 +257,11 @@ namespace selveLin.Tools
                     }
                     catch (Exception ex)
                     {
-                        Enabled = true;
-                        lblBilgilendirme.Text = "Webservice bağlantısı sağlanamadı!"; ;
+                        this.ArayuzdeCalistir(() => { Enabled = true; lblBilgilendirme.Text = "Webservice bağlantısı sağlanamadı!"; });
                         Logger.WriteLineError(true, "Webservice bağlantısı sağlanamadı!", ex);
                         return;
                     }
-                    lblBilgilendirme.Text = "İşlem başlıyor";
+                    this.ArayuzdeCalistir(() => lblBilgilendirme.Text = "İşlem başlıyor");
 
                     try
                     {
@@ -301,18 +293,15 @@ namespace selveLin.Tools
                                 lanraVoEnt.SaveChanges();
                                 Logger.WriteLineError(false, Resource.Get("HaveAnError"), ex);
                             }
-                            lblBilgilendirme.Text = "%" + (i * 100 / kayitlar.Count).ToString();
-                            pbBilgilendirme.Value = i * 100 / kayitlar.Count;
+                            this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%" + (i * 100 / kayitlar.Count).ToString(); pbBilgilendirme.Value = i * 100 / kayitlar.Count; });
                         }
-                        lblBilgilendirme.Text = "%100 işlem tamamlandı";
-                        pbBilgilendirme.Value = 100;
-                        GridiDoldur();
-                        Enabled = true;
+                        this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%100 işlem tamamlandı"; pbBilgilendirme.Value = 100; });
+                        this.ArayuzdeCalistir(() => { GridiDoldur(); Enabled = true; });
                         MessageBox.Show("Yeniden fatura gönderme işlemi tamamlandı.", "Bilgilendirme", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     catch (Exception ex)
                     {
-                        Enabled = true;
+                        this.ArayuzdeCalistir(() => Enabled = true);
                         Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex);
                     }
                     #endregion métot
@@ -327,13 +316,11 @@ namespace selveLin.Tools
                     #region métot
 
                     Control.CheckForIllegalCrossThreadCalls = false;
-                    Enabled = false;
-
-                    lblBilgilendirme.Text = "Webservice bağlantısı kontrol ediliyor";
-                    pbBilgilendirme.Value = 0;
+                    this.ArayuzdeCalistir(() => { Enabled = false; lblBilgilendirme.Text = "Webservice bağlantısı kontrol ediliyor"; pbBilgilendirme.Value = 0; });
                     lanraVoEnt = new Entities(Ayarlar.EntityConnectionString(""));
 
-                    List<int> idListesi = (from x in kayitlar select (int)x.Cells["Id"].Value).ToList<int>();
+                    List<int> idListesi = null;
+                    this.ArayuzdeCalistir(() => idListesi = (from x in kayitlar select (int)x.Cells["Id"].Value).ToList<int>());
                     List<eF_Gonderilen_Faturalar> kayitlistesi = (from c in lanraVoEnt.eF_Gonderilen_Faturalar where idListesi.Contains(c.Id) select c).ToList();
 
                     EarsivWebService earsivService = null;
@@ -343,12 +330,11 @@ namespace selveLin.Tools
                     }
                     catch (Exception ex)
                     {
-                        Enabled = true;
-                        lblBilgilendirme.Text = "Webservice bağlantısı sağlanamadı!";
+                        this.ArayuzdeCalistir(() => { Enabled = true; lblBilgilendirme.Text = "Webservice bağlantısı sağlanamadı!"; });
                         Logger.WriteLineError(true, "Webservice bağlantısı sağlanamadı!", ex);
                         return;
                     }
-                    lblBilgilendirme.Text = "İşlem başlıyor";
+                    this.ArayuzdeCalistir(() => lblBilgilendirme.Text = "İşlem başlıyor");
                     try
                     {
                         int i = 0;
@@ -367,18 +353,15 @@ namespace selveLin.Tools
                                 lanraVoEnt.SaveChanges();
                                 Logger.WriteLineError(false, Resource.Get("HaveAnError"), ex);
                             }
-                            lblBilgilendirme.Text = "%" + (i * 100 / kayitlar.Count).ToString();
-                            pbBilgilendirme.Value = i * 100 / kayitlar.Count;
+                            this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%" + (i * 100 / kayitlar.Count).ToString(); pbBilgilendirme.Value = i * 100 / kayitlar.Count; });
                         }
-                        lblBilgilendirme.Text = "%100 işlem tamamlandı";
-                        pbBilgilendirme.Value = 100;
-                        GridiDoldur();
-                        Enabled = true;
+                        this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%100 işlem tamamlandı"; pbBilgilendirme.Value = 100; });
+                        this.ArayuzdeCalistir(() => { GridiDoldur(); Enabled = true; });
                         MessageBox.Show("Yeniden fatura gönderme işlemi tamamlandı.", "Bilgilendirme", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     catch (Exception ex)
                     {
-                        Enabled = true;
+                        this.ArayuzdeCalistir(() => Enabled = true);
                         Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex);
                     }
                     #endregion métot
@@ -393,13 +376,11 @@ namespace selveLin.Tools
                     #region métot
 
                     Control.CheckForIllegalCrossThreadCalls = false;
-                    Enabled = false;
-
-                    lblBilgilendirme.Text = "Webservice bağlantısı kontrol ediliyor";
-                    pbBilgilendirme.Value = 0;
+                    this.ArayuzdeCalistir(() => { Enabled = false; lblBilgilendirme.Text = "Webservice bağlantısı kontrol ediliyor"; pbBilgilendirme.Value = 0; });
                     lanraVoEnt = new Entities(Ayarlar.EntityConnectionString(""));
 
-                    List<int> idListesi = (from x in kayitlar select (int)x.Cells["Id"].Value).ToList<int>();
+                    List<int> idListesi = null;
+                    this.ArayuzdeCalistir(() => idListesi = (from x in kayitlar select (int)x.Cells["Id"].Value).ToList<int>());
                     List<eF_Gonderilen_Faturalar> gonderilenFaturalar = (from c in lanraVoEnt.eF_Gonderilen_Faturalar where idListesi.Contains(c.Id) select c).ToList();
 
                     SerbestMeslekWebService smmConnector = null;
@@ -409,11 +390,8 @@ namespace selveLin.Tools
                     }
                     catch (Exception ex)
                     {
-                        Enabled = true;
-                        lblBilgilendirme.Text = "Webservice bağlantısı sağlanamadı!";
-                        // On a connection failure, only the log call is marshalled to the UI
-                        // thread. The label and Enabled writes above it still run on the worker
-                        // thread.
+                        this.ArayuzdeCalistir(() => { Enabled = true; lblBilgilendirme.Text = "Webservice bağlantısı sağlanamadı!"; });
+                        // On a connection failure the error window is shown on the UI thread too.
                         if (InvokeRequired)
                         {
                             Invoke(new MethodInvoker(delegate
@@ -430,7 +408,7 @@ namespace selveLin.Tools
                         return;
                     }
 
-                    lblBilgilendirme.Text = "İşlem başlıyor";
+                    this.ArayuzdeCalistir(() => lblBilgilendirme.Text = "İşlem başlıyor");
                     try
                     {
                         int i = 0;
@@ -449,18 +427,15 @@ namespace selveLin.Tools
                                 lanraVoEnt.SaveChanges();
                                 Logger.WriteLineError(false, Resource.Get("HaveAnError"), ex);
                             }
-                            lblBilgilendirme.Text = "%" + (i * 100 / kayitlar.Count).ToString();
-                            pbBilgilendirme.Value = i * 100 / kayitlar.Count;
+                            this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%" + (i * 100 / kayitlar.Count).ToString(); pbBilgilendirme.Value = i * 100 / kayitlar.Count; });
                         }
-                        lblBilgilendirme.Text = "%100 işlem tamamlandı";
-                        pbBilgilendirme.Value = 100;
-                        GridiDoldur();
-                        Enabled = true;
+                        this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%100 işlem tamamlandı"; pbBilgilendirme.Value = 100; });
+                        this.ArayuzdeCalistir(() => { GridiDoldur(); Enabled = true; });
                         MessageBox.Show("Yeniden makbuz gönderme işlemi tamamlandı.", "Bilgilendirme", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     catch (Exception ex)
                     {
-                        Enabled = true;
+                        this.ArayuzdeCalistir(() => Enabled = true);
                         Logger.WriteLineError(true, Resource.Get("HaveAnError"), ex);
                     }
                     #endregion métot
