@@ -205,8 +205,8 @@ namespace selveLin.Forms
                         {
                             // CheckForIllegalCrossThreadCalls is static on Control. Setting it
                             // from the worker turns off cross-thread checks for every control in
-                            // the process. This lets the background update touch the UI without an
-                            // InvalidOperationException.
+                            // the process. The update itself touches no control: it gives
+                            // SistemiGuncelle no message control, so no progress is written.
                             CheckForIllegalCrossThreadCalls = false;
                             Program.MukellefVeErpCariKartOtomatikGuncelle();
                         });
