@@ -166,8 +166,8 @@ namespace selveLin.Forms
 									txtEfaturaCariMukellefOlmaktanCikmissaErpdeCalisacakSorgu.Text=g.Skip(9).Take(1).FirstOrDefault();
 									txtEfaturaErpCariEfaturaMukellefiMiKosulu.Text=g.Skip(10).Take(1).FirstOrDefault();
 									txtEfaturaGonderildiktenSonraErpdeCalisacakSorgu.Text=g.Skip(11).Take(1).FirstOrDefault();
-									// eFatura reads its cancel query from position 12, while
-									// eArsiv, eMM and eSMM all use position 13.
+									// eFatura reads its cancel query from position 12, eArsiv
+									// from 13, eMM from 15 and eSMM from 17.
 									txtEfaturaIptalEdildiktenSonraErpdeCalisacakSorgu.Text=g.Skip(12).Take(1).FirstOrDefault();
 									// Positions 20 and 21 are shared by the four invoice-type
 									// products; the dispatch note uses 22 and 23.
@@ -197,7 +197,7 @@ namespace selveLin.Forms
 									txtEmmErpCariEfaturaMukellefiMiKosulu.Text=g.Skip(10).Take(1).FirstOrDefault();
 									// eMM takes its after-send query from position 14, not 11.
 									txtEmmGonderildiktenSonraErpdeCalisacakSorgu.Text=g.Skip(14).Take(1).FirstOrDefault();
-									txtEmmIptalEdildiktenSonraErpdeCalisacakSorgu.Text=g.Skip(13).Take(1).FirstOrDefault();
+									txtEmmIptalEdildiktenSonraErpdeCalisacakSorgu.Text=g.Skip(15).Take(1).FirstOrDefault();
 									txtEmmErpCariBilgileriCekmeSorgusu.Text=g.Skip(20).Take(1).FirstOrDefault();
 									txtEmmErpCariKartListesiSorgusu.Text=g.Skip(21).Take(1).FirstOrDefault();
 									txtEmmErpFaturaNumarasiCekmeSorgusu.Text=ErpFaturaNumarasiCekmeSorgusuDeger;
@@ -211,7 +211,7 @@ namespace selveLin.Forms
 									txtEsmmErpCariEfaturaMukellefiMiKosulu.Text=g.Skip(10).Take(1).FirstOrDefault();
 									// eSMM takes its after-send query from position 16.
 									txtEsmmGonderildiktenSonraErpdeCalisacakSorgu.Text=g.Skip(16).Take(1).FirstOrDefault();
-									txtEsmmIptalEdildiktenSonraErpdeCalisacakSorgu.Text=g.Skip(13).Take(1).FirstOrDefault();
+									txtEsmmIptalEdildiktenSonraErpdeCalisacakSorgu.Text=g.Skip(17).Take(1).FirstOrDefault();
 									txtEsmmErpCariBilgileriCekmeSorgusu.Text=g.Skip(20).Take(1).FirstOrDefault();
 									txtEsmmErpCariKartListesiSorgusu.Text=g.Skip(21).Take(1).FirstOrDefault();
 									txtEsmmErpFaturaNumarasiCekmeSorgusu.Text=ErpFaturaNumarasiCekmeSorgusuDeger;
