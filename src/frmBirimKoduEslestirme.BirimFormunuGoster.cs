@@ -15,7 +15,8 @@ namespace selveLin
     {
         /// <summary>
         /// Builds a query for the current grid row's ERP unit codes, keeps only codes carrying a
-        /// "_1".."_6" slot suffix, and writes the user's pick back into the row.
+        /// "_1".."_6" slot suffix when the query adds one, and writes the user's pick back into the
+        /// row.
         /// </summary>
         private void ShowBirimForm()
         {
@@ -182,10 +183,12 @@ namespace selveLin
             // Suffix list used both to filter rows and to strip the suffix afterwards. It covers
             // slots 1 to 6.
             var now = new { liste = new List<string> { "_1", "_2", "_3", "_4", "_5", "_6" } };
-            // A row is kept only if its code contains one of the suffixes anywhere in the text,
-            // not just at the end. The matches are collected into a list first, because rows
-            // cannot be removed while the table is being enumerated.
-            var deleteRows = dt.AsEnumerable().Where(x => !now.liste.Any(d => x["ErpBirimKod"].ToString().Contains(d))).ToList();
+            // Only the Netsis and Eta stock card queries add the suffix; their rows are kept only
+            // if the code contains one of the suffixes anywhere in the text, not just at the end.
+            // The matches are collected into a list first, because rows cannot be removed while
+            // the table is being enumerated.
+            var sonekliMi = (Ayarlar.EfaturaErpAdi == ErpTipleri.Netsis.ToString() || Ayarlar.EfaturaErpAdi == ErpTipleri.Eta.ToString()) && (int)gvListe.CurrentRow.Cells["FaturaTuru"].Value == 1;
+            var deleteRows = dt.AsEnumerable().Where(x => sonekliMi && !now.liste.Any(d => x["ErpBirimKod"].ToString().Contains(d))).ToList();
             for (var i = 0; i < deleteRows.Count; i++)
             {
                 dt.Rows.Remove(deleteRows[i]);

@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -66,6 +68,53 @@ namespace selveLin.Tests
                     Assert.Equal(("M.001", "2", "50", "100", "ADET"),
                         ((string)kalem.Element("MASTER_CODE"), (string)kalem.Element("QUANTITY"), (string)kalem.Element("PRICE"), (string)kalem.Element("TOTAL"), (string)kalem.Element("UNIT_CODE")));
                 }
+            }
+            finally
+            {
+                cevaplayici.Stop();
+                Ortam.ErpBaglantisiniKaldir();
+            }
+        }
+
+        [Fact]
+        public void TheUnitPickerOfAnUnmatchedLogoItemOffersTheItemsUnits()
+        {
+            // The sample Logo database (firm 001): item M.001 in unit set 1, whose only unit is ADET.
+            Ortam.LogoVeritabaniniKur("LOGO");
+            var satirlar = new DataTable();
+            satirlar.Columns.Add("FaturaTuruId", typeof(int));
+            satirlar.Columns.Add("FaturaTuru", typeof(int));
+            foreach (string kolon in new[] { "ErpUrunKodu", "ErpUrunAdi", "XmlUrunKodu", "XmlBirimKod", "XmlUrunAdi", "XmlUrunAciklama", "XmlUrunMiktari" })
+                satirlar.Columns.Add(kolon);
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                Ortam.LogoBaglantisi(GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eFatura, 0), "LOGO");
+                db.SaveChanges();
+                int firmaId = Ayarlar.SessionUser.Firma_Id.Value;
+                satirlar.Rows.Add(db.eF_Erp_Fatura_Turleri.Single(x => x.Firma_Id == firmaId && x.Sira_Numarasi == (int)ErpFaturaTurleri.Stoklar).Id, (int)ErpFaturaTurleri.Stoklar, "M.001", "Vida M8", "Vida", "C62", "Vida", "", "2");
+            }
+            Ayarlar.UrunErpAyarlariniYukle();
+            // The line's "Erp Birim Seç" button clicked; the picker's units read and the picker closed.
+            string[] birimler = null;
+            var cevaplayici = Ortam.Cevaplayici(f =>
+            {
+                birimler = ((DataTable)Ortam.Alan<RadGridView>(f, "gvBirimler").DataSource).Rows.Cast<DataRow>().Select(x => x["ErpBirimKod"].ToString()).ToArray();
+                return DialogResult.Cancel;
+            });
+            try
+            {
+                using (var conn = new SqlConnection("Data Source=127.0.0.1," + Ortam.SqlPort + ";User ID=sa;Password=sa;database=LOGO"))
+                {
+                    conn.Open();
+                    using (var tran = conn.BeginTransaction())
+                    using (var form = new frmBirimKoduEslestirme(satirlar.Rows.Cast<DataRow>().ToList(), conn, tran, "120.01.001"))
+                    {
+                        form.Show();
+                        var grid = (DataGridView)Ortam.Alan<RadGridView>(form, "gvListe");
+                        Ortam.Tikla(grid, grid.Columns["btn"].Index, 0);
+                    }
+                }
+                Assert.Equal(new[] { "ADET" }, birimler);
             }
             finally
             {
