@@ -371,13 +371,14 @@ namespace selveLin.Forms
                         }
                     };
 
-                    // The leading # makes the URI a same-document reference to the element whose
-                    // id is Signature_ followed by the response ID.
+                    // The company that received the despatch signs the response. The leading #
+                    // makes the URI a same-document reference to the element whose id is
+                    // Signature_ followed by the response ID.
                     yanitModeli.Signatures = new List<selveLin.Classes.CustomSignature> {
                         new selveLin.Classes.CustomSignature
                         {
                             ID = new selveLin.Classes.CombineId{
-                                Id = "1234567890",
+                                Id = irsaliye.eF_Firmalar.Vkn_Tckn,
                                 SchemeId = "VKN_TCKN"
                             },
                             SignatoryParty = new selveLin.Classes.Party
@@ -387,18 +388,18 @@ namespace selveLin.Forms
                                     new selveLin.Classes.PartyIdentification
                                     {
                                         ID = new selveLin.Classes.CombineId{
-                                            Id = "1234567890",
-                                            SchemeId = "VKN"
+                                            Id = irsaliye.eF_Firmalar.Vkn_Tckn,
+                                            SchemeId = irsaliye.eF_Firmalar.Vkn_Tckn.Length == 10 ? "VKN" : "TCKN"
                                         }
                                     }
                                 },
                                 PostalAddress = new selveLin.Classes.Address
                                 {
-                                    CitySubdivisionName = "Besiktas",
-                                    CityName = "İstanbul",
+                                    CitySubdivisionName = irsaliye.eF_Firmalar.eF_Adresler.Mahalle_Semt_Ilce,
+                                    CityName = irsaliye.eF_Firmalar.eF_Adresler.Sehir_Adi,
                                     Country = new selveLin.Classes.Country
                                     {
-                                        Name = "TURKIYE"
+                                        Name = irsaliye.eF_Firmalar.eF_Adresler.Ulke_Adi
                                     }
                                 }
                             },
