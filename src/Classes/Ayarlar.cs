@@ -743,13 +743,16 @@ namespace selveLin.Classes
             #region Konnektör yapılandırma dosyasını oluştur.
             KaynakYolu = "selveLin.App.config";
             // The config file is written here, before the first ConfigurationManager.AppSettings
-            // read further down. That order matters: AppSettings loads the file on first access,
-            // so reading it earlier would see no keys. Because an existing file is never
-            // overwritten, settings a user has changed survive restarts.
+            // read further down. That order matters: the config is loaded on first access and
+            // kept, so reading it earlier would see no keys. The settings check at the top of
+            // this constructor has already loaded it without the file, so a newly written file's
+            // appSettings section is refreshed to be read from it. Because an existing file is
+            // never overwritten, settings a user has changed survive restarts.
             KlasorYolu = uygulamaKlasorYolu + "\\selveLin.exe.config";
             if (!System.IO.File.Exists(KlasorYolu))
             {
                 YapilandirmaDosyalariniOlustur(KaynakYolu, KlasorYolu);
+                ConfigurationManager.RefreshSection("appSettings");
             }
             #endregion
 
