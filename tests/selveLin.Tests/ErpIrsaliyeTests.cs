@@ -20,17 +20,7 @@ namespace selveLin.Tests
         public void ALogoDespatchIsSentWithItsDateAndTimeAndFlaggedInLogo()
         {
             // The sample Logo database (firm 001, period 01): today's despatches IR0000001 (10:00, two lines, to Örnek Sanayi) and IR0000002.
-            Ortam.LogoVeritabaniniKur("LOGO");
-
-            // The Logo connection of e-Irsaliye as the setup wizard saves it: batch 5 whole and batch 18 after sending, without their comment lines.
-            using (var db = new Entities(Ayarlar.EntityConnectionString()))
-            {
-                var baglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eIrsaliye, 0);
-                baglanti.eF_Dosyalar = Ortam.Dizayn("eirsaliye.xslt");
-                Ortam.LogoBaglantisi(baglanti, "LOGO", ("eBelge_Sorgusu", Ortam.LogoSorgulari[5]), ("Irsaliye_Gonderildikten_Sonra_Erpde_Calisacak_Sorgu", Ortam.LogoSorgulari[18]),
-                    ("Irsaliye_Numaralarini_Konnektor_Ayarlasin", "False"));
-                db.SaveChanges();
-            }
+            IrsaliyeBaglantisi("LOGO", ("Irsaliye_Numaralarini_Konnektor_Ayarlasin", "False"));
             try
             {
                 Ayarlar.UrunErpAyarlariniYukle();
@@ -62,15 +52,7 @@ namespace selveLin.Tests
         [Fact]
         public void SendingATickedDespatchFromTheListChangesTheFormOnlyOnItsOwnThread()
         {
-            Ortam.LogoVeritabaniniKur("LOGOIRSALIYEGONDER");
-            using (var db = new Entities(Ayarlar.EntityConnectionString()))
-            {
-                var baglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eIrsaliye, 0);
-                baglanti.eF_Dosyalar = Ortam.Dizayn("eirsaliye.xslt");
-                Ortam.LogoBaglantisi(baglanti, "LOGOIRSALIYEGONDER", ("eBelge_Sorgusu", Ortam.LogoSorgulari[5]), ("Irsaliye_Gonderildikten_Sonra_Erpde_Calisacak_Sorgu", Ortam.LogoSorgulari[18]),
-                    ("Irsaliye_Numaralarini_Konnektor_Ayarlasin", "False"));
-                db.SaveChanges();
-            }
+            IrsaliyeBaglantisi("LOGOIRSALIYEGONDER", ("Irsaliye_Numaralarini_Konnektor_Ayarlasin", "False"));
             // The send's question and closing message are answered as a user would.
             var cevaplayici = Ortam.Cevaplayici(f => f.GetType().Name == "MessageBoxForm" ? DialogResult.Yes : DialogResult.OK);
             try
@@ -106,14 +88,7 @@ namespace selveLin.Tests
         [Fact]
         public void SpaceOnADespatchLineInTheListTicksNoDespatch()
         {
-            Ortam.LogoVeritabaniniKur("LOGOIRSALIYELISTE");
-            using (var db = new Entities(Ayarlar.EntityConnectionString()))
-            {
-                var baglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eIrsaliye, 0);
-                baglanti.eF_Dosyalar = Ortam.Dizayn("eirsaliye.xslt");
-                Ortam.LogoBaglantisi(baglanti, "LOGOIRSALIYELISTE", ("eBelge_Sorgusu", Ortam.LogoSorgulari[5]), ("Irsaliye_Gonderildikten_Sonra_Erpde_Calisacak_Sorgu", Ortam.LogoSorgulari[18]));
-                db.SaveChanges();
-            }
+            IrsaliyeBaglantisi("LOGOIRSALIYELISTE");
             try
             {
                 Ayarlar.UrunErpAyarlariniYukle();
@@ -134,6 +109,19 @@ namespace selveLin.Tests
             finally
             {
                 Ortam.ErpBaglantisiniKaldir(UrunTipleri.eIrsaliye);
+            }
+        }
+
+        /// <summary>The sample Logo database loaded as the given one, and e-Irsaliye's Logo connection to it as the setup wizard saves it: batch 5 whole and batch 18 after sending, without their comment lines, with the given settings.</summary>
+        static void IrsaliyeBaglantisi(string veritabani, params (string, string)[] ayarlar)
+        {
+            Ortam.LogoVeritabaniniKur(veritabani);
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                var baglanti = GenelMethodlar.AktifBaglantiyiGetir(db, (int)UrunTipleri.eIrsaliye, 0);
+                baglanti.eF_Dosyalar = Ortam.Dizayn("eirsaliye.xslt");
+                Ortam.LogoBaglantisi(baglanti, veritabani, new[] { ("eBelge_Sorgusu", Ortam.LogoSorgulari[5]), ("Irsaliye_Gonderildikten_Sonra_Erpde_Calisacak_Sorgu", Ortam.LogoSorgulari[18]) }.Concat(ayarlar).ToArray());
+                db.SaveChanges();
             }
         }
     }

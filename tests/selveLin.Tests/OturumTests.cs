@@ -77,22 +77,7 @@ namespace selveLin.Tests
                 db.SaveChanges();
             }
             // "Sil" on the company its settings still reference, then on the other, each question and the error answered.
-            var cevaplayici = Ortam.Cevaplayici(f => DialogResult.Yes);
-            try
-            {
-                using (var form = new frmFirmalariYonet())
-                {
-                    form.Show();
-                    var grid = Ortam.Alan<DataGridView>(form, "gvListe");
-                    int sil = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Sil").Index;
-                    foreach (var firma in new[] { baglantili, bos })
-                        Ortam.Tikla(grid, sil, grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells[0].Value, firma.Id)).Index);
-                }
-            }
-            finally
-            {
-                cevaplayici.Stop();
-            }
+            SilTikla(new frmFirmalariYonet(), baglantili.Id, bos.Id);
             using (var db = new Entities(Ayarlar.EntityConnectionString()))
             {
                 Assert.True(db.eF_Firmalar.Any(x => x.Id == baglantili.Id));
@@ -115,26 +100,32 @@ namespace selveLin.Tests
                 db.SaveChanges();
             }
             // "Sil" on the user its settings still reference, then on the other, each question and the error answered.
+            SilTikla(new frmFirmaKullanicilariniYonet(), baglantili.Id, bos.Id);
+            using (var db = new Entities(Ayarlar.EntityConnectionString()))
+            {
+                Assert.True(db.eF_Firma_Kullanicilari.Any(x => x.Id == baglantili.Id));
+                Assert.False(db.eF_Firma_Kullanicilari.Any(x => x.Id == bos.Id));
+            }
+        }
+
+        /// <summary>Clicks "Sil" on the list's rows of the given Ids in turn, each question and error answered Yes/OK.</summary>
+        static void SilTikla(Form liste, params int[] idler)
+        {
             var cevaplayici = Ortam.Cevaplayici(f => DialogResult.Yes);
             try
             {
-                using (var form = new frmFirmaKullanicilariniYonet())
+                using (liste)
                 {
-                    form.Show();
-                    var grid = Ortam.Alan<DataGridView>(form, "gvListe");
+                    liste.Show();
+                    var grid = Ortam.Alan<DataGridView>(liste, "gvListe");
                     int sil = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Sil").Index;
-                    foreach (var k in new[] { baglantili, bos })
-                        Ortam.Tikla(grid, sil, grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells[0].Value, k.Id)).Index);
+                    foreach (var id in idler)
+                        Ortam.Tikla(grid, sil, grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells[0].Value, id)).Index);
                 }
             }
             finally
             {
                 cevaplayici.Stop();
-            }
-            using (var db = new Entities(Ayarlar.EntityConnectionString()))
-            {
-                Assert.True(db.eF_Firma_Kullanicilari.Any(x => x.Id == baglantili.Id));
-                Assert.False(db.eF_Firma_Kullanicilari.Any(x => x.Id == bos.Id));
             }
         }
     }
