@@ -217,10 +217,9 @@ namespace selveLin.Tools
                         }
                         // After the loop the bar is forced to 100, even when skipped or missing
                         // records kept the computed value lower.
-                        this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%100 işlem tamamlandı"; pbBilgilendirme.Value = 100; });
                         // The grid is refilled before the control is re-enabled, so the new
                         // statuses are visible when the user regains input.
-                        this.ArayuzdeCalistir(() => { GridiDoldur(); Enabled = true; });
+                        this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%100 işlem tamamlandı"; pbBilgilendirme.Value = 100; GridiDoldur(); Enabled = true; });
                         MessageBox.Show("Yeniden fatura gönderme işlemi tamamlandı.", "Bilgilendirme", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     catch (Exception ex)
@@ -295,8 +294,7 @@ namespace selveLin.Tools
                             }
                             this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%" + (i * 100 / kayitlar.Count).ToString(); pbBilgilendirme.Value = i * 100 / kayitlar.Count; });
                         }
-                        this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%100 işlem tamamlandı"; pbBilgilendirme.Value = 100; });
-                        this.ArayuzdeCalistir(() => { GridiDoldur(); Enabled = true; });
+                        this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%100 işlem tamamlandı"; pbBilgilendirme.Value = 100; GridiDoldur(); Enabled = true; });
                         MessageBox.Show("Yeniden fatura gönderme işlemi tamamlandı.", "Bilgilendirme", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     catch (Exception ex)
@@ -355,8 +353,7 @@ namespace selveLin.Tools
                             }
                             this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%" + (i * 100 / kayitlar.Count).ToString(); pbBilgilendirme.Value = i * 100 / kayitlar.Count; });
                         }
-                        this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%100 işlem tamamlandı"; pbBilgilendirme.Value = 100; });
-                        this.ArayuzdeCalistir(() => { GridiDoldur(); Enabled = true; });
+                        this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%100 işlem tamamlandı"; pbBilgilendirme.Value = 100; GridiDoldur(); Enabled = true; });
                         MessageBox.Show("Yeniden fatura gönderme işlemi tamamlandı.", "Bilgilendirme", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     catch (Exception ex)
@@ -429,8 +426,7 @@ namespace selveLin.Tools
                             }
                             this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%" + (i * 100 / kayitlar.Count).ToString(); pbBilgilendirme.Value = i * 100 / kayitlar.Count; });
                         }
-                        this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%100 işlem tamamlandı"; pbBilgilendirme.Value = 100; });
-                        this.ArayuzdeCalistir(() => { GridiDoldur(); Enabled = true; });
+                        this.ArayuzdeCalistir(() => { lblBilgilendirme.Text = "%100 işlem tamamlandı"; pbBilgilendirme.Value = 100; GridiDoldur(); Enabled = true; });
                         MessageBox.Show("Yeniden makbuz gönderme işlemi tamamlandı.", "Bilgilendirme", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     catch (Exception ex)
